@@ -1,0 +1,1190 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+
+using System.Windows.Forms;
+
+namespace BelsaNor
+{
+    /// <summary>
+    /// Dialog for task filters that stores its choices in static fields on ClassForValueStore and
+    /// MainFormCustom, so the main window reads them after this form is disposed. Each criterion
+    /// has a checkbox that enables its inputs and decides whether Apply stores it.
+    /// </summary>
+    public class FilterTaskItem : System.Windows.Forms.Form
+    {
+        /// <summary>
+        /// Necessary to work with windows applications
+        /// </summary>
+        private System.ComponentModel.IContainer components;
+        private System.Windows.Forms.CheckBox checkBoxFrom;
+        private System.Windows.Forms.CheckBox checkBoxUnread;
+        private System.Windows.Forms.CheckBox checkBoxAttachment;
+        private System.Windows.Forms.CheckBox checkBoxDate;
+        private System.Windows.Forms.Panel panel1;
+        private System.Windows.Forms.RadioButton radioButtonUnread;
+        private System.Windows.Forms.RadioButton radioButtonRead;
+        private System.Windows.Forms.Panel panel2;
+        private System.Windows.Forms.RadioButton radioButtonNoAttachment;
+        private System.Windows.Forms.RadioButton radioButtonHasAttachment;
+        private System.Windows.Forms.DateTimePicker dateTimePickerFrom;
+        private System.Windows.Forms.DateTimePicker dateTimePickerTo;
+        private System.Windows.Forms.TextBox textBoxFrom;
+        private System.Windows.Forms.Button buttonFilter;
+        private System.Windows.Forms.TextBox textBoxBody;
+        private System.Windows.Forms.TextBox textBoxSubject;
+        private System.Windows.Forms.CheckBox checkBoxBody;
+        private System.Windows.Forms.CheckBox checkBoxSubject;
+        private System.Windows.Forms.CheckBox checkBoxDFrom;
+        private System.Windows.Forms.CheckBox checkBoxDTo;
+        private System.Windows.Forms.Panel panel3;
+        private System.Windows.Forms.RadioButton radioButtonNotReccursive;
+        private System.Windows.Forms.RadioButton radioButtonReccursive;
+        private System.Windows.Forms.CheckBox checkBoxReccurence;
+        private System.Windows.Forms.CheckBox checkBoxSTDATE;
+        private System.Windows.Forms.CheckBox checkBoxSFDATE;
+        private System.Windows.Forms.DateTimePicker dateTimePickerSTDATE;
+        private System.Windows.Forms.DateTimePicker dateTimePickerSFDATE;
+        private System.Windows.Forms.CheckBox checkBoxStartDate;
+        private System.Windows.Forms.CheckBox checkBoxETDATE;
+        private System.Windows.Forms.CheckBox checkBoxEFDATE;
+        private System.Windows.Forms.DateTimePicker dateTimePickerETDATE;
+        private System.Windows.Forms.DateTimePicker dateTimePickerEFDATE;
+        private System.Windows.Forms.CheckBox checkBoxEndDate;
+        private System.Windows.Forms.Button buttonReset;
+
+        /// <summary>
+        /// Controls must exist before _SetValue runs, so InitializeComponent comes first. Any
+        /// status other than "New" makes the form refill its controls from the store and enable
+        /// Reset.
+        /// </summary>
+        public FilterTaskItem()
+        {
+            InitializeComponent();
+            if (!ClassForValueStore.M_FilterStatus.Equals("New"))
+            {
+                _SetValue();
+                buttonReset.Enabled = true;
+            }
+
+        }
+
+        /// <summary>
+        /// Copies the stored filters back into the controls. Setting a checkbox's Checked to true
+        /// raises its CheckedChanged handler, which enables the matching inputs.
+        /// </summary>
+        public void _SetValue()
+        {
+            if (ClassForValueStore.boolviewFilterFrom)
+            {
+                checkBoxFrom.Checked = true;
+                textBoxFrom.Enabled = true;
+                textBoxFrom.Text = ClassForValueStore.strviewFilterFrom;
+            }
+
+            if (ClassForValueStore.boolviewFilterSubject)
+            {
+                checkBoxSubject.Checked = true;
+                textBoxSubject.Enabled = true;
+                textBoxSubject.Text = ClassForValueStore.strviewFilterSubject;
+            }
+            if (ClassForValueStore.boolviewFilterBody)
+            {
+                checkBoxBody.Checked = true;
+                textBoxBody.Enabled = true;
+                textBoxBody.Text = ClassForValueStore.strviewFilterBody;
+            }
+            if (ClassForValueStore.boolviewFilterDate)
+            {
+                // The parent checkbox must be checked before the From/To checkboxes. Its handler
+                // unchecks both, so checking it after them would clear the restored range.
+                checkBoxDate.Checked = true;
+                if (ClassForValueStore.boolviewFilterDateTo)
+                {
+                    checkBoxDTo.Checked = true;
+                    dateTimePickerTo.Value = ClassForValueStore.dtViewFilterTo;
+                }
+                if (ClassForValueStore.boolviewFilterDateFrom)
+                {
+                    checkBoxDFrom.Checked = true;
+                    dateTimePickerFrom.Value = ClassForValueStore.dtViewFilterFrom;
+                }
+            }
+            if (ClassForValueStore.boolviewFilterEDate)
+            {
+                // Same order rule as the creation date: the parent goes first, or its handler
+                // unchecks the restored due-date From/To boxes.
+                checkBoxEndDate.Checked = true;
+                if (ClassForValueStore.boolviewFilterEDateTo)
+                {
+                    checkBoxETDATE.Checked = true;
+                    dateTimePickerETDATE.Value = ClassForValueStore.dtViewFilterEDTo;
+                }
+                if (ClassForValueStore.boolviewFilterEDateFrom)
+                {
+                    checkBoxEFDATE.Checked = true;
+                    dateTimePickerEFDATE.Value = ClassForValueStore.dtViewFilterEDFrom;
+                }
+            }
+            if (ClassForValueStore.boolviewFilterSDate)
+            {
+                // Same order rule for the start date: the parent goes first, or its handler
+                // unchecks the restored From/To boxes.
+                checkBoxStartDate.Checked = true;
+                if (ClassForValueStore.boolviewFilterSDateTo)
+                {
+                    checkBoxSTDATE.Checked = true;
+                    dateTimePickerSTDATE.Value = ClassForValueStore.dtViewFilterSDTo;
+                }
+                if (ClassForValueStore.boolviewFilterSDateFrom)
+                {
+                    checkBoxSFDATE.Checked = true;
+                    dateTimePickerSFDATE.Value = ClassForValueStore.dtViewFilterSDFrom;
+                }
+            }
+            // This pair is labelled "Has Recepient" and "Has no Recepient" in the dialog.
+            // radioButtonRead is the "Has Recepient" choice.
+            if (ClassForValueStore.boolviewFilterReadUnread)
+            {
+                checkBoxUnread.Checked = true;
+                if (ClassForValueStore.boolviewFilterRead)
+                {
+                    radioButtonRead.Checked = true;
+                    radioButtonUnread.Checked = false;
+                }
+                else
+                {
+                    radioButtonRead.Checked = false;
+                    radioButtonUnread.Checked = true;
+                }
+            }
+            if (ClassForValueStore.boolviewFilterAttachment)
+            {
+                checkBoxAttachment.Checked = true;
+                if (ClassForValueStore.boolviewFilterHasAttachment)
+                {
+                    radioButtonHasAttachment.Checked = true;
+                    radioButtonNoAttachment.Checked = false;
+                }
+                else
+                {
+                    radioButtonHasAttachment.Checked = false;
+                    radioButtonNoAttachment.Checked = true;
+                }
+            }
+            if (ClassForValueStore.boolviewFilterReccurence)
+            {
+                checkBoxReccurence.Checked = true;
+                if (ClassForValueStore.boolviewFilterRecursive)
+                {
+                    radioButtonReccursive.Checked = true;
+                    radioButtonNotReccursive.Checked = false;
+                }
+                else
+                {
+                    radioButtonReccursive.Checked = false;
+                    radioButtonNotReccursive.Checked = true;
+                }
+            }
+
+
+        }
+
+        private void checkBoxFrom_CheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBoxFrom.Checked)
+            { textBoxFrom.Enabled = true; }
+            else
+            { textBoxFrom.Enabled = false; }
+        }
+
+        private void checkBoxUnread_CheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBoxUnread.Checked)
+            {
+                radioButtonRead.Enabled = true;
+                radioButtonUnread.Enabled = true;
+
+            }
+            else
+            {
+                radioButtonRead.Enabled = false;
+                radioButtonUnread.Enabled = false;
+            }
+        }
+
+        private void checkBoxAttachment_CheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBoxAttachment.Checked)
+            {
+                radioButtonHasAttachment.Enabled = true;
+                radioButtonNoAttachment.Enabled = true;
+
+            }
+            else
+            {
+                radioButtonHasAttachment.Enabled = false;
+                radioButtonNoAttachment.Enabled = false;
+            }
+        }
+
+        /// <summary>
+        /// Checking the date group starts from a blank range. Unchecking the sub-boxes fires their
+        /// own handlers, which turn their pickers off until a bound is picked again.
+        /// </summary>
+        private void checkBoxDate_CheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBoxDate.Checked)
+            {
+                checkBoxDFrom.Enabled = true;
+                checkBoxDTo.Enabled = true;
+                checkBoxDFrom.Checked = false;
+                checkBoxDTo.Checked = false;
+            }
+            else
+            {
+                // Unchecking the group leaves the From/To boxes checked, so their handlers do not
+                // run. The pickers are turned off directly here for that reason.
+                checkBoxDFrom.Enabled = false;
+                checkBoxDTo.Enabled = false;
+                dateTimePickerFrom.Enabled = false;
+                dateTimePickerTo.Enabled = false;
+            }
+        }
+
+        /// <summary>
+        /// Checks the input group by group and writes each group to ClassForValueStore as soon as
+        /// it passes. A warning part-way through returns with the groups above it already written.
+        /// Nothing is signalled to the main window until every group passes.
+        /// </summary>
+        private void buttonFilter_Click(object sender, EventArgs e)
+        {
+            // With no criterion ticked, nothing is stored and the form stays open.
+            if (checkBoxFrom.Checked == false && checkBoxEndDate.Checked == false && checkBoxStartDate.Checked == false && checkBoxReccurence.Checked == false && checkBoxDate.Checked == false
+                && checkBoxSubject.Checked == false && checkBoxBody.Checked == false && checkBoxUnread.Checked == false && checkBoxAttachment.Checked == false)
+            {
+                MessageBox.Show(this, "Please select at least one filter to apply.", "Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+
+            if (checkBoxFrom.Checked)
+            {
+                // Only an empty box is refused. Text made only of spaces passes and is stored as
+                // typed.
+                if (textBoxFrom.Text == "" || textBoxFrom.Text == null)
+                {
+                    MessageBox.Show(this, "Please enter a value to filter.", "Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                ClassForValueStore.boolviewFilterFrom = true;
+                ClassForValueStore.strviewFilterFrom = textBoxFrom.Text;
+            }
+            if (checkBoxReccurence.Checked)
+            {
+                // No "nothing chosen" case exists here: the designer starts radioButtonReccursive
+                // checked, and the two handlers keep exactly one of the pair set.
+                if (radioButtonReccursive.Checked)
+                {
+                    ClassForValueStore.boolviewFilterReccurence = true;
+                    ClassForValueStore.boolviewFilterRecursive = true;
+                    ClassForValueStore.boolviewFilterNRecursive = false;
+                }
+                else
+                {
+                    ClassForValueStore.boolviewFilterReccurence = true;
+                    ClassForValueStore.boolviewFilterRecursive = false;
+                    ClassForValueStore.boolviewFilterNRecursive = true;
+                }
+            }
+            if (checkBoxStartDate.Checked)
+            {
+                // A ticked date group with neither bound ticked is refused. Otherwise the main
+                // window would get a date filter with no limits.
+                if (checkBoxSFDATE.Checked == false && checkBoxSTDATE.Checked == false)
+                {
+                    MessageBox.Show(this, "Please check at least one date filter.", "Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                else if (checkBoxSFDATE.Checked && checkBoxSTDATE.Checked)
+                {//compare iflt from date then ask user about inlvalid date range.
+                    // Only the calendar day is compared, so From and To on the same day pass. For
+                    // example, From at 13:23 and To at 00:00 on that day compare equal, yet both
+                    // stored values keep their time of day.
+                    if (dateTimePickerSFDATE.Value.Date > dateTimePickerSTDATE.Value.Date)
+                    {
+                        MessageBox.Show(this, "Please select a valid date range. ‘From’ date should be less than ‘To’ date.", "Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return;
+                    }
+                    else
+                    {
+                        ClassForValueStore.boolviewFilterSDate = true;
+                        ClassForValueStore.boolviewFilterSDateTo = true;
+                        ClassForValueStore.boolviewFilterSDateFrom = true;
+                        ClassForValueStore.dtViewFilterSDFrom = dateTimePickerSFDATE.Value;
+                        ClassForValueStore.dtViewFilterSDTo = dateTimePickerSTDATE.Value;
+                    }
+
+                }
+                else if (checkBoxSFDATE.Checked == true && checkBoxSTDATE.Checked == false)
+                {
+                    ClassForValueStore.boolviewFilterSDate = true;
+                    ClassForValueStore.boolviewFilterSDateFrom = true;
+                    ClassForValueStore.dtViewFilterSDFrom = dateTimePickerSFDATE.Value;
+                }
+                else
+                {
+                    ClassForValueStore.boolviewFilterSDate = true;
+                    ClassForValueStore.boolviewFilterSDateTo = true;
+                    ClassForValueStore.dtViewFilterSDTo = dateTimePickerSTDATE.Value;
+                }
+            }
+            if (checkBoxEndDate.Checked)
+            {
+                // Same rules as the start date: at least one bound is required, and the range
+                // check compares calendar days only.
+                if (checkBoxEFDATE.Checked == false && checkBoxETDATE.Checked == false)
+                {
+                    MessageBox.Show(this, "Please check at least one date filter.", "Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                else if (checkBoxEFDATE.Checked && checkBoxETDATE.Checked)
+                {//compare iflt from date then ask user about inlvalid date range.
+                    // The day-only comparison lets a due range start and end on the same day.
+                    if (dateTimePickerEFDATE.Value.Date > dateTimePickerETDATE.Value.Date)
+                    {
+                        MessageBox.Show(this, "Please select a valid date range. ‘From’ date should be less than ‘To’ date.", "Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return;
+                    }
+                    else
+                    {
+                        ClassForValueStore.boolviewFilterEDate = true;
+                        ClassForValueStore.boolviewFilterEDateTo = true;
+                        ClassForValueStore.boolviewFilterEDateFrom = true;
+                        ClassForValueStore.dtViewFilterEDFrom = dateTimePickerEFDATE.Value;
+                        ClassForValueStore.dtViewFilterEDTo = dateTimePickerETDATE.Value;
+                    }
+
+                }
+                else if (checkBoxEFDATE.Checked == true && checkBoxETDATE.Checked == false)
+                {
+                    ClassForValueStore.boolviewFilterEDate = true;
+                    ClassForValueStore.boolviewFilterEDateFrom = true;
+                    ClassForValueStore.dtViewFilterEDFrom = dateTimePickerEFDATE.Value;
+                }
+                else
+                {
+                    ClassForValueStore.boolviewFilterEDate = true;
+                    ClassForValueStore.boolviewFilterEDateTo = true;
+                    ClassForValueStore.dtViewFilterEDTo = dateTimePickerETDATE.Value;
+                }
+            }
+            if (checkBoxSubject.Checked)
+            {
+                if (textBoxSubject.Text == "" || textBoxSubject.Text == null)
+                {
+                    MessageBox.Show(this, "Please enter a value to filter.", "Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                ClassForValueStore.boolviewFilterSubject = true;
+                ClassForValueStore.strviewFilterSubject = textBoxSubject.Text;
+            }
+            if (checkBoxBody.Checked)
+            {
+                if (textBoxBody.Text == "" || textBoxBody.Text == null)
+                {
+                    MessageBox.Show(this, "Please enter a value to filter.", "Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                ClassForValueStore.boolviewFilterBody = true;
+                ClassForValueStore.strviewFilterBody = textBoxBody.Text;
+            }
+            if (checkBoxDate.Checked)
+            {
+                // Same rules for the creation date, which the "Creation Date" checkbox drives.
+                if (checkBoxDTo.Checked == false && checkBoxDFrom.Checked == false)
+                {
+                    MessageBox.Show(this, "Please check at least one date filter.", "Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                else if (checkBoxDFrom.Checked && checkBoxDTo.Checked)
+                {//compare iflt from date then ask user about inlvalid date range.
+                    // The day-only comparison lets a creation range start and end on the same day.
+                    if (dateTimePickerFrom.Value.Date > dateTimePickerTo.Value.Date)
+                    {
+                        MessageBox.Show(this, "Please select a valid date range. ‘From’ date should be less than ‘To’ date.", "Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return;
+                    }
+                    else
+                    {
+                        ClassForValueStore.boolviewFilterDate = true;
+                        ClassForValueStore.boolviewFilterDateTo = true;
+                        ClassForValueStore.boolviewFilterDateFrom = true;
+                        ClassForValueStore.dtViewFilterFrom = dateTimePickerFrom.Value;
+                        ClassForValueStore.dtViewFilterTo = dateTimePickerTo.Value;
+                    }
+
+                }
+                else if (checkBoxDFrom.Checked == true && checkBoxDTo.Checked == false)
+                {
+                    ClassForValueStore.boolviewFilterDate = true;
+                    ClassForValueStore.boolviewFilterDateFrom = true;
+                    ClassForValueStore.dtViewFilterFrom = dateTimePickerFrom.Value;
+                }
+                else
+                {
+                    ClassForValueStore.boolviewFilterDate = true;
+                    ClassForValueStore.boolviewFilterDateTo = true;
+                    ClassForValueStore.dtViewFilterTo = dateTimePickerTo.Value;
+                }
+            }
+            if (checkBoxUnread.Checked)
+            {
+                // "Has Recepient" is the designer default, so one branch always applies. Both
+                // fields are written so exactly one of them is true.
+                if (radioButtonRead.Checked)
+                {
+                    ClassForValueStore.boolviewFilterReadUnread = true;
+                    ClassForValueStore.boolviewFilterRead = true;
+                    ClassForValueStore.boolviewFilterUnread = false;
+                }
+                else
+                {
+                    ClassForValueStore.boolviewFilterReadUnread = true;
+                    ClassForValueStore.boolviewFilterRead = false;
+                    ClassForValueStore.boolviewFilterUnread = true;
+                }
+            }
+            if (checkBoxAttachment.Checked)
+            {
+                // "Has Attachment" is checked by default in the designer, so the else branch means
+                // "Has no Attachment".
+                if (radioButtonHasAttachment.Checked)
+                {
+                    ClassForValueStore.boolviewFilterAttachment = true;
+                    ClassForValueStore.boolviewFilterHasAttachment = true;
+                    ClassForValueStore.boolviewFilterNoAttachment = false;
+                }
+                else
+                {
+                    ClassForValueStore.boolviewFilterAttachment = true;
+                    ClassForValueStore.boolviewFilterHasAttachment = false;
+                    ClassForValueStore.boolviewFilterNoAttachment = true;
+                }
+            }
+            // These two fields are set only after every check above has passed. "Applied" makes
+            // the next FilterTaskItem restore these values in its constructor.
+            MainFormCustom.m_BoolFilter = true;
+            ClassForValueStore.M_FilterStatus = "Applied";
+            // Disposing closes the dialog. The results live only in the static fields set above,
+            // not on this instance.
+            this.Dispose();
+        }
+
+        private void checkBoxSubject_CheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBoxSubject.Checked)
+            {
+                textBoxSubject.Enabled = true;
+            }
+            else
+            {
+                textBoxSubject.Enabled = false;
+            }
+        }
+
+        private void checkBoxDTo_CheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBoxDTo.Checked)
+            {
+                dateTimePickerTo.Enabled = true;
+            }
+            else
+            {
+                dateTimePickerTo.Enabled = false;
+            }
+        }
+
+        private void checkBoxDFrom_CheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBoxDFrom.Checked)
+            {
+                dateTimePickerFrom.Enabled = true;
+            }
+            else
+            {
+                dateTimePickerFrom.Enabled = false;
+            }
+        }
+
+        private void checkBoxBody_CheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBoxBody.Checked)
+            {
+                textBoxBody.Enabled = true;
+            }
+            else
+            {
+                textBoxBody.Enabled = false;
+            }
+        }
+
+        /// <summary>
+        /// Each radio handler clears its partner, so setting either option in code, as _SetValue
+        /// does, leaves exactly one of the pair checked.
+        /// </summary>
+        private void radioButtonRead_CheckedChanged(object sender, EventArgs e)
+        {
+            if (radioButtonRead.Checked)
+            {
+                radioButtonUnread.Checked = false;
+            }
+        }
+
+        private void radioButtonUnread_CheckedChanged(object sender, EventArgs e)
+        {
+            if (radioButtonUnread.Checked)
+            {
+                radioButtonRead.Checked = false;
+            }
+        }
+
+        private void radioButtonHasAttachment_CheckedChanged(object sender, EventArgs e)
+        {
+            if (radioButtonHasAttachment.Checked)
+            {
+                radioButtonNoAttachment.Checked = false;
+            }
+        }
+
+        private void radioButtonNoAttachment_CheckedChanged(object sender, EventArgs e)
+        {
+            if (radioButtonNoAttachment.Checked)
+            {
+                radioButtonHasAttachment.Checked = false;
+            }
+        }
+
+        private void checkBoxReccurence_CheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBoxReccurence.Checked)
+            {
+                radioButtonReccursive.Enabled = true;
+                radioButtonNotReccursive.Enabled = true;
+            }
+            else
+            {
+                radioButtonReccursive.Enabled = false;
+                radioButtonNotReccursive.Enabled = false;
+            }
+        }
+
+        private void radioButtonReccursive_CheckedChanged(object sender, EventArgs e)
+        {
+            if (radioButtonReccursive.Checked)
+            {
+                radioButtonNotReccursive.Checked = false;
+            }
+        }
+
+        private void radioButtonNotReccursive_CheckedChanged(object sender, EventArgs e)
+        {
+            if (radioButtonNotReccursive.Checked)
+            {
+                radioButtonReccursive.Checked = false;
+            }
+        }
+
+        /// <summary>
+        /// Works like checkBoxDate_CheckedChanged for the start-date group. Checking it clears both
+        /// bounds, and unchecking it turns the pickers off directly because the sub-box handlers do
+        /// not run.
+        /// </summary>
+        private void checkBoxStartDate_CheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBoxStartDate.Checked)
+            {
+                checkBoxSFDATE.Enabled = true;
+                checkBoxSTDATE.Enabled = true;
+                checkBoxSFDATE.Checked = false;
+                checkBoxSTDATE.Checked = false;
+            }
+            else
+            {
+                checkBoxSFDATE.Enabled = false;
+                checkBoxSTDATE.Enabled = false;
+                dateTimePickerSFDATE.Enabled = false;
+                dateTimePickerSTDATE.Enabled = false;
+            }
+        }
+
+        /// <summary>
+        /// Works like the start-date handler for the due-date group, which the dialog labels "Due
+        /// Date".
+        /// </summary>
+        private void checkBoxEndDate_CheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBoxEndDate.Checked)
+            {
+                checkBoxEFDATE.Enabled = true;
+                checkBoxETDATE.Enabled = true;
+                checkBoxEFDATE.Checked = false;
+                checkBoxETDATE.Checked = false;
+            }
+            else
+            {
+                checkBoxEFDATE.Enabled = false;
+                checkBoxETDATE.Enabled = false;
+                dateTimePickerEFDATE.Enabled = false;
+                dateTimePickerETDATE.Enabled = false;
+            }
+        }
+
+        private void checkBoxSFDATE_CheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBoxSFDATE.Checked)
+            {
+                dateTimePickerSFDATE.Enabled = true;
+            }
+            else
+            {
+                dateTimePickerSFDATE.Enabled = false;
+            }
+        }
+
+        private void checkBoxSTDATE_CheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBoxSTDATE.Checked)
+            {
+                dateTimePickerSTDATE.Enabled = true;
+            }
+            else
+            {
+                dateTimePickerSTDATE.Enabled = false;
+            }
+        }
+
+        private void checkBoxEFDATE_CheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBoxEFDATE.Checked)
+            {
+                dateTimePickerEFDATE.Enabled = true;
+            }
+            else
+            {
+                dateTimePickerEFDATE.Enabled = false;
+            }
+        }
+
+        private void checkBoxETDATE_CheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBoxETDATE.Checked)
+            {
+                dateTimePickerETDATE.Enabled = true;
+            }
+            else
+            {
+                dateTimePickerETDATE.Enabled = false;
+            }
+        }
+
+        /// <summary>
+        /// Reset stores no criteria itself and leaves the stored values in place. It only sets the
+        /// flag for the main window and sets the status to "New", so the next dialog opens without
+        /// restoring them. The button is enabled only when the dialog opened with a status other
+        /// than "New".
+        /// </summary>
+        private void buttonReset_Click(object sender, EventArgs e)
+        {
+            MainFormCustom.m_ResetFilter = true;
+            ClassForValueStore.M_FilterStatus = "New";
+            this.Dispose();
+        }
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                if (components != null)
+                {
+                    components.Dispose();
+                }
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FilterTaskItem));
+            this.checkBoxFrom = new System.Windows.Forms.CheckBox();
+            this.checkBoxUnread = new System.Windows.Forms.CheckBox();
+            this.checkBoxAttachment = new System.Windows.Forms.CheckBox();
+            this.checkBoxDate = new System.Windows.Forms.CheckBox();
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.radioButtonUnread = new System.Windows.Forms.RadioButton();
+            this.radioButtonRead = new System.Windows.Forms.RadioButton();
+            this.panel2 = new System.Windows.Forms.Panel();
+            this.radioButtonNoAttachment = new System.Windows.Forms.RadioButton();
+            this.radioButtonHasAttachment = new System.Windows.Forms.RadioButton();
+            this.dateTimePickerFrom = new System.Windows.Forms.DateTimePicker();
+            this.dateTimePickerTo = new System.Windows.Forms.DateTimePicker();
+            this.textBoxFrom = new System.Windows.Forms.TextBox();
+            this.buttonFilter = new System.Windows.Forms.Button();
+            this.textBoxBody = new System.Windows.Forms.TextBox();
+            this.textBoxSubject = new System.Windows.Forms.TextBox();
+            this.checkBoxBody = new System.Windows.Forms.CheckBox();
+            this.checkBoxSubject = new System.Windows.Forms.CheckBox();
+            this.checkBoxDFrom = new System.Windows.Forms.CheckBox();
+            this.checkBoxDTo = new System.Windows.Forms.CheckBox();
+            this.panel3 = new System.Windows.Forms.Panel();
+            this.radioButtonNotReccursive = new System.Windows.Forms.RadioButton();
+            this.radioButtonReccursive = new System.Windows.Forms.RadioButton();
+            this.checkBoxReccurence = new System.Windows.Forms.CheckBox();
+            this.checkBoxSTDATE = new System.Windows.Forms.CheckBox();
+            this.checkBoxSFDATE = new System.Windows.Forms.CheckBox();
+            this.dateTimePickerSTDATE = new System.Windows.Forms.DateTimePicker();
+            this.dateTimePickerSFDATE = new System.Windows.Forms.DateTimePicker();
+            this.checkBoxStartDate = new System.Windows.Forms.CheckBox();
+            this.checkBoxETDATE = new System.Windows.Forms.CheckBox();
+            this.checkBoxEFDATE = new System.Windows.Forms.CheckBox();
+            this.dateTimePickerETDATE = new System.Windows.Forms.DateTimePicker();
+            this.dateTimePickerEFDATE = new System.Windows.Forms.DateTimePicker();
+            this.checkBoxEndDate = new System.Windows.Forms.CheckBox();
+            this.buttonReset = new System.Windows.Forms.Button();
+            this.panel1.SuspendLayout();
+            this.panel2.SuspendLayout();
+            this.panel3.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // checkBoxFrom
+            // 
+            this.checkBoxFrom.AutoSize = true;
+            this.checkBoxFrom.Location = new System.Drawing.Point(45, 12);
+            this.checkBoxFrom.Name = "checkBoxFrom";
+            this.checkBoxFrom.Size = new System.Drawing.Size(63, 17);
+            this.checkBoxFrom.TabIndex = 0;
+            this.checkBoxFrom.Text = "Owner: ";
+            this.checkBoxFrom.UseVisualStyleBackColor = true;
+            this.checkBoxFrom.CheckedChanged += new System.EventHandler(this.checkBoxFrom_CheckedChanged);
+            // 
+            // checkBoxUnread
+            // 
+            this.checkBoxUnread.AutoSize = true;
+            this.checkBoxUnread.Location = new System.Drawing.Point(45, 139);
+            this.checkBoxUnread.Name = "checkBoxUnread";
+            this.checkBoxUnread.Size = new System.Drawing.Size(84, 17);
+            this.checkBoxUnread.TabIndex = 4;
+            this.checkBoxUnread.Text = "Recepient : ";
+            this.checkBoxUnread.UseVisualStyleBackColor = true;
+            this.checkBoxUnread.CheckedChanged += new System.EventHandler(this.checkBoxUnread_CheckedChanged);
+            // 
+            // checkBoxAttachment
+            // 
+            this.checkBoxAttachment.AutoSize = true;
+            this.checkBoxAttachment.Location = new System.Drawing.Point(45, 185);
+            this.checkBoxAttachment.Name = "checkBoxAttachment";
+            this.checkBoxAttachment.Size = new System.Drawing.Size(89, 17);
+            this.checkBoxAttachment.TabIndex = 5;
+            this.checkBoxAttachment.Text = "Attachment : ";
+            this.checkBoxAttachment.UseVisualStyleBackColor = true;
+            this.checkBoxAttachment.CheckedChanged += new System.EventHandler(this.checkBoxAttachment_CheckedChanged);
+            // 
+            // checkBoxDate
+            // 
+            this.checkBoxDate.AutoSize = true;
+            this.checkBoxDate.Location = new System.Drawing.Point(45, 348);
+            this.checkBoxDate.Name = "checkBoxDate";
+            this.checkBoxDate.Size = new System.Drawing.Size(100, 17);
+            this.checkBoxDate.TabIndex = 6;
+            this.checkBoxDate.Text = "Creation Date : ";
+            this.checkBoxDate.UseVisualStyleBackColor = true;
+            this.checkBoxDate.CheckedChanged += new System.EventHandler(this.checkBoxDate_CheckedChanged);
+            // 
+            // panel1
+            // 
+            this.panel1.Controls.Add(this.radioButtonUnread);
+            this.panel1.Controls.Add(this.radioButtonRead);
+            this.panel1.Location = new System.Drawing.Point(63, 155);
+            this.panel1.Name = "panel1";
+            this.panel1.Size = new System.Drawing.Size(435, 31);
+            this.panel1.TabIndex = 7;
+            // 
+            // radioButtonUnread
+            // 
+            this.radioButtonUnread.AutoSize = true;
+            this.radioButtonUnread.Enabled = false;
+            this.radioButtonUnread.Location = new System.Drawing.Point(235, 7);
+            this.radioButtonUnread.Name = "radioButtonUnread";
+            this.radioButtonUnread.Size = new System.Drawing.Size(111, 17);
+            this.radioButtonUnread.TabIndex = 1;
+            this.radioButtonUnread.Text = "Has no Recepient";
+            this.radioButtonUnread.UseVisualStyleBackColor = true;
+            this.radioButtonUnread.CheckedChanged += new System.EventHandler(this.radioButtonUnread_CheckedChanged);
+            // 
+            // radioButtonRead
+            // 
+            this.radioButtonRead.AutoSize = true;
+            this.radioButtonRead.Checked = true;
+            this.radioButtonRead.Enabled = false;
+            this.radioButtonRead.Location = new System.Drawing.Point(37, 7);
+            this.radioButtonRead.Name = "radioButtonRead";
+            this.radioButtonRead.Size = new System.Drawing.Size(96, 17);
+            this.radioButtonRead.TabIndex = 0;
+            this.radioButtonRead.TabStop = true;
+            this.radioButtonRead.Text = "Has Recepient";
+            this.radioButtonRead.UseVisualStyleBackColor = true;
+            this.radioButtonRead.CheckedChanged += new System.EventHandler(this.radioButtonRead_CheckedChanged);
+            // 
+            // panel2
+            // 
+            this.panel2.Controls.Add(this.radioButtonNoAttachment);
+            this.panel2.Controls.Add(this.radioButtonHasAttachment);
+            this.panel2.Location = new System.Drawing.Point(62, 203);
+            this.panel2.Name = "panel2";
+            this.panel2.Size = new System.Drawing.Size(435, 31);
+            this.panel2.TabIndex = 8;
+            // 
+            // radioButtonNoAttachment
+            // 
+            this.radioButtonNoAttachment.AutoSize = true;
+            this.radioButtonNoAttachment.Enabled = false;
+            this.radioButtonNoAttachment.Location = new System.Drawing.Point(235, 7);
+            this.radioButtonNoAttachment.Name = "radioButtonNoAttachment";
+            this.radioButtonNoAttachment.Size = new System.Drawing.Size(116, 17);
+            this.radioButtonNoAttachment.TabIndex = 1;
+            this.radioButtonNoAttachment.Text = "Has no Attachment";
+            this.radioButtonNoAttachment.UseVisualStyleBackColor = true;
+            this.radioButtonNoAttachment.CheckedChanged += new System.EventHandler(this.radioButtonNoAttachment_CheckedChanged);
+            // 
+            // radioButtonHasAttachment
+            // 
+            this.radioButtonHasAttachment.AutoSize = true;
+            this.radioButtonHasAttachment.Checked = true;
+            this.radioButtonHasAttachment.Enabled = false;
+            this.radioButtonHasAttachment.Location = new System.Drawing.Point(37, 7);
+            this.radioButtonHasAttachment.Name = "radioButtonHasAttachment";
+            this.radioButtonHasAttachment.Size = new System.Drawing.Size(101, 17);
+            this.radioButtonHasAttachment.TabIndex = 0;
+            this.radioButtonHasAttachment.TabStop = true;
+            this.radioButtonHasAttachment.Text = "Has Attachment";
+            this.radioButtonHasAttachment.UseVisualStyleBackColor = true;
+            this.radioButtonHasAttachment.CheckedChanged += new System.EventHandler(this.radioButtonHasAttachment_CheckedChanged);
+            // 
+            // dateTimePickerFrom
+            // 
+            this.dateTimePickerFrom.Enabled = false;
+            this.dateTimePickerFrom.Location = new System.Drawing.Point(113, 367);
+            this.dateTimePickerFrom.Name = "dateTimePickerFrom";
+            this.dateTimePickerFrom.Size = new System.Drawing.Size(131, 20);
+            this.dateTimePickerFrom.TabIndex = 9;
+            this.dateTimePickerFrom.Value = new System.DateTime(2024, 12, 16, 0, 0, 0, 0);
+            // 
+            // dateTimePickerTo
+            // 
+            this.dateTimePickerTo.Enabled = false;
+            this.dateTimePickerTo.Location = new System.Drawing.Point(320, 367);
+            this.dateTimePickerTo.Name = "dateTimePickerTo";
+            this.dateTimePickerTo.Size = new System.Drawing.Size(131, 20);
+            this.dateTimePickerTo.TabIndex = 11;
+            this.dateTimePickerTo.Value = new System.DateTime(2024, 12, 16, 0, 0, 0, 0);
+            // 
+            // textBoxFrom
+            // 
+            this.textBoxFrom.Enabled = false;
+            this.textBoxFrom.Location = new System.Drawing.Point(114, 10);
+            this.textBoxFrom.Name = "textBoxFrom";
+            this.textBoxFrom.Size = new System.Drawing.Size(383, 20);
+            this.textBoxFrom.TabIndex = 13;
+            // 
+            // buttonFilter
+            // 
+            this.buttonFilter.Location = new System.Drawing.Point(183, 399);
+            this.buttonFilter.Name = "buttonFilter";
+            this.buttonFilter.Size = new System.Drawing.Size(75, 23);
+            this.buttonFilter.TabIndex = 17;
+            this.buttonFilter.Text = "Apply Filter";
+            this.buttonFilter.UseVisualStyleBackColor = true;
+            this.buttonFilter.Click += new System.EventHandler(this.buttonFilter_Click);
+            // 
+            // textBoxBody
+            // 
+            this.textBoxBody.Enabled = false;
+            this.textBoxBody.Location = new System.Drawing.Point(114, 63);
+            this.textBoxBody.Name = "textBoxBody";
+            this.textBoxBody.Size = new System.Drawing.Size(383, 20);
+            this.textBoxBody.TabIndex = 21;
+            // 
+            // textBoxSubject
+            // 
+            this.textBoxSubject.Enabled = false;
+            this.textBoxSubject.Location = new System.Drawing.Point(114, 37);
+            this.textBoxSubject.Name = "textBoxSubject";
+            this.textBoxSubject.Size = new System.Drawing.Size(383, 20);
+            this.textBoxSubject.TabIndex = 20;
+            // 
+            // checkBoxBody
+            // 
+            this.checkBoxBody.AutoSize = true;
+            this.checkBoxBody.Location = new System.Drawing.Point(45, 65);
+            this.checkBoxBody.Name = "checkBoxBody";
+            this.checkBoxBody.Size = new System.Drawing.Size(59, 17);
+            this.checkBoxBody.TabIndex = 19;
+            this.checkBoxBody.Text = "Body : ";
+            this.checkBoxBody.UseVisualStyleBackColor = true;
+            this.checkBoxBody.CheckedChanged += new System.EventHandler(this.checkBoxBody_CheckedChanged);
+            // 
+            // checkBoxSubject
+            // 
+            this.checkBoxSubject.AutoSize = true;
+            this.checkBoxSubject.Location = new System.Drawing.Point(45, 39);
+            this.checkBoxSubject.Name = "checkBoxSubject";
+            this.checkBoxSubject.Size = new System.Drawing.Size(71, 17);
+            this.checkBoxSubject.TabIndex = 18;
+            this.checkBoxSubject.Text = "Subject : ";
+            this.checkBoxSubject.UseVisualStyleBackColor = true;
+            this.checkBoxSubject.CheckedChanged += new System.EventHandler(this.checkBoxSubject_CheckedChanged);
+            // 
+            // checkBoxDFrom
+            // 
+            this.checkBoxDFrom.Enabled = false;
+            this.checkBoxDFrom.Location = new System.Drawing.Point(54, 369);
+            this.checkBoxDFrom.Name = "checkBoxDFrom";
+            this.checkBoxDFrom.Size = new System.Drawing.Size(58, 17);
+            this.checkBoxDFrom.TabIndex = 22;
+            this.checkBoxDFrom.Text = "From : ";
+            this.checkBoxDFrom.UseVisualStyleBackColor = true;
+            this.checkBoxDFrom.CheckedChanged += new System.EventHandler(this.checkBoxDFrom_CheckedChanged);
+            // 
+            // checkBoxDTo
+            // 
+            this.checkBoxDTo.Enabled = false;
+            this.checkBoxDTo.Location = new System.Drawing.Point(275, 369);
+            this.checkBoxDTo.Name = "checkBoxDTo";
+            this.checkBoxDTo.Size = new System.Drawing.Size(43, 17);
+            this.checkBoxDTo.TabIndex = 23;
+            this.checkBoxDTo.Text = "To:";
+            this.checkBoxDTo.UseVisualStyleBackColor = true;
+            this.checkBoxDTo.CheckedChanged += new System.EventHandler(this.checkBoxDTo_CheckedChanged);
+            // 
+            // panel3
+            // 
+            this.panel3.Controls.Add(this.radioButtonNotReccursive);
+            this.panel3.Controls.Add(this.radioButtonReccursive);
+            this.panel3.Location = new System.Drawing.Point(63, 105);
+            this.panel3.Name = "panel3";
+            this.panel3.Size = new System.Drawing.Size(435, 31);
+            this.panel3.TabIndex = 25;
+            // 
+            // radioButtonNotReccursive
+            // 
+            this.radioButtonNotReccursive.AutoSize = true;
+            this.radioButtonNotReccursive.Enabled = false;
+            this.radioButtonNotReccursive.Location = new System.Drawing.Point(235, 7);
+            this.radioButtonNotReccursive.Name = "radioButtonNotReccursive";
+            this.radioButtonNotReccursive.Size = new System.Drawing.Size(99, 17);
+            this.radioButtonNotReccursive.TabIndex = 1;
+            this.radioButtonNotReccursive.Text = "Not Reccursive";
+            this.radioButtonNotReccursive.UseVisualStyleBackColor = true;
+            this.radioButtonNotReccursive.CheckedChanged += new System.EventHandler(this.radioButtonNotReccursive_CheckedChanged);
+            // 
+            // radioButtonReccursive
+            // 
+            this.radioButtonReccursive.AutoSize = true;
+            this.radioButtonReccursive.Checked = true;
+            this.radioButtonReccursive.Enabled = false;
+            this.radioButtonReccursive.Location = new System.Drawing.Point(37, 7);
+            this.radioButtonReccursive.Name = "radioButtonReccursive";
+            this.radioButtonReccursive.Size = new System.Drawing.Size(87, 17);
+            this.radioButtonReccursive.TabIndex = 0;
+            this.radioButtonReccursive.TabStop = true;
+            this.radioButtonReccursive.Text = "IsReccursive";
+            this.radioButtonReccursive.UseVisualStyleBackColor = true;
+            this.radioButtonReccursive.CheckedChanged += new System.EventHandler(this.radioButtonReccursive_CheckedChanged);
+            // 
+            // checkBoxReccurence
+            // 
+            this.checkBoxReccurence.AutoSize = true;
+            this.checkBoxReccurence.Location = new System.Drawing.Point(45, 89);
+            this.checkBoxReccurence.Name = "checkBoxReccurence";
+            this.checkBoxReccurence.Size = new System.Drawing.Size(94, 17);
+            this.checkBoxReccurence.TabIndex = 24;
+            this.checkBoxReccurence.Text = "Reccurence : ";
+            this.checkBoxReccurence.UseVisualStyleBackColor = true;
+            this.checkBoxReccurence.CheckedChanged += new System.EventHandler(this.checkBoxReccurence_CheckedChanged);
+            // 
+            // checkBoxSTDATE
+            // 
+            this.checkBoxSTDATE.Enabled = false;
+            this.checkBoxSTDATE.Location = new System.Drawing.Point(275, 262);
+            this.checkBoxSTDATE.Name = "checkBoxSTDATE";
+            this.checkBoxSTDATE.Size = new System.Drawing.Size(43, 17);
+            this.checkBoxSTDATE.TabIndex = 30;
+            this.checkBoxSTDATE.Text = "To:";
+            this.checkBoxSTDATE.UseVisualStyleBackColor = true;
+            this.checkBoxSTDATE.CheckedChanged += new System.EventHandler(this.checkBoxSTDATE_CheckedChanged);
+            // 
+            // checkBoxSFDATE
+            // 
+            this.checkBoxSFDATE.Enabled = false;
+            this.checkBoxSFDATE.Location = new System.Drawing.Point(54, 262);
+            this.checkBoxSFDATE.Name = "checkBoxSFDATE";
+            this.checkBoxSFDATE.Size = new System.Drawing.Size(58, 17);
+            this.checkBoxSFDATE.TabIndex = 29;
+            this.checkBoxSFDATE.Text = "From : ";
+            this.checkBoxSFDATE.UseVisualStyleBackColor = true;
+            this.checkBoxSFDATE.CheckedChanged += new System.EventHandler(this.checkBoxSFDATE_CheckedChanged);
+            // 
+            // dateTimePickerSTDATE
+            // 
+            this.dateTimePickerSTDATE.Enabled = false;
+            this.dateTimePickerSTDATE.Location = new System.Drawing.Point(320, 260);
+            this.dateTimePickerSTDATE.Name = "dateTimePickerSTDATE";
+            this.dateTimePickerSTDATE.Size = new System.Drawing.Size(131, 20);
+            this.dateTimePickerSTDATE.TabIndex = 28;
+            this.dateTimePickerSTDATE.Value = new System.DateTime(2024, 12, 16, 0, 0, 0, 0);
+            // 
+            // dateTimePickerSFDATE
+            // 
+            this.dateTimePickerSFDATE.Enabled = false;
+            this.dateTimePickerSFDATE.Location = new System.Drawing.Point(113, 260);
+            this.dateTimePickerSFDATE.Name = "dateTimePickerSFDATE";
+            this.dateTimePickerSFDATE.Size = new System.Drawing.Size(131, 20);
+            this.dateTimePickerSFDATE.TabIndex = 27;
+            this.dateTimePickerSFDATE.Value = new System.DateTime(2024, 12, 16, 13, 23, 42, 0);
+            // 
+            // checkBoxStartDate
+            // 
+            this.checkBoxStartDate.AutoSize = true;
+            this.checkBoxStartDate.Location = new System.Drawing.Point(45, 242);
+            this.checkBoxStartDate.Name = "checkBoxStartDate";
+            this.checkBoxStartDate.Size = new System.Drawing.Size(83, 17);
+            this.checkBoxStartDate.TabIndex = 26;
+            this.checkBoxStartDate.Text = "Start Date : ";
+            this.checkBoxStartDate.UseVisualStyleBackColor = true;
+            this.checkBoxStartDate.CheckedChanged += new System.EventHandler(this.checkBoxStartDate_CheckedChanged);
+            // 
+            // checkBoxETDATE
+            // 
+            this.checkBoxETDATE.Enabled = false;
+            this.checkBoxETDATE.Location = new System.Drawing.Point(275, 313);
+            this.checkBoxETDATE.Name = "checkBoxETDATE";
+            this.checkBoxETDATE.Size = new System.Drawing.Size(43, 17);
+            this.checkBoxETDATE.TabIndex = 35;
+            this.checkBoxETDATE.Text = "To:";
+            this.checkBoxETDATE.UseVisualStyleBackColor = true;
+            this.checkBoxETDATE.CheckedChanged += new System.EventHandler(this.checkBoxETDATE_CheckedChanged);
+            // 
+            // checkBoxEFDATE
+            // 
+            this.checkBoxEFDATE.Enabled = false;
+            this.checkBoxEFDATE.Location = new System.Drawing.Point(54, 313);
+            this.checkBoxEFDATE.Name = "checkBoxEFDATE";
+            this.checkBoxEFDATE.Size = new System.Drawing.Size(58, 17);
+            this.checkBoxEFDATE.TabIndex = 34;
+            this.checkBoxEFDATE.Text = "From : ";
+            this.checkBoxEFDATE.UseVisualStyleBackColor = true;
+            this.checkBoxEFDATE.CheckedChanged += new System.EventHandler(this.checkBoxEFDATE_CheckedChanged);
+            // 
+            // dateTimePickerETDATE
+            // 
+            this.dateTimePickerETDATE.Enabled = false;
+            this.dateTimePickerETDATE.Location = new System.Drawing.Point(320, 311);
+            this.dateTimePickerETDATE.Name = "dateTimePickerETDATE";
+            this.dateTimePickerETDATE.Size = new System.Drawing.Size(131, 20);
+            this.dateTimePickerETDATE.TabIndex = 33;
+            this.dateTimePickerETDATE.Value = new System.DateTime(2024, 12, 16, 0, 0, 0, 0);
+            // 
+            // dateTimePickerEFDATE
+            // 
+            this.dateTimePickerEFDATE.Enabled = false;
+            this.dateTimePickerEFDATE.Location = new System.Drawing.Point(113, 311);
+            this.dateTimePickerEFDATE.Name = "dateTimePickerEFDATE";
+            this.dateTimePickerEFDATE.Size = new System.Drawing.Size(131, 20);
+            this.dateTimePickerEFDATE.TabIndex = 32;
+            this.dateTimePickerEFDATE.Value = new System.DateTime(2024, 12, 16, 0, 0, 0, 0);
+            // 
+            // checkBoxEndDate
+            // 
+            this.checkBoxEndDate.AutoSize = true;
+            this.checkBoxEndDate.Location = new System.Drawing.Point(45, 292);
+            this.checkBoxEndDate.Name = "checkBoxEndDate";
+            this.checkBoxEndDate.Size = new System.Drawing.Size(81, 17);
+            this.checkBoxEndDate.TabIndex = 31;
+            this.checkBoxEndDate.Text = "Due Date : ";
+            this.checkBoxEndDate.UseVisualStyleBackColor = true;
+            this.checkBoxEndDate.CheckedChanged += new System.EventHandler(this.checkBoxEndDate_CheckedChanged);
+            // 
+            // buttonReset
+            // 
+            this.buttonReset.Enabled = false;
+            this.buttonReset.Location = new System.Drawing.Point(284, 399);
+            this.buttonReset.Name = "buttonReset";
+            this.buttonReset.Size = new System.Drawing.Size(75, 23);
+            this.buttonReset.TabIndex = 36;
+            this.buttonReset.Text = "Reset Filter";
+            this.buttonReset.UseVisualStyleBackColor = true;
+            this.buttonReset.Click += new System.EventHandler(this.buttonReset_Click);
+            // 
+            // FilterTaskItem
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(547, 434);
+            this.Controls.Add(this.buttonReset);
+            this.Controls.Add(this.checkBoxETDATE);
+            this.Controls.Add(this.checkBoxEFDATE);
+            this.Controls.Add(this.dateTimePickerETDATE);
+            this.Controls.Add(this.dateTimePickerEFDATE);
+            this.Controls.Add(this.checkBoxEndDate);
+            this.Controls.Add(this.checkBoxSTDATE);
+            this.Controls.Add(this.checkBoxSFDATE);
+            this.Controls.Add(this.dateTimePickerSTDATE);
+            this.Controls.Add(this.dateTimePickerSFDATE);
+            this.Controls.Add(this.checkBoxStartDate);
+            this.Controls.Add(this.panel3);
+            this.Controls.Add(this.checkBoxReccurence);
+            this.Controls.Add(this.checkBoxDTo);
+            this.Controls.Add(this.checkBoxDFrom);
+            this.Controls.Add(this.textBoxBody);
+            this.Controls.Add(this.textBoxSubject);
+            this.Controls.Add(this.checkBoxBody);
+            this.Controls.Add(this.checkBoxSubject);
+            this.Controls.Add(this.buttonFilter);
+            this.Controls.Add(this.textBoxFrom);
+            this.Controls.Add(this.dateTimePickerTo);
+            this.Controls.Add(this.dateTimePickerFrom);
+            this.Controls.Add(this.panel2);
+            this.Controls.Add(this.panel1);
+            this.Controls.Add(this.checkBoxDate);
+            this.Controls.Add(this.checkBoxAttachment);
+            this.Controls.Add(this.checkBoxUnread);
+            this.Controls.Add(this.checkBoxFrom);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
+            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "FilterTaskItem";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Text = "Filter Options:";
+            this.panel1.ResumeLayout(false);
+            this.panel1.PerformLayout();
+            this.panel2.ResumeLayout(false);
+            this.panel2.PerformLayout();
+            this.panel3.ResumeLayout(false);
+            this.panel3.PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+
+        #endregion
+    }
+}

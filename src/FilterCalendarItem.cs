@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Aspose.Email;
-using Aspose.Email.Clients;
 
 namespace BelsaNor
 {

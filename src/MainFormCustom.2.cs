@@ -7,11 +7,7 @@ namespace BelsaNor
 {
     public partial class MainFormCustom : Form
     {
-        private PersonalStorage m_PS;
-        private TriStateTreeView treeView1;
 
-        public static RDOSession m_NS;
-        public static string m_ChoosedProfile;
 
         /// <summary>
         /// Lazily fills the subfolders of tRoot's children when tRoot is expanded, from either a

@@ -2,30 +2,17 @@
 
 using Aspose.Cells;
 using Aspose.Email.Storage.Pst;
-using Kernel_Outlook_Attachment_Extractor;
 using Microsoft.Win32;
 using System;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using Aspose.Email;
-using Aspose.Email.Saving;
-using Aspose.Email.Outlook;
-using Ini;
-using Aspose.Email.Outlook.Pst;
 using System.Linq;
-using Microsoft.WindowsAPICodePack.Shell;
-using Kernel_Outlook_Attachment_Extractor.Classes;
 using Redemption;
-using IniParser;
-using IniParser.Model;
 using System.Security.AccessControl;
 using System.Security.Principal;
 using Aspose.Words;
-using Aspose.Words.Drawing;
-using Aspose.Email.Outlook.Ost;
-using Aspose.Email.Storage.Ost;
-using Aspose.Email.Outlook.Msg;
 using Aspose.Email.Mapi;
 using File = System.IO.File;
 

@@ -1,10 +1,5 @@
 using Aspose.Email.Mapi;
-using Aspose.Email.Storage;
 using Aspose.Email.Storage.Pst;
-using Aspose.Email.Storage.Pst.Extract;
-using Aspose.Email.Tools.Search;
-using Aspose.Email.Vcard;
-using Aspose.Words.Drawing;
 using System;
 using System.Linq;
 using System.Text;
@@ -14,7 +9,6 @@ namespace BelsaNor
 {
     public partial class MainFormCustom : Form
     {
-        PersonalStorage m_PS;
         #region Filter
         /// <summary>
         /// Applies every enabled filter in ClassForValueStore to one mail item. The filters are
@@ -745,9 +739,5 @@ namespace BelsaNor
             }
         }
         #endregion
-        private System.Windows.Forms.DataGridView dataGridView1;
-        private System.Windows.Forms.Label labelCountShow;
-        private Button buttonBack;
-        private Button buttonForward;
     }
 }

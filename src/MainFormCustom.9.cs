@@ -3,11 +3,9 @@ using System.Windows.Forms;
 using System.Windows;
 using Microsoft.VisualBasic;
 using Redemption;
-using ADODB;
 using Microsoft.Win32;
 using Aspose.Email;
 using Aspose.Email.Mapi;
-using RDO2 = Redemption.RDO2;
 
 namespace BelsaNor
 {
@@ -40,8 +38,6 @@ namespace BelsaNor
         public static string m_ChoosedProfile = "";
         public static bool m_CheckUncheck = false;
         public static TreeNode m_ViewNode = null;
-        public static int ICheck = 0;
-        public static bool m_ErrorCode = false;
         public static bool m_ResetFilter = false;
         public static string m_logFilePath = "";
         public static bool m_boolRemoving = false;
@@ -194,17 +190,5 @@ namespace BelsaNor
             buttonBack.Enabled = false;
         }
 
-        
-        /// <summary>
-        /// Members take the default values 0 to 3 in declared order, so reordering them changes any
-        /// stored or compared number.
-        /// </summary>
-        private enum TaskBarLocation
-        {
-            TOP,
-            BOTTOM,
-            LEFT,
-            RIGHT
-        }
     }
 }

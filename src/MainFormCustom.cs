@@ -9,7 +9,6 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Drawing;
 using System.ComponentModel;
-using Aspose.Words.Lists;
 using System.Threading;
 using Microsoft.Win32;
 using Application = System.Windows.Forms.Application;

@@ -12,17 +12,9 @@ namespace BelsaNor
     using System.Drawing.Drawing2D;
     using System.Drawing.Printing;
     using System.ComponentModel;
-    using OutlookToPst;
     using Aspose.Email.Mapi;
     using Aspose.Email.Storage.Pst;
     using Aspose.Email;
-    using Aspose.Email.Live.Demos.CSharp;
-    using Aspose.Email.Clients.Exchange.WebService;
-    using Aspose.Email.Clients.Exchange;
-    using Aspose.Email.Clients.Exchange.WebDav;
-    using Aspose.Email.Clients;
-    using Aspose.Email.Clients.Ews;
-    using Aspose.Email.Clients.Activities;
 
 
     public partial class MainFormCustom : System.Windows.Forms.Form

@@ -3,7 +3,6 @@ using System.Net.Mail;
 using System.Runtime.Remoting.Metadata.W3cXsd2001;
 using Aspose.Cells;
 using Aspose.Email.Mapi;
-using Aspose.Email.Mime;
 
 namespace BelsaNor
 {

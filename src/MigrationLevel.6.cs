@@ -3,7 +3,6 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Redemption;
 using Aspose.Email.Mapi;
-using Aspose.Email.Outlook.Pst;
 using Aspose.Cells;
 using Aspose.Email;
 using Aspose.Words;

@@ -90,7 +90,7 @@ namespace BelsaNor
                         this.progressBar1.Value = 0;
                     }));
 
-                    MigrationLevel.iProcessing = 0;
+                    iProcessing = 0;
 
                     progressBar1.Invoke(new Action(delegate ()
                     {

@@ -8,19 +8,12 @@ namespace BelsaNor
 
     using System.Threading.Tasks;
     using System.Linq;
-    using Aspose.Email.Outlook;
     using Aspose.Email;
-    using Aspose.Email.Mime;
-    using Aspose.Email.Clients.Exchange.WebService.Meetings;
-    using Aspose.Email.Clients.Exchange.WebService;
     using static System.Windows.Forms.VisualStyles.VisualStyleElement.TrackBar;
     using Aspose.Email.Mapi;
-    using Aspose.Words.Tables;
-    using Aspose.Words.Fields;
     using Aspose.Words;
     using System.IO;
     using System.Globalization;
-    using Aspose.Words.Saving;
 
 
 

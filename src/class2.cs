@@ -6,7 +6,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using RDO2 = Redemption.RDO2;
 
 namespace BelsaNor
 {

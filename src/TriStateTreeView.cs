@@ -1,0 +1,6 @@
+using System.Windows.Forms;
+
+namespace BelsaNor
+{
+    public class TriStateTreeView : TreeView { }
+}

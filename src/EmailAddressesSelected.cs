@@ -1157,7 +1157,11 @@ namespace BelsaNor
                     {
                         dataGridView1.Rows.Add(journal);
                     }
-                    labelcount.Text = "Total: " + (MigrationLevel.EAContact.Count + MigrationLevel.EACalendar.Count + MigrationLevel.EATask.Count + MigrationLevel.EAJornal.Count + MigrationLevel.EABCC.Count + MigrationLevel.EACC.Count + MigrationLevel.EAFrom.Count + MigrationLevel.EATo.Count).ToString();
+                    foreach (string mb in MigrationLevel.EAMB)
+                    {
+                        dataGridView1.Rows.Add(mb);
+                    }
+                    labelcount.Text = "Total: " + (MigrationLevel.EAContact.Count + MigrationLevel.EACalendar.Count + MigrationLevel.EATask.Count + MigrationLevel.EAJornal.Count + MigrationLevel.EABCC.Count + MigrationLevel.EACC.Count + MigrationLevel.EAFrom.Count + MigrationLevel.EATo.Count + MigrationLevel.EAMB.Count).ToString();
                     break;
 
                 case "Contacts":

@@ -133,12 +133,13 @@ namespace BelsaNor
 				}				
 			}
 			// The "Unread"/"Read" names belong to the recipient filter. radioButtonRead is
-			// labelled "Has Recepient" and radioButtonUnread is labelled "Has no Recepient", so
-			// boolviewFilterRead means "has recipient".
+			// labelled "Has Recepient" and radioButtonUnread is labelled "Has no Recepient". The
+			// calendar checks read boolviewFilterUnread as "has recipient", so that flag picks
+			// radioButtonRead.
 			if(ClassForValueStore.boolviewFilterReadUnread)
 			{
 				checkBoxUnread.Checked=true;
-				if(ClassForValueStore.boolviewFilterRead)
+				if(ClassForValueStore.boolviewFilterUnread)
 				{
 					radioButtonRead.Checked=true;
 					radioButtonUnread.Checked=false;
@@ -248,9 +249,9 @@ namespace BelsaNor
 
 		/// <summary>
 		/// Checks the input and writes the chosen filters to ClassForValueStore one section at a
-		/// time. A warning returns at once, so sections handled before it may already be stored,
-		/// while M_FilterStatus and m_BoolFilter are left unchanged. Flags are only ever set to
-		/// true here. Unchecked sections do not clear what an earlier apply stored.
+		/// time, after clearing every criterion the calendar checks read, so an unchecked section
+		/// is no longer in force. A warning returns at once, so sections handled before it may
+		/// already be stored, while M_FilterStatus and m_BoolFilter are left unchanged.
 		/// </summary>
 		private void buttonFilter_Click(object sender, System.EventArgs e)
 		{
@@ -264,6 +265,21 @@ namespace BelsaNor
 			}
 			else
 			{
+				ClassForValueStore.boolviewFilterFrom=false;
+				ClassForValueStore.boolviewFilterSubject=false;
+				ClassForValueStore.boolviewFilterBody=false;
+				ClassForValueStore.boolviewFilterReadUnread=false;
+				ClassForValueStore.boolviewFilterAttachment=false;
+				ClassForValueStore.boolviewFilterReccurence=false;
+				ClassForValueStore.boolviewFilterDate=false;
+				ClassForValueStore.boolviewFilterDateFrom=false;
+				ClassForValueStore.boolviewFilterDateTo=false;
+				ClassForValueStore.boolviewFilterSDate=false;
+				ClassForValueStore.boolviewFilterSDateFrom=false;
+				ClassForValueStore.boolviewFilterSDateTo=false;
+				ClassForValueStore.boolviewFilterEDate=false;
+				ClassForValueStore.boolviewFilterEDateFrom=false;
+				ClassForValueStore.boolviewFilterEDateTo=false;
 				if(checkBoxFrom.Checked)
 				{
 					// Only an empty box is rejected. Text made only of spaces passes and is stored
@@ -445,11 +461,13 @@ namespace BelsaNor
 					}
 				}
 
-				// The recipient choice is stored as a pair of opposite flags. boolviewFilterRead
-				// true means "Has Recepient" was chosen.
+				// The recipient choice is stored as a pair of opposite flags. The calendar checks
+				// read boolviewFilterUnread as "has recipient", so "Has no Recepient"
+				// (radioButtonUnread) sets boolviewFilterRead and "Has Recepient" sets
+				// boolviewFilterUnread.
 				if(checkBoxUnread.Checked)
 				{
-					if(radioButtonRead.Checked)
+					if(radioButtonUnread.Checked)
 					{
 						ClassForValueStore.boolviewFilterReadUnread=true;
 						ClassForValueStore.boolviewFilterRead=true;
@@ -697,7 +715,8 @@ namespace BelsaNor
 		/// <summary>
 		/// Tells the main window to drop its filters and marks the status "New". The next time the
 		/// dialog is built it skips _SetValue and shows the designer defaults. The values in
-		/// ClassForValueStore are not cleared here.
+		/// ClassForValueStore are not cleared here; the next apply clears them before it stores the
+		/// checked sections.
 		/// </summary>
 		private void buttonReset_Click(object sender, System.EventArgs e)
 		{

@@ -185,10 +185,10 @@ namespace BelsaNor
         }
 
         /// <summary>
-        /// Each check returns at the first entry that fails. Fields handled above it have already
-        /// been written to the store, but m_BoolFilter and M_FilterStatus are left as they were.
-        /// Flags are only ever set to true here, and an unticked box leaves its stored flag
-        /// unchanged.
+        /// Every criterion the contact checks read is cleared first, so one that is unticked now
+        /// is no longer in force. Each check returns at the first entry that fails. Fields handled
+        /// above it have already been written to the store, but m_BoolFilter and M_FilterStatus
+        /// are left as they were.
         /// </summary>
         private void buttonFilter_Click(object sender, EventArgs e)
         {
@@ -200,6 +200,16 @@ namespace BelsaNor
             }
             else
             {
+                ClassForValueStore.boolviewFilterFrom = false;
+                ClassForValueStore.boolviewFilterTo = false;
+                ClassForValueStore.boolviewFilterCC = false;
+                ClassForValueStore.boolviewFilterBCC = false;
+                ClassForValueStore.boolviewFilterSubject = false;
+                ClassForValueStore.boolviewFilterBody = false;
+                ClassForValueStore.boolviewFilterAttachment = false;
+                ClassForValueStore.boolviewFilterDate = false;
+                ClassForValueStore.boolviewFilterDateFrom = false;
+                ClassForValueStore.boolviewFilterDateTo = false;
                 if (checkBoxFrom.Checked)
                 {
                     // A TextBox returns an empty string rather than null, so the empty test is the
@@ -424,9 +434,9 @@ namespace BelsaNor
         }
 
         /// <summary>
-        /// Stored values are not cleared here. The "New" status only makes the next instance of
-        /// this dialog open blank with Reset disabled, and m_ResetFilter is the signal to the main
-        /// window.
+        /// Stored values are not cleared here; the next Apply clears them before it stores the
+        /// ticked ones. The "New" status only makes the next instance of this dialog open blank
+        /// with Reset disabled, and m_ResetFilter is the signal to the main window.
         /// </summary>
         private void buttonReset_Click(object sender, EventArgs e)
         {            

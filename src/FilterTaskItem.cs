@@ -144,11 +144,12 @@ namespace BelsaNor
                 }
             }
             // This pair is labelled "Has Recepient" and "Has no Recepient" in the dialog.
-            // radioButtonRead is the "Has Recepient" choice.
+            // radioButtonRead is the "Has Recepient" choice. The task checks read
+            // boolviewFilterUnread as "has recipient", so that flag picks radioButtonRead.
             if (ClassForValueStore.boolviewFilterReadUnread)
             {
                 checkBoxUnread.Checked = true;
-                if (ClassForValueStore.boolviewFilterRead)
+                if (ClassForValueStore.boolviewFilterUnread)
                 {
                     radioButtonRead.Checked = true;
                     radioButtonUnread.Checked = false;
@@ -254,9 +255,10 @@ namespace BelsaNor
         }
 
         /// <summary>
-        /// Checks the input group by group and writes each group to ClassForValueStore as soon as
-        /// it passes. A warning part-way through returns with the groups above it already written.
-        /// Nothing is signalled to the main window until every group passes.
+        /// Clears every criterion the task checks read, so an unticked group is no longer in force,
+        /// then checks the input group by group and writes each group to ClassForValueStore as
+        /// soon as it passes. A warning part-way through returns with the groups above it already
+        /// written. Nothing is signalled to the main window until every group passes.
         /// </summary>
         private void buttonFilter_Click(object sender, EventArgs e)
         {
@@ -267,6 +269,21 @@ namespace BelsaNor
                 MessageBox.Show(this, "Please select at least one filter to apply.", "Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
+            ClassForValueStore.boolviewFilterFrom = false;
+            ClassForValueStore.boolviewFilterSubject = false;
+            ClassForValueStore.boolviewFilterBody = false;
+            ClassForValueStore.boolviewFilterReadUnread = false;
+            ClassForValueStore.boolviewFilterAttachment = false;
+            ClassForValueStore.boolviewFilterReccurence = false;
+            ClassForValueStore.boolviewFilterDate = false;
+            ClassForValueStore.boolviewFilterDateFrom = false;
+            ClassForValueStore.boolviewFilterDateTo = false;
+            ClassForValueStore.boolviewFilterSDate = false;
+            ClassForValueStore.boolviewFilterSDateFrom = false;
+            ClassForValueStore.boolviewFilterSDateTo = false;
+            ClassForValueStore.boolviewFilterEDate = false;
+            ClassForValueStore.boolviewFilterEDateFrom = false;
+            ClassForValueStore.boolviewFilterEDateTo = false;
 
             if (checkBoxFrom.Checked)
             {
@@ -441,8 +458,11 @@ namespace BelsaNor
             if (checkBoxUnread.Checked)
             {
                 // "Has Recepient" is the designer default, so one branch always applies. Both
-                // fields are written so exactly one of them is true.
-                if (radioButtonRead.Checked)
+                // fields are written so exactly one of them is true. The task checks read
+                // boolviewFilterUnread as "has recipient", so "Has no Recepient"
+                // (radioButtonUnread) sets boolviewFilterRead and "Has Recepient" sets
+                // boolviewFilterUnread.
+                if (radioButtonUnread.Checked)
                 {
                     ClassForValueStore.boolviewFilterReadUnread = true;
                     ClassForValueStore.boolviewFilterRead = true;
@@ -689,9 +709,10 @@ namespace BelsaNor
         }
 
         /// <summary>
-        /// Reset stores no criteria itself and leaves the stored values in place. It only sets the
-        /// flag for the main window and sets the status to "New", so the next dialog opens without
-        /// restoring them. The button is enabled only when the dialog opened with a status other
+        /// Reset stores no criteria itself and leaves the stored values in place; the next Apply
+        /// clears them before it stores the ticked groups. It only sets the flag for the main
+        /// window and sets the status to "New", so the next dialog opens without restoring them.
+        /// The button is enabled only when the dialog opened with a status other
         /// than "New".
         /// </summary>
         private void buttonReset_Click(object sender, EventArgs e)

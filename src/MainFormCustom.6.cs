@@ -17,9 +17,8 @@ namespace BelsaNor
         /// </summary>
         public bool FunToCheckFilterMailItemOutlook(RDOMail m)
         {
-            // The flag is static and shared by all four checks, but only this mail check clears
-            // it. After a contact, appointment or task check sets it, the flag stays set until the
-            // next mail check.
+            // The flag is static and shared by the four Outlook checks. Each of them clears it
+            // first, so once a retry in the MainFormCustom.7.cs loops succeeds the loop ends.
             m_ErrorCode = false;
             // Counts calls to the mail check only. The contact, calendar and task checks never
             // increment it.
@@ -541,8 +540,8 @@ namespace BelsaNor
         /// </summary>
         public bool FunToCheckFilterContactItemOutlook(RDOContactItem m)
         {
-            // This method does not clear m_ErrorCode or count calls. A flag left set by an earlier
-            // check is still set afterwards.
+            // m_ErrorCode is cleared as in the mail check. This method does not count calls.
+            m_ErrorCode = false;
             bool BoolValue = false;
             try
             {
@@ -855,6 +854,7 @@ namespace BelsaNor
         /// </summary>
         public bool FunToCheckFilterCalendarItemOutlook(RDOAppointmentItem m)
         {
+            m_ErrorCode = false;
             bool BoolValue = false;
             try
             {
@@ -1132,6 +1132,7 @@ namespace BelsaNor
         /// </summary>
         public bool FunToCheckFilterTaskItemOutlook(RDOTaskItem m)
         {
+            m_ErrorCode = false;
             bool BoolValue = false;
             try
             {

@@ -311,13 +311,13 @@ namespace BelsaNor
                             else
                             {
                                 startValue = kValue * 1000 + 1;
-                                endValue = startValue + 1000 - 1;
+                                endValue = startValue + 1000;
                             }
                         }
                         else
                         {
                             startValue = kValue * 1000 + 1;
-                            endValue = startValue + 1000 - 1;
+                            endValue = startValue + 1000;
                         }
 
                         for (int j = startValue; j < endValue; j++)
@@ -713,13 +713,13 @@ namespace BelsaNor
                             else
                             {
                                 startValue = kValue * 1000 + 1;
-                                endValue = startValue + 1000 - 1;
+                                endValue = startValue + 1000;
                             }
                         }
                         else
                         {
                             startValue = kValue * 1000 + 1;
-                            endValue = startValue + 1000 - 1;
+                            endValue = startValue + 1000;
                         }
 
                         for (int j = startValue; j < endValue; j++)

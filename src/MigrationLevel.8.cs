@@ -1456,9 +1456,17 @@ namespace BelsaNor
                             // The lists are written only in per-folder mode, to whatever
                             // m_iExtractLocation holds at this point. That can be "" or a location
                             // set for an earlier folder if no directory was set for this one.
+                            // "outlook" selects the contact-import CSV writer.
                             if (ExtractEmailAddresses.m_BoolOmitStructure == true)
                             {
-                                save_email_addresses(m_iExtractLocation);
+                                if (m_SaveFormat == "outlook")
+                                {
+                                    save_email_addressescsv(m_iExtractLocation);
+                                }
+                                else
+                                {
+                                    save_email_addresses(m_iExtractLocation);
+                                }
                             }
                         }
                     }

@@ -148,10 +148,8 @@ namespace BelsaNor
                                 EABCC.Add(emailAddress);
                             }
                             break;
-                        // "MH" is the key the list is filled under. The writers below look for
-                        // "Message Header", and neither writer ever adds that name to the chosen
-                        // items.
-                        case "MH":
+                        // Filed under "Message Header", the name the readers and writers use.
+                        case "Message Header":
                             flagExist = false;
 
                             for (int i = 0; i < EAMH.Count; i++)

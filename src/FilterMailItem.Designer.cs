@@ -1,0 +1,397 @@
+namespace BelsaNor
+{
+    partial class FilterMailItem
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FilterMailItem));
+            this.checkBoxFrom = new System.Windows.Forms.CheckBox();
+            this.checkBoxTo = new System.Windows.Forms.CheckBox();
+            this.checkBoxCC = new System.Windows.Forms.CheckBox();
+            this.checkBoxBCC = new System.Windows.Forms.CheckBox();
+            this.checkBoxSubject = new System.Windows.Forms.CheckBox();
+            this.checkBoxBody = new System.Windows.Forms.CheckBox();
+            this.checkBoxUnread = new System.Windows.Forms.CheckBox();
+            this.checkBoxAttachment = new System.Windows.Forms.CheckBox();
+            this.checkBoxDate = new System.Windows.Forms.CheckBox();
+            this.textBoxFrom = new System.Windows.Forms.TextBox();
+            this.textBoxTo = new System.Windows.Forms.TextBox();
+            this.textBoxCC = new System.Windows.Forms.TextBox();
+            this.textBoxBCC = new System.Windows.Forms.TextBox();
+            this.textBoxSubject = new System.Windows.Forms.TextBox();
+            this.textBoxBody = new System.Windows.Forms.TextBox();
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.radioButtonUnread = new System.Windows.Forms.RadioButton();
+            this.radioButtonRead = new System.Windows.Forms.RadioButton();
+            this.panel2 = new System.Windows.Forms.Panel();
+            this.radioButtonNoAttachment = new System.Windows.Forms.RadioButton();
+            this.radioButtonHasAttachment = new System.Windows.Forms.RadioButton();
+            this.checkBoxDFrom = new System.Windows.Forms.CheckBox();
+            this.checkBoxDTo = new System.Windows.Forms.CheckBox();
+            this.dateTimePickerFrom = new System.Windows.Forms.DateTimePicker();
+            this.dateTimePickerTo = new System.Windows.Forms.DateTimePicker();
+            this.buttonFilter = new System.Windows.Forms.Button();
+            this.buttonReset = new System.Windows.Forms.Button();
+            this.panel1.SuspendLayout();
+            this.panel2.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // checkBoxFrom
+            // 
+            this.checkBoxFrom.AutoSize = true;
+            this.checkBoxFrom.Location = new System.Drawing.Point(45, 12);
+            this.checkBoxFrom.Name = "checkBoxFrom";
+            this.checkBoxFrom.Size = new System.Drawing.Size(58, 17);
+            this.checkBoxFrom.TabIndex = 0;
+            this.checkBoxFrom.Text = "From : ";
+            this.checkBoxFrom.UseVisualStyleBackColor = true;
+            this.checkBoxFrom.CheckedChanged += new System.EventHandler(this.checkBoxFrom_CheckedChanged);
+            // 
+            // textBoxFrom
+            // 
+            this.textBoxFrom.Enabled = false;
+            this.textBoxFrom.Location = new System.Drawing.Point(114, 10);
+            this.textBoxFrom.Name = "textBoxFrom";
+            this.textBoxFrom.Size = new System.Drawing.Size(383, 20);
+            this.textBoxFrom.TabIndex = 1;
+            // 
+            // checkBoxTo
+            // 
+            this.checkBoxTo.AutoSize = true;
+            this.checkBoxTo.Location = new System.Drawing.Point(45, 38);
+            this.checkBoxTo.Name = "checkBoxTo";
+            this.checkBoxTo.Size = new System.Drawing.Size(48, 17);
+            this.checkBoxTo.TabIndex = 2;
+            this.checkBoxTo.Text = "To : ";
+            this.checkBoxTo.UseVisualStyleBackColor = true;
+            this.checkBoxTo.CheckedChanged += new System.EventHandler(this.checkBoxTo_CheckedChanged);
+            // 
+            // textBoxTo
+            // 
+            this.textBoxTo.Enabled = false;
+            this.textBoxTo.Location = new System.Drawing.Point(114, 36);
+            this.textBoxTo.Name = "textBoxTo";
+            this.textBoxTo.Size = new System.Drawing.Size(383, 20);
+            this.textBoxTo.TabIndex = 3;
+            // 
+            // checkBoxCC
+            // 
+            this.checkBoxCC.AutoSize = true;
+            this.checkBoxCC.Location = new System.Drawing.Point(45, 65);
+            this.checkBoxCC.Name = "checkBoxCC";
+            this.checkBoxCC.Size = new System.Drawing.Size(49, 17);
+            this.checkBoxCC.TabIndex = 4;
+            this.checkBoxCC.Text = "CC : ";
+            this.checkBoxCC.UseVisualStyleBackColor = true;
+            this.checkBoxCC.CheckedChanged += new System.EventHandler(this.checkBoxCC_CheckedChanged);
+            // 
+            // textBoxCC
+            // 
+            this.textBoxCC.Enabled = false;
+            this.textBoxCC.Location = new System.Drawing.Point(114, 63);
+            this.textBoxCC.Name = "textBoxCC";
+            this.textBoxCC.Size = new System.Drawing.Size(383, 20);
+            this.textBoxCC.TabIndex = 5;
+            // 
+            // checkBoxBCC
+            // 
+            this.checkBoxBCC.AutoSize = true;
+            this.checkBoxBCC.Location = new System.Drawing.Point(45, 91);
+            this.checkBoxBCC.Name = "checkBoxBCC";
+            this.checkBoxBCC.Size = new System.Drawing.Size(56, 17);
+            this.checkBoxBCC.TabIndex = 6;
+            this.checkBoxBCC.Text = "BCC : ";
+            this.checkBoxBCC.UseVisualStyleBackColor = true;
+            this.checkBoxBCC.CheckedChanged += new System.EventHandler(this.checkBoxBCC_CheckedChanged);
+            // 
+            // textBoxBCC
+            // 
+            this.textBoxBCC.Enabled = false;
+            this.textBoxBCC.Location = new System.Drawing.Point(114, 89);
+            this.textBoxBCC.Name = "textBoxBCC";
+            this.textBoxBCC.Size = new System.Drawing.Size(383, 20);
+            this.textBoxBCC.TabIndex = 7;
+            // 
+            // checkBoxSubject
+            // 
+            this.checkBoxSubject.AutoSize = true;
+            this.checkBoxSubject.Location = new System.Drawing.Point(45, 117);
+            this.checkBoxSubject.Name = "checkBoxSubject";
+            this.checkBoxSubject.Size = new System.Drawing.Size(71, 17);
+            this.checkBoxSubject.TabIndex = 8;
+            this.checkBoxSubject.Text = "Subject : ";
+            this.checkBoxSubject.UseVisualStyleBackColor = true;
+            this.checkBoxSubject.CheckedChanged += new System.EventHandler(this.checkBoxSubject_CheckedChanged);
+            // 
+            // textBoxSubject
+            // 
+            this.textBoxSubject.Enabled = false;
+            this.textBoxSubject.Location = new System.Drawing.Point(114, 115);
+            this.textBoxSubject.Name = "textBoxSubject";
+            this.textBoxSubject.Size = new System.Drawing.Size(383, 20);
+            this.textBoxSubject.TabIndex = 9;
+            // 
+            // checkBoxBody
+            // 
+            this.checkBoxBody.AutoSize = true;
+            this.checkBoxBody.Location = new System.Drawing.Point(45, 143);
+            this.checkBoxBody.Name = "checkBoxBody";
+            this.checkBoxBody.Size = new System.Drawing.Size(59, 17);
+            this.checkBoxBody.TabIndex = 10;
+            this.checkBoxBody.Text = "Body : ";
+            this.checkBoxBody.UseVisualStyleBackColor = true;
+            this.checkBoxBody.CheckedChanged += new System.EventHandler(this.checkBoxBody_CheckedChanged);
+            // 
+            // textBoxBody
+            // 
+            this.textBoxBody.Enabled = false;
+            this.textBoxBody.Location = new System.Drawing.Point(114, 141);
+            this.textBoxBody.Name = "textBoxBody";
+            this.textBoxBody.Size = new System.Drawing.Size(383, 20);
+            this.textBoxBody.TabIndex = 11;
+            // 
+            // checkBoxUnread
+            // 
+            this.checkBoxUnread.AutoSize = true;
+            this.checkBoxUnread.Location = new System.Drawing.Point(45, 171);
+            this.checkBoxUnread.Name = "checkBoxUnread";
+            this.checkBoxUnread.Size = new System.Drawing.Size(99, 17);
+            this.checkBoxUnread.TabIndex = 12;
+            this.checkBoxUnread.Text = "Read/Unread : ";
+            this.checkBoxUnread.UseVisualStyleBackColor = true;
+            this.checkBoxUnread.CheckedChanged += new System.EventHandler(this.checkBoxUnread_CheckedChanged);
+            // 
+            // panel1
+            // 
+            this.panel1.Controls.Add(this.radioButtonUnread);
+            this.panel1.Controls.Add(this.radioButtonRead);
+            this.panel1.Location = new System.Drawing.Point(62, 189);
+            this.panel1.Name = "panel1";
+            this.panel1.Size = new System.Drawing.Size(435, 31);
+            this.panel1.TabIndex = 13;
+            // 
+            // radioButtonUnread
+            // 
+            this.radioButtonUnread.AutoSize = true;
+            this.radioButtonUnread.Enabled = false;
+            this.radioButtonUnread.Location = new System.Drawing.Point(235, 7);
+            this.radioButtonUnread.Name = "radioButtonUnread";
+            this.radioButtonUnread.Size = new System.Drawing.Size(59, 17);
+            this.radioButtonUnread.TabIndex = 1;
+            this.radioButtonUnread.Text = "Unread";
+            this.radioButtonUnread.UseVisualStyleBackColor = true;
+            this.radioButtonUnread.CheckedChanged += new System.EventHandler(this.radioButtonUnread_CheckedChanged);
+            // 
+            // radioButtonRead
+            // 
+            this.radioButtonRead.AutoSize = true;
+            this.radioButtonRead.Checked = true;
+            this.radioButtonRead.Enabled = false;
+            this.radioButtonRead.Location = new System.Drawing.Point(37, 7);
+            this.radioButtonRead.Name = "radioButtonRead";
+            this.radioButtonRead.Size = new System.Drawing.Size(51, 17);
+            this.radioButtonRead.TabIndex = 0;
+            this.radioButtonRead.TabStop = true;
+            this.radioButtonRead.Text = "Read";
+            this.radioButtonRead.UseVisualStyleBackColor = true;
+            this.radioButtonRead.CheckedChanged += new System.EventHandler(this.radioButtonRead_CheckedChanged);
+            // 
+            // checkBoxAttachment
+            // 
+            this.checkBoxAttachment.AutoSize = true;
+            this.checkBoxAttachment.Location = new System.Drawing.Point(45, 221);
+            this.checkBoxAttachment.Name = "checkBoxAttachment";
+            this.checkBoxAttachment.Size = new System.Drawing.Size(89, 17);
+            this.checkBoxAttachment.TabIndex = 14;
+            this.checkBoxAttachment.Text = "Attachment : ";
+            this.checkBoxAttachment.UseVisualStyleBackColor = true;
+            this.checkBoxAttachment.CheckedChanged += new System.EventHandler(this.checkBoxAttachment_CheckedChanged);
+            // 
+            // panel2
+            // 
+            this.panel2.Controls.Add(this.radioButtonNoAttachment);
+            this.panel2.Controls.Add(this.radioButtonHasAttachment);
+            this.panel2.Location = new System.Drawing.Point(62, 239);
+            this.panel2.Name = "panel2";
+            this.panel2.Size = new System.Drawing.Size(435, 31);
+            this.panel2.TabIndex = 15;
+            // 
+            // radioButtonNoAttachment
+            // 
+            this.radioButtonNoAttachment.AutoSize = true;
+            this.radioButtonNoAttachment.Enabled = false;
+            this.radioButtonNoAttachment.Location = new System.Drawing.Point(235, 7);
+            this.radioButtonNoAttachment.Name = "radioButtonNoAttachment";
+            this.radioButtonNoAttachment.Size = new System.Drawing.Size(116, 17);
+            this.radioButtonNoAttachment.TabIndex = 1;
+            this.radioButtonNoAttachment.Text = "Has no Attachment";
+            this.radioButtonNoAttachment.UseVisualStyleBackColor = true;
+            this.radioButtonNoAttachment.CheckedChanged += new System.EventHandler(this.radioButtonNoAttachment_CheckedChanged);
+            // 
+            // radioButtonHasAttachment
+            // 
+            this.radioButtonHasAttachment.AutoSize = true;
+            this.radioButtonHasAttachment.Checked = true;
+            this.radioButtonHasAttachment.Enabled = false;
+            this.radioButtonHasAttachment.Location = new System.Drawing.Point(37, 7);
+            this.radioButtonHasAttachment.Name = "radioButtonHasAttachment";
+            this.radioButtonHasAttachment.Size = new System.Drawing.Size(101, 17);
+            this.radioButtonHasAttachment.TabIndex = 0;
+            this.radioButtonHasAttachment.TabStop = true;
+            this.radioButtonHasAttachment.Text = "Has Attachment";
+            this.radioButtonHasAttachment.UseVisualStyleBackColor = true;
+            this.radioButtonHasAttachment.CheckedChanged += new System.EventHandler(this.radioButtonHasAttachment_CheckedChanged);
+            // 
+            // checkBoxDate
+            // 
+            this.checkBoxDate.AutoSize = true;
+            this.checkBoxDate.Location = new System.Drawing.Point(45, 271);
+            this.checkBoxDate.Name = "checkBoxDate";
+            this.checkBoxDate.Size = new System.Drawing.Size(100, 17);
+            this.checkBoxDate.TabIndex = 16;
+            this.checkBoxDate.Text = "Creation Date : ";
+            this.checkBoxDate.UseVisualStyleBackColor = true;
+            this.checkBoxDate.CheckedChanged += new System.EventHandler(this.checkBoxDate_CheckedChanged);
+            // 
+            // checkBoxDFrom
+            // 
+            this.checkBoxDFrom.Enabled = false;
+            this.checkBoxDFrom.Location = new System.Drawing.Point(54, 300);
+            this.checkBoxDFrom.Name = "checkBoxDFrom";
+            this.checkBoxDFrom.Size = new System.Drawing.Size(58, 17);
+            this.checkBoxDFrom.TabIndex = 17;
+            this.checkBoxDFrom.Text = "From : ";
+            this.checkBoxDFrom.UseVisualStyleBackColor = true;
+            this.checkBoxDFrom.CheckedChanged += new System.EventHandler(this.checkBoxDFrom_CheckedChanged);
+            // 
+            // dateTimePickerFrom
+            // 
+            this.dateTimePickerFrom.Enabled = false;
+            this.dateTimePickerFrom.Location = new System.Drawing.Point(113, 298);
+            this.dateTimePickerFrom.Name = "dateTimePickerFrom";
+            this.dateTimePickerFrom.Size = new System.Drawing.Size(131, 20);
+            this.dateTimePickerFrom.TabIndex = 18;
+            // 
+            // checkBoxDTo
+            // 
+            this.checkBoxDTo.Enabled = false;
+            this.checkBoxDTo.Location = new System.Drawing.Point(275, 300);
+            this.checkBoxDTo.Name = "checkBoxDTo";
+            this.checkBoxDTo.Size = new System.Drawing.Size(43, 17);
+            this.checkBoxDTo.TabIndex = 19;
+            this.checkBoxDTo.Text = "To:";
+            this.checkBoxDTo.UseVisualStyleBackColor = true;
+            this.checkBoxDTo.CheckedChanged += new System.EventHandler(this.checkBoxDTo_CheckedChanged);
+            // 
+            // dateTimePickerTo
+            // 
+            this.dateTimePickerTo.Enabled = false;
+            this.dateTimePickerTo.Location = new System.Drawing.Point(320, 298);
+            this.dateTimePickerTo.Name = "dateTimePickerTo";
+            this.dateTimePickerTo.Size = new System.Drawing.Size(131, 20);
+            this.dateTimePickerTo.TabIndex = 20;
+            // 
+            // buttonFilter
+            // 
+            this.buttonFilter.Location = new System.Drawing.Point(186, 331);
+            this.buttonFilter.Name = "buttonFilter";
+            this.buttonFilter.Size = new System.Drawing.Size(75, 23);
+            this.buttonFilter.TabIndex = 21;
+            this.buttonFilter.Text = "Apply Filter";
+            this.buttonFilter.UseVisualStyleBackColor = true;
+            this.buttonFilter.Click += new System.EventHandler(this.buttonFilter_Click);
+            // 
+            // buttonReset
+            // 
+            this.buttonReset.Enabled = false;
+            this.buttonReset.Location = new System.Drawing.Point(287, 331);
+            this.buttonReset.Name = "buttonReset";
+            this.buttonReset.Size = new System.Drawing.Size(75, 23);
+            this.buttonReset.TabIndex = 22;
+            this.buttonReset.Text = "Reset Filter";
+            this.buttonReset.UseVisualStyleBackColor = true;
+            this.buttonReset.Click += new System.EventHandler(this.buttonReset_Click);
+            // 
+            // FilterMailItem
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(547, 366);
+            this.Controls.Add(this.buttonReset);
+            this.Controls.Add(this.buttonFilter);
+            this.Controls.Add(this.dateTimePickerTo);
+            this.Controls.Add(this.checkBoxDTo);
+            this.Controls.Add(this.dateTimePickerFrom);
+            this.Controls.Add(this.checkBoxDFrom);
+            this.Controls.Add(this.checkBoxDate);
+            this.Controls.Add(this.panel2);
+            this.Controls.Add(this.checkBoxAttachment);
+            this.Controls.Add(this.panel1);
+            this.Controls.Add(this.checkBoxUnread);
+            this.Controls.Add(this.textBoxBody);
+            this.Controls.Add(this.checkBoxBody);
+            this.Controls.Add(this.textBoxSubject);
+            this.Controls.Add(this.checkBoxSubject);
+            this.Controls.Add(this.textBoxBCC);
+            this.Controls.Add(this.checkBoxBCC);
+            this.Controls.Add(this.textBoxCC);
+            this.Controls.Add(this.checkBoxCC);
+            this.Controls.Add(this.textBoxTo);
+            this.Controls.Add(this.checkBoxTo);
+            this.Controls.Add(this.textBoxFrom);
+            this.Controls.Add(this.checkBoxFrom);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
+            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "FilterMailItem";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Text = "Filter Options:";
+            this.panel1.ResumeLayout(false);
+            this.panel1.PerformLayout();
+            this.panel2.ResumeLayout(false);
+            this.panel2.PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        private System.Windows.Forms.CheckBox checkBoxFrom;
+        private System.Windows.Forms.CheckBox checkBoxTo;
+        private System.Windows.Forms.CheckBox checkBoxCC;
+        private System.Windows.Forms.CheckBox checkBoxBCC;
+        private System.Windows.Forms.CheckBox checkBoxSubject;
+        private System.Windows.Forms.CheckBox checkBoxBody;
+        private System.Windows.Forms.CheckBox checkBoxUnread;
+        private System.Windows.Forms.CheckBox checkBoxAttachment;
+        private System.Windows.Forms.CheckBox checkBoxDate;
+        private System.Windows.Forms.TextBox textBoxFrom;
+        private System.Windows.Forms.TextBox textBoxTo;
+        private System.Windows.Forms.TextBox textBoxCC;
+        private System.Windows.Forms.TextBox textBoxBCC;
+        private System.Windows.Forms.TextBox textBoxSubject;
+        private System.Windows.Forms.TextBox textBoxBody;
+        private System.Windows.Forms.Panel panel1;
+        private System.Windows.Forms.RadioButton radioButtonUnread;
+        private System.Windows.Forms.RadioButton radioButtonRead;
+        private System.Windows.Forms.Panel panel2;
+        private System.Windows.Forms.RadioButton radioButtonNoAttachment;
+        private System.Windows.Forms.RadioButton radioButtonHasAttachment;
+        private System.Windows.Forms.CheckBox checkBoxDFrom;
+        private System.Windows.Forms.CheckBox checkBoxDTo;
+        private System.Windows.Forms.DateTimePicker dateTimePickerFrom;
+        private System.Windows.Forms.DateTimePicker dateTimePickerTo;
+        private System.Windows.Forms.Button buttonFilter;
+        private System.Windows.Forms.Button buttonReset;
+    }
+}

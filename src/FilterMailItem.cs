@@ -1,0 +1,443 @@
+using System;
+using System.Windows.Forms;
+
+namespace BelsaNor
+{
+    public partial class FilterMailItem : Form
+    {
+        public FilterMailItem()
+        {
+            InitializeComponent();
+            // InitializeComponent must run first because _SetValue writes to the controls. Any
+            // status other than "New" restores the last applied choices, and only then is Reset
+            // enabled, since the designer starts it disabled.
+            if (!ClassForValueStore.M_FilterStatus.Equals("New"))
+            {
+                _SetValue();
+                buttonReset.Enabled = true;
+            }
+        }
+
+        /// <summary>
+        /// Copies the stored filter state back into the controls. Setting each Checked property
+        /// fires the matching CheckedChanged handler, which also enables the dependent control.
+        /// </summary>
+        public void _SetValue()
+        {
+            if (ClassForValueStore.boolviewFilterFrom)
+            {
+                checkBoxFrom.Checked = true;
+                textBoxFrom.Enabled = true;
+                textBoxFrom.Text = ClassForValueStore.strviewFilterFrom;
+            }
+            if (ClassForValueStore.boolviewFilterTo)
+            {
+                checkBoxTo.Checked = true;
+                textBoxTo.Enabled = true;
+                textBoxTo.Text = ClassForValueStore.strviewFilterTo;
+            }
+            if (ClassForValueStore.boolviewFilterCC)
+            {
+                checkBoxCC.Checked = true;
+                textBoxCC.Enabled = true;
+                textBoxCC.Text = ClassForValueStore.strviewFilterCC;
+            }
+            if (ClassForValueStore.boolviewFilterBCC)
+            {
+                checkBoxBCC.Checked = true;
+                textBoxBCC.Enabled = true;
+                textBoxBCC.Text = ClassForValueStore.strviewFilterBCC;
+            }
+            if (ClassForValueStore.boolviewFilterSubject)
+            {
+                checkBoxSubject.Checked = true;
+                textBoxSubject.Enabled = true;
+                textBoxSubject.Text = ClassForValueStore.strviewFilterSubject;
+            }
+            if (ClassForValueStore.boolviewFilterBody)
+            {
+                checkBoxBody.Checked = true;
+                textBoxBody.Enabled = true;
+                textBoxBody.Text = ClassForValueStore.strviewFilterBody;
+            }
+            if (ClassForValueStore.boolviewFilterReadUnread)
+            {
+                // The mail check keeps unread mail when boolviewFilterUnread is set and read mail
+                // otherwise, so that flag picks the radio button.
+                checkBoxUnread.Checked = true;
+                if (ClassForValueStore.boolviewFilterUnread)
+                {
+                    radioButtonUnread.Checked = true;
+                    radioButtonRead.Checked = false;
+                }
+                else
+                {
+                    radioButtonUnread.Checked = false;
+                    radioButtonRead.Checked = true;
+                }
+            }
+            if (ClassForValueStore.boolviewFilterAttachment)
+            {
+                checkBoxAttachment.Checked = true;
+                if (ClassForValueStore.boolviewFilterHasAttachment)
+                {
+                    radioButtonHasAttachment.Checked = true;
+                    radioButtonNoAttachment.Checked = false;
+                }
+                else
+                {
+                    radioButtonHasAttachment.Checked = false;
+                    radioButtonNoAttachment.Checked = true;
+                }
+            }
+            if (ClassForValueStore.boolviewFilterDate)
+            {
+                // Ticking Date fires checkBoxDate_CheckedChanged, which clears From and To. The
+                // two sub-boxes must therefore be restored after this line, or they would be wiped
+                // again.
+                checkBoxDate.Checked = true;
+                if (ClassForValueStore.boolviewFilterDateTo)
+                {
+                    checkBoxDTo.Checked = true;
+                    dateTimePickerTo.Value = ClassForValueStore.dtViewFilterTo;
+                }
+                if (ClassForValueStore.boolviewFilterDateFrom)
+                {
+                    checkBoxDFrom.Checked = true;
+                    dateTimePickerFrom.Value = ClassForValueStore.dtViewFilterFrom;
+                }
+            }
+        }
+
+        private void checkBoxFrom_CheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBoxFrom.Checked)
+            {
+                textBoxFrom.Enabled = true;
+            }
+            else
+            {
+                textBoxFrom.Enabled = false;
+            }
+        }
+
+        private void checkBoxTo_CheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBoxTo.Checked)
+            {
+                textBoxTo.Enabled = true;
+            }
+            else
+            {
+                textBoxTo.Enabled = false;
+            }
+        }
+
+        private void checkBoxCC_CheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBoxCC.Checked)
+            {
+                textBoxCC.Enabled = true;
+            }
+            else
+            {
+                textBoxCC.Enabled = false;
+            }
+        }
+
+        private void checkBoxBCC_CheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBoxBCC.Checked)
+            {
+                textBoxBCC.Enabled = true;
+            }
+            else
+            {
+                textBoxBCC.Enabled = false;
+            }
+        }
+
+        private void checkBoxSubject_CheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBoxSubject.Checked)
+            {
+                textBoxSubject.Enabled = true;
+            }
+            else
+            {
+                textBoxSubject.Enabled = false;
+            }
+        }
+
+        private void checkBoxBody_CheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBoxBody.Checked)
+            {
+                textBoxBody.Enabled = true;
+            }
+            else
+            {
+                textBoxBody.Enabled = false;
+            }
+        }
+
+        private void checkBoxUnread_CheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBoxUnread.Checked)
+            {
+                radioButtonRead.Enabled = true;
+                radioButtonUnread.Enabled = true;
+            }
+            else
+            {
+                radioButtonRead.Enabled = false;
+                radioButtonUnread.Enabled = false;
+            }
+        }
+
+        private void checkBoxAttachment_CheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBoxAttachment.Checked)
+            {
+                radioButtonHasAttachment.Enabled = true;
+                radioButtonNoAttachment.Enabled = true;
+            }
+            else
+            {
+                radioButtonHasAttachment.Enabled = false;
+                radioButtonNoAttachment.Enabled = false;
+            }
+        }
+
+        /// <summary>
+        /// Each time Date is ticked, both sub-boxes are cleared, so their pickers stay disabled
+        /// until From or To is ticked again.
+        /// </summary>
+        private void checkBoxDate_CheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBoxDate.Checked)
+            {
+                checkBoxDFrom.Enabled = true;
+                checkBoxDTo.Enabled = true;
+                checkBoxDFrom.Checked = false;
+                checkBoxDTo.Checked = false;
+            }
+            else
+            {
+                checkBoxDFrom.Enabled = false;
+                checkBoxDTo.Enabled = false;
+                // The pickers are disabled here directly. Unticking Date does not change the
+                // sub-boxes, so their own handlers do not fire.
+                dateTimePickerFrom.Enabled = false;
+                dateTimePickerTo.Enabled = false;
+            }
+        }
+
+        private void checkBoxDFrom_CheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBoxDFrom.Checked)
+            {
+                dateTimePickerFrom.Enabled = true;
+            }
+            else
+            {
+                dateTimePickerFrom.Enabled = false;
+            }
+        }
+
+        private void checkBoxDTo_CheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBoxDTo.Checked)
+            {
+                dateTimePickerTo.Enabled = true;
+            }
+            else
+            {
+                dateTimePickerTo.Enabled = false;
+            }
+        }
+
+        /// <summary>
+        /// Every criterion the mail checks read is cleared first, so one that is unticked now is
+        /// no longer in force. Each ticked box is then checked and stored; the first entry that
+        /// fails returns, with m_BoolFilter and M_FilterStatus left as they were.
+        /// </summary>
+        private void buttonFilter_Click(object sender, EventArgs e)
+        {
+            // At least one top-level filter box must be ticked.
+            if (!checkBoxFrom.Checked && !checkBoxTo.Checked && !checkBoxCC.Checked && !checkBoxBCC.Checked && !checkBoxSubject.Checked && !checkBoxBody.Checked && !checkBoxUnread.Checked && !checkBoxAttachment.Checked && !checkBoxDate.Checked)
+            {
+                MessageBox.Show(this, "Please select at least one filter to apply.", "BelsaNor Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            ClassForValueStore.boolviewFilterFrom = false;
+            ClassForValueStore.boolviewFilterTo = false;
+            ClassForValueStore.boolviewFilterCC = false;
+            ClassForValueStore.boolviewFilterBCC = false;
+            ClassForValueStore.boolviewFilterSubject = false;
+            ClassForValueStore.boolviewFilterBody = false;
+            ClassForValueStore.boolviewFilterReadUnread = false;
+            ClassForValueStore.boolviewFilterAttachment = false;
+            ClassForValueStore.boolviewFilterDate = false;
+            ClassForValueStore.boolviewFilterDateFrom = false;
+            ClassForValueStore.boolviewFilterDateTo = false;
+            if (checkBoxFrom.Checked)
+            {
+                // A TextBox returns an empty string rather than null, so the empty test is the one
+                // that counts.
+                if (textBoxFrom.Text == "" || textBoxFrom.Text == null)
+                {
+                    MessageBox.Show(this, "Please enter a value to filter.", "BelsaNor Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                ClassForValueStore.boolviewFilterFrom = true;
+                ClassForValueStore.strviewFilterFrom = textBoxFrom.Text;
+            }
+            if (checkBoxTo.Checked)
+            {
+                if (textBoxTo.Text == "" || textBoxTo.Text == null)
+                {
+                    MessageBox.Show(this, "Please enter a value to filter.", "BelsaNor Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                ClassForValueStore.boolviewFilterTo = true;
+                ClassForValueStore.strviewFilterTo = textBoxTo.Text;
+            }
+            if (checkBoxCC.Checked)
+            {
+                if (textBoxCC.Text == "" || textBoxCC.Text == null)
+                {
+                    MessageBox.Show(this, "Please enter a value to filter.", "BelsaNor Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                ClassForValueStore.boolviewFilterCC = true;
+                ClassForValueStore.strviewFilterCC = textBoxCC.Text;
+            }
+            if (checkBoxBCC.Checked)
+            {
+                if (textBoxBCC.Text == "" || textBoxBCC.Text == null)
+                {
+                    MessageBox.Show(this, "Please enter a value to filter.", "BelsaNor Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                ClassForValueStore.boolviewFilterBCC = true;
+                ClassForValueStore.strviewFilterBCC = textBoxBCC.Text;
+            }
+            if (checkBoxSubject.Checked)
+            {
+                if (textBoxSubject.Text == "" || textBoxSubject.Text == null)
+                {
+                    MessageBox.Show(this, "Please enter a value to filter.", "BelsaNor Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                ClassForValueStore.boolviewFilterSubject = true;
+                ClassForValueStore.strviewFilterSubject = textBoxSubject.Text;
+            }
+            if (checkBoxBody.Checked)
+            {
+                if (textBoxBody.Text == "" || textBoxBody.Text == null)
+                {
+                    MessageBox.Show(this, "Please enter a value to filter.", "BelsaNor Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                ClassForValueStore.boolviewFilterBody = true;
+                ClassForValueStore.strviewFilterBody = textBoxBody.Text;
+            }
+            if (checkBoxUnread.Checked)
+            {
+                // Both radio buttons sit in panel1 and the designer starts with Read checked, so
+                // anything other than Unread means Read. Both flags are stored.
+                ClassForValueStore.boolviewFilterReadUnread = true;
+                ClassForValueStore.boolviewFilterUnread = radioButtonUnread.Checked;
+                ClassForValueStore.boolviewFilterRead = !radioButtonUnread.Checked;
+            }
+            if (checkBoxAttachment.Checked)
+            {
+                // Both radio buttons sit in panel2 and the designer starts with Has Attachment
+                // checked, so anything other than Has means No.
+                ClassForValueStore.boolviewFilterAttachment = true;
+                ClassForValueStore.boolviewFilterHasAttachment = radioButtonHasAttachment.Checked;
+                ClassForValueStore.boolviewFilterNoAttachment = !radioButtonHasAttachment.Checked;
+            }
+            if (checkBoxDate.Checked)
+            {
+                // Ticking Date alone is not enough; From, To or both must also be ticked.
+                if (!checkBoxDFrom.Checked && !checkBoxDTo.Checked)
+                {
+                    MessageBox.Show(this, "Please check at least one date filter.", "BelsaNor Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                if (checkBoxDFrom.Checked && checkBoxDTo.Checked && dateTimePickerFrom.Value.Date > dateTimePickerTo.Value.Date)
+                {
+                    MessageBox.Show(this, "Please select a valid date range. ‘From’ date should be less than ‘To’ date.", "BelsaNor Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                ClassForValueStore.boolviewFilterDate = true;
+                if (checkBoxDFrom.Checked)
+                {
+                    ClassForValueStore.boolviewFilterDateFrom = true;
+                    ClassForValueStore.dtViewFilterFrom = dateTimePickerFrom.Value;
+                }
+                if (checkBoxDTo.Checked)
+                {
+                    ClassForValueStore.boolviewFilterDateTo = true;
+                    ClassForValueStore.dtViewFilterTo = dateTimePickerTo.Value;
+                }
+            }
+
+            // These two values are set before Dispose, so they are already in place when the
+            // dialog closes. "Applied" makes the next instance of this dialog restore the choices.
+            MainFormCustom.m_BoolFilter = true;
+            ClassForValueStore.M_FilterStatus = "Applied";
+            this.Dispose();
+        }
+
+        /// <summary>
+        /// The pairs share a panel, but these handlers also keep them exclusive when Checked is
+        /// set from code, as in _SetValue.
+        /// </summary>
+        private void radioButtonRead_CheckedChanged(object sender, EventArgs e)
+        {
+            if (radioButtonRead.Checked)
+            {
+                radioButtonUnread.Checked = false;
+            }
+        }
+
+        private void radioButtonUnread_CheckedChanged(object sender, EventArgs e)
+        {
+            if (radioButtonUnread.Checked)
+            {
+                radioButtonRead.Checked = false;
+            }
+        }
+
+        private void radioButtonHasAttachment_CheckedChanged(object sender, EventArgs e)
+        {
+            if (radioButtonHasAttachment.Checked)
+            {
+                radioButtonNoAttachment.Checked = false;
+            }
+        }
+
+        private void radioButtonNoAttachment_CheckedChanged(object sender, EventArgs e)
+        {
+            if (radioButtonNoAttachment.Checked)
+            {
+                radioButtonHasAttachment.Checked = false;
+            }
+        }
+
+        /// <summary>
+        /// The "New" status makes the next instance of this dialog open blank with Reset
+        /// disabled, and m_ResetFilter is the signal to the main window. The next Apply clears
+        /// every criterion before it stores the ticked ones.
+        /// </summary>
+        private void buttonReset_Click(object sender, EventArgs e)
+        {
+            MainFormCustom.m_ResetFilter = true;
+            ClassForValueStore.M_FilterStatus = "New";
+            this.Dispose();
+        }
+    }
+}

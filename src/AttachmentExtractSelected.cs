@@ -175,12 +175,6 @@ namespace BelsaNor
                 m_BoolFolderOpen = false;
                 MigrationLevel.m_bool = false;
 
-                if (MainFormCustom.m_DGV_Selected == null || MainFormCustom.m_DGV_Selected.Count == 0)
-                {
-                    MessageBox.Show(this, "Please select atleast one item to extract attachments from.", m_Title, MessageBoxButtons.OK, MessageBoxIcon.Information);
-                    return;
-                }
-
                 if (checkBoxOpenFolder.Checked)
                 {
                     m_BoolFolderOpen = true;

@@ -17,6 +17,8 @@ namespace BelsaNor
 
         public CForLaunchUp()
         {
+            // Previews are written to the working folder and shown from the program's folder.
+            Directory.SetCurrentDirectory(Application.StartupPath);
             MainFormCustom.m_logFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BelsaNor", "Log.txt");
             Application.Run(new MainFormCustom());
         }

@@ -500,7 +500,7 @@ namespace BelsaNor
             // 
             // openFileDialog1
             // 
-            this.openFileDialog1.Filter = "Outlook data files (*.pst;*.ost)|*.pst;*.ost|All files (*.*)|*.*";
+            this.openFileDialog1.Filter = "Outlook data files (*.pst;*.ost;*.xml)|*.pst;*.ost;*.xml|All files (*.*)|*.*";
             // 
             // MainFormCustom
             // 

@@ -40,21 +40,21 @@ namespace BelsaNor
             buttonSelectAll.Click += (s, e) => { foreach (TreeNode n in treeView1.Nodes) TriStateTreeView.SetState(n, 1); };
             buttonRemoveAll.Click += buttonRemoveAll_Click;
             cmsRemove1.Click += cmsRemove1_Click;
-            toolStripMenuItemAttachment.Click += (s, e) => { m_List = CheckedRoots(); new ExtractAttachments().ShowDialog(this); };
-            emailAddressesToolStripMenuItem.Click += (s, e) => { m_List = CheckedRoots(); m_Choosed = "Email"; new ExtractEmailAddresses().ShowDialog(this); };
+            toolStripMenuItemAttachment.Click += (s, e) => { m_List = CheckedFolders(); new ExtractAttachments().ShowDialog(this); };
+            emailAddressesToolStripMenuItem.Click += (s, e) => { m_List = CheckedFolders(); m_Choosed = "Email"; new ExtractEmailAddresses().ShowDialog(this); };
             extractAttachmentsToolStripMenuItem.Click += (s, e) => { m_DGV_Selected = dataGridView1.SelectedRows; new AttachmentExtractSelected().ShowDialog(this); };
             extractEmailAddressesToolStripMenuItem.Click += (s, e) => { m_DGV_Selected = dataGridView1.SelectedRows; m_Choosed = "Email_Selected"; new EmailAddressesSelected().ShowDialog(this); };
             buttonSettingView.Click += buttonSettingView_Click;
         }
 
         /// <summary>
-        /// The roots that are checked, or that hold a checked folder.
+        /// The checked and partly checked folders, a checked folder standing for all below it.
         /// </summary>
-        private List<TreeNode> CheckedRoots()
+        private List<TreeNode> CheckedFolders()
         {
-            List<TreeNode> roots = new List<TreeNode>();
-            FindCheckedRootNodes(roots, treeView1.Nodes.Cast<TreeNode>().ToList());
-            return roots;
+            List<TreeNode> nodes = new List<TreeNode>();
+            FindCheckedNodes(nodes, treeView1.Nodes);
+            return nodes;
         }
 
         /// <summary>

@@ -49,11 +49,11 @@ namespace BelsaNor
                 foreach (string dirString in dirStrings)
                 {
                     if (dirString == "")
-                        strPath = System.IO.Path.DirectorySeparatorChar.ToString();
+                        strPath = "\\";
                     else if (strPath == "")
                         strPath = dirString.Trim();
                     else
-                        strPath = strPath + Path.DirectorySeparatorChar.ToString() + dirString.Trim();
+                        strPath = strPath + "\\" + dirString.Trim();
                 }
 
                 // Controls are updated through Invoke because this method runs off the UI thread.
@@ -383,7 +383,7 @@ namespace BelsaNor
                             // Colons are removed from subfolder names before they become path
                             // segments. Any other invalid characters are replaced later by the
                             // path checks.
-                            string strPath1 = strPath + System.IO.Path.DirectorySeparatorChar.ToString() + objSubFolder.Name.Replace(":", "");
+                            string strPath1 = strPath + "\\" + objSubFolder.Name.Replace(":", "");
 
                             // When a subfolder reports the same entry ID as its parent, the
                             // session is restarted after a 5-second pause, and the parent and the
@@ -469,11 +469,11 @@ namespace BelsaNor
                 foreach (string dirString in dirStrings)
                 {
                     if (dirString == "")
-                        strPath = System.IO.Path.DirectorySeparatorChar.ToString();
+                        strPath = "\\";
                     else if (strPath == "")
                         strPath = dirString.Trim();
                     else
-                        strPath = strPath + Path.DirectorySeparatorChar.ToString() + dirString.Trim();
+                        strPath = strPath + "\\" + dirString.Trim();
                 }
 
                 labelMigratingFolder.Invoke(new Action(() => labelMigratingFolder.Text = strPath.Replace(MainFormCustom.m_MainPath + "\\", "")));
@@ -779,7 +779,7 @@ namespace BelsaNor
                             if (m_bool)
                                 break;
 
-                            string strPath1 = strPath + System.IO.Path.DirectorySeparatorChar.ToString() + objSubFolder.Name.Replace(":", "");
+                            string strPath1 = strPath + "\\" + objSubFolder.Name.Replace(":", "");
                             // When a subfolder reports the same entry ID as its parent, the
                             // session is restarted after a 5-second pause, and both folders are
                             // opened again by index before the recursion.

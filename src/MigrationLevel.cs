@@ -926,8 +926,8 @@ inti));
                 }
             }
             // Paths that already carry the prefix are returned at once, without the trailing-dot
-            // trim at the end.
-            if (path.StartsWith(@"\\?\"))
+            // trim at the end. The prefix is Windows' own: elsewhere paths need none.
+            if (path.StartsWith(@"\\?\") || Path.DirectorySeparatorChar != '\\')
             {
                 return path;
             }

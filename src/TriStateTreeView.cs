@@ -6,8 +6,9 @@ namespace BelsaNor
 {
     /// <summary>
     /// A TreeView whose nodes show three states through StateImageIndex: 0 unchecked, 1 checked,
-    /// 2 partly checked. A click on the box checks or unchecks the node and all below it, and
-    /// each parent becomes checked, unchecked or partly checked by its children.
+    /// 2 partly checked; Checked is set for 1 and 2. A click on the box checks or unchecks the node
+    /// and all below it, and each parent becomes checked, unchecked or partly checked by its
+    /// children.
     /// </summary>
     public class TriStateTreeView : TreeView
     {
@@ -31,7 +32,7 @@ namespace BelsaNor
             {
                 SetState(e.Node, e.Node.StateImageIndex == 1 ? 0 : 1);
                 for (TreeNode p = e.Node.Parent; p != null; p = p.Parent)
-                    p.StateImageIndex = ParentState(p);
+                    Mark(p, ParentState(p));
             }
         }
 
@@ -47,9 +48,15 @@ namespace BelsaNor
         /// <summary>Gives the node and every node below it the state.</summary>
         public static void SetState(TreeNode node, int state)
         {
-            node.StateImageIndex = state;
+            Mark(node, state);
             foreach (TreeNode n in node.Nodes)
                 SetState(n, state);
+        }
+
+        private static void Mark(TreeNode node, int state)
+        {
+            node.StateImageIndex = state;
+            node.Checked = state != 0;
         }
 
         private static int ParentState(TreeNode node)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace BelsaNor
@@ -20,6 +21,17 @@ namespace BelsaNor
             // Previews are written to the working folder and shown from the program's folder.
             Directory.SetCurrentDirectory(Application.StartupPath);
             MainFormCustom.m_logFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BelsaNor", "Log.txt");
+            // The dialogs close themselves with Dispose, which under Mono leaves the windows that
+            // ShowDialog disabled still disabled: the newest open dialog, or with none every
+            // window, is enabled again.
+            Application.Idle += (s, e) =>
+            {
+                Form[] forms = Application.OpenForms.Cast<Form>().ToArray();
+                Form dialog = forms.LastOrDefault(f => f.Modal);
+                foreach (Form f in forms)
+                    if (dialog == null || f == dialog)
+                        f.Enabled = true;
+            };
             Application.Run(new MainFormCustom());
         }
     }

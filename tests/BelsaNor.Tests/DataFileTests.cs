@@ -1,0 +1,58 @@
+using System.IO;
+using System.Windows.Forms;
+using Aspose.Email.Storage.Pst;
+using Xunit;
+
+namespace BelsaNor.Tests
+{
+    public class DataFileTests
+    {
+        [Fact]
+        public void DataFileShowsItsTreePagesItsItemsAndPreviewsThem()
+        {
+            string dir = Store.Dir();
+            string file = Store.Write(dir, "Mine.pst", "Mine",
+                Store.Folder("Inbox", "IPF.Note", Store.Folder("Projects", "IPF.Note", Store.Folder("2024", "IPF.Note", ""))) +
+                Store.Folder("Bulk", "IPF.Note", Store.Mails(250, "Mail ")));
+            MainFormCustom f = Ui.Main();
+
+            // Add File: the first-level folders, each with its subfolders loaded.
+            TreeNode[] nodes;
+            using (PersonalStorage ps = PersonalStorage.FromFile(file, false))
+            {
+                nodes = f.toReturnFilledNode(f.funPSTToReturnNode(ps.RootFolder.GetSubFolders(), file, ps.RootFolder.EntryIdString));
+                foreach (TreeNode n in nodes)
+                    f.toPSTAddSubFolder(n, ps);
+            }
+            Assert.Equal(new[] { "Inbox", "Bulk" }, new[] { nodes[0].Text, nodes[1].Text });
+            Assert.Equal("Projects", nodes[0].FirstNode.Text);
+            TreeNode root = new TreeNode("Mine.pst");
+            root.Nodes.AddRange(nodes);
+            Ui.Get<TriStateTreeView>(f, "treeView1").Nodes.Add(root);
+            f.ExpandingNode(nodes[0]);
+            Assert.Equal("2024", nodes[0].FirstNode.FirstNode.Text);
+
+            // Opening a folder, then paging through it.
+            MainFormCustom.m_Treebases = new TreeViewEventArgs(nodes[1]);
+            f.NodeDualclick();
+            Label count = Ui.Get<Label>(f, "labelCountShow");
+            DataGridView grid = Ui.Get<DataGridView>(f, "dataGridView1");
+            Assert.Equal("1 to 100 items of 250", count.Text);
+            Assert.Equal("Mail 000", grid.Rows[0].Cells[3].Value);
+            f.ForwordItems();
+            f.ForwordItems();
+            Assert.Equal("201 to 250 items of 250", count.Text);
+            Assert.Equal(50, grid.Rows.Count);
+            Assert.False(Ui.Get<Button>(f, "buttonForward").Enabled);
+            f.backItems();
+            Assert.Equal("101 to 200 items of 250", count.Text);
+            Assert.Equal("Mail 100", grid.Rows[0].Cells[3].Value);
+
+            // A row's preview.
+            MainFormCustom.m_allbases = new DataGridViewCellEventArgs(2, 1);
+            f.Celldualclick();
+            Assert.Contains("Mail 101", File.ReadAllText("Preview.html"));
+            f.Dispose();
+        }
+    }
+}

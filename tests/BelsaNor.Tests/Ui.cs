@@ -23,6 +23,27 @@ namespace BelsaNor.Tests
             return f;
         }
 
+        /// <summary>Runs the action; every message box that it shows is closed and its text
+        /// returned.</summary>
+        public static string Answer(Action action)
+        {
+            string text = "";
+            Timer t = new Timer { Interval = 200 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                    if (f.GetType().Name.Contains("MessageBox"))
+                    {
+                        text += string.Concat(f.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(x => x.FieldType == typeof(string)).Select(x => x.GetValue(f)));
+                        f.Close();
+                    }
+            };
+            t.Start();
+            action();
+            t.Stop();
+            return text;
+        }
+
         /// <summary>Shows the progress window modally, as the option windows do, and closes it when
         /// its button reads "Done".</summary>
         public static void RunProgress()

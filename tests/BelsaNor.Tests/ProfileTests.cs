@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace BelsaNor.Tests
+{
+    public class ProfileTests
+    {
+        [Fact]
+        public void ProfileShowsEachStoreAndPagesAFolder()
+        {
+            string dir = Store.Dir();
+            Store.Write(dir, "a.xml", "Mailbox A", Store.Folder("Inbox", "IPF.Note", Store.Mails(150, "P", "f.txt")));
+            Store.Write(dir, "b.xml", "Archive B", Store.Folder("Contacts", "IPF.Contact", "<item class=\"IPM.Contact\" DisplayName=\"Bob\" Email1Address=\"bob@example.com\"/>"));
+            Environment.SetEnvironmentVariable("OUTLOOK_PROFILE", dir);
+            MainFormCustom f = Ui.Main();
+            f.ConfRedemption();
+
+            TreeNodeCollection roots = Ui.Get<TriStateTreeView>(f, "treeView1").Nodes;
+            Assert.Equal(new[] { "Mailbox A", "Archive B" }, roots.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Equal("(Outlook) Archive B", roots[1].ToolTipText);
+            TreeNode inbox = roots[0].FirstNode;
+            MainFormCustom.m_Treebases = new TreeViewEventArgs(inbox);
+            f.NodeDualclick();
+            Label count = Ui.Get<Label>(f, "labelCountShow");
+            DataGridView grid = Ui.Get<DataGridView>(f, "dataGridView1");
+            Assert.Equal("1 to 100 items of 150", count.Text);
+            f.ForwordItems();
+            Assert.Equal("101 to 150 items of 150", count.Text);
+            Assert.Equal("P100", grid.Rows[0].Cells[3].Value);
+            MainFormCustom.m_allbases = new DataGridViewCellEventArgs(2, 1);
+            f.Celldualclick();
+            Assert.Contains("P101", File.ReadAllText(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Preview.html")));
+            f.Dispose();
+        }
+
+        [Fact]
+        public void WithoutAProfileTheErrorIsShownAndTheTreeStaysEmpty()
+        {
+            Environment.SetEnvironmentVariable("OUTLOOK_PROFILE", "");
+            MainFormCustom f = Ui.Main();
+            string shown = Ui.Answer(() => f.ConfRedemption());
+            Assert.Contains("OUTLOOK_PROFILE", shown);
+            Assert.Empty(Ui.Get<TriStateTreeView>(f, "treeView1").Nodes);
+            f.Dispose();
+        }
+    }
+}

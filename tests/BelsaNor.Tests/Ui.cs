@@ -5,13 +5,15 @@ using System.Windows.Forms;
 
 namespace BelsaNor.Tests
 {
-    /// <summary>Reads a form's private controls and fields, as the designer names them, and runs
-    /// modal windows to their end.</summary>
+    /// <summary>Reads a form's private controls, as the designer names them, and presses its
+    /// buttons; the progress window and message boxes that follow are run to their end.</summary>
     static class Ui
     {
+        const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
         public static T Get<T>(object form, string name)
         {
-            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
+            return (T)form.GetType().GetField(name, Any).GetValue(form);
         }
 
         /// <summary>The main window, shown, so that its controls have handles.</summary>
@@ -23,20 +25,29 @@ namespace BelsaNor.Tests
             return f;
         }
 
-        /// <summary>Runs the action; every message box that it shows is closed and its text
-        /// returned.</summary>
+        /// <summary>Calls the form's handler as a click would.</summary>
+        public static string Click(Form form, string handler)
+        {
+            return Answer(() => form.GetType().GetMethod(handler, Any).Invoke(form, new object[] { form, EventArgs.Empty }));
+        }
+
+        /// <summary>Runs the action; a progress window is closed once it reads "Done", and every
+        /// message box is closed, its text returned.</summary>
         public static string Answer(Action action)
         {
             string text = "";
-            Timer t = new Timer { Interval = 200 };
+            DateTime end = DateTime.Now.AddSeconds(60);
+            Timer t = new Timer { Interval = 100 };
             t.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
                     if (f.GetType().Name.Contains("MessageBox"))
                     {
-                        text += string.Concat(f.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(x => x.FieldType == typeof(string)).Select(x => x.GetValue(f)));
+                        text += string.Concat(f.GetType().GetFields(Any).Where(x => x.FieldType == typeof(string)).Select(x => x.GetValue(f)));
                         f.Close();
                     }
+                    else if (f is MigrationLevel && (Get<Button>(f, "button1").Text == "Done" || DateTime.Now > end))
+                        f.Close();
             };
             t.Start();
             action();
@@ -44,23 +55,10 @@ namespace BelsaNor.Tests
             return text;
         }
 
-        /// <summary>Shows the progress window modally, as the option windows do, and closes it when
-        /// its button reads "Done".</summary>
+        /// <summary>Shows the progress window as the option windows do, to its end.</summary>
         public static void RunProgress()
         {
-            MigrationLevel ml = new MigrationLevel();
-            DateTime end = DateTime.Now.AddSeconds(60);
-            Timer t = new Timer { Interval = 100 };
-            t.Tick += (s, e) =>
-            {
-                if (Get<Button>(ml, "button1").Text == "Done" || DateTime.Now > end)
-                {
-                    t.Stop();
-                    ml.Close();
-                }
-            };
-            t.Start();
-            ml.ShowDialog();
+            Answer(() => new MigrationLevel().ShowDialog());
         }
     }
 }

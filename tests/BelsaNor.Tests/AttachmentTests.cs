@@ -1,0 +1,93 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace BelsaNor.Tests
+{
+    public class AttachmentTests
+    {
+        static string[] Files(string dest)
+        {
+            string run = Directory.GetDirectories(dest, "Extract_*").Single();
+            return Directory.GetFiles(run, "*", SearchOption.AllDirectories).Select(p => p.Substring(run.Length + 1).Replace('\\', '/')).OrderBy(p => p, System.StringComparer.Ordinal).ToArray();
+        }
+
+        /// <summary>Checks the folder in the main window's tree, takes the checked folders as the
+        /// menu does, and presses Extract on the options window.</summary>
+        static string[] Extract(string file, string folder, bool skipEmpty = false, string filter = null, bool include = true)
+        {
+            MainFormCustom f = Ui.Main();
+            TreeNode node = Store.Node(file, folder);
+            Ui.Get<TriStateTreeView>(f, "treeView1").Nodes.Add(node.Parent);
+            TriStateTreeView.SetState(node, 1);
+            MainFormCustom.m_List = (List<TreeNode>)typeof(MainFormCustom).GetMethod("CheckedFolders", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, null);
+            string dest = Store.Dir();
+            ExtractAttachments x = new ExtractAttachments();
+            Ui.Get<TextBox>(x, "textBoxDestination").Text = dest;
+            Ui.Get<CheckBox>(x, "checkBoxOpenFolder").Checked = false;
+            Ui.Get<CheckBox>(x, "checkBoxSkipFolder").Checked = skipEmpty;
+            Ui.Get<CheckBox>(x, "checkBoxFilter").Checked = filter != null;
+            Ui.Get<TextBox>(x, "textBoxExtensions").Text = filter ?? "";
+            Ui.Get<RadioButton>(x, include ? "radioButtonInclude" : "radioButtonExclude").Checked = true;
+            Ui.Click(x, "buttonExtract_Click");
+            f.Dispose();
+            return Files(dest);
+        }
+
+        static string Sample(string dir)
+        {
+            return Store.Write(dir, "Mine.pst", "Mine", Store.Folder("Inbox", "IPF.Note",
+                Store.Mail("One", "ann", "bob", "", "plan.pdf,notes.txt") + Store.Mail("Two", "bob", "ann", "", "plan.pdf") +
+                Store.Folder("Projects", "IPF.Note", Store.Mail("Three", "cara", "ann", "", "budget.txt")) +
+                Store.Folder("Empty", "IPF.Note", "")));
+        }
+
+        [Fact]
+        public void CheckedFoldersGiveTheirAttachmentsInTheMailboxLayout()
+        {
+            string[] files = Extract(Sample(Store.Dir()), "Inbox", skipEmpty: true);
+            Assert.Equal(new[] { "Mine.pst/Inbox/Projects/budget.txt", "Mine.pst/Inbox/notes.txt", "Mine.pst/Inbox/plan(1).pdf", "Mine.pst/Inbox/plan.pdf" }, files);
+        }
+
+        [Theory]
+        [InlineData(true, new[] { "Mine.pst/Inbox/plan(1).pdf", "Mine.pst/Inbox/plan.pdf" })]
+        [InlineData(false, new[] { "Mine.pst/Inbox/Projects/budget.txt", "Mine.pst/Inbox/notes.txt" })]
+        public void TheExtensionFilterIncludesOrExcludes(bool include, string[] expected)
+        {
+            string[] files = Extract(Sample(Store.Dir()), "Inbox", skipEmpty: true, filter: ".pdf", include: include);
+            Assert.Equal(expected, files);
+        }
+
+        [Fact]
+        public void TheTrialTakesTenItemsOfAFolder()
+        {
+            string file = Store.Write(Store.Dir(), "Many.pst", "Many", Store.Folder("Bulk", "IPF.Note", string.Concat(Enumerable.Range(0, 15).Select(i => Store.Mail("M" + i, "a", "b", "", "f" + i + ".txt")))));
+            Assert.Equal(10, Extract(file, "Bulk").Length);
+        }
+
+        [Fact]
+        public void SelectedRowsGiveOnlyTheirAttachments()
+        {
+            string file = Sample(Store.Dir());
+            MainFormCustom f = Ui.Main();
+            TreeNode inbox = Store.Node(file, "Inbox");
+            Ui.Get<TriStateTreeView>(f, "treeView1").Nodes.Add(inbox.Parent);
+            MainFormCustom.m_Treebases = new TreeViewEventArgs(inbox);
+            Assert.Equal("", Ui.Answer(() => f.NodeDualclick()));
+            DataGridView grid = Ui.Get<DataGridView>(f, "dataGridView1");
+            grid.ClearSelection();
+            grid.Rows[1].Selected = true;
+            MainFormCustom.m_DGV_Selected = grid.SelectedRows;
+            string dest = Store.Dir();
+            AttachmentExtractSelected x = new AttachmentExtractSelected();
+            Ui.Get<TextBox>(x, "textBoxDestination").Text = dest;
+            Ui.Get<CheckBox>(x, "checkBoxOpenFolder").Checked = false;
+            Ui.Click(x, "buttonExtract_Click");
+            Assert.Equal(new[] { "plan.pdf" }, Files(dest).Select(Path.GetFileName));
+            f.Dispose();
+        }
+    }
+}

@@ -17,10 +17,10 @@ namespace BelsaNor.Tests
             return d;
         }
 
-        public static string Mail(string subject, string from, string to, string body = "", string attach = null, string extra = "")
+        public static string Mail(string subject, string from, string to, string body = "", string attach = null, string extra = "", string created = "2024-03-01T10:00:00")
         {
             string a = attach == null ? "" : string.Concat(attach.Split(',').Select(n => "<attachment name=\"" + n + "\">" + Convert.ToBase64String(Encoding.UTF8.GetBytes("data " + n)) + "</attachment>"));
-            return "<item class=\"IPM.Note\" Subject=\"" + subject + "\" SenderName=\"" + from + "\" SenderEmailAddress=\"" + from + "@example.com\" DeliveryTime=\"2024-03-01T10:00:00\" CreationTime=\"2024-03-01T10:00:00\" SentOn=\"2024-03-01T10:00:00\" " + extra + ">"
+            return "<item class=\"IPM.Note\" Subject=\"" + subject + "\" SenderName=\"" + from + "\" SenderEmailAddress=\"" + from + "@example.com\" DeliveryTime=\"2024-03-01T10:00:00\" CreationTime=\"" + created + "\" SentOn=\"2024-03-01T10:00:00\" " + extra + ">"
                 + "<recipient type=\"To\" name=\"" + to + "\" address=\"" + to + "@example.com\"/><body>" + body + "</body>" + a + "</item>";
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -31,11 +32,12 @@ namespace BelsaNor.Tests
             return Answer(() => form.GetType().GetMethod(handler, Any).Invoke(form, new object[] { form, EventArgs.Empty }));
         }
 
-        /// <summary>Runs the action; a progress window is closed once it reads "Done", and every
-        /// message box is closed, its text returned.</summary>
-        public static string Answer(Action action)
+        /// <summary>Runs the action; a progress window is closed once it reads "Done", every
+        /// message box is closed, its text returned, and another dialog goes to the callback.</summary>
+        public static string Answer(Action action, Action<Form> dialog = null)
         {
             string text = "";
+            List<Form> seen = Application.OpenForms.Cast<Form>().ToList();
             DateTime end = DateTime.Now.AddSeconds(60);
             Timer t = new Timer { Interval = 100 };
             t.Tick += (s, e) =>
@@ -48,11 +50,28 @@ namespace BelsaNor.Tests
                     }
                     else if (f is MigrationLevel && (Get<Button>(f, "button1").Text == "Done" || DateTime.Now > end))
                         f.Close();
+                    else if (dialog != null && f.Modal && !seen.Contains(f))
+                    {
+                        seen.Add(f);
+                        dialog(f);
+                    }
             };
             t.Start();
             action();
             t.Stop();
             return text;
+        }
+
+        /// <summary>Pumps the window's messages until the condition holds (work that a worker
+        /// thread hands back through Invoke).</summary>
+        public static void Wait(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
         }
 
         /// <summary>Shows the progress window as the option windows do, to its end.</summary>

@@ -125,7 +125,7 @@ namespace BelsaNor
                             // reads "1 to 100 items of 250", m_ViewLast is 100 and Forward is
                             // enabled. For a count of 37, it reads "1 to 37 items of 37" and both
                             // buttons stay disabled.
-                            if (Count >= 100)
+                            if (Count > 100)
                             {
                                 buttonBack.Invoke(new Action(() => this.buttonBack.Enabled = false));
                                 buttonForward.Invoke(new Action(() => this.buttonForward.Enabled = true));
@@ -203,7 +203,7 @@ namespace BelsaNor
                             Aspose.Email.Storage.Pst.MessageInfoCollection searches = FInfo.GetContents(0, 100);
                             int Count = FInfo.ContentCount;
 
-                            if (Count >= 100)
+                            if (Count > 100)
                             {
                                 buttonBack.Invoke(new Action(() => this.buttonBack.Enabled = false));
                                 buttonForward.Invoke(new Action(() => this.buttonForward.Enabled = true));
@@ -277,7 +277,7 @@ namespace BelsaNor
                             Aspose.Email.Storage.Pst.MessageInfoCollection searches = FInfo.GetContents(0, 100);
                             int Count = FInfo.ContentCount;
 
-                            if (Count >= 100)
+                            if (Count > 100)
                             {
                                 buttonBack.Invoke(new Action(() => this.buttonBack.Enabled = false));
                                 buttonForward.Invoke(new Action(() => this.buttonForward.Enabled = true));
@@ -351,7 +351,7 @@ namespace BelsaNor
                             Aspose.Email.Storage.Pst.MessageInfoCollection searches = FInfo.GetContents(0, 100);
                             int Count = FInfo.ContentCount;
 
-                            if (Count >= 100)
+                            if (Count > 100)
                             {
                                 buttonBack.Invoke(new Action(() => this.buttonBack.Enabled = false));
                                 buttonForward.Invoke(new Action(() => this.buttonForward.Enabled = true));
@@ -425,7 +425,7 @@ namespace BelsaNor
                             Aspose.Email.Storage.Pst.MessageInfoCollection searches = FInfo.GetContents(0, 100);
                             int Count = FInfo.ContentCount;
 
-                            if (Count >= 100)
+                            if (Count > 100)
                             {
                                 buttonBack.Invoke(new Action(() => this.buttonBack.Enabled = false));
                                 buttonForward.Invoke(new Action(() => this.buttonForward.Enabled = true));
@@ -501,7 +501,7 @@ namespace BelsaNor
                             Aspose.Email.Storage.Pst.MessageInfoCollection searches = FInfo.GetContents(0, 100);
                             int Count = FInfo.ContentCount;
 
-                            if (Count >= 100)
+                            if (Count > 100)
                             {
                                 buttonBack.Invoke(new Action(() => this.buttonBack.Enabled = false));
                                 buttonForward.Invoke(new Action(() => this.buttonForward.Enabled = true));
@@ -575,7 +575,7 @@ namespace BelsaNor
                             Aspose.Email.Storage.Pst.MessageInfoCollection searches = FInfo.GetContents(0, 100);
                             int Count = FInfo.ContentCount;
 
-                            if (Count >= 100)
+                            if (Count > 100)
                             {
                                 buttonBack.Invoke(new Action(() => this.buttonBack.Enabled = false));
                                 buttonForward.Invoke(new Action(() => this.buttonForward.Enabled = true));
@@ -909,7 +909,7 @@ namespace BelsaNor
                         // m_ViewInitial and m_ViewLast give the shown window, and Forward is
                         // enabled only when the folder reaches 100 items. For 100 items, the label
                         // reads "1 to 100 items of 100" with Forward enabled.
-                        if (Count >= 100)
+                        if (Count > 100)
                         {
                             buttonBack.Invoke(new Action(() => this.buttonBack.Enabled = false));
                             buttonForward.Invoke(new Action(() => this.buttonForward.Enabled = true));

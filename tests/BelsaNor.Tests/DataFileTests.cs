@@ -54,5 +54,21 @@ namespace BelsaNor.Tests
             Assert.Contains("Mail 101", File.ReadAllText("Preview.html"));
             f.Dispose();
         }
+
+        [Theory]
+        [InlineData(100, "1 to 100 items of 100", false)]
+        [InlineData(101, "1 to 100 items of 101", true)]
+        public void ForwardIsOfferedOnlyWhenAnotherPageExists(int items, string label, bool forward)
+        {
+            string file = Store.Write(Store.Dir(), "Mine.pst", "Mine", Store.Folder("Bulk", "IPF.Note", Store.Mails(items, "Mail ")));
+            MainFormCustom f = Ui.Main();
+            TreeNode bulk = Store.Node(file, "Bulk");
+            Ui.Get<TriStateTreeView>(f, "treeView1").Nodes.Add(bulk.Parent);
+            MainFormCustom.m_Treebases = new TreeViewEventArgs(bulk);
+            f.NodeDualclick();
+            Assert.Equal(label, Ui.Get<Label>(f, "labelCountShow").Text);
+            Assert.Equal(forward, Ui.Get<Button>(f, "buttonForward").Enabled);
+            f.Dispose();
+        }
     }
 }

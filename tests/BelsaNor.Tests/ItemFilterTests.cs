@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Aspose.Email.Storage.Pst;
+using Xunit;
+
+namespace BelsaNor.Tests
+{
+    /// <summary>The contact, calendar and task filters: each dialog applied, with the criterion
+    /// of an earlier Apply unticked, then its check run over the folder of a data file.</summary>
+    public class ItemFilterTests
+    {
+        static string Sample()
+        {
+            return Store.Write(Store.Dir(), "Mine.pst", "Mine",
+                Store.Folder("Contacts", "IPF.Contact",
+                    "<item class=\"IPM.Contact\" Subject=\"Bob Stone\" DisplayName=\"Bob Stone\" Email1Address=\"bob@example.com\" CreationTime=\"2024-01-01T10:00:00\"/>" +
+                    "<item class=\"IPM.Contact\" Subject=\"Gil Hart\" DisplayName=\"Gil Hart\" Email1Address=\"gil@example.com\" CreationTime=\"2024-01-01T10:00:00\"/>") +
+                Store.Folder("Calendar", "IPF.Appointment",
+                    "<item class=\"IPM.Appointment\" Subject=\"Review\" Organizer=\"Ann\" SenderEmailAddress=\"ann@example.com\" Start=\"2024-03-05T14:00:00\" End=\"2024-03-05T15:00:00\" IsRecurring=\"true\" CreationTime=\"2024-03-01T10:00:00\"><recipient type=\"To\" name=\"Bob\" address=\"bob@example.com\"/></item>" +
+                    "<item class=\"IPM.Appointment\" Subject=\"Lunch\" Organizer=\"Cara\" SenderEmailAddress=\"cara@example.com\" Start=\"2024-06-05T12:00:00\" End=\"2024-06-05T13:00:00\" CreationTime=\"2024-03-01T10:00:00\"/>") +
+                Store.Folder("Tasks", "IPF.Task",
+                    "<item class=\"IPM.Task\" Subject=\"Send report\" Owner=\"Ann\" StartDate=\"2024-03-06T00:00:00\" DueDate=\"2024-03-08T00:00:00\" CreationTime=\"2024-03-01T10:00:00\"/>" +
+                    "<item class=\"IPM.Task\" Subject=\"File taxes\" Owner=\"Bob\" StartDate=\"2024-04-01T00:00:00\" DueDate=\"2024-04-10T00:00:00\" CreationTime=\"2024-03-01T10:00:00\"/>"));
+        }
+
+        static void Tick(Form d, string box, string text = null, string field = null)
+        {
+            Ui.Get<CheckBox>(d, box).Checked = true;
+            if (text != null)
+                Ui.Get<TextBox>(d, field).Text = text;
+        }
+
+        static object[] Case(string folder, Func<Form> dialog, Action<Form> setup, string check, params string[] expected)
+        {
+            return new object[] { folder, dialog, setup, check, expected };
+        }
+
+        public static IEnumerable<object[]> Rules()
+        {
+            Func<Form> contact = () => new FilterContactItem(), calendar = () => new FilterCalendarItem(), task = () => new FilterTaskItem();
+            yield return Case("Contacts", contact, d => Tick(d, "checkBoxFrom", "gil", "textBoxFrom"), "FunToCheckFilterContactItemPST", "Gil Hart");
+            yield return Case("Calendar", calendar, d => Tick(d, "checkBoxFrom", "cara", "textBoxFrom"), "FunToCheckFilterCalendarItemPST", "Lunch");
+            yield return Case("Calendar", calendar, d => { Tick(d, "checkBoxReccurence"); Ui.Get<RadioButton>(d, "radioButtonReccursive").Checked = true; }, "FunToCheckFilterCalendarItemPST", "Review");
+            yield return Case("Calendar", calendar, d => { Tick(d, "checkBoxUnread"); Ui.Get<RadioButton>(d, "radioButtonRead").Checked = true; }, "FunToCheckFilterCalendarItemPST", "Review");
+            yield return Case("Calendar", calendar, d => { Tick(d, "checkBoxStartDate"); Tick(d, "checkBoxSFDATE"); Ui.Get<DateTimePicker>(d, "dateTimePickerSFDATE").Value = new DateTime(2024, 5, 1); }, "FunToCheckFilterCalendarItemPST", "Lunch");
+            yield return Case("Tasks", task, d => Tick(d, "checkBoxSubject", "report", "textBoxSubject"), "FunToCheckFilterTaskItemPST", "Send report");
+            yield return Case("Tasks", task, d => { Tick(d, "checkBoxStartDate"); Tick(d, "checkBoxSTDATE"); Ui.Get<DateTimePicker>(d, "dateTimePickerSTDATE").Value = new DateTime(2024, 3, 20); }, "FunToCheckFilterTaskItemPST", "Send report");
+        }
+
+        [Theory]
+        [MemberData(nameof(Rules))]
+        public void EachRuleKeepsOnlyItsMatches(string folder, Func<Form> dialog, Action<Form> setup, string check, string[] expected)
+        {
+            Form first = dialog();
+            Tick(first, "checkBoxSubject", "zzz", "textBoxSubject");
+            Ui.Click(first, "buttonFilter_Click");
+            Form d = dialog();
+            Ui.Get<CheckBox>(d, "checkBoxSubject").Checked = false;
+            setup(d);
+            Ui.Click(d, "buttonFilter_Click");
+            MainFormCustom f = Ui.Main();
+            using (PersonalStorage ps = PersonalStorage.FromFile(Sample(), false))
+            {
+                typeof(MainFormCustom).GetField("m_PS", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(f, ps);
+                FolderInfo fi = ps.RootFolder.GetSubFolders().First(x => x.DisplayName == folder);
+                MethodInfo m = typeof(MainFormCustom).GetMethod(check);
+                Assert.Equal(expected, fi.GetContents().Where(x => (bool)m.Invoke(f, new object[] { x })).Select(x => x.Subject));
+            }
+            f.Dispose();
+        }
+    }
+}

@@ -23,6 +23,9 @@ namespace BelsaNor.Tests
             MainFormCustom f = new MainFormCustom();
             f.Show();
             Application.DoEvents();
+            // Under Mono a window shown after a dialog that closed itself with Dispose starts
+            // disabled; the start's idle handler enables it again, as this does.
+            f.Enabled = true;
             return f;
         }
 
@@ -46,7 +49,7 @@ namespace BelsaNor.Tests
                     if (f.GetType().Name.Contains("MessageBox"))
                     {
                         text += string.Concat(f.GetType().GetFields(Any).Where(x => x.FieldType == typeof(string)).Select(x => x.GetValue(f)));
-                        f.Close();
+                        f.DialogResult = DialogResult.OK;
                     }
                     else if (f is MigrationLevel && (Get<Button>(f, "button1").Text == "Done" || DateTime.Now > end))
                         f.Close();

@@ -26,7 +26,15 @@ namespace BelsaNor.Tests
             // Under Mono a window shown after a dialog that closed itself with Dispose starts
             // disabled; the start's idle handler enables it again, as this does.
             f.Enabled = true;
+            Handles(f);
             return f;
+        }
+
+        static void Handles(Control c)
+        {
+            IntPtr h = c.Handle;
+            foreach (Control child in c.Controls)
+                Handles(child);
         }
 
         /// <summary>Calls the form's handler as a click would.</summary>

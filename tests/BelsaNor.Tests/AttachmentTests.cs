@@ -72,11 +72,7 @@ namespace BelsaNor.Tests
         public void SelectedRowsGiveOnlyTheirAttachments()
         {
             string file = Sample(Store.Dir());
-            MainFormCustom f = Ui.Main();
-            TreeNode inbox = Store.Node(file, "Inbox");
-            Ui.Get<TriStateTreeView>(f, "treeView1").Nodes.Add(inbox.Parent);
-            MainFormCustom.m_Treebases = new TreeViewEventArgs(inbox);
-            Assert.Equal("", Ui.Answer(() => f.NodeDualclick()));
+            MainFormCustom f = Ui.Open(file, "Inbox");
             DataGridView grid = Ui.Get<DataGridView>(f, "dataGridView1");
             grid.ClearSelection();
             grid.Rows[1].Selected = true;

@@ -61,11 +61,7 @@ namespace BelsaNor.Tests
         public void ForwardIsOfferedOnlyWhenAnotherPageExists(int items, string label, bool forward)
         {
             string file = Store.Write(Store.Dir(), "Mine.pst", "Mine", Store.Folder("Bulk", "IPF.Note", Store.Mails(items, "Mail ")));
-            MainFormCustom f = Ui.Main();
-            TreeNode bulk = Store.Node(file, "Bulk");
-            Ui.Get<TriStateTreeView>(f, "treeView1").Nodes.Add(bulk.Parent);
-            MainFormCustom.m_Treebases = new TreeViewEventArgs(bulk);
-            f.NodeDualclick();
+            MainFormCustom f = Ui.Open(file, "Bulk");
             Assert.Equal(label, Ui.Get<Label>(f, "labelCountShow").Text);
             Assert.Equal(forward, Ui.Get<Button>(f, "buttonForward").Enabled);
             f.Dispose();

@@ -37,11 +37,7 @@ namespace BelsaNor.Tests
         public void TheFilterShowsTheMatchingMailsAndResetShowsAllAgain()
         {
             string file = Sample();
-            MainFormCustom f = Ui.Main();
-            TreeNode inbox = Store.Node(file, "Inbox");
-            Ui.Get<TriStateTreeView>(f, "treeView1").Nodes.Add(inbox.Parent);
-            MainFormCustom.m_Treebases = new TreeViewEventArgs(inbox);
-            f.NodeDualclick();
+            MainFormCustom f = Ui.Open(file, "Inbox");
             Label count = Ui.Get<Label>(f, "labelCountShow");
             DataGridView grid = Ui.Get<DataGridView>(f, "dataGridView1");
             Assert.True(f.buttonSettingView.Enabled);

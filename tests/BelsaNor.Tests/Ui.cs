@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Xunit;
 
 namespace BelsaNor.Tests
 {
@@ -27,6 +28,17 @@ namespace BelsaNor.Tests
             // disabled; the start's idle handler enables it again, as this does.
             f.Enabled = true;
             Handles(f);
+            return f;
+        }
+
+        /// <summary>Opens a data-file folder in the main window, as a click on its node does.</summary>
+        public static MainFormCustom Open(string file, string folder)
+        {
+            MainFormCustom f = Main();
+            TreeNode node = Store.Node(file, folder);
+            Get<TriStateTreeView>(f, "treeView1").Nodes.Add(node.Parent);
+            MainFormCustom.m_Treebases = new TreeViewEventArgs(node);
+            Assert.Equal("", Answer(() => f.NodeDualclick()));
             return f;
         }
 

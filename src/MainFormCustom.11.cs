@@ -20,7 +20,6 @@ namespace BelsaNor
         /// </summary>
         public bool FunToCheckFilterCalendarItemPST(MessageInfo m)
         {
-            bool boolResult = false;
             try
             {
                 // Only appointment classes are read; every other class returns false without being
@@ -34,107 +33,11 @@ namespace BelsaNor
                 {
                     return false;
                 }
-                if (ClassForValueStore.boolviewFilterFrom)
-                {
-                    // A missing organizer leaves both strings empty, so a non-empty From filter
-                    // then rejects the appointment.
-                    string strOrganizerName = "";
-                    string strOrganizerAddress = "";
-                    if (message.Organizer != null)
-                    {
-                        if (message.Organizer.DisplayName != null)
-                        {
-                            strOrganizerName = message.Organizer.DisplayName;
-                        }
-                        if (message.Organizer.EmailAddress != null)
-                        {
-                            strOrganizerAddress = message.Organizer.EmailAddress;
-                        }
-                    }
-                    if ((strOrganizerName.IndexOf(ClassForValueStore.strviewFilterFrom, 0, StringComparison.OrdinalIgnoreCase) != -1)
-                        || (strOrganizerAddress.IndexOf(ClassForValueStore.strviewFilterFrom, 0, StringComparison.OrdinalIgnoreCase) != -1))
-                    {
-                        boolResult = true;
-                    }
-                    else
-                    { return false; }
-                }
-                if (ClassForValueStore.boolviewFilterSubject)
-                {
-                    if (message.Subject != null && message.Subject.IndexOf(ClassForValueStore.strviewFilterSubject, 0, StringComparison.OrdinalIgnoreCase) != -1)
-                    {
-                        boolResult = true;
-                    }
-                    else
-                    { return false; }
-                }
-                if (ClassForValueStore.boolviewFilterBody)
-                {
-                    if (message.Body != null && message.Body.IndexOf(ClassForValueStore.strviewFilterBody, 0, StringComparison.OrdinalIgnoreCase) != -1)
-                    {
-                        boolResult = true;
-                    }
-                    else
-                    { return false; }
-                }
-                if (ClassForValueStore.boolviewFilterReadUnread)
-                {
-                    bool hasRecipients = message.Recipients != null && message.Recipients.Count > 0;
-                    if (hasRecipients == ClassForValueStore.boolviewFilterUnread)
-                    {
-                        boolResult = true;
-                    }
-                    else
-                    { return false; }
-                }
-                if (ClassForValueStore.boolviewFilterReccurence)
-                {
-                    bool isRecurring = message.Recurrence != null;
-                    if (isRecurring == ClassForValueStore.boolviewFilterRecursive)
-                    {
-                        boolResult = true;
-                    }
-                    else
-                    { return false; }
-                }
-                if (ClassForValueStore.boolviewFilterAttachment)
-                {
-                    bool hasAttachments = message.Attachments != null && message.Attachments.Count > 0;
-                    if (hasAttachments == ClassForValueStore.boolviewFilterHasAttachment)
-                    {
-                        boolResult = true;
-                    }
-                    else
-                    { return false; }
-                }
-                if (ClassForValueStore.boolviewFilterDate)
-                {
-                    if (FunToCheckDateBounds(FunToReadCreationTime(message.Properties), ClassForValueStore.boolviewFilterDateFrom, ClassForValueStore.boolviewFilterDateTo, ClassForValueStore.dtViewFilterFrom, ClassForValueStore.dtViewFilterTo))
-                    {
-                        boolResult = true;
-                    }
-                    else
-                    { return false; }
-                }
-                if (ClassForValueStore.boolviewFilterSDate)
-                {
-                    if (FunToCheckDateBounds(message.StartDate, ClassForValueStore.boolviewFilterSDateFrom, ClassForValueStore.boolviewFilterSDateTo, ClassForValueStore.dtViewFilterSDFrom, ClassForValueStore.dtViewFilterSDTo))
-                    {
-                        boolResult = true;
-                    }
-                    else
-                    { return false; }
-                }
-                if (ClassForValueStore.boolviewFilterEDate)
-                {
-                    if (FunToCheckDateBounds(message.EndDate, ClassForValueStore.boolviewFilterEDateFrom, ClassForValueStore.boolviewFilterEDateTo, ClassForValueStore.dtViewFilterEDFrom, ClassForValueStore.dtViewFilterEDTo))
-                    {
-                        boolResult = true;
-                    }
-                    else
-                    { return false; }
-                }
-                return boolResult;
+                // A missing organizer leaves both strings empty, so a non-empty From filter then
+                // rejects the appointment.
+                string strOrganizer = message.Organizer == null ? "" : (message.Organizer.DisplayName ?? "") + "\n" + (message.Organizer.EmailAddress ?? "");
+                return FunToCheckFilterItemPST(strOrganizer, message.Subject, message.Body, message.Recipients, message.Recurrence != null,
+                    message.Attachments, message.Properties, message.StartDate, message.EndDate);
             }
             catch (Exception ex)
             {
@@ -148,13 +51,11 @@ namespace BelsaNor
         /// Applies the filters to a task of the opened data file, by the rules of
         /// FunToCheckFilterTaskItemOutlook: From is matched on the owner, the read/unread filter
         /// tests the recipient count as for appointments, the start-date filter uses StartDate
-        /// and the end-date filter uses DueDate. Filters combine with AND, and with no filter
-        /// enabled the result stays false. Exceptions are logged and shown, and the item counts
-        /// as not matching.
+        /// and the end-date filter uses DueDate. Exceptions are logged and shown, and the item
+        /// counts as not matching.
         /// </summary>
         public bool FunToCheckFilterTaskItemPST(MessageInfo m)
         {
-            bool boolResult = false;
             try
             {
                 if (!m.MessageClass.StartsWith("IPM.Task", StringComparison.OrdinalIgnoreCase))
@@ -166,98 +67,10 @@ namespace BelsaNor
                 {
                     return false;
                 }
-                if (ClassForValueStore.boolviewFilterFrom)
-                {
-                    // A missing owner becomes empty, so a non-empty From filter then rejects the
-                    // task.
-                    string strOwner = "";
-                    if (message.Users != null && message.Users.Owner != null)
-                    {
-                        strOwner = message.Users.Owner;
-                    }
-                    if (strOwner.IndexOf(ClassForValueStore.strviewFilterFrom, 0, StringComparison.OrdinalIgnoreCase) != -1)
-                    {
-                        boolResult = true;
-                    }
-                    else
-                    { return false; }
-                }
-                if (ClassForValueStore.boolviewFilterSubject)
-                {
-                    if (message.Subject != null && message.Subject.IndexOf(ClassForValueStore.strviewFilterSubject, 0, StringComparison.OrdinalIgnoreCase) != -1)
-                    {
-                        boolResult = true;
-                    }
-                    else
-                    { return false; }
-                }
-                if (ClassForValueStore.boolviewFilterBody)
-                {
-                    if (message.Body != null && message.Body.IndexOf(ClassForValueStore.strviewFilterBody, 0, StringComparison.OrdinalIgnoreCase) != -1)
-                    {
-                        boolResult = true;
-                    }
-                    else
-                    { return false; }
-                }
-                if (ClassForValueStore.boolviewFilterReadUnread)
-                {
-                    bool hasRecipients = message.Recipients != null && message.Recipients.Count > 0;
-                    if (hasRecipients == ClassForValueStore.boolviewFilterUnread)
-                    {
-                        boolResult = true;
-                    }
-                    else
-                    { return false; }
-                }
-                if (ClassForValueStore.boolviewFilterReccurence)
-                {
-                    bool isRecurring = message.Recurrence != null;
-                    if (isRecurring == ClassForValueStore.boolviewFilterRecursive)
-                    {
-                        boolResult = true;
-                    }
-                    else
-                    { return false; }
-                }
-                if (ClassForValueStore.boolviewFilterAttachment)
-                {
-                    bool hasAttachments = message.Attachments != null && message.Attachments.Count > 0;
-                    if (hasAttachments == ClassForValueStore.boolviewFilterHasAttachment)
-                    {
-                        boolResult = true;
-                    }
-                    else
-                    { return false; }
-                }
-                if (ClassForValueStore.boolviewFilterDate)
-                {
-                    if (FunToCheckDateBounds(FunToReadCreationTime(message.Properties), ClassForValueStore.boolviewFilterDateFrom, ClassForValueStore.boolviewFilterDateTo, ClassForValueStore.dtViewFilterFrom, ClassForValueStore.dtViewFilterTo))
-                    {
-                        boolResult = true;
-                    }
-                    else
-                    { return false; }
-                }
-                if (ClassForValueStore.boolviewFilterSDate)
-                {
-                    if (FunToCheckDateBounds(message.StartDate, ClassForValueStore.boolviewFilterSDateFrom, ClassForValueStore.boolviewFilterSDateTo, ClassForValueStore.dtViewFilterSDFrom, ClassForValueStore.dtViewFilterSDTo))
-                    {
-                        boolResult = true;
-                    }
-                    else
-                    { return false; }
-                }
-                if (ClassForValueStore.boolviewFilterEDate)
-                {
-                    if (FunToCheckDateBounds(message.DueDate, ClassForValueStore.boolviewFilterEDateFrom, ClassForValueStore.boolviewFilterEDateTo, ClassForValueStore.dtViewFilterEDFrom, ClassForValueStore.dtViewFilterEDTo))
-                    {
-                        boolResult = true;
-                    }
-                    else
-                    { return false; }
-                }
-                return boolResult;
+                // A missing owner becomes empty, so a non-empty From filter then rejects the task.
+                string strOwner = message.Users == null ? "" : message.Users.Owner ?? "";
+                return FunToCheckFilterItemPST(strOwner, message.Subject, message.Body, message.Recipients, message.Recurrence != null,
+                    message.Attachments, message.Properties, message.StartDate, message.DueDate);
             }
             catch (Exception ex)
             {
@@ -265,6 +78,72 @@ namespace BelsaNor
                 TopMostMessageBox.Show(ex.Message, "BelsaNor Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
+        }
+
+        /// <summary>
+        /// The rules that appointments and tasks share. Filters combine with AND: the first one
+        /// that fails returns false, and with no filter enabled the result stays false.
+        /// </summary>
+        private static bool FunToCheckFilterItemPST(string strFrom, string strSubject, string strBody, System.Collections.Generic.List<MapiRecipient> recipients,
+            bool isRecurring, MapiAttachmentCollection attachments, MapiPropertyCollection properties, DateTime start, DateTime end)
+        {
+            bool boolResult = false;
+            if (ClassForValueStore.boolviewFilterFrom)
+            {
+                if (strFrom.IndexOf(ClassForValueStore.strviewFilterFrom, 0, StringComparison.OrdinalIgnoreCase) == -1)
+                    return false;
+                boolResult = true;
+            }
+            if (ClassForValueStore.boolviewFilterSubject)
+            {
+                if (strSubject == null || strSubject.IndexOf(ClassForValueStore.strviewFilterSubject, 0, StringComparison.OrdinalIgnoreCase) == -1)
+                    return false;
+                boolResult = true;
+            }
+            if (ClassForValueStore.boolviewFilterBody)
+            {
+                if (strBody == null || strBody.IndexOf(ClassForValueStore.strviewFilterBody, 0, StringComparison.OrdinalIgnoreCase) == -1)
+                    return false;
+                boolResult = true;
+            }
+            if (ClassForValueStore.boolviewFilterReadUnread)
+            {
+                // boolviewFilterUnread set: at least one recipient; not set: none.
+                if ((recipients != null && recipients.Count > 0) != ClassForValueStore.boolviewFilterUnread)
+                    return false;
+                boolResult = true;
+            }
+            if (ClassForValueStore.boolviewFilterReccurence)
+            {
+                if (isRecurring != ClassForValueStore.boolviewFilterRecursive)
+                    return false;
+                boolResult = true;
+            }
+            if (ClassForValueStore.boolviewFilterAttachment)
+            {
+                if ((attachments != null && attachments.Count > 0) != ClassForValueStore.boolviewFilterHasAttachment)
+                    return false;
+                boolResult = true;
+            }
+            if (ClassForValueStore.boolviewFilterDate)
+            {
+                if (!FunToCheckDateBounds(FunToReadCreationTime(properties), ClassForValueStore.boolviewFilterDateFrom, ClassForValueStore.boolviewFilterDateTo, ClassForValueStore.dtViewFilterFrom, ClassForValueStore.dtViewFilterTo))
+                    return false;
+                boolResult = true;
+            }
+            if (ClassForValueStore.boolviewFilterSDate)
+            {
+                if (!FunToCheckDateBounds(start, ClassForValueStore.boolviewFilterSDateFrom, ClassForValueStore.boolviewFilterSDateTo, ClassForValueStore.dtViewFilterSDFrom, ClassForValueStore.dtViewFilterSDTo))
+                    return false;
+                boolResult = true;
+            }
+            if (ClassForValueStore.boolviewFilterEDate)
+            {
+                if (!FunToCheckDateBounds(end, ClassForValueStore.boolviewFilterEDateFrom, ClassForValueStore.boolviewFilterEDateTo, ClassForValueStore.dtViewFilterEDFrom, ClassForValueStore.dtViewFilterEDTo))
+                    return false;
+                boolResult = true;
+            }
+            return boolResult;
         }
 
         /// <summary>

@@ -18,15 +18,12 @@ namespace BelsaNor.Tests
             return (T)form.GetType().GetField(name, Any).GetValue(form);
         }
 
-        /// <summary>The main window, shown, so that its controls have handles.</summary>
+        /// <summary>The main window with every control's handle made, so that the workers'
+        /// Invoke calls reach it; it is not shown, so nothing paints while a worker reads the
+        /// window's images.</summary>
         public static MainFormCustom Main()
         {
             MainFormCustom f = new MainFormCustom();
-            f.Show();
-            Application.DoEvents();
-            // Under Mono a window shown after a dialog that closed itself with Dispose starts
-            // disabled; the start's idle handler enables it again, as this does.
-            f.Enabled = true;
             Handles(f);
             return f;
         }

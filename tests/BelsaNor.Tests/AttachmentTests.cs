@@ -7,6 +7,7 @@ using Xunit;
 
 namespace BelsaNor.Tests
 {
+    [Collection("Windows")]
     public class AttachmentTests
     {
         static string[] Files(string dest)

@@ -5,6 +5,7 @@ using Xunit;
 
 namespace BelsaNor.Tests
 {
+    [Collection("Windows")]
     public class DataFileTests
     {
         [Fact]

@@ -8,6 +8,7 @@ using Xunit;
 
 namespace BelsaNor.Tests
 {
+    [Collection("Windows")]
     public class FilterTests
     {
         static string Sample()

@@ -10,6 +10,7 @@ namespace BelsaNor.Tests
 {
     /// <summary>The contact, calendar and task filters: each dialog applied, with the criterion
     /// of an earlier Apply unticked, then its check run over the folder of a data file.</summary>
+    [Collection("Windows")]
     public class ItemFilterTests
     {
         static string Sample()

@@ -6,6 +6,7 @@ using Xunit;
 
 namespace BelsaNor.Tests
 {
+    [Collection("Windows")]
     public class ProfileTests
     {
         [Fact]

@@ -9,6 +9,7 @@ using Xunit;
 
 namespace BelsaNor.Tests
 {
+    [Collection("Windows")]
     public class StartTests
     {
         [Fact]

@@ -101,3 +101,22 @@ namespace BelsaNor.Tests
         }
     }
 }
+
+namespace BelsaNor.Tests
+{
+    /// <summary>All tests share one collection; at its end every window still open is disposed
+    /// and finalised here, so no window is finalised while the test host shuts down.</summary>
+    [CollectionDefinition("Windows")]
+    public class WindowsCollection : ICollectionFixture<WindowsCleanup> { }
+
+    public class WindowsCleanup : IDisposable
+    {
+        public void Dispose()
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                f.Dispose();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+        }
+    }
+}

@@ -907,8 +907,8 @@ namespace BelsaNor
 
                         // These are the same three paging cases used for mailbox files.
                         // m_ViewInitial and m_ViewLast give the shown window, and Forward is
-                        // enabled only when the folder reaches 100 items. For 100 items, the label
-                        // reads "1 to 100 items of 100" with Forward enabled.
+                        // enabled only when the folder holds more than 100 items. For 100 items,
+                        // the label reads "1 to 100 items of 100" with Forward disabled.
                         if (Count > 100)
                         {
                             buttonBack.Invoke(new Action(() => this.buttonBack.Enabled = false));

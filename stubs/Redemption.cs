@@ -206,7 +206,8 @@ namespace Redemption
     public class RDOContactItem : RDOMail
     {
         internal RDOContactItem(StoreItem i) : base(i) { }
-        public string FullName => Text();
+        /// <summary>A contact's full name is its display name, as in Outlook's data.</summary>
+        public string FullName => Text("DisplayName");
         public string JobTitle => Text();
         public string CompanyName => Text();
         public string Email1Address => Text();

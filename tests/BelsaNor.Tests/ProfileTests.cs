@@ -14,7 +14,7 @@ namespace BelsaNor.Tests
         {
             string dir = Store.Dir();
             Store.Write(dir, "a.xml", "Mailbox A", Store.Folder("Inbox", "IPF.Note", Store.Mails(150, "P", "f.txt")));
-            Store.Write(dir, "b.xml", "Archive B", Store.Folder("Contacts", "IPF.Contact", "<item class=\"IPM.Contact\" DisplayName=\"Bob\" Email1Address=\"bob@example.com\"/>"));
+            Store.Write(dir, "b.xml", "Archive B", Store.Folder("Contacts", "IPF.Contact", "<item class=\"IPM.Contact\" DisplayName=\"Bob\" Email1Address=\"bob@example.com\"/><item class=\"IPM.Contact\" DisplayName=\"Gil\"/>"));
             Environment.SetEnvironmentVariable("OUTLOOK_PROFILE", dir);
             MainFormCustom f = Ui.Main();
             f.ConfRedemption();
@@ -34,6 +34,13 @@ namespace BelsaNor.Tests
             MainFormCustom.m_allbases = new DataGridViewCellEventArgs(2, 1);
             f.Celldualclick();
             Assert.Contains("P101", File.ReadAllText(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Preview.html")));
+
+            MainFormCustom.m_Treebases = new TreeViewEventArgs(roots[1].FirstNode);
+            f.NodeDualclick();
+            Assert.Equal("Bob", grid.Rows[0].Cells[2].Value);
+            Ui.Answer(() => Ui.Click(f, "buttonSettingView_Click"), d => { Ui.Get<CheckBox>(d, "checkBoxFrom").Checked = true; Ui.Get<TextBox>(d, "textBoxFrom").Text = "bo"; Ui.Click(d, "buttonFilter_Click"); });
+            Ui.Wait(() => count.Text == "1 to 1 items of 1" && grid.Rows.Count == 1);
+            Assert.Equal("Bob", grid.Rows[0].Cells[2].Value);
             f.Dispose();
         }
 

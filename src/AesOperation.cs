@@ -16,13 +16,6 @@ namespace BelsaNor
         /// </summary>
         public static string Encrypt(string plainText, byte[] iv, byte[] key)
         {
-            if (plainText == null)
-                throw new ArgumentNullException("plainText");
-            if (iv == null)
-                throw new ArgumentNullException("iv");
-            if (key == null)
-                throw new ArgumentNullException("key");
-
             using (Aes aes = Aes.Create())
             {
                 aes.Mode = CipherMode.CBC;

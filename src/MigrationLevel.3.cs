@@ -42,7 +42,8 @@ namespace BelsaNor
                         if (FolderNameString.Length > 256)
                         {
                             // A colon means a drive-letter path. Without a colon, the path is
-                            // treated as a network share and gets the UNC form of the prefix.
+                            // treated as a network share and gets the UNC form of the prefix
+                            // (none off Windows).
                             if (strPath.Contains(":"))
                             {
                                 if (!strPath.Contains("\\\\?\\"))
@@ -54,7 +55,7 @@ namespace BelsaNor
                             {
                                 if (!strPath.Contains("\\\\?\\UNC\\"))
                                 {
-                                    strPath = "\\\\?\\UNC\\" + strPath;
+                                    strPath = GetWin32LongPath(strPath);
                                 }
                             }
                         }
@@ -67,16 +68,16 @@ namespace BelsaNor
                             }
                             else
                             {
-                                newFolderPath = "\\\\?\\UNC\\" + FolderNameString + "\\" + "FolderToSaveLongLengthAttachmentName";
+                                newFolderPath = GetWin32LongPath(FolderNameString + "\\" + "FolderToSaveLongLengthAttachmentName");
                             }
                             if (!Directory.Exists(newFolderPath))
                             {
                                 Directory.CreateDirectory(newFolderPath);
-                                strPath = newFolderPath + "\\" + attachmentNameWithoutExtension;
+                                strPath = UniquePath(newFolderPath + "\\" + attachmentNameWithoutExtension + extension);
                             }
                             else
                             {
-                                strPath = newFolderPath + "\\" + attachmentNameWithoutExtension;
+                                strPath = UniquePath(newFolderPath + "\\" + attachmentNameWithoutExtension + extension);
                             }
                         }
                         else
@@ -97,7 +98,7 @@ namespace BelsaNor
                             }
 
                             string NewPath = strAttachmentNameWithoutExtension.Substring(0, (lenToSubtract - 8)) + "(Sorted)" + FileExtension;
-                            strPath = Path.Combine(FolderNameString, NewPath);
+                            strPath = UniquePath(Path.Combine(FolderNameString, NewPath));
                         }
                     }
                 }

@@ -62,6 +62,21 @@ namespace BelsaNor.Tests
             Assert.Equal(expected, files);
         }
 
+        /// <summary>Two attachments of one long name, in a folder whose path on disk
+        /// (dest\Extract_stamp\Mine.pst\folder) is folderPath characters long; "*" is the name
+        /// without its extension.</summary>
+        [Theory]
+        [InlineData(150, "Quarterly repo(Sorted)(1).txt", "Quarterly repo(Sorted).txt")]
+        [InlineData(240, "FolderToSaveLongLengthAttachmentName/*(1).txt", "FolderToSaveLongLengthAttachmentName/*.txt")]
+        public void LongPathsKeepEveryAttachmentAndItsExtension(int folderPath, string first, string second)
+        {
+            string name = "Quarterly report " + new string('x', 179);
+            string folder = new string('f', folderPath - 38 - Store.Dir().Length);
+            string file = Store.Write(Store.Dir(), "Mine.pst", "Mine", Store.Folder(folder, "IPF.Note", Store.Mail("One", "a", "b", "", name + ".txt," + name + ".txt")));
+            string[] files = Extract(file, folder).Select(p => p.Substring(("Mine.pst/" + folder + "/").Length)).ToArray();
+            Assert.Equal(new[] { first.Replace("*", name), second.Replace("*", name) }, files);
+        }
+
         [Fact]
         public void TheTrialTakesTenItemsOfAFolder()
         {

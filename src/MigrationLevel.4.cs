@@ -173,11 +173,12 @@ namespace BelsaNor
                                     // Only an OLE attachment whose DisplayName equals this text
                                     // exactly (ordinal and case-sensitive) is saved. Any other OLE
                                     // attachment is dropped without a log entry. Every match goes
-                                    // to the same fixed file name in strTempDownload. This save
+                                    // to the same .dib name in strTempDownload, numbered when that
+                                    // name is taken, as UniquePath does. This save
                                     // has no try of its own, so a failure here ends the loop for
                                     // this item and goes to the outer catch.
                                     if (mail.Attachments[i].DisplayName == "Picture (Device Independent Bitmap)")
-                                        mail.Attachments[i].SaveAsFile(strTempDownload + "\\" + "Picture (Device Independent Bitmap).dib");
+                                        mail.Attachments[i].SaveAsFile(UniquePath(strTempDownload + "\\" + "Picture (Device Independent Bitmap).dib"));
                                 }
                             }
                         }
@@ -275,7 +276,7 @@ namespace BelsaNor
                                         // Not guarded by an inner try. A failure here ends
                                         // processing of this post's attachments.
                                         if (post.Attachments[i].DisplayName == "Picture (Device Independent Bitmap)")
-                                            post.Attachments[i].SaveAsFile(strTempDownload + "\\" + "Picture (Device Independent Bitmap).dib");
+                                            post.Attachments[i].SaveAsFile(UniquePath(strTempDownload + "\\" + "Picture (Device Independent Bitmap).dib"));
                                     }
                                 }
                             }
@@ -361,10 +362,10 @@ namespace BelsaNor
                                     }
                                     else
                                     {
-                                        // Same fixed .dib name for every match. A failure here
+                                        // Same numbered .dib name for every match. A failure here
                                         // goes to the outer catch and ends this contact's loop.
                                         if (contact.Attachments[i].DisplayName == "Picture (Device Independent Bitmap)")
-                                            contact.Attachments[i].SaveAsFile(strTempDownload + "\\" + "Picture (Device Independent Bitmap).dib");
+                                            contact.Attachments[i].SaveAsFile(UniquePath(strTempDownload + "\\" + "Picture (Device Independent Bitmap).dib"));
                                     }
                                 }
                             }
@@ -449,10 +450,10 @@ namespace BelsaNor
                                     }
                                     else
                                     {
-                                        // Same fixed .dib name and outer-catch behaviour as the
+                                        // Same numbered .dib name and outer-catch behaviour as the
                                         // other branches.
                                         if (distList.Attachments[i].DisplayName == "Picture (Device Independent Bitmap)")
-                                            distList.Attachments[i].SaveAsFile(strTempDownload + "\\" + "Picture (Device Independent Bitmap).dib");
+                                            distList.Attachments[i].SaveAsFile(UniquePath(strTempDownload + "\\" + "Picture (Device Independent Bitmap).dib"));
                                     }
                                 }
                             }
@@ -547,9 +548,9 @@ namespace BelsaNor
                                     }
                                     else
                                     {
-                                        // Same fixed .dib name. A failure ends this item's loop.
+                                        // Same numbered .dib name. A failure ends this item's loop.
                                         if (docItem.Attachments[i].DisplayName == "Picture (Device Independent Bitmap)")
-                                            docItem.Attachments[i].SaveAsFile(strTempDownload + "\\" + "Picture (Device Independent Bitmap).dib");
+                                            docItem.Attachments[i].SaveAsFile(UniquePath(strTempDownload + "\\" + "Picture (Device Independent Bitmap).dib"));
                                     }
                                 }
                             }
@@ -644,9 +645,9 @@ namespace BelsaNor
                                     }
                                     else
                                     {
-                                        // Same fixed .dib name. A failure ends this item's loop.
+                                        // Same numbered .dib name. A failure ends this item's loop.
                                         if (appointmentItem.Attachments[i].DisplayName == "Picture (Device Independent Bitmap)")
-                                            appointmentItem.Attachments[i].SaveAsFile(strTempDownload + "\\" + "Picture (Device Independent Bitmap).dib");
+                                            appointmentItem.Attachments[i].SaveAsFile(UniquePath(strTempDownload + "\\" + "Picture (Device Independent Bitmap).dib"));
                                     }
                                 }
                             }
@@ -741,9 +742,9 @@ namespace BelsaNor
                                     }
                                     else
                                     {
-                                        // Same fixed .dib name. A failure ends this item's loop.
+                                        // Same numbered .dib name. A failure ends this item's loop.
                                         if (meetingItem.Attachments[i].DisplayName == "Picture (Device Independent Bitmap)")
-                                            meetingItem.Attachments[i].SaveAsFile(strTempDownload + "\\" + "Picture (Device Independent Bitmap).dib");
+                                            meetingItem.Attachments[i].SaveAsFile(UniquePath(strTempDownload + "\\" + "Picture (Device Independent Bitmap).dib"));
                                     }
                                 }
                             }
@@ -840,9 +841,9 @@ namespace BelsaNor
                                     }
                                     else
                                     {
-                                        // Same fixed .dib name. A failure ends this item's loop.
+                                        // Same numbered .dib name. A failure ends this item's loop.
                                         if (objTaskRequestItem.Attachments[i].DisplayName == "Picture (Device Independent Bitmap)")
-                                            objTaskRequestItem.Attachments[i].SaveAsFile(strTempDownload + "\\" + "Picture (Device Independent Bitmap).dib");
+                                            objTaskRequestItem.Attachments[i].SaveAsFile(UniquePath(strTempDownload + "\\" + "Picture (Device Independent Bitmap).dib"));
                                     }
                                 }
                             }
@@ -937,9 +938,9 @@ namespace BelsaNor
                                     }
                                     else
                                     {
-                                        // Same fixed .dib name. A failure ends this item's loop.
+                                        // Same numbered .dib name. A failure ends this item's loop.
                                         if (objTaskItem.Attachments[i].DisplayName == "Picture (Device Independent Bitmap)")
-                                            objTaskItem.Attachments[i].SaveAsFile(strTempDownload + "\\" + "Picture (Device Independent Bitmap).dib");
+                                            objTaskItem.Attachments[i].SaveAsFile(UniquePath(strTempDownload + "\\" + "Picture (Device Independent Bitmap).dib"));
                                     }
                                 }
                             }
@@ -1034,9 +1035,9 @@ namespace BelsaNor
                                     }
                                     else
                                     {
-                                        // Same fixed .dib name. A failure ends this item's loop.
+                                        // Same numbered .dib name. A failure ends this item's loop.
                                         if (reportItem.Attachments[i].DisplayName == "Picture (Device Independent Bitmap)")
-                                            reportItem.Attachments[i].SaveAsFile(strTempDownload + "\\" + "Picture (Device Independent Bitmap).dib");
+                                            reportItem.Attachments[i].SaveAsFile(UniquePath(strTempDownload + "\\" + "Picture (Device Independent Bitmap).dib"));
                                     }
                                 }
                             }
@@ -1128,9 +1129,9 @@ namespace BelsaNor
                                 }
                                 else
                                 {
-                                    // Same fixed .dib name. A failure ends this item's loop.
+                                    // Same numbered .dib name. A failure ends this item's loop.
                                     if (journalItem.Attachments[i].DisplayName == "Picture (Device Independent Bitmap)")
-                                        journalItem.Attachments[i].SaveAsFile(strTempDownload + "\\" + "Picture (Device Independent Bitmap).dib");
+                                        journalItem.Attachments[i].SaveAsFile(UniquePath(strTempDownload + "\\" + "Picture (Device Independent Bitmap).dib"));
                                 }
                             }
                         }
@@ -1225,10 +1226,10 @@ namespace BelsaNor
                                     }
                                     else
                                     {
-                                        // Same fixed .dib name. A failure here goes to the outer
+                                        // Same numbered .dib name. A failure here goes to the outer
                                         // catch.
                                         if (mail.Attachments[i].DisplayName == "Picture (Device Independent Bitmap)")
-                                            mail.Attachments[i].SaveAsFile(strTempDownload + "\\" + "Picture (Device Independent Bitmap).dib");
+                                            mail.Attachments[i].SaveAsFile(UniquePath(strTempDownload + "\\" + "Picture (Device Independent Bitmap).dib"));
                                     }
                                 }
                             }

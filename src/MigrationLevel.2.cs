@@ -451,11 +451,12 @@ namespace BelsaNor
                             });
 
                             MessageInfo msgInfo = contents[i];
-                            // Pull the message
-                            MapiMessage mapMsg = m_PS.ExtractMessage(msgInfo);
+                            MapiMessage mapMsg = null;
                             String strMessageType = msgInfo.MessageClass;
                             try
                             {
+                                // Pull the message
+                                mapMsg = m_PS.ExtractMessage(msgInfo);
                                 //for Email
                                 if (strMessageType.Contains("IPM.Note") || strMessageType.Contains("IPM.NOTE") || strMessageType.Contains("IPM.Post"))
                                 {
@@ -851,11 +852,11 @@ namespace BelsaNor
                                 {
                                     String strSubject = "";
                                     String strInternetMessageId = "";
-                                    if (mapMsg.InternetMessageId != null)
+                                    if (mapMsg != null && mapMsg.InternetMessageId != null)
                                     {
                                         strInternetMessageId = mapMsg.InternetMessageId;
                                     }
-                                    if (mapMsg.Subject != null)
+                                    if (mapMsg != null && mapMsg.Subject != null)
                                     {
                                         strSubject = mapMsg.Subject;
                                     }

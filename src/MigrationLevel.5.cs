@@ -332,12 +332,11 @@ namespace BelsaNor
                             progressBar1.Invoke(new Action(() => progressBar1.Value = j));
                             label1.Invoke(new Action(() => label1.Text = "Extracting item No.- " + j + " of " + iTotal));
 
-                            objmail = Msgs[j];
-
                             // A failure on one item is logged and shown, and then the loop goes on
                             // with the next item.
                             try
                             {
+                                objmail = Msgs[j];
                                 funToSaveAttachmentOut(strDir, objmail);
                             }
                             catch (Exception ex)
@@ -731,12 +730,20 @@ namespace BelsaNor
                             progressBar1.Invoke(new Action(() => progressBar1.Value = j));
                             label1.Invoke(new Action(() => label1.Text = "Extracting item No.- " + j + " of " + iTotal));
 
-                            objmail = Msgs[j];
+                            // As in the attachment loop, a failure on one item is logged and
+                            // shown, and then the loop goes on with the next item.
+                            try
+                            {
+                                objmail = Msgs[j];
+                                GetEmailAndAddEX(objmail);
+                            }
+                            catch (Exception ex)
+                            {
+                                WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
 
-                            // Unlike the attachment loop, this call has no try block for each
-                            // item. An exception here ends the item loop for this folder and skips
-                            // the save.
-                            GetEmailAndAddEX(objmail);
+                                if (objTop != null)
+                                    objTop.Invoke(new Action(() => MessageBox.Show(objTop, ex.Message, "Mail Item Saver", MessageBoxButtons.OK, MessageBoxIcon.Error)));
+                            }
                         }
                     }
 

@@ -649,8 +649,23 @@ namespace BelsaNor
                             label1.Invoke(new Action(() => label1.Text = "Extracting item No.- " + i + " of " + iTotal));
                             var msg = mService[i];
                             // Attachments come from the storage object opened by the caller, so
-                            // m_PS must stay open for the whole recursion.
-                            var mapiAttachmentCollection = m_PS.ExtractAttachments(msg);
+                            // m_PS must stay open for the whole recursion. An item that cannot be
+                            // read is logged, and shown unless its stream ended early, and the
+                            // loop goes on with the next item.
+                            Aspose.Email.Mapi.MapiAttachmentCollection mapiAttachmentCollection = null;
+                            try
+                            {
+                                mapiAttachmentCollection = m_PS.ExtractAttachments(msg);
+                            }
+                            catch (Exception ex)
+                            {
+                                WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
+                                if (ex.Message != "Unable to read beyond the end of the stream." && objTop != null)
+                                {
+                                    objTop.Invoke(new Action(() => MessageBox.Show(objTop, ex.Message,
+                                  "Mailbox File Exporter", MessageBoxButtons.OK, MessageBoxIcon.Error)));
+                                }
+                            }
 
                             if (mapiAttachmentCollection != null)
                             {

@@ -237,11 +237,11 @@ namespace BelsaNor
                                                 if (strDestFolder.Contains(@"\\?\"))
                                                 {
                                                     strDestFolder = strDestFolder.Replace(@"\\?\", "");
-                                                    m_strRFormatPath = @"\\?\UNC\" + strDestFolder;
+                                                    m_strRFormatPath = @"\\?\UNC\" + GetNetworkPathForLongPath(strDestFolder);
                                                 }
                                                 else
                                                 {
-                                                    m_strRFormatPath = @"\\?\UNC\" + strDestFolder;
+                                                    m_strRFormatPath = @"\\?\UNC\" + GetNetworkPathForLongPath(strDestFolder);
                                                 }
                                                 foreach (char c in System.IO.Path.GetInvalidPathChars())
                                                 {
@@ -336,11 +336,11 @@ namespace BelsaNor
                                             if (strDestFolder.Contains(@"\\?\"))
                                             {
                                                 strDestFolder = strDestFolder.Replace(@"\\?\", "");
-                                                m_strRFormatPath = @"\\?\UNC\" + strDestFolder;
+                                                m_strRFormatPath = @"\\?\UNC\" + GetNetworkPathForLongPath(strDestFolder);
                                             }
                                             else
                                             {
-                                                m_strRFormatPath = @"\\?\UNC\" + strDestFolder;
+                                                m_strRFormatPath = @"\\?\UNC\" + GetNetworkPathForLongPath(strDestFolder);
                                             }
                                             foreach (char c in System.IO.Path.GetInvalidPathChars())
                                             {

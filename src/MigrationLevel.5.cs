@@ -189,10 +189,10 @@ namespace BelsaNor
                                         if (strFullPath.Contains("\\\\?\\"))
                                         {
                                             strFullPath = strFullPath.Replace("\\\\?\\", "");
-                                            strPath1 = "\\\\?\\UNC\\" + strFullPath;
+                                            strPath1 = "\\\\?\\UNC\\" + GetNetworkPathForLongPath(strFullPath);
                                         }
                                         else
-                                            strPath1 = "\\\\?\\UNC\\" + strFullPath;
+                                            strPath1 = "\\\\?\\UNC\\" + GetNetworkPathForLongPath(strFullPath);
 
                                         foreach (char c in System.IO.Path.GetInvalidPathChars())
                                         {
@@ -265,10 +265,10 @@ namespace BelsaNor
                                     if (strFullPath.Contains("\\\\?\\"))
                                     {
                                         strFullPath = strFullPath.Replace("\\\\?\\", "");
-                                        strPath1 = "\\\\?\\UNC\\" + strFullPath;
+                                        strPath1 = "\\\\?\\UNC\\" + GetNetworkPathForLongPath(strFullPath);
                                     }
                                     else
-                                        strPath1 = "\\\\?\\UNC\\" + strFullPath;
+                                        strPath1 = "\\\\?\\UNC\\" + GetNetworkPathForLongPath(strFullPath);
 
                                     foreach (char c in System.IO.Path.GetInvalidPathChars())
                                     {
@@ -568,10 +568,10 @@ namespace BelsaNor
                                             if (strFullPath.Contains("\\\\?\\"))
                                             {
                                                 strFullPath = strFullPath.Replace("\\\\?\\", "");
-                                                strPath1 = "\\\\?\\UNC\\" + strFullPath;
+                                                strPath1 = "\\\\?\\UNC\\" + GetNetworkPathForLongPath(strFullPath);
                                             }
                                             else
-                                                strPath1 = "\\\\?\\UNC\\" + strFullPath;
+                                                strPath1 = "\\\\?\\UNC\\" + GetNetworkPathForLongPath(strFullPath);
 
                                             foreach (char c in System.IO.Path.GetInvalidPathChars())
                                             {
@@ -644,10 +644,10 @@ namespace BelsaNor
                                         if (strFullPath.Contains("\\\\?\\"))
                                         {
                                             strFullPath = strFullPath.Replace("\\\\?\\", "");
-                                            strPath1 = "\\\\?\\UNC\\" + strFullPath;
+                                            strPath1 = "\\\\?\\UNC\\" + GetNetworkPathForLongPath(strFullPath);
                                         }
                                         else
-                                            strPath1 = "\\\\?\\UNC\\" + strFullPath;
+                                            strPath1 = "\\\\?\\UNC\\" + GetNetworkPathForLongPath(strFullPath);
 
                                         foreach (char c in System.IO.Path.GetInvalidPathChars())
                                         {

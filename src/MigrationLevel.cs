@@ -435,11 +435,11 @@ namespace BelsaNor
                                         if (strPathFinal.Contains(@"\\?\"))
                                         {
                                             strPathFinal = strPathFinal.Replace(@"\\?\", "");
-                                            strLongCreate = @"\\?\UNC\" + strPathFinal;
+                                            strLongCreate = @"\\?\UNC\" + GetNetworkPathForLongPath(strPathFinal);
                                         }
                                         else
                                         {
-                                            strLongCreate = @"\\?\UNC\" + strPathFinal;
+                                            strLongCreate = @"\\?\UNC\" + GetNetworkPathForLongPath(strPathFinal);
                                         }
                                         char[] invalidpathchars = Path.GetInvalidPathChars();
                                         foreach (char c in invalidpathchars)
@@ -539,11 +539,11 @@ namespace BelsaNor
                                     if (strPathFinal.Contains(@"\\?\"))
                                     {
                                         strPathFinal = strPathFinal.Replace(@"\\?\", "");
-                                        strLongCreate = @"\\?\UNC\" + strPathFinal;
+                                        strLongCreate = @"\\?\UNC\" + GetNetworkPathForLongPath(strPathFinal);
                                     }
                                     else
                                     {
-                                        strLongCreate = @"\\?\UNC\" + strPathFinal;
+                                        strLongCreate = @"\\?\UNC\" + GetNetworkPathForLongPath(strPathFinal);
                                     }
                                     char[] invalidpathchars = Path.GetInvalidPathChars();
                                     foreach (char c in invalidpathchars)

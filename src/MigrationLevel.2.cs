@@ -486,11 +486,11 @@ namespace BelsaNor
                                         MapiProperty prop = message.Properties[MapiPropertyTag.PR_DISPLAY_BCC_W];
                                         if (prop != null)
                                         {
-                                            // The display property is decoded with the system
-                                            // default code page, and embedded NUL characters are
+                                            // The display property is decoded as UTF-16, its
+                                            // stored form, and embedded NUL characters are
                                             // stripped. The whole display string is added as one
                                             // entry, even when it lists several names.
-                                            string emailaddress = System.Text.Encoding.Default.GetString(prop.Data, 0, prop.Data.Length).Replace("\0", "");
+                                            string emailaddress = System.Text.Encoding.Unicode.GetString(prop.Data, 0, prop.Data.Length).Replace("\0", "");
                                             add_address_to_list(emailaddress, "BCC");
                                         }
                                     }
@@ -515,7 +515,7 @@ namespace BelsaNor
                                         MapiProperty prop = message.Properties[MapiPropertyTag.PR_DISPLAY_CC_W];
                                         if (prop != null)
                                         {
-                                            string emailaddress = System.Text.Encoding.Default.GetString(prop.Data, 0, prop.Data.Length).Replace("\0", "");
+                                            string emailaddress = System.Text.Encoding.Unicode.GetString(prop.Data, 0, prop.Data.Length).Replace("\0", "");
                                             add_address_to_list(emailaddress, "CC");
                                         }
 
@@ -542,7 +542,7 @@ namespace BelsaNor
                                         MapiProperty prop = message.Properties[MapiPropertyTag.PR_DISPLAY_TO_W];
                                         if (prop != null)
                                         {
-                                            string emailaddress = System.Text.Encoding.Default.GetString(prop.Data, 0, prop.Data.Length).Replace("\0", "");
+                                            string emailaddress = System.Text.Encoding.Unicode.GetString(prop.Data, 0, prop.Data.Length).Replace("\0", "");
                                             add_address_to_list(emailaddress, "To");
                                         }
 
@@ -550,7 +550,7 @@ namespace BelsaNor
                                         prop = message.Properties[MapiPropertyTag.PR_RCVD_REPRESENTING_EMAIL_ADDRESS_W];
                                         if (prop != null)
                                         {
-                                            string emailaddress = System.Text.Encoding.Default.GetString(prop.Data, 0, prop.Data.Length).Replace("\0", "");
+                                            string emailaddress = System.Text.Encoding.Unicode.GetString(prop.Data, 0, prop.Data.Length).Replace("\0", "");
                                             add_address_to_list(emailaddress, "To");
                                         }
 
@@ -558,7 +558,7 @@ namespace BelsaNor
 
                                         if (prop != null)
                                         {
-                                            string emailaddress = System.Text.Encoding.Default.GetString(prop.Data, 0, prop.Data.Length).Replace("\0", "");
+                                            string emailaddress = System.Text.Encoding.Unicode.GetString(prop.Data, 0, prop.Data.Length).Replace("\0", "");
                                             add_address_to_list(emailaddress, "To");
                                         }
                                     }
@@ -569,7 +569,7 @@ namespace BelsaNor
                                         MapiProperty prop = message.Properties[MapiPropertyTag.PR_SENDER_EMAIL_ADDRESS_W];
                                         if (prop != null)
                                         {
-                                            string emailaddress = System.Text.Encoding.Default.GetString(prop.Data, 0, prop.Data.Length).Replace("\0", "");
+                                            string emailaddress = System.Text.Encoding.Unicode.GetString(prop.Data, 0, prop.Data.Length).Replace("\0", "");
                                             add_address_to_list(emailaddress, "From");
                                         }
 
@@ -577,14 +577,14 @@ namespace BelsaNor
                                         prop = message.Properties[MapiPropertyTag.PR_SENT_REPRESENTING_EMAIL_ADDRESS_W];
                                         if (prop != null)
                                         {
-                                            string emailaddress = System.Text.Encoding.Default.GetString(prop.Data, 0, prop.Data.Length).Replace("\0", "");
+                                            string emailaddress = System.Text.Encoding.Unicode.GetString(prop.Data, 0, prop.Data.Length).Replace("\0", "");
                                             add_address_to_list(emailaddress, "From");
                                         }
 
                                         prop = message.Properties[MapiPropertyTag.PR_SENT_REPRESENTING_SMTP_ADDRESS_W];
                                         if (prop != null)
                                         {
-                                            string emailaddress = System.Text.Encoding.Default.GetString(prop.Data, 0, prop.Data.Length).Replace("\0", "");
+                                            string emailaddress = System.Text.Encoding.Unicode.GetString(prop.Data, 0, prop.Data.Length).Replace("\0", "");
                                             add_address_to_list(emailaddress, "From");
                                         }
                                     }

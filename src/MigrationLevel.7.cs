@@ -427,7 +427,7 @@ namespace BelsaNor
 
 
 
-                                    if (ifc.Count > 0)
+                                    if (iTotal > 0)
                                     {
 
                                         progressBar1.Invoke(new Action(() => { progressBar1.Maximum = iTotal; }));
@@ -649,12 +649,12 @@ namespace BelsaNor
 
                                             }
                                         }
-
-                                        // The store is released only after all of the folder's
-                                        // items have been processed.
-                                        m_PS.Dispose();
-                                        m_PS = null;
                                     }
+
+                                    // The store is released only after all of the folder's
+                                    // items have been processed.
+                                    m_PS.Dispose();
+                                    m_PS = null;
                                     // This moves on to the next node. The profile branch is only
                                     // for non-"ostpst" nodes.
                                     continue;

@@ -16,14 +16,17 @@ namespace BelsaNor.Tests
             return Directory.GetFiles(run, "*", SearchOption.AllDirectories).Select(p => p.Substring(run.Length + 1).Replace('\\', '/')).OrderBy(p => p, System.StringComparer.Ordinal).ToArray();
         }
 
-        /// <summary>Checks the folder in the main window's tree, takes the checked folders as the
-        /// menu does, and presses Extract on the options window.</summary>
-        static string[] Extract(string file, string folder, bool skipEmpty = false, string filter = null, bool include = true)
+        static string shown;
+
+        /// <summary>Checks (1) or partly checks (2) the folder in the main window's tree, takes the
+        /// checked folders as the menu does, and presses Extract on the options window; shown
+        /// holds the messages it showed.</summary>
+        static string[] Extract(string file, string folder, bool skipEmpty = false, string filter = null, bool include = true, int state = 1)
         {
             MainFormCustom f = Ui.Main();
             TreeNode node = Store.Node(file, folder);
             Ui.Get<TriStateTreeView>(f, "treeView1").Nodes.Add(node.Parent);
-            TriStateTreeView.SetState(node, 1);
+            TriStateTreeView.SetState(node, state);
             MainFormCustom.m_List = (List<TreeNode>)typeof(MainFormCustom).GetMethod("CheckedFolders", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, null);
             string dest = Store.Dir();
             ExtractAttachments x = new ExtractAttachments();
@@ -33,7 +36,7 @@ namespace BelsaNor.Tests
             Ui.Get<CheckBox>(x, "checkBoxFilter").Checked = filter != null;
             Ui.Get<TextBox>(x, "textBoxExtensions").Text = filter ?? "";
             Ui.Get<RadioButton>(x, include ? "radioButtonInclude" : "radioButtonExclude").Checked = true;
-            Ui.Click(x, "buttonExtract_Click");
+            shown = Ui.Click(x, "buttonExtract_Click");
             f.Dispose();
             return Files(dest);
         }
@@ -75,6 +78,13 @@ namespace BelsaNor.Tests
             string file = Store.Write(Store.Dir(), "Mine.pst", "Mine", Store.Folder(folder, "IPF.Note", Store.Mail("One", "a", "b", "", name + ".txt," + name + ".txt")));
             string[] files = Extract(file, folder).Select(p => p.Substring(("Mine.pst/" + folder + "/").Length)).ToArray();
             Assert.Equal(new[] { first.Replace("*", name), second.Replace("*", name) }, files);
+        }
+
+        [Fact]
+        public void APartlyCheckedEmptyFolderGivesNoError()
+        {
+            Assert.Empty(Extract(Store.Write(Store.Dir(), "Mine.pst", "Mine", Store.Folder("Empty", "IPF.Note", "")), "Empty", state: 2));
+            Assert.Equal("", shown);
         }
 
         [Fact]

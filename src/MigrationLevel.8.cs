@@ -170,14 +170,15 @@ namespace BelsaNor
                         string[] directoryName = (MainFormCustom.m_MainPath + "\\" + TN.FullPath.Replace(":", "")).Split('\\');
 
                         string result = "";
-                        // Segments are trimmed and rejoined. An empty segment resets the result to
-                        // "\", so a UNC root keeps its double slash. For example,
+                        // Segments are trimmed and rejoined. A leading empty segment resets the
+                        // result to "\", so a UNC root keeps its double slash. For example,
                         // "\\srv\out\Inbox" splits into "", "", "srv", "out", "Inbox". That gives
                         // "\", then "\", then "\\srv", and finally "\\srv\out\Inbox". An empty
-                        // segment in the middle of the path also throws away everything before it.
+                        // segment further on, as after a drive root "C:\", is kept, so the result
+                        // still starts with m_MainPath as written.
                         foreach (string str in directoryName)
                         {
-                            if (str == "")
+                            if (str == "" && (result == "" || result == "\\"))
                             {
                                 result = "\\";
                             }

@@ -220,15 +220,16 @@ namespace BelsaNor
             try
             {
                 // The folder path is rebuilt from its segments, trimming spaces around each one.
-                // An empty segment resets the path to "\\". For example, "\\\\srv\\out" becomes
-                // "\\" + "\\" + "srv", then "\\\\srv\\out".
+                // A leading empty segment resets the path to "\\". For example, "\\\\srv\\out"
+                // becomes "\\" + "\\" + "srv", then "\\\\srv\\out". An empty segment further on,
+                // as after a drive root "C:\\", is kept.
                 var folderNames = strfull.Split('\\');
 
                 var folderPath = "";
 
                 foreach (var folderName in folderNames)
                 {
-                    if (folderName == "")
+                    if (folderName == "" && (folderPath == "" || folderPath == "\\"))
                     {
                         folderPath = "\\";
                     }
@@ -455,7 +456,7 @@ namespace BelsaNor
 
 				foreach (var folderName in folderNames)
 				{
-					if (folderName == "")
+					if (folderName == "" && (folderPath == "" || folderPath == "\\"))
 					{
 						folderPath = "\\";
 					}

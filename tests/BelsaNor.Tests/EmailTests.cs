@@ -22,14 +22,14 @@ namespace BelsaNor.Tests
                 Store.Folder("Calendar", "IPF.Appointment", "<item class=\"IPM.Appointment\" Subject=\"Review\" Organizer=\"Ann\" SenderEmailAddress=\"ann@example.com\"><recipient type=\"To\" name=\"Hal\" address=\"hal@example.com\"/></item>"));
         }
 
-        /// <summary>The e-mail window over the whole checked data file, with every category ticked.</summary>
-        static ExtractEmailAddresses Window(string file, string dest, MainFormCustom f)
+        /// <summary>The e-mail window over the whole data file, checked (1) or partly checked (2), with every category ticked.</summary>
+        static ExtractEmailAddresses Window(string file, string dest, MainFormCustom f, int state = 1)
         {
             TreeNode root = Store.Node(file);
             foreach (string name in new[] { "Inbox", "Contacts", "Calendar" })
                 root.Nodes.Add(Store.Node(file, name));
             Ui.Get<TriStateTreeView>(f, "treeView1").Nodes.Add(root);
-            TriStateTreeView.SetState(root, 1);
+            TriStateTreeView.SetState(root, state);
             MainFormCustom.m_List = (List<TreeNode>)typeof(MainFormCustom).GetMethod("CheckedFolders", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, null);
             MainFormCustom.m_Choosed = "Email";
             ExtractEmailAddresses x = new ExtractEmailAddresses();
@@ -74,19 +74,23 @@ namespace BelsaNor.Tests
             f.Dispose();
         }
 
+        /// <summary>Checked folders go through the recursive walk, partly checked ones one by one; a
+        /// destination ending in the separator the code splits on still gets the files.</summary>
         [Theory]
-        [InlineData("toolStripMenuItem1_Click", "*.xlsx")]
-        [InlineData("toolStripMenuItem3_Click", "*.csv")]
-        public void FolderStructureModeWritesOneFilePerFolder(string handler, string pattern)
+        [InlineData("toolStripMenuItem1_Click", "*.xlsx", 1, "")]
+        [InlineData("toolStripMenuItem3_Click", "*.csv", 1, "")]
+        [InlineData("toolStripMenuItem1_Click", "*.xlsx", 2, "\\")]
+        [InlineData("toolStripMenuItem3_Click", "*.csv", 2, "\\")]
+        public void FolderStructureModeWritesOneFilePerFolder(string handler, string pattern, int state, string end)
         {
             string dest = Store.Dir();
             MainFormCustom f = Ui.Main();
-            ExtractEmailAddresses x = Window(Sample(), dest, f);
+            ExtractEmailAddresses x = Window(Sample(), dest + end, f, state);
             Ui.Get<CheckBox>(x, "checkBoxOmitStructure").Checked = true;
             Ui.Click(x, handler);
             string run = Directory.GetDirectories(dest, "Extract_*").Single();
-            string[] folders = Directory.GetFiles(run, pattern, SearchOption.AllDirectories).Select(p => Path.GetFileName(Path.GetDirectoryName(p))).OrderBy(n => n).ToArray();
-            Assert.Equal(new[] { "Calendar", "Contacts", "Inbox" }, folders);
+            string[] folders = Directory.GetFiles(run, pattern, SearchOption.AllDirectories).Select(p => Path.GetDirectoryName(p).Substring(run.Length + 1)).OrderBy(n => n).ToArray();
+            Assert.Equal(new[] { "Calendar", "Contacts", "Inbox" }.Select(n => Path.Combine("Mine.pst", n)), folders);
             f.Dispose();
         }
 

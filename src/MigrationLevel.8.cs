@@ -1454,11 +1454,11 @@ namespace BelsaNor
                                 }
                             }
 
-                            // The lists are written only in per-folder mode, to whatever
-                            // m_iExtractLocation holds at this point. That can be "" or a location
-                            // set for an earlier folder if no directory was set for this one.
+                            // The lists are written only in per-folder mode, to the directory set
+                            // for this folder above. A folder that got none, such as an empty one
+                            // skipped by the empty-folder option, writes no file.
                             // "outlook" selects the contact-import CSV writer.
-                            if (ExtractEmailAddresses.m_BoolOmitStructure == true)
+                            if (ExtractEmailAddresses.m_BoolOmitStructure == true && m_iExtractLocation != "")
                             {
                                 if (m_SaveFormat == "outlook")
                                 {

@@ -436,9 +436,11 @@ namespace BelsaNor
             }
             catch (Exception ex)
             {
-                // Failures are logged only. No file is written, and the caller is not told.
+                // No file is written; the failure is logged and shown.
                 WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
                 var error = ex.Message;
+                if (objTop != null)
+                    objTop.Invoke(new Action(() => { MessageBox.Show(objTop, ex.Message, "Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Error); }));
             }
         }
 
@@ -863,9 +865,11 @@ namespace BelsaNor
             }
 			catch (Exception ex)
 			{
-				// Failures here are neither logged nor shown. The method simply returns without a
-				// file.
+				// No file is written; the failure is logged and shown.
+				WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
 				var error = ex.Message;
+				if (objTop != null)
+					objTop.Invoke(new Action(() => { MessageBox.Show(objTop, ex.Message, "Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Error); }));
 			}
 		}
 

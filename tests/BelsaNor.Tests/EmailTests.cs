@@ -94,6 +94,36 @@ namespace BelsaNor.Tests
             f.Dispose();
         }
 
+        /// <summary>Folder names so long that the folder's directory is made but its file path
+        /// passes the system's limit: the failed save is reported.</summary>
+        [Fact]
+        public void AnOutlookCsvThatCannotBeSavedIsReported()
+        {
+            string dest = Store.Dir();
+            // dest, "\Extract_<stamp>\Mine.pst" (37) and the folders make about 4075 of the
+            // system's 4095; the file's name then passes it.
+            List<string> names = new List<string>();
+            for (int room = 4075 - dest.Length - 37; room > 1; room -= 201)
+                names.Add(new string('f', System.Math.Min(200, room - 1)));
+            string file = Store.Write(Store.Dir(), "Mine.pst", "Mine", string.Concat(names.Select(n => "<folder name=\"" + n + "\" class=\"IPF.Note\">")) + Store.Mail("Plan", "ann", "bob") + string.Concat(names.Select(n => "</folder>")));
+            MainFormCustom f = Ui.Main();
+            TreeNode node = Store.Node(file, names.ToArray());
+            TreeNode root = node;
+            while (root.Parent != null)
+                root = root.Parent;
+            Ui.Get<TriStateTreeView>(f, "treeView1").Nodes.Add(root);
+            TriStateTreeView.SetState(node, 2);
+            MainFormCustom.m_List = (List<TreeNode>)typeof(MainFormCustom).GetMethod("CheckedFolders", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, null);
+            MainFormCustom.m_Choosed = "Email";
+            ExtractEmailAddresses x = new ExtractEmailAddresses();
+            Ui.Get<TextBox>(x, "textBoxDestination").Text = dest;
+            Ui.Get<CheckBox>(x, "checkBoxOpenFolder").Checked = false;
+            Ui.Get<CheckBox>(x, "checkBoxOmitStructure").Checked = true;
+            Assert.NotEqual("", Ui.Click(x, "toolStripMenuItem3_Click"));
+            Assert.Empty(Directory.GetFiles(dest, "*.csv", SearchOption.AllDirectories));
+            f.Dispose();
+        }
+
         [Fact]
         public void SelectedRowsGiveOnlyTheirAddresses()
         {

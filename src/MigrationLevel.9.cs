@@ -477,9 +477,8 @@ namespace BelsaNor
 
 				var dateTime = DateTime.Now;
 
-				// "hh" is the 12-hour clock with no AM/PM marker. Runs 12 hours apart can
-				// therefore produce the same name, and the later file replaces the earlier one.
-				string currentDate = dateTime.ToString("dd-MM-yyyy_hh-mm-ss");
+				// "HH" is the 24-hour clock, so runs 12 hours apart get different names.
+				string currentDate = dateTime.ToString("dd-MM-yyyy_HH-mm-ss");
 
 
                 var file_path = folderPath + "\\Email_Addresses_" + currentDate + ".csv";

@@ -607,13 +607,15 @@ namespace BelsaNor
 
                                                 string iMessageClass = iMessageInfo.MessageClass;
 
-                                                // The item is extracted outside the per-item try. An
-                                                // item that fails to extract leaves the folder's
-                                                // item loop, and the store-level catch handles it.
-                                                Aspose.Email.Mapi.MapiMessage iMapiMessage = personalStorage.ExtractMessage(iMessageInfo);
+                                                // The item is extracted inside the per-item try, so an
+                                                // item that fails to extract is handled by the per-item
+                                                // catch and the loop goes on with the next item.
+                                                Aspose.Email.Mapi.MapiMessage iMapiMessage = null;
 
                                                 try
                                                 {
+                                                    iMapiMessage = personalStorage.ExtractMessage(iMessageInfo);
+
                                                     // 'execute these steps for IPM.Note, IPM.NOTE and IPM.Post
                                                     if (iMessageClass.Contains("IPM.Note") || iMessageClass.Contains("IPM.NOTE") || iMessageClass.Contains("IPM.Post"))
                                                     {
@@ -1035,12 +1037,12 @@ namespace BelsaNor
                                                         string iSubject = "";
                                                         string iInternetMessageId = "";
 
-                                                        if (iMapiMessage.InternetMessageId != null)
+                                                        if (iMapiMessage != null && iMapiMessage.InternetMessageId != null)
                                                         {
                                                             iInternetMessageId = iMapiMessage.InternetMessageId;
                                                         }
 
-                                                        if (iMapiMessage.Subject != null)
+                                                        if (iMapiMessage != null && iMapiMessage.Subject != null)
                                                         {
                                                             iSubject = iMapiMessage.Subject;
                                                         }

@@ -207,11 +207,12 @@ namespace BelsaNor
 
                             if (iMailPstFolderIdGetSet.Type.Equals("ostpst"))
                             {
+                                Aspose.Email.Storage.Pst.PersonalStorage personalStorage = null;
                                 try
                                 {
                                     // The store file is opened once for each folder node and
                                     // released after that folder's items have been processed.
-                                    Aspose.Email.Storage.Pst.PersonalStorage personalStorage = Aspose.Email.Storage.Pst.PersonalStorage.FromFile(iMailPstFolderIdGetSet.Path);
+                                    personalStorage = Aspose.Email.Storage.Pst.PersonalStorage.FromFile(iMailPstFolderIdGetSet.Path);
                                     Aspose.Email.Storage.Pst.FolderInfo folderInfo = null;
                                     // folderInfo stays null if the Id is not found. The
                                     // ContentCount read on the next step then throws, and the
@@ -1068,8 +1069,8 @@ namespace BelsaNor
 
                                     }
 
-                                    // The store is released only when the folder finishes without
-                                    // an exception.
+                                    // The store is released when the folder finishes, or in the
+                                    // catch below.
                                     personalStorage.Dispose();
                                     personalStorage = null;
                                 }
@@ -1078,6 +1079,11 @@ namespace BelsaNor
                                 {
                                     Exception ex = e;
                                     WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
+
+                                    if (personalStorage != null)
+                                    {
+                                        personalStorage.Dispose();
+                                    }
 
                                     // At store level, a stream-end error is only logged. Every
                                     // other error also shows a dialog, and the run then moves on

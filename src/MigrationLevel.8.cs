@@ -653,12 +653,11 @@ namespace BelsaNor
 
                                                             if (iMapiProperty != null)
                                                             {
-                                                                // _W properties hold UTF-16LE bytes. Decoding them
-                                                                // with Encoding.Default and then removing NUL
-                                                                // characters gives the plain string for ASCII text.
-                                                                // For example, the bytes 61 00 62 00 become
-                                                                // "a\0b\0", and then "ab".
-                                                                string displayBCC = Encoding.Default.GetString(iMapiProperty.Data, 0, iMapiProperty.Data.Length).Replace("\0", "");
+                                                                // _W properties hold UTF-16LE bytes, so they are
+                                                                // decoded with Encoding.Unicode. A trailing NUL
+                                                                // terminator is removed. For example, the bytes
+                                                                // 61 00 62 00 00 00 become "ab\0", and then "ab".
+                                                                string displayBCC = Encoding.Unicode.GetString(iMapiProperty.Data, 0, iMapiProperty.Data.Length).Replace("\0", "");
                                                                 add_address_to_list(displayBCC, "BCC");
                                                             }
                                                         }
@@ -687,7 +686,7 @@ namespace BelsaNor
 
                                                             if (iMapiProperty != null)
                                                             {
-                                                                string displayCC = Encoding.Default.GetString(iMapiProperty.Data, 0, iMapiProperty.Data.Length).Replace("\0", "");
+                                                                string displayCC = Encoding.Unicode.GetString(iMapiProperty.Data, 0, iMapiProperty.Data.Length).Replace("\0", "");
                                                                 add_address_to_list(displayCC, "CC");
                                                             }
                                                         }
@@ -716,7 +715,7 @@ namespace BelsaNor
 
                                                             if (iMapiProperty != null)
                                                             {
-                                                                string iToEmailAddress = Encoding.Default.GetString(iMapiProperty.Data, 0, iMapiProperty.Data.Length).Replace("\0", "");
+                                                                string iToEmailAddress = Encoding.Unicode.GetString(iMapiProperty.Data, 0, iMapiProperty.Data.Length).Replace("\0", "");
                                                                 add_address_to_list(iToEmailAddress, "To");
                                                             }
 
@@ -735,7 +734,7 @@ namespace BelsaNor
 
                                                             if (iReceivedByEmailAddress != null)
                                                             {
-                                                                string iToEmailAddress = Encoding.Default.GetString(iReceivedByEmailAddress.Data, 0, iReceivedByEmailAddress.Data.Length).Replace("\0", "");
+                                                                string iToEmailAddress = Encoding.Unicode.GetString(iReceivedByEmailAddress.Data, 0, iReceivedByEmailAddress.Data.Length).Replace("\0", "");
                                                                 add_address_to_list(iToEmailAddress, "To");
                                                             }
                                                         }
@@ -750,7 +749,7 @@ namespace BelsaNor
 
                                                             if (iMapiProperty != null)
                                                             {
-                                                                string senderEmailAddress = Encoding.Default.GetString(iMapiProperty.Data, 0, iMapiProperty.Data.Length).Replace("\0", "");
+                                                                string senderEmailAddress = Encoding.Unicode.GetString(iMapiProperty.Data, 0, iMapiProperty.Data.Length).Replace("\0", "");
                                                                 add_address_to_list(senderEmailAddress, "From");
                                                             }
 
@@ -759,7 +758,7 @@ namespace BelsaNor
                                                             if (iSentRepresentingEmailAddressW != null)
                                                             {
 
-                                                                string iSentRepresentingEmailAddressA = Encoding.Default.GetString(iSentRepresentingEmailAddressW.Data, 0, iSentRepresentingEmailAddressW.Data.Length).Replace("\0", "");
+                                                                string iSentRepresentingEmailAddressA = Encoding.Unicode.GetString(iSentRepresentingEmailAddressW.Data, 0, iSentRepresentingEmailAddressW.Data.Length).Replace("\0", "");
                                                                 add_address_to_list(iSentRepresentingEmailAddressA, "From");
                                                             }
 
@@ -767,7 +766,7 @@ namespace BelsaNor
 
                                                             if (iMapiProperty1 != null)
                                                             {
-                                                                string emailAddress = Encoding.Default.GetString(iMapiProperty1.Data, 0, iMapiProperty1.Data.Length).Replace("\0", "");
+                                                                string emailAddress = Encoding.Unicode.GetString(iMapiProperty1.Data, 0, iMapiProperty1.Data.Length).Replace("\0", "");
                                                                 add_address_to_list(emailAddress, "From");
                                                             }
                                                         }

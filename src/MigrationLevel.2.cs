@@ -45,12 +45,12 @@ namespace BelsaNor
                 }
 
                 // This rebuilds the path from its segments, trimming each one so that spaces
-                // around folder names do not become part of the directory name. An empty segment
-                // resets the path to a single backslash. For example, "C:\Out\ Inbox " becomes
-                // "C:\Out\Inbox".
+                // around folder names do not become part of the directory name. A leading empty
+                // segment resets the path to a single backslash; one further on, as after a drive
+                // root "C:\", is kept. For example, "C:\Out\ Inbox " becomes "C:\Out\Inbox".
                 foreach (String strfolder in getfolderpath)
                 {
-                    if (strfolder == "")
+                    if (strfolder == "" && (strPath == "" || strPath == @"\"))
                     {
                         strPath = @"\";
                     }

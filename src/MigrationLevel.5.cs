@@ -41,14 +41,14 @@ namespace BelsaNor
                 if (m_bool)
                     return;
 
-                // Rebuilds the path from its backslash-separated parts and trims each part. An
-                // empty part resets the result to a single separator, which discards everything
-                // gathered before it. For example, "\\srv\share" gives "\", then "\\srv", then
-                // "\\srv\share".
+                // Rebuilds the path from its backslash-separated parts and trims each part. A
+                // leading empty part resets the result to a single separator; one further on, as
+                // after a drive root "C:\", is kept. For example, "\\srv\share" gives "\", then
+                // "\\srv", then "\\srv\share".
                 string[] dirStrings = strfull.Split('\\');
                 foreach (string dirString in dirStrings)
                 {
-                    if (dirString == "")
+                    if (dirString == "" && (strPath == "" || strPath == "\\"))
                         strPath = "\\";
                     else if (strPath == "")
                         strPath = dirString.Trim();
@@ -463,11 +463,11 @@ namespace BelsaNor
                     return;
 
                 // The path is built from its parts as in RecurseOutlook: each part is trimmed, and
-                // an empty part resets the path to a single separator.
+                // a leading empty part resets the path to a single separator.
                 string[] dirStrings = strfull.Split('\\');
                 foreach (string dirString in dirStrings)
                 {
-                    if (dirString == "")
+                    if (dirString == "" && (strPath == "" || strPath == "\\"))
                         strPath = "\\";
                     else if (strPath == "")
                         strPath = dirString.Trim();

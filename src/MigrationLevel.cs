@@ -98,13 +98,14 @@ namespace BelsaNor
         {
             try
             {
-                // Colons are removed from the tree path. An empty segment resets the result to a
-                // single backslash, in the same way RecursePST rebuilds its path.
+                // Colons are removed from the tree path. A leading empty segment resets the result
+                // to a single backslash, in the same way RecursePST rebuilds its path; one further
+                // on, as after a drive root "C:\", is kept.
                 string[] arrstr = (MainFormCustom.m_MainPath + "\\" + tr.FullPath.Replace(":", "")).Split('\\');
                 string strFullPath = "";
                 foreach (string str in arrstr)
                 {
-                    if (str == "")
+                    if (str == "" && (strFullPath == "" || strFullPath == "\\"))
                     {
                         strFullPath = "\\";
                     }
@@ -280,15 +281,16 @@ namespace BelsaNor
         }
         public void RecursePST(FolderInfo fI, string strfull)
         {
-            // Rebuilding the path trims spaces around each segment. An empty segment, such as the
-            // one before a leading backslash, resets the result to a single backslash.
+            // Rebuilding the path trims spaces around each segment. A leading empty segment, such
+            // as the one before a leading backslash, resets the result to a single backslash; one
+            // further on, as after a drive root "C:\", is kept.
             string[] arrstr = strfull.Split('\\');
             string strPath = "";
             try
             {
                 foreach (string str in arrstr)
                 {
-                    if (str == "")
+                    if (str == "" && (strPath == "" || strPath == "\\"))
                     {
                         strPath = "\\";
                     }

@@ -19,9 +19,9 @@ namespace BelsaNor.Tests
         static string shown;
 
         /// <summary>Checks (1) or partly checks (2) the folder in the main window's tree, takes the
-        /// checked folders as the menu does, and presses Extract on the options window; shown
-        /// holds the messages it showed.</summary>
-        static string[] Extract(string file, string folder, bool skipEmpty = false, string filter = null, bool include = true, int state = 1)
+        /// checked folders as the menu does, and presses Extract on the options window, whose
+        /// destination ends in end; shown holds the messages it showed.</summary>
+        static string[] Extract(string file, string folder, bool skipEmpty = false, string filter = null, bool include = true, int state = 1, string end = "")
         {
             MainFormCustom f = Ui.Main();
             TreeNode node = Store.Node(file, folder);
@@ -30,7 +30,7 @@ namespace BelsaNor.Tests
             MainFormCustom.m_List = (List<TreeNode>)typeof(MainFormCustom).GetMethod("CheckedFolders", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, null);
             string dest = Store.Dir();
             ExtractAttachments x = new ExtractAttachments();
-            Ui.Get<TextBox>(x, "textBoxDestination").Text = dest;
+            Ui.Get<TextBox>(x, "textBoxDestination").Text = dest + end;
             Ui.Get<CheckBox>(x, "checkBoxOpenFolder").Checked = false;
             Ui.Get<CheckBox>(x, "checkBoxSkipFolder").Checked = skipEmpty;
             Ui.Get<CheckBox>(x, "checkBoxFilter").Checked = filter != null;
@@ -49,10 +49,14 @@ namespace BelsaNor.Tests
                 Store.Folder("Empty", "IPF.Note", "")));
         }
 
-        [Fact]
-        public void CheckedFoldersGiveTheirAttachmentsInTheMailboxLayout()
+        /// <summary>Also under a destination ending in the separator the code splits on, as a
+        /// drive root does.</summary>
+        [Theory]
+        [InlineData("")]
+        [InlineData("\\")]
+        public void CheckedFoldersGiveTheirAttachmentsInTheMailboxLayout(string end)
         {
-            string[] files = Extract(Sample(Store.Dir()), "Inbox", skipEmpty: true);
+            string[] files = Extract(Sample(Store.Dir()), "Inbox", skipEmpty: true, end: end);
             Assert.Equal(new[] { "Mine.pst/Inbox/Projects/budget.txt", "Mine.pst/Inbox/notes.txt", "Mine.pst/Inbox/plan(1).pdf", "Mine.pst/Inbox/plan.pdf" }, files);
         }
 

@@ -78,7 +78,7 @@ namespace BelsaNor.Tests
         /// destination ending in the separator the code splits on still gets the files.</summary>
         [Theory]
         [InlineData("toolStripMenuItem1_Click", "*.xlsx", 1, "")]
-        [InlineData("toolStripMenuItem3_Click", "*.csv", 1, "")]
+        [InlineData("toolStripMenuItem3_Click", "*.csv", 1, "\\")]
         [InlineData("toolStripMenuItem1_Click", "*.xlsx", 2, "\\")]
         [InlineData("toolStripMenuItem3_Click", "*.csv", 2, "\\")]
         public void FolderStructureModeWritesOneFilePerFolder(string handler, string pattern, int state, string end)

@@ -1164,13 +1164,11 @@ namespace BelsaNor
                         {
                             try
                             {
-                                // This relative name resolves against the process working
-                                // directory. The browser, however, loads the file from the
-                                // executable's folder further down. The two refer to the same file
-                                // only while the working directory is that folder.
-                                if (File.Exists("Preview.html"))
+                                // The preview sits in the executable's folder, where the browser
+                                // loads it from further down, whatever the working directory.
+                                if (File.Exists(Path.Combine(FolderPathToCreate, "Preview.html")))
                                 {
-                                    File.Delete("Preview.html");
+                                    File.Delete(Path.Combine(FolderPathToCreate, "Preview.html"));
                                 }
                                 // The mailbox file is reopened from m_ViewFile because the listing
                                 // step disposed its instance before returning. The file must still
@@ -1212,11 +1210,10 @@ namespace BelsaNor
                                     opts.MailMessageSaveType = Aspose.Email.MailMessageSaveType.HtmlFormat;
                                     opts.HtmlFormatOptions = Aspose.Email.HtmlFormatOptions.WriteHeader | Aspose.Email.HtmlFormatOptions.DisplayAsOutlook;
                                     opts.ResourceRenderingMode = Aspose.Email.ResourceRenderingMode.SaveToFile;
-                                    // The relative "Preview.html" is written here, and the preview
-                                    // helpers above are expected to write the same file. Only then
-                                    // does the path built from the executable folder point at
+                                    // The page is written to the executable's folder, as the preview
+                                    // helpers above write it, so the path built below points at
                                     // fresh content.
-                                    msgg.Save("Preview.html", opts);
+                                    msgg.Save(Path.Combine(FolderPathToCreate, "Preview.html"), opts);
                                 }
                                 string FolderPathToCreate1 = Path.GetDirectoryName(Application.ExecutablePath);
                                 string myFile = Path.Combine(FolderPathToCreate1, "Preview.html");
@@ -1253,15 +1250,15 @@ namespace BelsaNor
                     buttonSettingView.Invoke(new Action(() => this.buttonSettingView.Enabled = false));
                     // The old file is deleted first, so the existence test below always passes and
                     // the blank page is always written fresh.
-                    if (File.Exists("Preview.html"))
+                    if (File.Exists(Path.Combine(FolderPathToCreate, "Preview.html")))
                     {
-                        File.Delete("Preview.html");
+                        File.Delete(Path.Combine(FolderPathToCreate, "Preview.html"));
                     }
-                    string path = @"Preview.html";
+                    string path = Path.Combine(FolderPathToCreate, "Preview.html");
                     if (!File.Exists(path))
                     {
-                        // The page is written through a relative path, like the mailbox-file
-                        // preview. It is then loaded from the executable's folder.
+                        // The page is written to the executable's folder, like the mailbox-file
+                        // preview, and loaded from there.
                         StreamWriter sr = new StreamWriter(path);
                         string st = "<!DOCTYPE html><html><body></body></html>";
                         sr.WriteLine(st);

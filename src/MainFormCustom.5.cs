@@ -228,13 +228,11 @@ namespace BelsaNor
                     {
                         try
                         {
-                            // This path is relative, so it resolves against the current working
-                            // directory. The browser below loads Preview.html from the
-                            // executable's folder, so the two match only while the working
-                            // directory is that folder.
-                            if (System.IO.File.Exists("Preview.html"))
+                            // The preview sits in the executable's folder, where the browser
+                            // below loads Preview.html from, whatever the working directory.
+                            if (System.IO.File.Exists(Path.Combine(m_FileValidate, "Preview.html")))
                             {
-                                System.IO.File.Delete("Preview.html");
+                                System.IO.File.Delete(Path.Combine(m_FileValidate, "Preview.html"));
                             }
 
 
@@ -283,7 +281,7 @@ namespace BelsaNor
                                 m_hop.HtmlFormatOptions = HtmlFormatOptions.WriteHeader
                                                           | HtmlFormatOptions.RenderCalendarEvent;
                                 m_hop.ResourceRenderingMode = ResourceRenderingMode.SaveToFile;
-                                EmailMessage.Save("Preview.html", m_hop);
+                                EmailMessage.Save(Path.Combine(m_FileValidate, "Preview.html"), m_hop);
                             }
 
                             string m_strFilepath = Path.Combine(m_FileValidate, "Preview.html");

@@ -186,7 +186,7 @@ namespace BelsaNor
             try
             {
                 MapiMessage me = (MapiMessage)msg.ToMapiMessageItem();
-                string htmlfilepath = "Preview.html";
+                string htmlfilepath = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Preview.html");
                 if (!File.Exists(htmlfilepath))
                 {
                     TextWriter txtWriteHtml = new StreamWriter(htmlfilepath);
@@ -228,9 +228,9 @@ namespace BelsaNor
                         bodyPart = "<span class='headerLineTitle'>From:</span><span class='headerLineText'>" + System.Net.WebUtility.HtmlEncode(me.SenderName) + "</span><br/>";
                         txtWriteHtml.WriteLine(bodyPart);
                     }
-                    if (me.SentRepresentingName != null)
+                    if (me.Recipients.Any(r => r.RecipientType == MapiRecipientType.MAPI_TO))
                     {
-                        bodyPart = "<span class='headerLineTitle'>To:</span><span class='headerLineText'>" + System.Net.WebUtility.HtmlEncode(me.SentRepresentingName) + "</span><br/>";
+                        bodyPart = "<span class='headerLineTitle'>To:</span><span class='headerLineText'>" + System.Net.WebUtility.HtmlEncode(string.Join("; ", me.Recipients.Where(r => r.RecipientType == MapiRecipientType.MAPI_TO).Select(r => r.DisplayName))) + "</span><br/>";
                         txtWriteHtml.WriteLine(bodyPart);
                     }
                     if (me.DeliveryTime.ToLongDateString() != null)
@@ -290,13 +290,14 @@ namespace BelsaNor
 
                 MemoryStream stream = new MemoryStream();
                 mc.Save(stream, Aspose.Email.Calendar.AppointmentSaveFormat.Ics);
+                stream.Position = 0;
 
                 Aspose.Email.Calendar.AppointmentLoadOptions options = new Aspose.Email.Calendar.AppointmentLoadOptions();
                 options.IgnoreSmtpAddressCheck = true;
                 Aspose.Email.Calendar.Appointment app = Aspose.Email.Calendar.Appointment.Load(stream, options);
                 MailMessage message = new MailMessage();
                 message.AlternateViews.Add(app.RequestApointment());
-                string filePath = "Preview.html";
+                string filePath = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Preview.html");
                 message.Save(filePath, new HtmlSaveOptions { HtmlFormatOptions = (HtmlFormatOptions)129 });
 
             }
@@ -316,9 +317,10 @@ namespace BelsaNor
 
                 MemoryStream mstrm = new MemoryStream();
                 me.Save(mstrm, (TaskSaveFormat)0);
+                mstrm.Position = 0;
                 MapiMessage mc = MapiMessage.Load(mstrm);
                 MemoryStream newstrm = new MemoryStream();
-                string htmlfilepath = "Preview.html";
+                string htmlfilepath = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Preview.html");
                 mc.Save(newstrm, new MhtSaveOptions { MhtFormatOptions = (MhtFormatOptions)8193 });
 
 
@@ -340,7 +342,7 @@ namespace BelsaNor
             {
                 MapiMessage m = (MapiMessage)msg;
 
-                string htmlfilepath = "Preview.html";
+                string htmlfilepath = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Preview.html");
                 m.Save(htmlfilepath, new HtmlSaveOptions { HtmlFormatOptions = (HtmlFormatOptions)257 });
             }
             catch (Exception ex)
@@ -355,7 +357,7 @@ namespace BelsaNor
             try
             {
                 MapiMessage mc = (MapiMessage)msg;
-                string htmlfilepath = "Preview.html";
+                string htmlfilepath = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Preview.html");
                 mc.Save(htmlfilepath, new HtmlSaveOptions { ResourceRenderingMode = (ResourceRenderingMode)1, HtmlFormatOptions = (HtmlFormatOptions)65 });
             }
             catch (Exception ex)
@@ -370,7 +372,7 @@ namespace BelsaNor
             try
             {
                 MapiDistributionList me = (MapiDistributionList)((dynamic)msg).ToMapiMessageItem();
-                string htmlfilepath = "Preview.html";
+                string htmlfilepath = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Preview.html");
                 if (!File.Exists(htmlfilepath))
                 {
                     TextWriter txtWriteHtml = new StreamWriter(htmlfilepath);

@@ -123,14 +123,11 @@ namespace Aspose.Email
             return new Mapi.MapiAttachmentCollection(item.Attachments.Select(a => new Mapi.MapiAttachment(a)));
         }
 
-        /// <summary>Writes to a stream, then puts it back where the writing began, so that
-        /// the next Load or reader gets what was written.</summary>
+        /// <summary>Writes to a stream and leaves it at the end of what was written, as the
+        /// library's saves do: a caller rewinds it before reading it back.</summary>
         internal static void Save(Stream stream, Action<Stream> write)
         {
-            long start = stream.CanSeek ? stream.Position : 0;
             write(stream);
-            if (stream.CanSeek)
-                stream.Position = start;
         }
     }
 

@@ -8,6 +8,9 @@ namespace BelsaNor.Tests
     [Collection("Windows")]
     public class DataFileTests
     {
+        /// <summary>Previews are written to the program's folder, whatever the working directory.</summary>
+        static readonly string Preview = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Preview.html");
+
         [Fact]
         public void DataFileShowsItsTreePagesItsItemsAndPreviewsThem()
         {
@@ -16,6 +19,9 @@ namespace BelsaNor.Tests
                 Store.Folder("Inbox", "IPF.Note", Store.Folder("Projects", "IPF.Note", Store.Folder("2024", "IPF.Note", ""))) +
                 Store.Folder("Bulk", "IPF.Note", Store.Mails(250, "Mail ")));
             MainFormCustom f = Ui.Main();
+            string cwd = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(dir);
+            File.Delete(Preview);
 
             // Add File: the first-level folders, each with its subfolders loaded.
             TreeNode[] nodes;
@@ -40,6 +46,7 @@ namespace BelsaNor.Tests
             DataGridView grid = Ui.Get<DataGridView>(f, "dataGridView1");
             Assert.Equal("1 to 100 items of 250", count.Text);
             Assert.Equal("Mail 000", grid.Rows[0].Cells[3].Value);
+            Assert.Contains("Mail 000", File.ReadAllText(Preview));
             f.ForwordItems();
             f.ForwordItems();
             Assert.Equal("201 to 250 items of 250", count.Text);
@@ -52,7 +59,12 @@ namespace BelsaNor.Tests
             // A row's preview.
             MainFormCustom.m_allbases = new DataGridViewCellEventArgs(2, 1);
             f.Celldualclick();
-            Assert.Contains("Mail 101", File.ReadAllText("Preview.html"));
+            Assert.Contains("Mail 101", File.ReadAllText(Preview));
+            File.Delete(Preview);
+            using (PersonalStorage ps = PersonalStorage.FromFile(file, false))
+                f.previewEmail(ps.ExtractMessage((string)grid.Rows[1].Tag));
+            Assert.Contains("To:</span><span class='headerLineText'>r101<", File.ReadAllText(Preview));
+            Directory.SetCurrentDirectory(cwd);
             f.Dispose();
         }
 
@@ -65,6 +77,17 @@ namespace BelsaNor.Tests
             MainFormCustom f = Ui.Open(file, "Bulk");
             Assert.Equal(label, Ui.Get<Label>(f, "labelCountShow").Text);
             Assert.Equal(forward, Ui.Get<Button>(f, "buttonForward").Enabled);
+            f.Dispose();
+        }
+
+        [Theory]
+        [InlineData("IPF.Appointment", "<item class=\"IPM.Appointment\" Subject=\"Review\" Organizer=\"Ann\" Start=\"2024-03-05T14:00:00\" End=\"2024-03-05T15:00:00\"/>")]
+        [InlineData("IPF.Task", "<item class=\"IPM.Task\" Subject=\"Review\" Owner=\"Ann\" StartDate=\"2024-03-06T00:00:00\" DueDate=\"2024-03-08T00:00:00\"/>")]
+        public void OpeningAFolderPreviewsItsFirstItem(string cls, string item)
+        {
+            File.Delete(Preview);
+            MainFormCustom f = Ui.Open(Store.Write(Store.Dir(), "Mine.pst", "Mine", Store.Folder("Box", cls, item)), "Box");
+            Assert.Contains("Review", File.ReadAllText(Preview));
             f.Dispose();
         }
     }

@@ -222,7 +222,7 @@ namespace BelsaNor
                         dataGridView1.Rows[iRow].Tag = (postItem.EntryID);
                     }));
                 }
-                else if ((((i.MessageClass).ToString()).ToUpper()).Contains(("IPM.Meeting").ToUpper()))
+                else if ((((i.MessageClass).ToString()).ToUpper()).Contains(("IPM.Schedule.Meeting").ToUpper()))
                 {
                     RDOMeetingItem postItem = i as RDOMeetingItem;
                     object[] row = new object[5];
@@ -262,11 +262,10 @@ namespace BelsaNor
                     row[0] = imageList1.Images[4];
                     row[2] = postItem.Subject;
                     row[3] = postItem.CreationTime.ToString();
-                    // Only null is checked here; an empty Categories value would still index
-                    // element 0.
-                    if (postItem.Categories != null)
+                    // Categories is one comma-separated string; its first category is shown.
+                    if (!string.IsNullOrEmpty(postItem.Categories))
                     {
-                        row[4] = postItem.Categories[0];
+                        row[4] = postItem.Categories.Split(',')[0];
                     }
                     else
                     {

@@ -259,8 +259,9 @@ namespace Redemption
     {
         internal RDONoteItem(StoreItem i) : base(i) { }
 
-        /// <summary>The comma-separated Categories attribute; null when the note has none.</summary>
-        public string[] Categories => Item.Get("Categories")?.Split(',').Select(s => s.Trim()).ToArray();
+        /// <summary>The Categories attribute, one comma-separated string as Outlook gives it;
+        /// null when the note has none.</summary>
+        public string Categories => Item.Get("Categories");
     }
 
     public class RDOJournalItem : RDOMail { internal RDOJournalItem(StoreItem i) : base(i) { } }

@@ -44,6 +44,22 @@ namespace BelsaNor.Tests
             f.Dispose();
         }
 
+        [Theory]
+        [InlineData("Work, Home", "Work")]
+        [InlineData("", "None")]
+        public void StickyNoteRowShowsItsFirstCategory(string categories, string shown)
+        {
+            string dir = Store.Dir();
+            Store.Write(dir, "a.xml", "Mailbox A", Store.Folder("Notes", "IPF.StickyNote", "<item class=\"IPM.StickyNote\" Subject=\"Call Ann\" Categories=\"" + categories + "\"/>"));
+            Environment.SetEnvironmentVariable("OUTLOOK_PROFILE", dir);
+            MainFormCustom f = Ui.Main();
+            f.ConfRedemption();
+            MainFormCustom.m_Treebases = new TreeViewEventArgs(Ui.Get<TriStateTreeView>(f, "treeView1").Nodes[0].FirstNode);
+            Assert.Equal("", Ui.Answer(() => f.NodeDualclick()));
+            Assert.Equal(shown, Ui.Get<DataGridView>(f, "dataGridView1").Rows[0].Cells[4].Value);
+            f.Dispose();
+        }
+
         [Fact]
         public void WithoutAProfileTheErrorIsShownAndTheTreeStaysEmpty()
         {

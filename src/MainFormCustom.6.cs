@@ -62,7 +62,7 @@ namespace BelsaNor
                         var strExchSender = itmMail.SenderEmailAddress;
                         if (strExchSender == null)
                         {
-                            strSender = itmMail.Sender.SMTPAddress;
+                            strSender = itmMail.Sender?.SMTPAddress;
                         }
                         else
                         {
@@ -590,9 +590,8 @@ namespace BelsaNor
                     {
                         str3 = itmMail.OtherAddress;
                     }
-                    // The home address gates the whole test. If it is empty, the contact fails
-                    // even when the business or other address would match.
-                    if (str1 != "")
+                    // A contact with none of the three addresses fails the test.
+                    if (str1 != "" || str2 != "" || str3 != "")
                     {
                         if (str1.IndexOf(ClassForValueStore.strviewFilterTo, 0, StringComparison.OrdinalIgnoreCase) != -1 || str2.IndexOf(ClassForValueStore.strviewFilterTo, 0, StringComparison.OrdinalIgnoreCase) != -1 || str3.IndexOf(ClassForValueStore.strviewFilterTo, 0, StringComparison.OrdinalIgnoreCase) != -1)
                         {
@@ -627,9 +626,8 @@ namespace BelsaNor
                     {
                         str3 = itmMail.Email3Address;
                     }
-                    // The first e-mail address gates the test. If it is empty, the contact fails
-                    // even when the second or third address would match.
-                    if (str1 != "")
+                    // A contact with none of the three e-mail addresses fails the test.
+                    if (str1 != "" || str2 != "" || str3 != "")
                     {
                         if (str1.IndexOf(ClassForValueStore.strviewFilterCC, 0, StringComparison.OrdinalIgnoreCase) != -1 || str2.IndexOf(ClassForValueStore.strviewFilterCC, 0, StringComparison.OrdinalIgnoreCase) != -1 || str3.IndexOf(ClassForValueStore.strviewFilterCC, 0, StringComparison.OrdinalIgnoreCase) != -1)
                         {
@@ -715,9 +713,9 @@ namespace BelsaNor
                         str13 = itmMail.TTYTDDTelephoneNumber;
                     }
 
-                    // Unlike the address filters, no single field gates this test. A hit in any of
-                    // the thirteen numbers passes, and an empty filter string matches every
-                    // contact.
+                    // Unlike the address filters, a contact without any number is not rejected
+                    // first. A hit in any of the thirteen numbers passes, and an empty filter
+                    // string matches every contact.
                     if (str1.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1 || str2.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1 || str3.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1 || str5.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1 || str6.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1 || str7.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1 || str8.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1 || str9.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1 || str10.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1 || str11.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1 || str12.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1 || str13.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1 || str4.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1)
                     {
                         BoolValue = true;

@@ -43,13 +43,12 @@ namespace BelsaNor
                             strSenderName = message.SenderName;
                         }
                         // The three sender properties are read as raw bytes rather than as
-                        // strings. The bytes are decoded with the system ANSI code page and every
-                        // NUL character is removed. For text in the ASCII range stored as UTF-16,
-                        // this leaves just the characters, for example "a\0b\0" becomes "ab".
+                        // strings. The _W properties hold UTF-16 text, so the bytes are decoded
+                        // as UTF-16 and any NUL terminator is removed.
                         MapiProperty prSenderEmailAddress = message.Properties[MapiPropertyTag.PR_SENDER_EMAIL_ADDRESS_W];
                         if (prSenderEmailAddress != null)
                         {
-                            strSenderEmailAddress = Encoding.Default.GetString(prSenderEmailAddress.Data, 0, prSenderEmailAddress.Data.Length).Replace("\0", "");
+                            strSenderEmailAddress = Encoding.Unicode.GetString(prSenderEmailAddress.Data, 0, prSenderEmailAddress.Data.Length).Replace("\0", "");
                         }
                         // Despite the variable name, this reads the sent-representing email
                         // address, and the next block reads the sent-representing SMTP address. A
@@ -57,12 +56,12 @@ namespace BelsaNor
                         MapiProperty PR_SENT_REPRESENTING_NAME = message.Properties[MapiPropertyTag.PR_SENT_REPRESENTING_EMAIL_ADDRESS_W];
                         if (PR_SENT_REPRESENTING_NAME != null)
                         {
-                            strSentRepresenting = Encoding.Default.GetString(PR_SENT_REPRESENTING_NAME.Data, 0, PR_SENT_REPRESENTING_NAME.Data.Length).Replace("\0", "");
+                            strSentRepresenting = Encoding.Unicode.GetString(PR_SENT_REPRESENTING_NAME.Data, 0, PR_SENT_REPRESENTING_NAME.Data.Length).Replace("\0", "");
                         }
                         MapiProperty PR_SENT_REPRESENTING_EMAIL_ADDRESS_W = message.Properties[MapiPropertyTag.PR_SENT_REPRESENTING_SMTP_ADDRESS_W];
                         if (PR_SENT_REPRESENTING_EMAIL_ADDRESS_W != null)
                         {
-                            strSentRepresentingEmail = Encoding.Default.GetString(PR_SENT_REPRESENTING_EMAIL_ADDRESS_W.Data, 0, PR_SENT_REPRESENTING_EMAIL_ADDRESS_W.Data.Length).Replace("\0", "");
+                            strSentRepresentingEmail = Encoding.Unicode.GetString(PR_SENT_REPRESENTING_EMAIL_ADDRESS_W.Data, 0, PR_SENT_REPRESENTING_EMAIL_ADDRESS_W.Data.Length).Replace("\0", "");
                         }
 
                         // The From filter passes if the text appears anywhere, ignoring case, in
@@ -91,8 +90,8 @@ namespace BelsaNor
                                 // recipient does not satisfy this filter.
                                 if (recipient.RecipientType.Equals(MapiRecipientType.MAPI_TO))
                                 {
-                                    string strBackgroundEmailId = recipient.EmailAddress;
-                                    string strBackgroundName = recipient.DisplayName;
+                                    string strBackgroundEmailId = recipient.EmailAddress ?? "";
+                                    string strBackgroundName = recipient.DisplayName ?? "";
                                     if ((strBackgroundEmailId.IndexOf(ClassForValueStore.strviewFilterTo, 0, StringComparison.OrdinalIgnoreCase) != -1) || (strBackgroundName.IndexOf(ClassForValueStore.strviewFilterTo, 0, StringComparison.OrdinalIgnoreCase) != -1))
                                     {
                                         isGood = true;
@@ -118,8 +117,8 @@ namespace BelsaNor
                             {
                                 if (recipient.RecipientType.Equals(MapiRecipientType.MAPI_CC))
                                 {
-                                    string strBackgroundEmailId = recipient.EmailAddress;
-                                    string strBackgroundName = recipient.DisplayName;
+                                    string strBackgroundEmailId = recipient.EmailAddress ?? "";
+                                    string strBackgroundName = recipient.DisplayName ?? "";
                                     if ((strBackgroundEmailId.IndexOf(ClassForValueStore.strviewFilterCC, 0, StringComparison.OrdinalIgnoreCase) != -1) || (strBackgroundName.IndexOf(ClassForValueStore.strviewFilterCC, 0, StringComparison.OrdinalIgnoreCase) != -1))
                                     {
                                         isGood = true;
@@ -145,8 +144,8 @@ namespace BelsaNor
                             {
                                 if (recipient.RecipientType.Equals(MapiRecipientType.MAPI_BCC))
                                 {
-                                    string strBackgroundEmailId = recipient.EmailAddress;
-                                    string strBackgroundName = recipient.DisplayName;
+                                    string strBackgroundEmailId = recipient.EmailAddress ?? "";
+                                    string strBackgroundName = recipient.DisplayName ?? "";
                                     if ((strBackgroundEmailId.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1) || (strBackgroundName.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1))
                                     {
                                         isGood = true;

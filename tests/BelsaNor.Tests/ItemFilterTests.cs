@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Aspose.Email.Storage.Pst;
+using Redemption;
 using Xunit;
 
 namespace BelsaNor.Tests
@@ -15,10 +16,11 @@ namespace BelsaNor.Tests
     {
         static string Sample()
         {
-            return Store.Write(Store.Dir(), "Mine.pst", "Mine",
+            return Store.Write(Store.Dir(), "Mine.xml", "Mine",
                 Store.Folder("Contacts", "IPF.Contact",
                     "<item class=\"IPM.Contact\" Subject=\"Bob Stone\" DisplayName=\"Bob Stone\" Email1Address=\"bob@example.com\" CreationTime=\"2024-01-01T10:00:00\"/>" +
-                    "<item class=\"IPM.Contact\" Subject=\"Gil Hart\" DisplayName=\"Gil Hart\" Email1Address=\"gil@example.com\" CreationTime=\"2024-01-01T10:00:00\"/>") +
+                    "<item class=\"IPM.Contact\" Subject=\"Gil Hart\" DisplayName=\"Gil Hart\" Email1Address=\"gil@example.com\" CreationTime=\"2024-01-01T10:00:00\"/>" +
+                    "<item class=\"IPM.Contact\" Subject=\"Ida Moss\" DisplayName=\"Ida Moss\" BusinessAddress=\"1 Mill Lane\" Email2Address=\"ida@work.example\" CreationTime=\"2024-01-01T10:00:00\"/>") +
                 Store.Folder("Calendar", "IPF.Appointment",
                     "<item class=\"IPM.Appointment\" Subject=\"Review\" Organizer=\"Ann\" SenderEmailAddress=\"ann@example.com\" Start=\"2024-03-05T14:00:00\" End=\"2024-03-05T15:00:00\" IsRecurring=\"true\" CreationTime=\"2024-03-01T10:00:00\"><recipient type=\"To\" name=\"Bob\" address=\"bob@example.com\"/></item>" +
                     "<item class=\"IPM.Appointment\" Subject=\"Lunch\" Organizer=\"Cara\" SenderEmailAddress=\"cara@example.com\" Start=\"2024-06-05T12:00:00\" End=\"2024-06-05T13:00:00\" CreationTime=\"2024-03-01T10:00:00\"/>") +
@@ -43,6 +45,9 @@ namespace BelsaNor.Tests
         {
             Func<Form> contact = () => new FilterContactItem(), calendar = () => new FilterCalendarItem(), task = () => new FilterTaskItem();
             yield return Case("Contacts", contact, d => Tick(d, "checkBoxFrom", "gil", "textBoxFrom"), "FunToCheckFilterContactItemPST", "Gil Hart");
+            // Profile contacts: any of the three postal, or of the three e-mail, addresses matches.
+            yield return Case("Contacts", contact, d => Tick(d, "checkBoxTo", "mill", "textBoxTo"), "FunToCheckFilterContactItemOutlook", "Ida Moss");
+            yield return Case("Contacts", contact, d => Tick(d, "checkBoxCC", "ida@work", "textBoxCC"), "FunToCheckFilterContactItemOutlook", "Ida Moss");
             yield return Case("Calendar", calendar, d => Tick(d, "checkBoxFrom", "cara", "textBoxFrom"), "FunToCheckFilterCalendarItemPST", "Lunch");
             yield return Case("Calendar", calendar, d => { Tick(d, "checkBoxReccurence"); Ui.Get<RadioButton>(d, "radioButtonReccursive").Checked = true; }, "FunToCheckFilterCalendarItemPST", "Review");
             yield return Case("Calendar", calendar, d => { Tick(d, "checkBoxUnread"); Ui.Get<RadioButton>(d, "radioButtonRead").Checked = true; }, "FunToCheckFilterCalendarItemPST", "Review");
@@ -63,12 +68,19 @@ namespace BelsaNor.Tests
             setup(d);
             Ui.Click(d, "buttonFilter_Click");
             MainFormCustom f = Ui.Main();
-            using (PersonalStorage ps = PersonalStorage.FromFile(Sample(), false))
+            string file = Sample();
+            using (PersonalStorage ps = PersonalStorage.FromFile(file, false))
             {
                 typeof(MainFormCustom).GetField("m_PS", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(f, ps);
                 FolderInfo fi = ps.RootFolder.GetSubFolders().First(x => x.DisplayName == folder);
                 MethodInfo m = typeof(MainFormCustom).GetMethod(check);
-                Assert.Equal(expected, fi.GetContents().Where(x => (bool)m.Invoke(f, new object[] { x })).Select(x => x.Subject));
+                // A profile check gets the same folder's items through a logon to the profile.
+                Environment.SetEnvironmentVariable("OUTLOOK_PROFILE", System.IO.Path.GetDirectoryName(file));
+                RDOSession s = new RDOSession();
+                s.Logon();
+                RDOItems items = s.GetFolderFromID(fi.EntryIdString).Items;
+                IEnumerable<object> all = check.EndsWith("Outlook") ? Enumerable.Range(1, items.Count).Select(i => (object)items[i]) : fi.GetContents();
+                Assert.Equal(expected, all.Where(x => (bool)m.Invoke(f, new object[] { x })).Select(x => x is MessageInfo i ? i.Subject : ((RDOMail)x).Subject));
             }
             f.Dispose();
         }

@@ -384,10 +384,11 @@ namespace BelsaNor
                             for (int i = m_ViewInitial + 1; i <= m_ViewLast; i++)
                             {
 
-                                // The same item is retried while its error message mentions
-                                // memory. Any other failure is logged and the item is skipped, so
-                                // one bad item does not stop the page.
+                                // The same item is retried, at most three times, while its error
+                                // message mentions memory. Any other failure is logged and the item
+                                // is skipped, so one bad item does not stop the page.
                                 bool run;
+                                int tries = 0;
                                 do
                                 {
                                     Redemption.RDOMail Email = RColl[i];
@@ -399,7 +400,7 @@ namespace BelsaNor
                                     catch (Exception ex2)
                                     {
                                         MainFormCustom.WriteLog(DateTime.Now.ToString() + "___" + ex2.Message + "\n" + ex2.StackTrace + "\n______________________________________\n\n\n");
-                                        if (ex2.Message.ToUpper().Contains("MEMORY"))
+                                        if (ex2.Message.ToUpper().Contains("MEMORY") && tries++ < 3)
                                         {
                                             run = true;
                                         }
@@ -573,9 +574,11 @@ namespace BelsaNor
                             for (int i = m_ViewInitial + 1; i <= m_ViewLast; i++)
                             {
 
-                                // Each item is retried while its error message mentions memory.
-                                // Other errors are logged and the item is skipped.
+                                // Each item is retried, at most three times, while its error
+                                // message mentions memory. Other errors are logged and the item is
+                                // skipped.
                                 bool run;
+                                int tries = 0;
                                 do
                                 {
                                     Redemption.RDOMail Email = RColl[i];
@@ -587,7 +590,7 @@ namespace BelsaNor
                                     catch (Exception ex2)
                                     {
                                         MainFormCustom.WriteLog(DateTime.Now.ToString() + "___" + ex2.Message + "\n" + ex2.StackTrace + "\n______________________________________\n\n\n");
-                                        if (ex2.Message.ToUpper().Contains("MEMORY"))
+                                        if (ex2.Message.ToUpper().Contains("MEMORY") && tries++ < 3)
                                         {
                                             run = true;
                                         }

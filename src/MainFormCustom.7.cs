@@ -24,6 +24,7 @@ namespace BelsaNor
                     // This is reset for every item, so the outer do-loop runs once unless the flag
                     // is set to true while the item is being processed.
                     m_ErrorCode = false;
+                    int memoryRetry = 0;
                     do
                     {
                         #region Source Logon
@@ -56,8 +57,7 @@ namespace BelsaNor
 
                                 // This is a retry after a memory error. The session is restarted
                                 // and the folder fetched again, then the same item i is read once
-                                // more. There is no retry limit, so a memory error that keeps
-                                // coming back repeats this step.
+                                // more. An item is retried at most three times.
                                 if (memoryCheck == true)
                                 {
                                     m_NS.Logoff();
@@ -87,21 +87,23 @@ namespace BelsaNor
                             catch (Exception ex)
                             {
                                 // ToUpper makes the match case-insensitive. For example, "Out of
-                                // memory" and "not enough MEMORY" both lead to a retry.
-                                if (ex.Message.ToUpper().Contains("MEMORY"))
+                                // memory" and "not enough MEMORY" both lead to a retry, until the
+                                // item's retries are used up.
+                                if (ex.Message.ToUpper().Contains("MEMORY") && memoryRetry++ < 3)
                                 {
                                     memoryCheck = true;
                                 }
                                 else
                                 {
-                                    // Any other error is shown once and the item is skipped.
+                                    // Any other error, or a memory error after the last retry, is
+                                    // shown once and the item is skipped.
                                     // memoryCheck stays false, so the loop moves on to the next
                                     // index.
                                     TopMostMessageBox.Show((ex.Message), "TordaRix", MessageBoxButtons.OK, MessageBoxIcon.Error);
                                 }
                             }
                         } while (memoryCheck == true);
-                    } while (m_ErrorCode == true);
+                    } while (m_ErrorCode == true && memoryRetry++ < 3);
                 }
                 // Invoke runs each update on the thread that owns the control, so this method can
                 // run on a worker thread. The grid is cleared before the matches are added, and
@@ -151,6 +153,7 @@ namespace BelsaNor
                 for (int i = 1; i <= mailCount; i++)
                 {
                     m_ErrorCode = false;
+                    int memoryRetry = 0;
                     do
                     {
                         #region Source Logon
@@ -203,7 +206,7 @@ namespace BelsaNor
                             {
                                 // This is the same memory retry rule as in the mail folder method.
                                 // Other errors skip only this item.
-                                if (ex.Message.ToUpper().Contains("MEMORY"))
+                                if (ex.Message.ToUpper().Contains("MEMORY") && memoryRetry++ < 3)
                                 {
                                     memoryCheck = true;
                                 }
@@ -213,7 +216,7 @@ namespace BelsaNor
                                 }
                             }
                         } while (memoryCheck == true);
-                    } while (m_ErrorCode == true);
+                    } while (m_ErrorCode == true && memoryRetry++ < 3);
                 }
                 dataGridView1.Invoke(new Action(() => dataGridView1.Rows.Clear()));
                 buttonForward.Invoke(new Action(() => buttonForward.Enabled = false));
@@ -256,6 +259,7 @@ namespace BelsaNor
                 for (int i = 1; i <= mailCount; i++)
                 {
                     m_ErrorCode = false;
+                    int memoryRetry = 0;
                     do
                     {
                         #region Source Logon
@@ -307,7 +311,7 @@ namespace BelsaNor
                             {
                                 // The memory retry applies to the same index. Other errors are
                                 // shown and that item is skipped.
-                                if (ex.Message.ToUpper().Contains("MEMORY"))
+                                if (ex.Message.ToUpper().Contains("MEMORY") && memoryRetry++ < 3)
                                 {
                                     memoryCheck = true;
                                 }
@@ -317,7 +321,7 @@ namespace BelsaNor
                                 }
                             }
                         } while (memoryCheck == true);
-                    } while (m_ErrorCode == true);
+                    } while (m_ErrorCode == true && memoryRetry++ < 3);
                 }
                 dataGridView1.Invoke(new Action(() => dataGridView1.Rows.Clear()));
                 buttonForward.Invoke(new Action(() => buttonForward.Enabled = false));
@@ -360,6 +364,7 @@ namespace BelsaNor
                 for (int i = 1; i <= mailCount; i++)
                 {
                     m_ErrorCode = false;
+                    int memoryRetry = 0;
                     do
                     {
                         #region Source Logon
@@ -411,7 +416,7 @@ namespace BelsaNor
                             {
                                 // The memory retry applies to the same index. Other errors are
                                 // shown and that item is skipped.
-                                if (ex.Message.ToUpper().Contains("MEMORY"))
+                                if (ex.Message.ToUpper().Contains("MEMORY") && memoryRetry++ < 3)
                                 {
                                     memoryCheck = true;
                                 }
@@ -421,7 +426,7 @@ namespace BelsaNor
                                 }
                             }
                         } while (memoryCheck == true);
-                    } while (m_ErrorCode == true);
+                    } while (m_ErrorCode == true && memoryRetry++ < 3);
                 }
                 dataGridView1.Invoke(new Action(() => dataGridView1.Rows.Clear()));
                 buttonForward.Invoke(new Action(() => buttonForward.Enabled = false));

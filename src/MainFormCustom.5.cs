@@ -655,7 +655,11 @@ namespace BelsaNor
                                 }
                             }
                             else
+                            {
+                                m_PS.Dispose();
+                                m_PS = null;
                                 return;
+                            }
                             // The count of 100 is passed even on a short last page. The store
                             // returns only the items that remain.
                             List<MessageInfo> lMessageInfo = (List<MessageInfo>)folderInfo.GetContents(m_ViewInitial, 100);

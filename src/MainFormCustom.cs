@@ -189,7 +189,13 @@ namespace BelsaNor
                     this.Dispose();
                 }
             }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                // A dependency library still loaded by the program cannot be deleted; the window
+                // closes all the same.
+                WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
+                this.Dispose();
+            }
         }
         #endregion
 
@@ -358,21 +364,22 @@ namespace BelsaNor
         /// </summary>
         public void funToRegisterDependency()
         {
+            WaitForm WF = null;
             try
             {
                 string exepath = Application.StartupPath;
                 if (Directory.Exists(exepath + "\\x86Dependency") || Directory.Exists(exepath + "\\x64Dependency"))
                 {
                     // The wait form is shown only when a dependency folder exists, and it is
-                    // disposed after both registrations.
-                    WaitForm WF = new WaitForm(12);
+                    // disposed after both registrations, or when one fails.
+                    WF = new WaitForm(12);
                     WF.Show();
                     if (Directory.Exists(exepath + "\\x86Dependency"))
                     {
                         exepath += "\\x86Dependency";
                         // Rebuilds the path segment by segment and wraps any segment that contains
                         // a space in quotes. For example, C:\Program Files\App gives C:\"Program
-                        // Files"\App. The whole path is then quoted again below.
+                        // Files"\App. REGSVR32 is given the plain path instead, quoted once below.
                         string[] folderArray = exepath.Split('\\');
                         string word = "";
                         foreach (var folderItem in folderArray)
@@ -403,7 +410,7 @@ namespace BelsaNor
 
                         foreach (var dllItem in new string[] { "ProfMan.dll", "Redemption.dll" })
                         {
-                            var processName = "\"" + word + "\\" + dllItem + "\"";
+                            var processName = "\"" + exepath + "\\" + dllItem + "\"";
 
                             ProcessStartInfo pcsInfo = new ProcessStartInfo();
                             Process process = new Process();
@@ -454,7 +461,7 @@ namespace BelsaNor
 
                         foreach (var dllItem in new string[] { "ProfMan64.dll", "Redemption64.dll" })
                         {
-                            var processName = "\"" + word + "\\" + dllItem + "\"";
+                            var processName = "\"" + exepath + "\\" + dllItem + "\"";
 
                             ProcessStartInfo pcsInfo = new ProcessStartInfo();
                             Process process = new Process();
@@ -476,6 +483,8 @@ namespace BelsaNor
             }
             catch (Exception ex)
             {
+                if (WF != null)
+                    WF.Dispose();
                 MessageBox.Show(this, ex.Message, "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }

@@ -42,8 +42,10 @@ namespace BelsaNor
                             }
                             m_NS.Logon(m_ChoosedProfile);
                             // The folder is fetched again from the new session, because the old
-                            // reference came from the session that was just closed.
+                            // reference came from the session that was just closed. The flag is
+                            // cleared, so the item is read again only while its check keeps failing.
                             myFolder = m_NS.GetStoreFromID(m_ViewStoreID).GetFolderFromID(m_ViewFolder);
+                            m_ErrorCode = false;
                         }
                         #endregion Source Logon
                         // This controls the inner retry for the same index i. It is set only when
@@ -168,6 +170,7 @@ namespace BelsaNor
                             }
                             m_NS.Logon(m_ChoosedProfile);
                             myFolder = m_NS.GetStoreFromID(m_ViewStoreID).GetFolderFromID(m_ViewFolder);
+                            m_ErrorCode = false;
                         }
                         #endregion Source Logon
                         bool memoryCheck = false;
@@ -274,6 +277,7 @@ namespace BelsaNor
                             }
                             m_NS.Logon(m_ChoosedProfile);
                             myFolder = m_NS.GetStoreFromID(m_ViewStoreID).GetFolderFromID(m_ViewFolder);
+                            m_ErrorCode = false;
                         }
                         #endregion Source Logon
                         bool memoryCheck = false;
@@ -379,6 +383,7 @@ namespace BelsaNor
                             }
                             m_NS.Logon(m_ChoosedProfile);
                             myFolder = m_NS.GetStoreFromID(m_ViewStoreID).GetFolderFromID(m_ViewFolder);
+                            m_ErrorCode = false;
                         }
                         #endregion Source Logon
                         bool memoryCheck = false;

@@ -141,6 +141,15 @@ namespace BelsaNor.Tests
             Assert.Equal(new[] { "eve@example.com" }, MigrationLevel.EAFrom);
             Assert.Equal(new[] { "fay@example.com" }, MigrationLevel.EATo);
             Assert.Empty(MigrationLevel.EACC);
+            // With the body's address among them, All lists every category again after another one.
+            grid.Rows[0].Selected = true;
+            MainFormCustom.m_DGV_Selected = grid.SelectedRows;
+            Ui.Click(x, "buttonExtract_Click");
+            ComboBox list = Ui.Get<ComboBox>(x, "comboBoxList");
+            list.SelectedItem = "To";
+            list.SelectedItem = "All Email Address";
+            Assert.Equal(7, Ui.Get<DataGridView>(x, "dataGridView1").Rows.Count);
+            Assert.Equal("Total: 7", Ui.Get<Label>(x, "labelcount").Text);
             f.Dispose();
         }
     }

@@ -54,14 +54,28 @@ namespace BelsaNor.Tests
             yield return Case("Calendar", calendar, d => { Tick(d, "checkBoxStartDate"); Tick(d, "checkBoxSFDATE"); Ui.Get<DateTimePicker>(d, "dateTimePickerSFDATE").Value = new DateTime(2024, 5, 1); }, "FunToCheckFilterCalendarItemPST", "Lunch");
             yield return Case("Tasks", task, d => Tick(d, "checkBoxSubject", "report", "textBoxSubject"), "FunToCheckFilterTaskItemPST", "Send report");
             yield return Case("Tasks", task, d => { Tick(d, "checkBoxStartDate"); Tick(d, "checkBoxSTDATE"); Ui.Get<DateTimePicker>(d, "dateTimePickerSTDATE").Value = new DateTime(2024, 3, 20); }, "FunToCheckFilterTaskItemPST", "Send report");
+            // The earlier Apply's From (name, organizer, owner), or its start date's To bound, unticked now.
+            Action<Form> from = d => Tick(d, "checkBoxFrom", "zzz", "textBoxFrom"), noFrom = d => Ui.Get<CheckBox>(d, "checkBoxFrom").Checked = false;
+            Action<Form> range = d => { Tick(d, "checkBoxStartDate"); Tick(d, "checkBoxSFDATE"); Tick(d, "checkBoxSTDATE"); Ui.Get<DateTimePicker>(d, "dateTimePickerSFDATE").Value = new DateTime(2024, 3, 1); Ui.Get<DateTimePicker>(d, "dateTimePickerSTDATE").Value = new DateTime(2024, 3, 20); };
+            Action<Form> noTo = d => Ui.Get<CheckBox>(d, "checkBoxSTDATE").Checked = false;
+            yield return After(from, Case("Contacts", contact, d => { noFrom(d); Tick(d, "checkBoxSubject", "bob", "textBoxSubject"); }, "FunToCheckFilterContactItemPST", "Bob Stone"));
+            yield return After(from, Case("Calendar", calendar, d => { noFrom(d); Tick(d, "checkBoxSubject", "lunch", "textBoxSubject"); }, "FunToCheckFilterCalendarItemPST", "Lunch"));
+            yield return After(from, Case("Tasks", task, d => { noFrom(d); Tick(d, "checkBoxSubject", "report", "textBoxSubject"); }, "FunToCheckFilterTaskItemPST", "Send report"));
+            yield return After(range, Case("Calendar", calendar, noTo, "FunToCheckFilterCalendarItemPST", "Review", "Lunch"));
+            yield return After(range, Case("Tasks", task, noTo, "FunToCheckFilterTaskItemPST", "Send report", "File taxes"));
+        }
+
+        static object[] After(Action<Form> earlier, object[] c)
+        {
+            return c.Concat(new object[] { earlier }).ToArray();
         }
 
         [Theory]
         [MemberData(nameof(Rules))]
-        public void EachRuleKeepsOnlyItsMatches(string folder, Func<Form> dialog, Action<Form> setup, string check, string[] expected)
+        public void EachRuleKeepsOnlyItsMatches(string folder, Func<Form> dialog, Action<Form> setup, string check, string[] expected, Action<Form> earlier = null)
         {
             Form first = dialog();
-            Tick(first, "checkBoxSubject", "zzz", "textBoxSubject");
+            (earlier ?? (x => Tick(x, "checkBoxSubject", "zzz", "textBoxSubject")))(first);
             Ui.Click(first, "buttonFilter_Click");
             Form d = dialog();
             Ui.Get<CheckBox>(d, "checkBoxSubject").Checked = false;

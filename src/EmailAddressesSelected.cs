@@ -489,10 +489,10 @@ namespace BelsaNor
             // Splits the path on backslashes, trims each part and rejoins it. For example, "C:\
             // Data \Out " becomes "C:\Data\Out". An empty input stays empty.
             string[] address = strfull.Split('\\');
-            string name_strfull = "";
+            string name_strfull = null;
             foreach (string p in address)
             {
-                if (name_strfull.Equals(""))
+                if (name_strfull == null)
                 {
                     name_strfull = p.Trim();
                 }
@@ -699,10 +699,10 @@ namespace BelsaNor
             // Builds the Outlook contact CSV. Path trimming is the same as in
             // save_email_addresses, and the file goes directly in the given folder.
             string[] address = strfull.Split('\\');
-            string name_strfull = "";
+            string name_strfull = null;
             foreach (string p in address)
             {
-                if (name_strfull.Equals(""))
+                if (name_strfull == null)
                 {
                     name_strfull = p.Trim();
                 }

@@ -180,10 +180,10 @@ namespace BelsaNor
             // Splits the destination on backslashes and rejoins the pieces with whitespace trimmed
             // from each one, so "C:\ Out \Data" becomes "C:\Out\Data".
             string[] strskfull = strfull.Split('\\');
-            string mainpath = "";
+            string mainpath = null;
             foreach (string strcc in strskfull)
             {
-                if (mainpath.Equals(""))
+                if (mainpath == null)
                 {
                     mainpath = strcc.Trim();
                 }
@@ -404,10 +404,10 @@ namespace BelsaNor
         private static void save_email_addressescsv(String strfull)
         {
             string[] strskfull = strfull.Split('\\');
-            string mainpath = "";
+            string mainpath = null;
             foreach (string strcc in strskfull)
             {
-                if (mainpath.Equals(""))
+                if (mainpath == null)
                 {
                     mainpath = strcc.Trim();
                 }

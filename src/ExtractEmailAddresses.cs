@@ -2102,20 +2102,28 @@ namespace BelsaNor
         /// </summary>
         private void outlookNativeCSVcsvToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            var st = textBoxDestination.Text;
-            save_email_addressescsv(st);
-            MessageBox.Show(this, "Extracted email addresses saved successfully.", "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-            // This follows the same open-folder rule as the other save handlers.
-            if (m_BoolFolderOpen)
+            try
             {
-                if (Directory.Exists(textBoxDestination.Text))
+                var st = textBoxDestination.Text;
+                save_email_addressescsv(st);
+                MessageBox.Show(this, "Extracted email addresses saved successfully.", "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                // This follows the same open-folder rule as the other save handlers.
+                if (m_BoolFolderOpen)
                 {
-                    System.Diagnostics.Process.Start(textBoxDestination.Text);
+                    if (Directory.Exists(textBoxDestination.Text))
+                    {
+                        System.Diagnostics.Process.Start(textBoxDestination.Text);
+                    }
+                    else
+                    {
+                        MessageBox.Show(this, "No data found, so there is nothing to display.", "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    }
                 }
-                else
-                {
-                    MessageBox.Show(this, "No data found, so there is nothing to display.", "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                }
+            }
+            catch (Exception ex)
+            {
+                MigrationLevel.WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
+                TopMostMessageBox.Show(ex.Message, "BelsaNor Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

@@ -334,6 +334,7 @@ namespace BelsaNor
                 comboBoxList.Enabled = true;
                 dataGridView1.Enabled = true;
                 buttonSave.Enabled = true;
+                labelcount.Enabled = true;
                 string type = comboBoxList.SelectedItem.ToString();
                 // filling the grid data
                 dataGridView1.Rows.Clear();

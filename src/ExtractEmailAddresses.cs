@@ -988,6 +988,7 @@ namespace BelsaNor
                         comboBoxList.Enabled = true;
                         dataGridView1.Enabled = true;
                         buttonSave.Enabled = true;
+                        labelcount.Enabled = true;
                         string str = comboBoxList.SelectedItem.ToString();
                         dataGridView1.Rows.Clear();
                         switch (str)

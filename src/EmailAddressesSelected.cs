@@ -281,6 +281,7 @@ namespace BelsaNor
                 // ShowDialog is modal and returns only when MigrationLevel closes. The flags and
                 // EA* lists read below are therefore the values left after that dialog.
                 migrationlevel.ShowDialog();
+                migrationlevel.Dispose();
 
                 // "All Email Address" is always added first, so index 0 below always selects it.
                 comboBoxList.Items.Add("All Email Address");

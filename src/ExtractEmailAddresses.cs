@@ -931,6 +931,7 @@ namespace BelsaNor
                     // read below are whatever remains after it returns, so the listing must come
                     // after this call.
                     ml.ShowDialog();
+                    ml.Dispose();
 
                     // With Omit Structure checked, nothing is listed and the grid area stays as it
                     // was.
@@ -1478,6 +1479,7 @@ namespace BelsaNor
 
                     MigrationLevel ml = new MigrationLevel();
                     ml.ShowDialog();
+                    ml.Dispose();
 
                     // In this mode Omit Structure is checked, so this listing block is normally
                     // skipped.
@@ -1718,6 +1720,7 @@ namespace BelsaNor
 
                     MigrationLevel ml = new MigrationLevel();
                     ml.ShowDialog();
+                    ml.Dispose();
 
                     if (!m_BoolOmitStructure)
                     {
@@ -1957,6 +1960,7 @@ namespace BelsaNor
 
                     MigrationLevel ml = new MigrationLevel();
                     ml.ShowDialog();
+                    ml.Dispose();
 
                     if (!m_BoolOmitStructure)
                     {

@@ -672,7 +672,7 @@ namespace BelsaNor
             if (type.Equals("csv"))
             {
                 dateTime = DateTime.Now;
-                current_date = dateTime.ToString("dd-MM-yyyy_hh-mm-ss");
+                current_date = dateTime.ToString("dd-MM-yyyy_HH-mm-ss");
                 string strsave = name_strfull + "\\Email_Addresses_" + current_date + ".csv";
                 // Paths of 260 characters or more exceed the classic Windows path limit. The \\?\
                 // prefix enables extended-length paths and is added only once.
@@ -686,7 +686,7 @@ namespace BelsaNor
             else
             {
                 dateTime = DateTime.Now;
-                string date_only = dateTime.ToString("dd-MM-yyyy_hh-mm-ss");
+                string date_only = dateTime.ToString("dd-MM-yyyy_HH-mm-ss");
 
                 string xlsx_name = name_strfull + "\\Email_Addresses_" + date_only + ".xlsx";
                 if (xlsx_name.Length > 259 && !(xlsx_name.Contains("\\\\?\\")))
@@ -716,7 +716,7 @@ namespace BelsaNor
 
             string current_date;
             DateTime dateTime = DateTime.Now;
-            current_date = dateTime.ToString("dd-MM-yyyy_hh-mm-ss");
+            current_date = dateTime.ToString("dd-MM-yyyy_HH-mm-ss");
             string strsave = name_strfull + "\\Email_Addresses_" + current_date + ".csv";
             if (strsave.Length > 259 && !(strsave.Contains("\\\\?\\")))
             {

@@ -361,9 +361,9 @@ namespace BelsaNor
             {
                 var val1 = DateTime.Now;
                 // The stamp is day-month-year, then hours, minutes and seconds, 19 characters in
-                // all. Hours use the 12-hour clock with no AM/PM marker. Two saves to the same
-                // folder within the same second get the same name.
-                var date1 = val1.ToString("dd-MM-yyyy_hh-mm-ss");
+                // all. Hours use the 24-hour clock. Two saves to the same folder within the same
+                // second get the same name.
+                var date1 = val1.ToString("dd-MM-yyyy_HH-mm-ss");
                 var p_ex = mainpath + @"\Email_Addresses_" + date1 + ".csv";
 
                 // A path of 260 characters or more gets the \\?\ prefix, which lets the Windows
@@ -385,7 +385,7 @@ namespace BelsaNor
                 return;
             }
             var val = DateTime.Now;
-            var date = val.ToString("dd-MM-yyyy_hh-mm-ss");
+            var date = val.ToString("dd-MM-yyyy_HH-mm-ss");
             var path = mainpath + @"\Email_Addresses_" + date + ".xlsx";
 
             // The same rule applies to the spreadsheet name, which is 41 characters with ".xlsx".
@@ -417,7 +417,7 @@ namespace BelsaNor
                 }
             }
             var val = DateTime.Now;
-            var date = val.ToString("dd-MM-yyyy_hh-mm-ss");
+            var date = val.ToString("dd-MM-yyyy_HH-mm-ss");
             var path = mainpath + @"\Email_Addresses_" + date + ".csv";
 
             // This is the same long-path rule as the plain CSV export, with a 40-character name

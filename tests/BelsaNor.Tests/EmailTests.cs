@@ -28,8 +28,14 @@ namespace BelsaNor.Tests
             TreeNode root = Store.Node(file);
             foreach (string name in new[] { "Inbox", "Contacts", "Calendar" })
                 root.Nodes.Add(Store.Node(file, name));
+            return Window(root, root, dest, f, state);
+        }
+
+        /// <summary>The e-mail window with node, in root's tree, checked (1) or partly checked (2).</summary>
+        static ExtractEmailAddresses Window(TreeNode root, TreeNode node, string dest, MainFormCustom f, int state)
+        {
             Ui.Get<TriStateTreeView>(f, "treeView1").Nodes.Add(root);
-            TriStateTreeView.SetState(root, state);
+            TriStateTreeView.SetState(node, state);
             MainFormCustom.m_List = (List<TreeNode>)typeof(MainFormCustom).GetMethod("CheckedFolders", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, null);
             MainFormCustom.m_Choosed = "Email";
             ExtractEmailAddresses x = new ExtractEmailAddresses();
@@ -111,13 +117,7 @@ namespace BelsaNor.Tests
             TreeNode root = node;
             while (root.Parent != null)
                 root = root.Parent;
-            Ui.Get<TriStateTreeView>(f, "treeView1").Nodes.Add(root);
-            TriStateTreeView.SetState(node, 2);
-            MainFormCustom.m_List = (List<TreeNode>)typeof(MainFormCustom).GetMethod("CheckedFolders", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, null);
-            MainFormCustom.m_Choosed = "Email";
-            ExtractEmailAddresses x = new ExtractEmailAddresses();
-            Ui.Get<TextBox>(x, "textBoxDestination").Text = dest;
-            Ui.Get<CheckBox>(x, "checkBoxOpenFolder").Checked = false;
+            ExtractEmailAddresses x = Window(root, node, dest, f, 2);
             Ui.Get<CheckBox>(x, "checkBoxOmitStructure").Checked = true;
             Assert.NotEqual("", Ui.Click(x, "toolStripMenuItem3_Click"));
             Assert.Empty(Directory.GetFiles(dest, "*.csv", SearchOption.AllDirectories));

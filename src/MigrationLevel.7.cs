@@ -292,11 +292,11 @@ namespace BelsaNor
                                                             if (m_fn.Contains("\\\\?\\"))
                                                             {
                                                                 m_fn = m_fn.Replace("\\\\?\\", "");
-                                                                m_S = "\\\\?\\UNC\\" + m_fn;
+                                                                m_S = "\\\\?\\UNC\\" + GetNetworkPathForLongPath(m_fn);
                                                             }
                                                             else
                                                             {
-                                                                m_S = "\\\\?\\UNC\\" + m_fn;
+                                                                m_S = "\\\\?\\UNC\\" + GetNetworkPathForLongPath(m_fn);
                                                             }
 
                                                             foreach (char c in System.IO.Path.GetInvalidPathChars())
@@ -394,11 +394,11 @@ namespace BelsaNor
                                                         if (m_fn.Contains("\\\\?\\"))
                                                         {
                                                             m_fn = m_fn.Replace("\\\\?\\", "");
-                                                            m_S = "\\\\?\\UNC\\" + m_fn;
+                                                            m_S = "\\\\?\\UNC\\" + GetNetworkPathForLongPath(m_fn);
                                                         }
                                                         else
                                                         {
-                                                            m_S = "\\\\?\\UNC\\" + m_fn;
+                                                            m_S = "\\\\?\\UNC\\" + GetNetworkPathForLongPath(m_fn);
                                                         }
 
                                                         foreach (char c in System.IO.Path.GetInvalidPathChars())
@@ -813,11 +813,11 @@ namespace BelsaNor
                                                         if (m_fn.Contains("\\\\?\\"))
                                                         {
                                                             m_fn = m_fn.Replace("\\\\?\\", "");
-                                                            m_S = "\\\\?\\UNC\\" + m_fn;
+                                                            m_S = "\\\\?\\UNC\\" + GetNetworkPathForLongPath(m_fn);
                                                         }
                                                         else
                                                         {
-                                                            m_S = "\\\\?\\UNC\\" + m_fn;
+                                                            m_S = "\\\\?\\UNC\\" + GetNetworkPathForLongPath(m_fn);
                                                         }
 
 
@@ -915,11 +915,11 @@ namespace BelsaNor
                                                     if (m_fn.Contains("\\\\?\\"))
                                                     {
                                                         m_fn = m_fn.Replace("\\\\?\\", "");
-                                                        m_S = "\\\\?\\UNC\\" + m_fn;
+                                                        m_S = "\\\\?\\UNC\\" + GetNetworkPathForLongPath(m_fn);
                                                     }
                                                     else
                                                     {
-                                                        m_S = "\\\\?\\UNC\\" + m_fn;
+                                                        m_S = "\\\\?\\UNC\\" + GetNetworkPathForLongPath(m_fn);
                                                     }
 
 

@@ -370,11 +370,11 @@ namespace BelsaNor
                                                                 if (iExtractLocation.Contains("\\\\?\\"))
                                                                 {
                                                                     iExtractLocation = iExtractLocation.Replace("\\\\?\\", "");
-                                                                    folder_name_v = "\\\\?\\UNC\\" + iExtractLocation;
+                                                                    folder_name_v = "\\\\?\\UNC\\" + GetNetworkPathForLongPath(iExtractLocation);
                                                                 }
                                                                 else
                                                                 {
-                                                                    folder_name_v = "\\\\?\\UNC\\" + iExtractLocation;
+                                                                    folder_name_v = "\\\\?\\UNC\\" + GetNetworkPathForLongPath(iExtractLocation);
                                                                 }
 
                                                                 foreach (char item in System.IO.Path.GetInvalidPathChars())
@@ -478,11 +478,11 @@ namespace BelsaNor
                                                             if (iExtractLocation.Contains("\\\\?\\"))
                                                             {
                                                                 iExtractLocation = iExtractLocation.Replace("\\\\?\\", "");
-                                                                folder_name_v = "\\\\?\\UNC\\" + iExtractLocation;
+                                                                folder_name_v = "\\\\?\\UNC\\" + GetNetworkPathForLongPath(iExtractLocation);
                                                             }
                                                             else
                                                             {
-                                                                folder_name_v = "\\\\?\\UNC\\" + iExtractLocation;
+                                                                folder_name_v = "\\\\?\\UNC\\" + GetNetworkPathForLongPath(iExtractLocation);
                                                             }
 
                                                             foreach (char item in System.IO.Path.GetInvalidPathChars())
@@ -1225,11 +1225,11 @@ namespace BelsaNor
                                                             if (iExtractLocation.Contains("\\\\?\\"))
                                                             {
                                                                 iExtractLocation = iExtractLocation.Replace("\\\\?\\", "");
-                                                                folder_name_v = "\\\\?\\UNC\\" + iExtractLocation;
+                                                                folder_name_v = "\\\\?\\UNC\\" + GetNetworkPathForLongPath(iExtractLocation);
                                                             }
                                                             else
                                                             {
-                                                                folder_name_v = "\\\\?\\UNC\\" + iExtractLocation;
+                                                                folder_name_v = "\\\\?\\UNC\\" + GetNetworkPathForLongPath(iExtractLocation);
                                                             }
 
                                                             foreach (char item in System.IO.Path.GetInvalidPathChars())
@@ -1328,11 +1328,11 @@ namespace BelsaNor
                                                         if (iExtractLocation.Contains("\\\\?\\"))
                                                         {
                                                             iExtractLocation = iExtractLocation.Replace("\\\\?\\", "");
-                                                            folder_name_v = "\\\\?\\UNC\\" + iExtractLocation;
+                                                            folder_name_v = "\\\\?\\UNC\\" + GetNetworkPathForLongPath(iExtractLocation);
                                                         }
                                                         else
                                                         {
-                                                            folder_name_v = "\\\\?\\UNC\\" + iExtractLocation;
+                                                            folder_name_v = "\\\\?\\UNC\\" + GetNetworkPathForLongPath(iExtractLocation);
                                                         }
 
                                                         foreach (char item in System.IO.Path.GetInvalidPathChars())

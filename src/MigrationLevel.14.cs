@@ -360,14 +360,14 @@ namespace BelsaNor
         }
 
         /// <summary>
-        /// Decodes a text property as the other readers do (system code page, NULs removed) and
+        /// Decodes a text property as the other readers do (UTF-16, NULs removed) and
         /// passes the whole text as one entry. A missing property adds nothing.
         /// </summary>
         private void AddPropertyTextPST(MapiProperty prop, string category)
         {
             if (prop != null)
             {
-                string emailaddress = System.Text.Encoding.Default.GetString(prop.Data, 0, prop.Data.Length).Replace("\0", "");
+                string emailaddress = System.Text.Encoding.Unicode.GetString(prop.Data, 0, prop.Data.Length).Replace("\0", "");
                 add_address_to_list(emailaddress, category);
             }
         }

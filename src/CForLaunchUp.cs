@@ -18,7 +18,8 @@ namespace BelsaNor
 
         public CForLaunchUp()
         {
-            // Previews are written to the working folder and shown from the program's folder.
+            // Relative paths, such as the dependency folders removed on close, name the program's
+            // folder.
             Directory.SetCurrentDirectory(Application.StartupPath);
             MainFormCustom.m_logFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BelsaNor", "Log.txt");
             // The dialogs close themselves with Dispose, which under Mono leaves the windows that

@@ -122,13 +122,6 @@ namespace Aspose.Email
         {
             return new Mapi.MapiAttachmentCollection(item.Attachments.Select(a => new Mapi.MapiAttachment(a)));
         }
-
-        /// <summary>Writes to a stream and leaves it at the end of what was written, as the
-        /// library's saves do: a caller rewinds it before reading it back.</summary>
-        internal static void Save(Stream stream, Action<Stream> write)
-        {
-            write(stream);
-        }
     }
 
     /// <summary>Plain iCalendar text for an appointment item, and back.</summary>
@@ -417,7 +410,7 @@ namespace Aspose.Email.Mapi
             foreach (StoreRecipient r in item.Of("Cc"))
                 Address(m.Cc, r.Name, r.Address);
             m.Body = new MimeKit.TextPart("html") { Text = Items.Page(item, (options.MhtFormatOptions & MhtFormatOptions.WriteHeader) != 0) };
-            Items.Save(stream, s => m.WriteTo(s));
+            m.WriteTo(stream);
         }
 
         static void Address(MimeKit.InternetAddressList list, string name, string address)
@@ -549,7 +542,7 @@ namespace Aspose.Email.Mapi
         public void Save(Stream stream, Calendar.AppointmentSaveFormat format)
         {
             byte[] b = Encoding.UTF8.GetBytes(Ics.Write(item, null));
-            Items.Save(stream, s => s.Write(b, 0, b.Length));
+            stream.Write(b, 0, b.Length);
         }
 
         public class AttendeeSet
@@ -583,7 +576,7 @@ namespace Aspose.Email.Mapi
         /// reads.</summary>
         public void Save(Stream stream, TaskSaveFormat format)
         {
-            Items.Save(stream, s => item.ToXml().Save(s));
+            item.ToXml().Save(stream);
         }
 
         public class TaskUsers
@@ -654,7 +647,7 @@ namespace Aspose.Email.Mapi
 
         public void Save(Stream stream)
         {
-            Items.Save(stream, s => s.Write(a.Data, 0, a.Data.Length));
+            stream.Write(a.Data, 0, a.Data.Length);
         }
     }
 

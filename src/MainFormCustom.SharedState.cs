@@ -50,144 +50,29 @@ namespace BelsaNor
         /// Removes every row from the grid; for a bound grid, Rows.Clear throws instead of
         /// clearing.
         /// </summary>
-        private void ClearGridRows1()
+        private void ClearGridRows()
         {
             dataGridView1.Rows.Clear();
         }
 
-        /// <summary>
-        /// The back and forward helpers only set Enabled, so several may share one body; a step's
-        /// final button state is whichever call runs last.
-        /// </summary>
-        private void DisableBackButton1()
+        private void DisableBackButton()
         {
             buttonBack.Enabled = false;
         }
 
-        private void EnableForwardButton1()
+        private void EnableForwardButton()
         {
             buttonForward.Enabled = true;
         }
 
-        private void EnableForwardButton2()
-        {
-            buttonForward.Enabled = true;
-        }
-
-        private void DisableBackButton2()
-        {
-            buttonBack.Enabled = false;
-        }
-
-        private void EnableForwardButton3()
-        {
-            buttonForward.Enabled = true;
-        }
-
-        private void EnableForwardButton4()
-        {
-            buttonForward.Enabled = true;
-        }
-
-        /// <summary>
-        /// Same body as the other ClearGridRows methods; a change here does not reach the others.
-        /// </summary>
-        private void ClearGridRows2()
-        {
-            dataGridView1.Rows.Clear();
-        }
-
-        private void EnableBackButton1()
+        private void EnableBackButton()
         {
             buttonBack.Enabled = true;
         }
 
-        private void DisableForwardButton1()
+        private void DisableForwardButton()
         {
             buttonForward.Enabled = false;
-        }
-
-        /// <summary>
-        /// Same body as the other EnableForwardButton methods; each must be edited separately.
-        /// </summary>
-        private void EnableForwardButton5()
-        {
-            buttonForward.Enabled = true;
-        }
-
-        private void EnableBackButton2()
-        {
-            buttonBack.Enabled = true;
-        }
-
-        private void DisableForwardButton2()
-        {
-            buttonForward.Enabled = false;
-        }
-
-        private void EnableForwardButton6()
-        {
-            buttonForward.Enabled = true;
-        }
-
-        private void ClearGridRows3()
-        {
-            dataGridView1.Rows.Clear();
-        }
-
-        private void DisableForwardButton3()
-        {
-            buttonForward.Enabled = false;
-        }
-
-        private void DisableBackButton3()
-        {
-            buttonBack.Enabled = false;
-        }
-
-        private void ClearGridRows4()
-        {
-            dataGridView1.Rows.Clear();
-        }
-
-        private void DisableForwardButton4()
-        {
-            buttonForward.Enabled = false;
-        }
-
-        private void DisableBackButton4()
-        {
-            buttonBack.Enabled = false;
-        }
-
-        private void ClearGridRows5()
-        {
-            dataGridView1.Rows.Clear();
-        }
-
-        private void DisableForwardButton5()
-        {
-            buttonForward.Enabled = false;
-        }
-
-        private void DisableBackButton5()
-        {
-            buttonBack.Enabled = false;
-        }
-
-        private void ClearGridRows6()
-        {
-            dataGridView1.Rows.Clear();
-        }
-
-        private void DisableForwardButton6()
-        {
-            buttonForward.Enabled = false;
-        }
-
-        private void DisableBackButton6()
-        {
-            buttonBack.Enabled = false;
         }
 
     }

@@ -18,7 +18,7 @@ namespace BelsaNor
         public bool FunToCheckFilterMailItemOutlook(RDOMail m)
         {
             // The flag is static and shared by the four Outlook checks. Each of them clears it
-            // first, so once a retry in the MainFormCustom.7.cs loops succeeds the loop ends.
+            // first, so once a retry in the MainFormCustom.FilteredView.cs loops succeeds the loop ends.
             m_ErrorCode = false;
             // Counts calls to the mail check only. The contact, calendar and task checks never
             // increment it.

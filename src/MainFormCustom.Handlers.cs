@@ -34,7 +34,7 @@ namespace BelsaNor
             treeView1.NodeMouseClick += (s, e) => { if (e.Button == MouseButtons.Right) m_ToremoveNode = e.Node; };
             dataGridView1.CellDoubleClick += (s, e) => { m_allbases = e; Task.Run(() => Celldualclick()); };
             buttonBack.Click += (s, e) => Task.Run(() => backItems());
-            buttonForward.Click += (s, e) => Task.Run(() => ForwordItems());
+            buttonForward.Click += (s, e) => Task.Run(() => ForwardItems());
             addFileToolStripMenuItemAddFile.Click += addFileToolStripMenuItemAddFile_Click;
             toolStripMenuItemConfigureOutlook.Click += (s, e) => Task.Run(() => ConfRedemption());
             buttonSelectAll.Click += (s, e) => { foreach (TreeNode n in treeView1.Nodes) TriStateTreeView.SetState(n, 1); };

@@ -496,7 +496,7 @@ namespace BelsaNor
         /// Moves the item list forward one page of 100 and refills the grid, using the same
         /// m_ViewInitial, m_ViewLast and m_LastAddition state as backItems.
         /// </summary>
-        public void ForwordItems()
+        public void ForwardItems()
         {
             try
             {

@@ -47,8 +47,8 @@ namespace BelsaNor.Tests
             Assert.Equal("1 to 100 items of 250", count.Text);
             Assert.Equal("Mail 000", grid.Rows[0].Cells[3].Value);
             Assert.Contains("Mail 000", File.ReadAllText(Preview));
-            f.ForwordItems();
-            f.ForwordItems();
+            f.ForwardItems();
+            f.ForwardItems();
             Assert.Equal("201 to 250 items of 250", count.Text);
             Assert.Equal(50, grid.Rows.Count);
             Assert.False(Ui.Get<Button>(f, "buttonForward").Enabled);

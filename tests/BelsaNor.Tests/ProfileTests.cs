@@ -28,7 +28,7 @@ namespace BelsaNor.Tests
             Label count = Ui.Get<Label>(f, "labelCountShow");
             DataGridView grid = Ui.Get<DataGridView>(f, "dataGridView1");
             Assert.Equal("1 to 100 items of 150", count.Text);
-            f.ForwordItems();
+            f.ForwardItems();
             Assert.Equal("101 to 150 items of 150", count.Text);
             Assert.Equal("P100", grid.Rows[0].Cells[3].Value);
             MainFormCustom.m_allbases = new DataGridViewCellEventArgs(2, 1);

@@ -14,7 +14,7 @@ namespace BelsaNor
 {
     public partial class MainFormCustom : Form
     {
-        public void NodeDualclick()
+        public void ShowFolderItems()
         {
             // Controls are only touched through Invoke, which marshals each change to the UI
             // thread. That makes this method suitable for a worker thread. Reads such as

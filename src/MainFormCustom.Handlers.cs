@@ -30,7 +30,7 @@ namespace BelsaNor
             treeView1.HideSelection = false;
             panelTLeft.Controls.Add(treeView1);
             treeView1.BeforeExpand += (s, e) => Task.Run(() => ExpandingNode(e.Node));
-            treeView1.AfterSelect += (s, e) => { m_Treebases = e; Task.Run(() => NodeDualclick()); };
+            treeView1.AfterSelect += (s, e) => { m_Treebases = e; Task.Run(() => ShowFolderItems()); };
             treeView1.NodeMouseClick += (s, e) => { if (e.Button == MouseButtons.Right) m_ToremoveNode = e.Node; };
             dataGridView1.CellDoubleClick += (s, e) => { m_allbases = e; Task.Run(() => Celldualclick()); };
             buttonBack.Click += (s, e) => Task.Run(() => backItems());
@@ -105,7 +105,7 @@ namespace BelsaNor
                         Task.Run(() => { if (pst) FunToFilterMailItemPST(folder); else FunToFilterMailItemOutlook(); });
                 }
                 if (m_ResetFilter)
-                    Task.Run(() => NodeDualclick());
+                    Task.Run(() => ShowFolderItems());
                 m_BoolFilter = false;
                 m_ResetFilter = false;
             }

@@ -41,7 +41,7 @@ namespace BelsaNor.Tests
 
             // Opening a folder, then paging through it.
             MainFormCustom.m_Treebases = new TreeViewEventArgs(nodes[1]);
-            f.NodeDualclick();
+            f.ShowFolderItems();
             Label count = Ui.Get<Label>(f, "labelCountShow");
             DataGridView grid = Ui.Get<DataGridView>(f, "dataGridView1");
             Assert.Equal("1 to 100 items of 250", count.Text);

@@ -24,7 +24,7 @@ namespace BelsaNor.Tests
             Assert.Equal("(Outlook) Archive B", roots[1].ToolTipText);
             TreeNode inbox = roots[0].FirstNode;
             MainFormCustom.m_Treebases = new TreeViewEventArgs(inbox);
-            f.NodeDualclick();
+            f.ShowFolderItems();
             Label count = Ui.Get<Label>(f, "labelCountShow");
             DataGridView grid = Ui.Get<DataGridView>(f, "dataGridView1");
             Assert.Equal("1 to 100 items of 150", count.Text);
@@ -36,7 +36,7 @@ namespace BelsaNor.Tests
             Assert.Contains("P101", File.ReadAllText(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Preview.html")));
 
             MainFormCustom.m_Treebases = new TreeViewEventArgs(roots[1].FirstNode);
-            f.NodeDualclick();
+            f.ShowFolderItems();
             Assert.Equal("Bob", grid.Rows[0].Cells[2].Value);
             Ui.Answer(() => Ui.Click(f, "buttonSettingView_Click"), d => { Ui.Get<CheckBox>(d, "checkBoxFrom").Checked = true; Ui.Get<TextBox>(d, "textBoxFrom").Text = "bo"; Ui.Click(d, "buttonFilter_Click"); });
             Ui.Wait(() => count.Text == "1 to 1 items of 1" && grid.Rows.Count == 1);
@@ -55,7 +55,7 @@ namespace BelsaNor.Tests
             MainFormCustom f = Ui.Main();
             f.ConfRedemption();
             MainFormCustom.m_Treebases = new TreeViewEventArgs(Ui.Get<TriStateTreeView>(f, "treeView1").Nodes[0].FirstNode);
-            Assert.Equal("", Ui.Answer(() => f.NodeDualclick()));
+            Assert.Equal("", Ui.Answer(() => f.ShowFolderItems()));
             Assert.Equal(shown, Ui.Get<DataGridView>(f, "dataGridView1").Rows[0].Cells[4].Value);
             f.Dispose();
         }

@@ -35,7 +35,7 @@ namespace BelsaNor.Tests
             TreeNode node = Store.Node(file, folder);
             Get<TriStateTreeView>(f, "treeView1").Nodes.Add(node.Parent);
             MainFormCustom.m_Treebases = new TreeViewEventArgs(node);
-            Assert.Equal("", Answer(() => f.NodeDualclick()));
+            Assert.Equal("", Answer(() => f.ShowFolderItems()));
             return f;
         }
 

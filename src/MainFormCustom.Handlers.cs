@@ -32,7 +32,7 @@ namespace BelsaNor
             treeView1.BeforeExpand += (s, e) => Task.Run(() => ExpandingNode(e.Node));
             treeView1.AfterSelect += (s, e) => { m_Treebases = e; Task.Run(() => ShowFolderItems()); };
             treeView1.NodeMouseClick += (s, e) => { if (e.Button == MouseButtons.Right) m_ToremoveNode = e.Node; };
-            dataGridView1.CellDoubleClick += (s, e) => { m_allbases = e; Task.Run(() => Celldualclick()); };
+            dataGridView1.CellDoubleClick += (s, e) => { m_allbases = e; Task.Run(() => PreviewItem()); };
             buttonBack.Click += (s, e) => Task.Run(() => backItems());
             buttonForward.Click += (s, e) => Task.Run(() => ForwardItems());
             addFileToolStripMenuItemAddFile.Click += addFileToolStripMenuItemAddFile_Click;

@@ -22,7 +22,7 @@ namespace BelsaNor
         /// are saved to Preview.html through Redemption, and mailbox-file items through
         /// Aspose.Email. Every failure is logged and shown in a message box rather than thrown.
         /// </summary>
-        public void Celldualclick()
+        public void PreviewItem()
         {
             try
             {

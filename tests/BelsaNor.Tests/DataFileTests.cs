@@ -58,7 +58,7 @@ namespace BelsaNor.Tests
 
             // A row's preview.
             MainFormCustom.m_allbases = new DataGridViewCellEventArgs(2, 1);
-            f.Celldualclick();
+            f.PreviewItem();
             Assert.Contains("Mail 101", File.ReadAllText(Preview));
             File.Delete(Preview);
             using (PersonalStorage ps = PersonalStorage.FromFile(file, false))

@@ -32,7 +32,7 @@ namespace BelsaNor.Tests
             Assert.Equal("101 to 150 items of 150", count.Text);
             Assert.Equal("P100", grid.Rows[0].Cells[3].Value);
             MainFormCustom.m_allbases = new DataGridViewCellEventArgs(2, 1);
-            f.Celldualclick();
+            f.PreviewItem();
             Assert.Contains("P101", File.ReadAllText(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Preview.html")));
 
             MainFormCustom.m_Treebases = new TreeViewEventArgs(roots[1].FirstNode);

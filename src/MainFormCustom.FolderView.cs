@@ -29,9 +29,9 @@ namespace BelsaNor
                 // Columns are cleared before any layout is built, so a failure below leaves an
                 // empty grid and not the old folder's headers.
                 dataGridView1.Invoke(new Action(() => dataGridView1.Columns.Clear()));
-                // m_Treebases must hold the TreeViewEventArgs of the node that was activated. Any
+                // m_TreeEventArgs must hold the TreeViewEventArgs of the node that was activated. Any
                 // other object throws here and ends up in the outer catch.
-                TreeViewEventArgs m = (TreeViewEventArgs)m_Treebases;
+                TreeViewEventArgs m = (TreeViewEventArgs)m_TreeEventArgs;
                 TreeNode clickedNode = m.Node;
                 // The opened node is remembered so later actions can refer to the folder being
                 // shown.

@@ -30,9 +30,9 @@ namespace BelsaNor
             treeView1.HideSelection = false;
             panelTLeft.Controls.Add(treeView1);
             treeView1.BeforeExpand += (s, e) => Task.Run(() => ExpandingNode(e.Node));
-            treeView1.AfterSelect += (s, e) => { m_Treebases = e; Task.Run(() => ShowFolderItems()); };
+            treeView1.AfterSelect += (s, e) => { m_TreeEventArgs = e; Task.Run(() => ShowFolderItems()); };
             treeView1.NodeMouseClick += (s, e) => { if (e.Button == MouseButtons.Right) m_ToremoveNode = e.Node; };
-            dataGridView1.CellDoubleClick += (s, e) => { m_allbases = e; Task.Run(() => PreviewItem()); };
+            dataGridView1.CellDoubleClick += (s, e) => { m_CellEventArgs = e; Task.Run(() => PreviewItem()); };
             buttonBack.Click += (s, e) => Task.Run(() => backItems());
             buttonForward.Click += (s, e) => Task.Run(() => ForwardItems());
             addFileToolStripMenuItemAddFile.Click += addFileToolStripMenuItemAddFile_Click;

@@ -18,7 +18,7 @@ namespace BelsaNor
         #region Private Methods and Operators
 
         /// <summary>
-        /// Shows the grid row behind the cell event held in m_allbases as a web page. Outlook items
+        /// Shows the grid row behind the cell event held in m_CellEventArgs as a web page. Outlook items
         /// are saved to Preview.html through Redemption, and mailbox-file items through
         /// Aspose.Email. Every failure is logged and shown in a message box rather than thrown.
         /// </summary>
@@ -28,9 +28,9 @@ namespace BelsaNor
             {
                 string m_FileValidate = Path.GetDirectoryName(Application.ExecutablePath);
 
-                // m_allbases must hold a DataGridViewCellEventArgs, or this cast throws and the
+                // m_CellEventArgs must hold a DataGridViewCellEventArgs, or this cast throws and the
                 // outer catch reports it.
-                DataGridViewCellEventArgs e = (DataGridViewCellEventArgs)m_allbases;
+                DataGridViewCellEventArgs e = (DataGridViewCellEventArgs)m_CellEventArgs;
 
                 // A row index of -1 is the column header row, which has no item behind it.
                 if (e.RowIndex == -1)

@@ -28,8 +28,8 @@ namespace BelsaNor
         private int m_ViewLast;
         private int m_LastAddition;
         bool m_instanceBool;
-        public static object m_allbases;
-        public static object m_Treebases;
+        public static object m_CellEventArgs;
+        public static object m_TreeEventArgs;
         private TriStateTreeView treeView1;
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Panel panelHeader;

@@ -40,7 +40,7 @@ namespace BelsaNor.Tests
             Assert.Equal("2024", nodes[0].FirstNode.FirstNode.Text);
 
             // Opening a folder, then paging through it.
-            MainFormCustom.m_Treebases = new TreeViewEventArgs(nodes[1]);
+            MainFormCustom.m_TreeEventArgs = new TreeViewEventArgs(nodes[1]);
             f.ShowFolderItems();
             Label count = Ui.Get<Label>(f, "labelCountShow");
             DataGridView grid = Ui.Get<DataGridView>(f, "dataGridView1");
@@ -57,7 +57,7 @@ namespace BelsaNor.Tests
             Assert.Equal("Mail 100", grid.Rows[0].Cells[3].Value);
 
             // A row's preview.
-            MainFormCustom.m_allbases = new DataGridViewCellEventArgs(2, 1);
+            MainFormCustom.m_CellEventArgs = new DataGridViewCellEventArgs(2, 1);
             f.PreviewItem();
             Assert.Contains("Mail 101", File.ReadAllText(Preview));
             File.Delete(Preview);

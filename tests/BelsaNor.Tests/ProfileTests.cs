@@ -23,7 +23,7 @@ namespace BelsaNor.Tests
             Assert.Equal(new[] { "Mailbox A", "Archive B" }, roots.Cast<TreeNode>().Select(n => n.Text));
             Assert.Equal("(Outlook) Archive B", roots[1].ToolTipText);
             TreeNode inbox = roots[0].FirstNode;
-            MainFormCustom.m_Treebases = new TreeViewEventArgs(inbox);
+            MainFormCustom.m_TreeEventArgs = new TreeViewEventArgs(inbox);
             f.ShowFolderItems();
             Label count = Ui.Get<Label>(f, "labelCountShow");
             DataGridView grid = Ui.Get<DataGridView>(f, "dataGridView1");
@@ -31,11 +31,11 @@ namespace BelsaNor.Tests
             f.ForwardItems();
             Assert.Equal("101 to 150 items of 150", count.Text);
             Assert.Equal("P100", grid.Rows[0].Cells[3].Value);
-            MainFormCustom.m_allbases = new DataGridViewCellEventArgs(2, 1);
+            MainFormCustom.m_CellEventArgs = new DataGridViewCellEventArgs(2, 1);
             f.PreviewItem();
             Assert.Contains("P101", File.ReadAllText(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Preview.html")));
 
-            MainFormCustom.m_Treebases = new TreeViewEventArgs(roots[1].FirstNode);
+            MainFormCustom.m_TreeEventArgs = new TreeViewEventArgs(roots[1].FirstNode);
             f.ShowFolderItems();
             Assert.Equal("Bob", grid.Rows[0].Cells[2].Value);
             Ui.Answer(() => Ui.Click(f, "buttonSettingView_Click"), d => { Ui.Get<CheckBox>(d, "checkBoxFrom").Checked = true; Ui.Get<TextBox>(d, "textBoxFrom").Text = "bo"; Ui.Click(d, "buttonFilter_Click"); });
@@ -54,7 +54,7 @@ namespace BelsaNor.Tests
             Environment.SetEnvironmentVariable("OUTLOOK_PROFILE", dir);
             MainFormCustom f = Ui.Main();
             f.ConfRedemption();
-            MainFormCustom.m_Treebases = new TreeViewEventArgs(Ui.Get<TriStateTreeView>(f, "treeView1").Nodes[0].FirstNode);
+            MainFormCustom.m_TreeEventArgs = new TreeViewEventArgs(Ui.Get<TriStateTreeView>(f, "treeView1").Nodes[0].FirstNode);
             Assert.Equal("", Ui.Answer(() => f.ShowFolderItems()));
             Assert.Equal(shown, Ui.Get<DataGridView>(f, "dataGridView1").Rows[0].Cells[4].Value);
             f.Dispose();

@@ -34,7 +34,7 @@ namespace BelsaNor.Tests
             MainFormCustom f = Main();
             TreeNode node = Store.Node(file, folder);
             Get<TriStateTreeView>(f, "treeView1").Nodes.Add(node.Parent);
-            MainFormCustom.m_Treebases = new TreeViewEventArgs(node);
+            MainFormCustom.m_TreeEventArgs = new TreeViewEventArgs(node);
             Assert.Equal("", Answer(() => f.ShowFolderItems()));
             return f;
         }

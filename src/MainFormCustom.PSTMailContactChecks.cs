@@ -297,11 +297,11 @@ namespace BelsaNor
         /// worker thread. Errors are logged and shown, and the grid stays as it was left at that
         /// point.
         /// </summary>
-        public void FunToFilterMailItemPST_(FolderInfo oM)
+        public void FunToQueryMailItemPST(FolderInfo oM)
         {
             try
             {
-                PersonalStorageQueryBuilder psyBuilder = FunToCheckFilterMailItemPST_();
+                PersonalStorageQueryBuilder psyBuilder = FunToBuildMailItemQueryPST();
                 // Matching is done by the storage query here, not by the per-item filter methods.
                 MessageInfoCollection msgColl = oM.GetContents(psyBuilder.GetQuery());
                 dataGridView1.Invoke(new Action(() =>
@@ -347,7 +347,7 @@ namespace BelsaNor
         /// it is logged and shown, and the builder is still returned with whatever conditions were
         /// added before the failure.
         /// </summary>
-        public PersonalStorageQueryBuilder FunToCheckFilterMailItemPST_()
+        public PersonalStorageQueryBuilder FunToBuildMailItemQueryPST()
         {
             PersonalStorageQueryBuilder builder1 = new PersonalStorageQueryBuilder();
             try

@@ -140,7 +140,7 @@ namespace BelsaNor
                     rootN.StateImageIndex = 0;
                     rootN.ToolTipText = file;
                     rootN.Tag = new FolderIdGetSet { Name = rootN.Text, Id = root.EntryIdString, Path = file, StoreId = "", Type = "ostpst", RootID = root.EntryIdString };
-                    TreeNode[] nodes = toReturnFilledNode(funPSTToReturnNode(root.GetSubFolders(), file, root.EntryIdString));
+                    TreeNode[] nodes = FilledNodes(PSTFolderNodes(root.GetSubFolders(), file, root.EntryIdString));
                     rootN.Nodes.AddRange(nodes);
                     foreach (TreeNode n in nodes)
                         toPSTAddSubFolder(n, ps);

@@ -57,7 +57,7 @@ namespace BelsaNor
                                 _itChild.Tag = _ids2;
                                 // If one folder fails, its slot stays null and the others are
                                 // still added. The array may therefore hold gaps when it reaches
-                                // toReturnFilledNode.
+                                // FilledNodes.
                                 _treeNodeArr[i - 1] = _itChild;
                             }
                             catch (Exception generalEx)
@@ -67,7 +67,7 @@ namespace BelsaNor
                                         MessageBoxButtons.OK, MessageBoxIcon.Error);
                             }
                         }
-                        TreeNode[] trGroup = toReturnFilledNode(_treeNodeArr);
+                        TreeNode[] trGroup = FilledNodes(_treeNodeArr);
                         // The tree is changed only through Invoke, on the thread that owns the
                         // control.
                         treeView1.Invoke(new Action(() =>
@@ -140,7 +140,7 @@ namespace BelsaNor
                                                     MessageBoxButtons.OK, MessageBoxIcon.Error);
                                         }
                                     }
-                                    TreeNode[] trGroup = toReturnFilledNode(_treeNodeArr);
+                                    TreeNode[] trGroup = FilledNodes(_treeNodeArr);
                                     treeView1.Invoke(new Action(() =>
                                     {
                                         frstNode.Nodes.AddRange(trGroup);

@@ -495,7 +495,7 @@ namespace BelsaNor
         /// Compacts an array by dropping null slots. The builders below leave nulls wherever a
         /// folder failed to load. On an exception it returns null.
         /// </summary>
-        public TreeNode[] toReturnFilledNode(TreeNode[] trNodes)
+        public TreeNode[] FilledNodes(TreeNode[] trNodes)
         {
             try
             {
@@ -522,9 +522,9 @@ namespace BelsaNor
         /// <summary>
         /// Builds one unchecked node per folder of a PST/OST collection. Each node is tagged with
         /// its entry id, its file path and the type "ostpst". A folder that throws leaves a null
-        /// slot, so the result must go through toReturnFilledNode.
+        /// slot, so the result must go through FilledNodes.
         /// </summary>
-        public TreeNode[] funPSTToReturnNode(FolderInfoCollection fc, string str, string RootID)
+        public TreeNode[] PSTFolderNodes(FolderInfoCollection fc, string str, string RootID)
         {
             try
             {
@@ -615,7 +615,7 @@ namespace BelsaNor
                             TopMostMessageBox.Show(ex.Message, "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
                     }
-                    TreeNode[] trGroup = toReturnFilledNode(node);
+                    TreeNode[] trGroup = FilledNodes(node);
                     // Node work is marshalled to the tree's UI thread. That means this method can
                     // be called from a worker thread.
                     treeView1.Invoke(new Action(() => { nxtNode.Nodes.AddRange(trGroup); }));
@@ -671,7 +671,7 @@ namespace BelsaNor
                                 TopMostMessageBox.Show(ex.Message, "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             }
                         }
-                        TreeNode[] trGroup = toReturnFilledNode(node);
+                        TreeNode[] trGroup = FilledNodes(node);
                         treeView1.Invoke(new Action(() => { nxtNode.Nodes.AddRange(trGroup); }));
                     }
                     catch (Exception ex)
@@ -692,7 +692,7 @@ namespace BelsaNor
         /// with count + 1. The "The operation failed." error stops the loop and keeps the nodes
         /// built so far. Any other error skips only that folder.
         /// </summary>
-        public TreeNode[] funToReturnNode(RDOFolders Subroot, string RootID)
+        public TreeNode[] OutlookFolderNodes(RDOFolders Subroot, string RootID)
         {
             try
             {
@@ -907,7 +907,7 @@ namespace BelsaNor
                         if (folders.Count > 0)
                         {
                             // Null slots from failed folders are removed before AddRange.
-                            TreeNode[] nodes = toReturnFilledNode(funToReturnNode(folders, f.EntryID));
+                            TreeNode[] nodes = FilledNodes(OutlookFolderNodes(folders, f.EntryID));
                             rootN.Nodes.AddRange(nodes);
                         }
                         treeView1.Invoke(new Action(() => { treeView1.Nodes.Add(rootN); }));

@@ -27,7 +27,7 @@ namespace BelsaNor.Tests
             TreeNode[] nodes;
             using (PersonalStorage ps = PersonalStorage.FromFile(file, false))
             {
-                nodes = f.toReturnFilledNode(f.funPSTToReturnNode(ps.RootFolder.GetSubFolders(), file, ps.RootFolder.EntryIdString));
+                nodes = f.FilledNodes(f.PSTFolderNodes(ps.RootFolder.GetSubFolders(), file, ps.RootFolder.EntryIdString));
                 foreach (TreeNode n in nodes)
                     f.toPSTAddSubFolder(n, ps);
             }

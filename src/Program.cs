@@ -87,7 +87,7 @@ namespace BelsaNor
                 }
                 //------- End Initialize the application 
             
-                    CForLaunchUp launchWizard = new CForLaunchUp();
+                    new CForLaunchUp();
                 // The lookup is by process name without the .exe extension, and it matches every
                 // process with that name, including this one if its executable has that name.
                 Process[] appInstances = Process.GetProcessesByName("Kernel Outlook Attachment Extractor");

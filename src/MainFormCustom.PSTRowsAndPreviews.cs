@@ -316,7 +316,7 @@ namespace BelsaNor
                 MapiTask me = (MapiTask)msg.ToMapiMessageItem();
 
                 MemoryStream mstrm = new MemoryStream();
-                me.Save(mstrm, (TaskSaveFormat)0);
+                me.Save(mstrm, TaskSaveFormat.Msg);
                 mstrm.Position = 0;
                 MapiMessage mc = MapiMessage.Load(mstrm);
                 MemoryStream newstrm = new MemoryStream();
@@ -356,9 +356,8 @@ namespace BelsaNor
         {
             try
             {
-                MapiMessage mc = (MapiMessage)msg;
                 string htmlfilepath = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Preview.html");
-                mc.Save(htmlfilepath, new HtmlSaveOptions { ResourceRenderingMode = (ResourceRenderingMode)1, HtmlFormatOptions = (HtmlFormatOptions)65 });
+                msg.Save(htmlfilepath, new HtmlSaveOptions { ResourceRenderingMode = (ResourceRenderingMode)1, HtmlFormatOptions = (HtmlFormatOptions)65 });
             }
             catch (Exception ex)
             {

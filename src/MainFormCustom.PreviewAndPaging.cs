@@ -245,7 +245,7 @@ namespace BelsaNor
                             // For mailbox files the row Tag holds the message's entry ID string
                             // inside m_ViewFile.
                             Aspose.Email.Mapi.MapiMessage EmailMessage = m_PS.ExtractMessage(TagID);
-                            object MessageAttachments = EmailMessage.SubStorages.ToString();  // it will load the attachments also
+                            EmailMessage.SubStorages.ToString();  // it will load the attachments also
 
                             // These comparisons are exact and case-sensitive. A class like
                             // "IPM.Contact.Custom" falls through to the generic HTML save below.
@@ -418,7 +418,6 @@ namespace BelsaNor
                                 m_NS.Logoff();
                             }
                             MainFormCustom.WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
-                            string m_szError = ex.Message;
                             TopMostMessageBox.Show(ex.Message, "Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return;
                         }

@@ -589,7 +589,6 @@ namespace BelsaNor
                         try
                         {
                             RF = SubFolder[count];
-                            string str_RF = RF.Name;
                             // Retries the same index for as long as the COM call reports its name
                             // as this invocation-failure text.
                             while (RF.Name == "Exception has been thrown by the target of an invocation.")
@@ -644,7 +643,7 @@ namespace BelsaNor
                         FolderInfo fdInfo = null;
                         // The returned status is not checked. If no folder matches, fdInfo stays
                         // null, and the next line throws into the inner catch.
-                        var boolStatus = personalStorage.TryToGetFolderById(obj.Id, out fdInfo);
+                        personalStorage.TryToGetFolderById(obj.Id, out fdInfo);
                         List<FolderInfo> subFolderInfos = (List<FolderInfo>)fdInfo.GetSubFolders();
                         TreeNode[] node = new TreeNode[subFolderInfos.Count];
                         int count = 0;

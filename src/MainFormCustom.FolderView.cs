@@ -25,7 +25,7 @@ namespace BelsaNor
                 // newly opened folder starts without a filter applied.
                 ClassForValueStore.M_FilterStatus = "New";
                 buttonSettingView.Invoke(new Action(() => this.buttonSettingView.Image = imageList1.Images[7]));
-                String FolderPathToCreate = Path.GetDirectoryName(Application.ExecutablePath);
+                String ProgramFolder = Path.GetDirectoryName(Application.ExecutablePath);
                 // Columns are cleared before any layout is built, so a failure below leaves an
                 // empty grid and not the old folder's headers.
                 dataGridView1.Invoke(new Action(() => dataGridView1.Columns.Clear()));
@@ -1005,9 +1005,8 @@ namespace BelsaNor
 
                                 // The preview files sit in the executable's folder, so that folder
                                 // must be writable.
-                                string FolderPathToCreate1 = Path.GetDirectoryName(Application.ExecutablePath);
-                                string myFile = Path.Combine(FolderPathToCreate1, "Preview.html");
-                                string flpath = Path.Combine(FolderPathToCreate1, "Preview_files");
+                                string myFile = Path.Combine(ProgramFolder, "Preview.html");
+                                string flpath = Path.Combine(ProgramFolder, "Preview_files");
                                 // The previous preview page and its companion folder are removed
                                 // before saving. This stops the browser from showing a stale item
                                 // if SaveAs fails.
@@ -1166,9 +1165,9 @@ namespace BelsaNor
                             {
                                 // The preview sits in the executable's folder, where the browser
                                 // loads it from further down, whatever the working directory.
-                                if (File.Exists(Path.Combine(FolderPathToCreate, "Preview.html")))
+                                if (File.Exists(Path.Combine(ProgramFolder, "Preview.html")))
                                 {
-                                    File.Delete(Path.Combine(FolderPathToCreate, "Preview.html"));
+                                    File.Delete(Path.Combine(ProgramFolder, "Preview.html"));
                                 }
                                 // The mailbox file is reopened from m_ViewFile because the listing
                                 // step disposed its instance before returning. The file must still
@@ -1213,10 +1212,9 @@ namespace BelsaNor
                                     // The page is written to the executable's folder, as the preview
                                     // helpers above write it, so the path built below points at
                                     // fresh content.
-                                    msgg.Save(Path.Combine(FolderPathToCreate, "Preview.html"), opts);
+                                    msgg.Save(Path.Combine(ProgramFolder, "Preview.html"), opts);
                                 }
-                                string FolderPathToCreate1 = Path.GetDirectoryName(Application.ExecutablePath);
-                                string myFile = Path.Combine(FolderPathToCreate1, "Preview.html");
+                                string myFile = Path.Combine(ProgramFolder, "Preview.html");
 
                                 wB.Invoke(new System.Action(() => wB.Url = new System.Uri("file:///" + myFile)));
                                 wB.Invoke(new System.Action(() => wB.Refresh()));
@@ -1250,11 +1248,11 @@ namespace BelsaNor
                     buttonSettingView.Invoke(new Action(() => this.buttonSettingView.Enabled = false));
                     // The old file is deleted first, so the existence test below always passes and
                     // the blank page is always written fresh.
-                    if (File.Exists(Path.Combine(FolderPathToCreate, "Preview.html")))
+                    if (File.Exists(Path.Combine(ProgramFolder, "Preview.html")))
                     {
-                        File.Delete(Path.Combine(FolderPathToCreate, "Preview.html"));
+                        File.Delete(Path.Combine(ProgramFolder, "Preview.html"));
                     }
-                    string path = Path.Combine(FolderPathToCreate, "Preview.html");
+                    string path = Path.Combine(ProgramFolder, "Preview.html");
                     if (!File.Exists(path))
                     {
                         // The page is written to the executable's folder, like the mailbox-file
@@ -1264,8 +1262,7 @@ namespace BelsaNor
                         sr.WriteLine(st);
                         sr.Close();
                     }
-                    string FolderPathToCreate1 = Path.GetDirectoryName(Application.ExecutablePath);
-                    string myFile = Path.Combine(FolderPathToCreate1, "Preview.html");
+                    string myFile = Path.Combine(ProgramFolder, "Preview.html");
 
                     wB.Invoke(new System.Action(() => wB.Url = new System.Uri("file:///" + myFile)));
                     wB.Invoke(new System.Action(() => wB.Refresh()));

@@ -26,7 +26,7 @@ namespace BelsaNor
         {
             try
             {
-                string m_FileValidate = Path.GetDirectoryName(Application.ExecutablePath);
+                string ProgramFolder = Path.GetDirectoryName(Application.ExecutablePath);
 
                 // m_CellEventArgs must hold a DataGridViewCellEventArgs, or this cast throws and the
                 // outer catch reports it.
@@ -60,14 +60,14 @@ namespace BelsaNor
 
 
                             // -----------------------------------------------------------
-                            string StoreEntryID = (string)m_Row.Tag;
+                            string ItemEntryID = (string)m_Row.Tag;
 
                             // The row Tag holds the item's entry ID within the store identified by
                             // m_ViewStoreID.
-                            Redemption.RDOMail RDOMessage = m_NS.GetStoreFromID(m_ViewStoreID, Type.Missing).GetMessageFromID(StoreEntryID, Type.Missing);
+                            Redemption.RDOMail RDOMessage = m_NS.GetStoreFromID(m_ViewStoreID, Type.Missing).GetMessageFromID(ItemEntryID, Type.Missing);
 
-                            string m_strFilepath = Path.Combine(m_FileValidate, "Preview.html");
-                            string m_strDirectorypath = Path.Combine(m_FileValidate, "Preview_files");
+                            string m_strFilepath = Path.Combine(ProgramFolder, "Preview.html");
+                            string m_strDirectorypath = Path.Combine(ProgramFolder, "Preview_files");
                             // The previous preview is removed first, so the browser never shows a
                             // stale page if SaveAs fails.
                             if (System.IO.File.Exists(m_strFilepath))
@@ -230,9 +230,9 @@ namespace BelsaNor
                         {
                             // The preview sits in the executable's folder, where the browser
                             // below loads Preview.html from, whatever the working directory.
-                            if (System.IO.File.Exists(Path.Combine(m_FileValidate, "Preview.html")))
+                            if (System.IO.File.Exists(Path.Combine(ProgramFolder, "Preview.html")))
                             {
-                                System.IO.File.Delete(Path.Combine(m_FileValidate, "Preview.html"));
+                                System.IO.File.Delete(Path.Combine(ProgramFolder, "Preview.html"));
                             }
 
 
@@ -281,10 +281,10 @@ namespace BelsaNor
                                 m_hop.HtmlFormatOptions = HtmlFormatOptions.WriteHeader
                                                           | HtmlFormatOptions.RenderCalendarEvent;
                                 m_hop.ResourceRenderingMode = ResourceRenderingMode.SaveToFile;
-                                EmailMessage.Save(Path.Combine(m_FileValidate, "Preview.html"), m_hop);
+                                EmailMessage.Save(Path.Combine(ProgramFolder, "Preview.html"), m_hop);
                             }
 
-                            string m_strFilepath = Path.Combine(m_FileValidate, "Preview.html");
+                            string m_strFilepath = Path.Combine(ProgramFolder, "Preview.html");
 
                             wB.Invoke((Action)delegate { wB.Url = new Uri("file:///" + m_strFilepath); });
                             wB.Invoke((Action)delegate { wB.Refresh(); });

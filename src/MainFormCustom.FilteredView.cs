@@ -23,13 +23,13 @@ namespace BelsaNor
                 {
                     // This is reset for every item, so the outer do-loop runs once unless the flag
                     // is set to true while the item is being processed.
-                    m_ErrorCode = false;
+                    m_MemoryError = false;
                     int memoryRetry = 0;
                     do
                     {
                         #region Source Logon
 
-                        if (m_ErrorCode == true)
+                        if (m_MemoryError == true)
                         {
                             // The session is closed, then after a 2000 ms pause closed again if
                             // still logged on, so that Logon starts a fresh session on the chosen
@@ -45,7 +45,7 @@ namespace BelsaNor
                             // reference came from the session that was just closed. The flag is
                             // cleared, so the item is read again only while its check keeps failing.
                             myFolder = m_NS.GetStoreFromID(m_ViewStoreID).GetFolderFromID(m_ViewFolder);
-                            m_ErrorCode = false;
+                            m_MemoryError = false;
                         }
                         #endregion Source Logon
                         // This controls the inner retry for the same index i. It is set only when
@@ -105,7 +105,7 @@ namespace BelsaNor
                                 }
                             }
                         } while (memoryCheck == true);
-                    } while (m_ErrorCode == true && memoryRetry++ < 3);
+                    } while (m_MemoryError == true && memoryRetry++ < 3);
                 }
                 // Invoke runs each update on the thread that owns the control, so this method can
                 // run on a worker thread. The grid is cleared before the matches are added, and
@@ -154,13 +154,13 @@ namespace BelsaNor
                 // Indexing is 1-based and matches the mail folder loop.
                 for (int i = 1; i <= mailCount; i++)
                 {
-                    m_ErrorCode = false;
+                    m_MemoryError = false;
                     int memoryRetry = 0;
                     do
                     {
                         #region Source Logon
 
-                        if (m_ErrorCode == true)
+                        if (m_MemoryError == true)
                         {
                             m_NS.Logoff();
                             System.Threading.Thread.Sleep(2000);
@@ -170,7 +170,7 @@ namespace BelsaNor
                             }
                             m_NS.Logon(m_ChoosedProfile);
                             myFolder = m_NS.GetStoreFromID(m_ViewStoreID).GetFolderFromID(m_ViewFolder);
-                            m_ErrorCode = false;
+                            m_MemoryError = false;
                         }
                         #endregion Source Logon
                         bool memoryCheck = false;
@@ -219,7 +219,7 @@ namespace BelsaNor
                                 }
                             }
                         } while (memoryCheck == true);
-                    } while (m_ErrorCode == true && memoryRetry++ < 3);
+                    } while (m_MemoryError == true && memoryRetry++ < 3);
                 }
                 dataGridView1.Invoke(new Action(() => dataGridView1.Rows.Clear()));
                 buttonForward.Invoke(new Action(() => buttonForward.Enabled = false));
@@ -261,13 +261,13 @@ namespace BelsaNor
                 // Indexing is 1-based, as in the other Redemption loops.
                 for (int i = 1; i <= mailCount; i++)
                 {
-                    m_ErrorCode = false;
+                    m_MemoryError = false;
                     int memoryRetry = 0;
                     do
                     {
                         #region Source Logon
 
-                        if (m_ErrorCode == true)
+                        if (m_MemoryError == true)
                         {
                             m_NS.Logoff();
                             System.Threading.Thread.Sleep(2000);
@@ -277,7 +277,7 @@ namespace BelsaNor
                             }
                             m_NS.Logon(m_ChoosedProfile);
                             myFolder = m_NS.GetStoreFromID(m_ViewStoreID).GetFolderFromID(m_ViewFolder);
-                            m_ErrorCode = false;
+                            m_MemoryError = false;
                         }
                         #endregion Source Logon
                         bool memoryCheck = false;
@@ -325,7 +325,7 @@ namespace BelsaNor
                                 }
                             }
                         } while (memoryCheck == true);
-                    } while (m_ErrorCode == true && memoryRetry++ < 3);
+                    } while (m_MemoryError == true && memoryRetry++ < 3);
                 }
                 dataGridView1.Invoke(new Action(() => dataGridView1.Rows.Clear()));
                 buttonForward.Invoke(new Action(() => buttonForward.Enabled = false));
@@ -367,13 +367,13 @@ namespace BelsaNor
                 // Indexing is 1-based, as in the other Redemption loops.
                 for (int i = 1; i <= mailCount; i++)
                 {
-                    m_ErrorCode = false;
+                    m_MemoryError = false;
                     int memoryRetry = 0;
                     do
                     {
                         #region Source Logon
 
-                        if (m_ErrorCode == true)
+                        if (m_MemoryError == true)
                         {
                             m_NS.Logoff();
                             System.Threading.Thread.Sleep(2000);
@@ -383,7 +383,7 @@ namespace BelsaNor
                             }
                             m_NS.Logon(m_ChoosedProfile);
                             myFolder = m_NS.GetStoreFromID(m_ViewStoreID).GetFolderFromID(m_ViewFolder);
-                            m_ErrorCode = false;
+                            m_MemoryError = false;
                         }
                         #endregion Source Logon
                         bool memoryCheck = false;
@@ -431,7 +431,7 @@ namespace BelsaNor
                                 }
                             }
                         } while (memoryCheck == true);
-                    } while (m_ErrorCode == true && memoryRetry++ < 3);
+                    } while (m_MemoryError == true && memoryRetry++ < 3);
                 }
                 dataGridView1.Invoke(new Action(() => dataGridView1.Rows.Clear()));
                 buttonForward.Invoke(new Action(() => buttonForward.Enabled = false));

@@ -8,7 +8,7 @@ namespace BelsaNor
 
 
         public static int ICheck = 0;
-        public static bool m_ErrorCode = false;
+        public static bool m_MemoryError = false;
         #region Outlook FilterMail Check
         /// <summary>
         /// Decides whether a mail passes every enabled filter. Enabled filters are combined with
@@ -19,7 +19,7 @@ namespace BelsaNor
         {
             // The flag is static and shared by the four Outlook checks. Each of them clears it
             // first, so once a retry in the MainFormCustom.FilteredView.cs loops succeeds the loop ends.
-            m_ErrorCode = false;
+            m_MemoryError = false;
             // Counts calls to the mail check only. The contact, calendar and task checks never
             // increment it.
             ICheck++;
@@ -515,11 +515,11 @@ namespace BelsaNor
             catch (System.Exception ErrorFir)
             {
                 // Errors whose message contains "MEMORY" are neither logged nor shown. They only
-                // set m_ErrorCode, so the caller must read that flag to tell them apart from an
+                // set m_MemoryError, so the caller must read that flag to tell them apart from an
                 // ordinary non-match.
                 if (ErrorFir.Message.ToUpper().Contains("MEMORY"))
                 {
-                    m_ErrorCode = true;
+                    m_MemoryError = true;
                     return false;
                 }
                 // Any other error is logged and shown in a blocking message box, and the item is
@@ -540,8 +540,8 @@ namespace BelsaNor
         /// </summary>
         public bool FunToCheckFilterContactItemOutlook(RDOContactItem m)
         {
-            // m_ErrorCode is cleared as in the mail check. This method does not count calls.
-            m_ErrorCode = false;
+            // m_MemoryError is cleared as in the mail check. This method does not count calls.
+            m_MemoryError = false;
             bool BoolValue = false;
             try
             {
@@ -831,10 +831,10 @@ namespace BelsaNor
             catch (System.Exception ErrorFir)
             {
                 // This handles errors the same way as the mail check: "MEMORY" errors only set
-                // m_ErrorCode, and others are logged and shown.
+                // m_MemoryError, and others are logged and shown.
                 if (ErrorFir.Message.ToUpper().Contains("MEMORY"))
                 {
-                    m_ErrorCode = true;
+                    m_MemoryError = true;
                     return false;
                 }
                 WriteLog(DateTime.Now.ToString() + "___" + ErrorFir.Message + "\n" + ErrorFir.StackTrace + "\n______________________________________\n\n\n");
@@ -852,7 +852,7 @@ namespace BelsaNor
         /// </summary>
         public bool FunToCheckFilterCalendarItemOutlook(RDOAppointmentItem m)
         {
-            m_ErrorCode = false;
+            m_MemoryError = false;
             bool BoolValue = false;
             try
             {
@@ -1109,10 +1109,10 @@ namespace BelsaNor
             catch (System.Exception ErrorFir)
             {
                 // This handles errors the same way as the mail check: "MEMORY" errors only set
-                // m_ErrorCode, and others are logged and shown.
+                // m_MemoryError, and others are logged and shown.
                 if (ErrorFir.Message.ToUpper().Contains("MEMORY"))
                 {
-                    m_ErrorCode = true;
+                    m_MemoryError = true;
                     return false;
                 }
                 WriteLog(DateTime.Now.ToString() + "___" + ErrorFir.Message + "\n" + ErrorFir.StackTrace + "\n______________________________________\n\n\n");
@@ -1130,7 +1130,7 @@ namespace BelsaNor
         /// </summary>
         public bool FunToCheckFilterTaskItemOutlook(RDOTaskItem m)
         {
-            m_ErrorCode = false;
+            m_MemoryError = false;
             bool BoolValue = false;
             try
             {
@@ -1383,10 +1383,10 @@ namespace BelsaNor
             catch (System.Exception ErrorFir)
             {
                 // This handles errors the same way as the other checks: "MEMORY" errors only set
-                // m_ErrorCode, and others are logged and shown.
+                // m_MemoryError, and others are logged and shown.
                 if (ErrorFir.Message.ToUpper().Contains("MEMORY"))
                 {
-                    m_ErrorCode = true;
+                    m_MemoryError = true;
                     return false;
                 }
                 WriteLog(DateTime.Now.ToString() + "___" + ErrorFir.Message + "\n" + ErrorFir.StackTrace + "\n______________________________________\n\n\n");

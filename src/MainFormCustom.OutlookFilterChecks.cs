@@ -7,7 +7,7 @@ namespace BelsaNor
     {
 
 
-        public static int ICheck = 0;
+        public static int m_MailCheckCount = 0;
         public static bool m_MemoryError = false;
         #region Outlook FilterMail Check
         /// <summary>
@@ -22,7 +22,7 @@ namespace BelsaNor
             m_MemoryError = false;
             // Counts calls to the mail check only. The contact, calendar and task checks never
             // increment it.
-            ICheck++;
+            m_MailCheckCount++;
             // This stays false unless at least one enabled filter passes. A caller that enables no
             // filter gets false for every item.
             bool BoolValue = false;

@@ -90,9 +90,9 @@ namespace BelsaNor
                                 // recipient does not satisfy this filter.
                                 if (recipient.RecipientType.Equals(MapiRecipientType.MAPI_TO))
                                 {
-                                    string strBackgroundEmailId = recipient.EmailAddress ?? "";
-                                    string strBackgroundName = recipient.DisplayName ?? "";
-                                    if ((strBackgroundEmailId.IndexOf(ClassForValueStore.strviewFilterTo, 0, StringComparison.OrdinalIgnoreCase) != -1) || (strBackgroundName.IndexOf(ClassForValueStore.strviewFilterTo, 0, StringComparison.OrdinalIgnoreCase) != -1))
+                                    string strRecipientEmail = recipient.EmailAddress ?? "";
+                                    string strRecipientName = recipient.DisplayName ?? "";
+                                    if ((strRecipientEmail.IndexOf(ClassForValueStore.strviewFilterTo, 0, StringComparison.OrdinalIgnoreCase) != -1) || (strRecipientName.IndexOf(ClassForValueStore.strviewFilterTo, 0, StringComparison.OrdinalIgnoreCase) != -1))
                                     {
                                         isGood = true;
                                     }
@@ -117,9 +117,9 @@ namespace BelsaNor
                             {
                                 if (recipient.RecipientType.Equals(MapiRecipientType.MAPI_CC))
                                 {
-                                    string strBackgroundEmailId = recipient.EmailAddress ?? "";
-                                    string strBackgroundName = recipient.DisplayName ?? "";
-                                    if ((strBackgroundEmailId.IndexOf(ClassForValueStore.strviewFilterCC, 0, StringComparison.OrdinalIgnoreCase) != -1) || (strBackgroundName.IndexOf(ClassForValueStore.strviewFilterCC, 0, StringComparison.OrdinalIgnoreCase) != -1))
+                                    string strRecipientEmail = recipient.EmailAddress ?? "";
+                                    string strRecipientName = recipient.DisplayName ?? "";
+                                    if ((strRecipientEmail.IndexOf(ClassForValueStore.strviewFilterCC, 0, StringComparison.OrdinalIgnoreCase) != -1) || (strRecipientName.IndexOf(ClassForValueStore.strviewFilterCC, 0, StringComparison.OrdinalIgnoreCase) != -1))
                                     {
                                         isGood = true;
                                     }
@@ -144,9 +144,9 @@ namespace BelsaNor
                             {
                                 if (recipient.RecipientType.Equals(MapiRecipientType.MAPI_BCC))
                                 {
-                                    string strBackgroundEmailId = recipient.EmailAddress ?? "";
-                                    string strBackgroundName = recipient.DisplayName ?? "";
-                                    if ((strBackgroundEmailId.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1) || (strBackgroundName.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1))
+                                    string strRecipientEmail = recipient.EmailAddress ?? "";
+                                    string strRecipientName = recipient.DisplayName ?? "";
+                                    if ((strRecipientEmail.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1) || (strRecipientName.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1))
                                     {
                                         isGood = true;
                                     }

@@ -99,12 +99,12 @@ namespace BelsaNor
                     // without effect.
                     foreach (RDORecipient r in itmMail.Recipients)
                     {
-                        string strRecieverName = "";
+                        string strReceiverName = "";
                         // A null recipient name becomes an empty string so that the name search
                         // below cannot throw.
                         if (r.Name != null)
                         {
-                            strRecieverName = r.Name;
+                            strReceiverName = r.Name;
                         }
                         string strRecipient = "";
                         // Reading AddressEntry can throw for some recipients. The catch below logs
@@ -140,7 +140,7 @@ namespace BelsaNor
                                                     {
                                                         // The match works as in the From filter: the address
                                                         // or the display name, ordinal and case-insensitive.
-                                                        if (strRecipient.IndexOf(ClassForValueStore.strviewFilterTo, 0, StringComparison.OrdinalIgnoreCase) != -1 || strRecieverName.IndexOf(ClassForValueStore.strviewFilterTo, 0, StringComparison.OrdinalIgnoreCase) != -1)
+                                                        if (strRecipient.IndexOf(ClassForValueStore.strviewFilterTo, 0, StringComparison.OrdinalIgnoreCase) != -1 || strReceiverName.IndexOf(ClassForValueStore.strviewFilterTo, 0, StringComparison.OrdinalIgnoreCase) != -1)
                                                         {
                                                             BoolValue = true;
                                                         }
@@ -162,7 +162,7 @@ namespace BelsaNor
                                                     strRecipient = strExchrecip;
                                                     if (strRecipient != null)
                                                     {
-                                                        if (strRecipient.IndexOf(ClassForValueStore.strviewFilterCC, 0, StringComparison.OrdinalIgnoreCase) != -1 || strRecieverName.IndexOf(ClassForValueStore.strviewFilterCC, 0, StringComparison.OrdinalIgnoreCase) != -1)
+                                                        if (strRecipient.IndexOf(ClassForValueStore.strviewFilterCC, 0, StringComparison.OrdinalIgnoreCase) != -1 || strReceiverName.IndexOf(ClassForValueStore.strviewFilterCC, 0, StringComparison.OrdinalIgnoreCase) != -1)
                                                         {
                                                             BoolValue = true;
                                                         }
@@ -184,7 +184,7 @@ namespace BelsaNor
                                                     strRecipient = strExchrecip;
                                                     if (strRecipient != null)
                                                     {
-                                                        if (strRecipient.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1 || strRecieverName.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1)
+                                                        if (strRecipient.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1 || strReceiverName.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1)
                                                         {
                                                             BoolValue = true;
                                                         }
@@ -217,7 +217,7 @@ namespace BelsaNor
                                             strRecipient = r.Address;
                                             if (strRecipient != null)
                                             {
-                                                if (strRecipient.IndexOf(ClassForValueStore.strviewFilterTo, 0, StringComparison.OrdinalIgnoreCase) != -1 || strRecieverName.IndexOf(ClassForValueStore.strviewFilterTo, 0, StringComparison.OrdinalIgnoreCase) != -1)
+                                                if (strRecipient.IndexOf(ClassForValueStore.strviewFilterTo, 0, StringComparison.OrdinalIgnoreCase) != -1 || strReceiverName.IndexOf(ClassForValueStore.strviewFilterTo, 0, StringComparison.OrdinalIgnoreCase) != -1)
                                                 {
                                                     BoolValue = true;
                                                 }
@@ -239,7 +239,7 @@ namespace BelsaNor
                                             strRecipient = r.Address;
                                             if (strRecipient != null)
                                             {
-                                                if (strRecipient.IndexOf(ClassForValueStore.strviewFilterCC, 0, StringComparison.OrdinalIgnoreCase) != -1 || strRecieverName.IndexOf(ClassForValueStore.strviewFilterCC, 0, StringComparison.OrdinalIgnoreCase) != -1)
+                                                if (strRecipient.IndexOf(ClassForValueStore.strviewFilterCC, 0, StringComparison.OrdinalIgnoreCase) != -1 || strReceiverName.IndexOf(ClassForValueStore.strviewFilterCC, 0, StringComparison.OrdinalIgnoreCase) != -1)
                                                 {
                                                     BoolValue = true;
                                                 }
@@ -261,7 +261,7 @@ namespace BelsaNor
                                             strRecipient = r.Address;
                                             if (strRecipient != null)
                                             {
-                                                if (strRecipient.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1 || strRecieverName.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1)
+                                                if (strRecipient.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1 || strReceiverName.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1)
                                                 {
                                                     BoolValue = true;
                                                 }
@@ -300,7 +300,7 @@ namespace BelsaNor
                                             strRecipient = r.Address;
                                             if (strRecipient != null)
                                             {
-                                                if (strRecipient.IndexOf(ClassForValueStore.strviewFilterTo, 0, StringComparison.OrdinalIgnoreCase) != -1 || strRecieverName.IndexOf(ClassForValueStore.strviewFilterTo, 0, StringComparison.OrdinalIgnoreCase) != -1)
+                                                if (strRecipient.IndexOf(ClassForValueStore.strviewFilterTo, 0, StringComparison.OrdinalIgnoreCase) != -1 || strReceiverName.IndexOf(ClassForValueStore.strviewFilterTo, 0, StringComparison.OrdinalIgnoreCase) != -1)
                                                 {
                                                     BoolValue = true;
                                                 }
@@ -322,7 +322,7 @@ namespace BelsaNor
                                             strRecipient = r.Address;
                                             if (strRecipient != null)
                                             {
-                                                if (strRecipient.IndexOf(ClassForValueStore.strviewFilterCC, 0, StringComparison.OrdinalIgnoreCase) != -1 || strRecieverName.IndexOf(ClassForValueStore.strviewFilterCC, 0, StringComparison.OrdinalIgnoreCase) != -1)
+                                                if (strRecipient.IndexOf(ClassForValueStore.strviewFilterCC, 0, StringComparison.OrdinalIgnoreCase) != -1 || strReceiverName.IndexOf(ClassForValueStore.strviewFilterCC, 0, StringComparison.OrdinalIgnoreCase) != -1)
                                                 {
                                                     BoolValue = true;
                                                 }
@@ -344,7 +344,7 @@ namespace BelsaNor
                                             strRecipient = r.Address;
                                             if (strRecipient != null)
                                             {
-                                                if (strRecipient.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1 || strRecieverName.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1)
+                                                if (strRecipient.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1 || strReceiverName.IndexOf(ClassForValueStore.strviewFilterBCC, 0, StringComparison.OrdinalIgnoreCase) != -1)
                                                 {
                                                     BoolValue = true;
                                                 }

@@ -307,7 +307,7 @@ namespace BelsaNor
             this.Name = "FilterContactItem";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Filter Options:";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FilterMailItem_FormClosing);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FilterContactItem_FormClosing);
             this.panel2.ResumeLayout(false);
             this.panel2.PerformLayout();
             this.ResumeLayout(false);

@@ -424,7 +424,7 @@ namespace BelsaNor
             }
         }
 
-        private void FilterMailItem_FormClosing(object sender, FormClosingEventArgs e)
+        private void FilterContactItem_FormClosing(object sender, FormClosingEventArgs e)
         {
         }
 

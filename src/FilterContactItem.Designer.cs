@@ -17,9 +17,9 @@ namespace BelsaNor
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FilterContactItem));
             this.checkBoxFrom = new System.Windows.Forms.CheckBox();
-            this.checkBoxTo = new System.Windows.Forms.CheckBox();
-            this.checkBoxCC = new System.Windows.Forms.CheckBox();
-            this.checkBoxBCC = new System.Windows.Forms.CheckBox();
+            this.checkBoxCity = new System.Windows.Forms.CheckBox();
+            this.checkBoxEmail = new System.Windows.Forms.CheckBox();
+            this.checkBoxContact = new System.Windows.Forms.CheckBox();
             this.checkBoxAttachment = new System.Windows.Forms.CheckBox();
             this.checkBoxDate = new System.Windows.Forms.CheckBox();
             this.panel2 = new System.Windows.Forms.Panel();
@@ -35,9 +35,9 @@ namespace BelsaNor
             this.checkBoxSubject = new System.Windows.Forms.CheckBox();
             this.checkBoxDFrom = new System.Windows.Forms.CheckBox();
             this.checkBoxDTo = new System.Windows.Forms.CheckBox();
-            this.textBoxTo = new System.Windows.Forms.TextBox();
-            this.textBoxCC = new System.Windows.Forms.TextBox();
-            this.textBoxBCC = new System.Windows.Forms.TextBox();
+            this.textBoxCity = new System.Windows.Forms.TextBox();
+            this.textBoxEmail = new System.Windows.Forms.TextBox();
+            this.textBoxContact = new System.Windows.Forms.TextBox();
             this.buttonReset = new System.Windows.Forms.Button();
             this.panel2.SuspendLayout();
             this.SuspendLayout();
@@ -53,38 +53,38 @@ namespace BelsaNor
             this.checkBoxFrom.UseVisualStyleBackColor = true;
             this.checkBoxFrom.CheckedChanged += new System.EventHandler(this.checkBoxFrom_CheckedChanged);
             // 
-            // checkBoxTo
+            // checkBoxCity
             // 
-            this.checkBoxTo.AutoSize = true;
-            this.checkBoxTo.Location = new System.Drawing.Point(45, 38);
-            this.checkBoxTo.Name = "checkBoxTo";
-            this.checkBoxTo.Size = new System.Drawing.Size(52, 17);
-            this.checkBoxTo.TabIndex = 1;
-            this.checkBoxTo.Text = "City : ";
-            this.checkBoxTo.UseVisualStyleBackColor = true;
-            this.checkBoxTo.CheckedChanged += new System.EventHandler(this.checkBoxTo_CheckedChanged);
+            this.checkBoxCity.AutoSize = true;
+            this.checkBoxCity.Location = new System.Drawing.Point(45, 38);
+            this.checkBoxCity.Name = "checkBoxCity";
+            this.checkBoxCity.Size = new System.Drawing.Size(52, 17);
+            this.checkBoxCity.TabIndex = 1;
+            this.checkBoxCity.Text = "City : ";
+            this.checkBoxCity.UseVisualStyleBackColor = true;
+            this.checkBoxCity.CheckedChanged += new System.EventHandler(this.checkBoxCity_CheckedChanged);
             // 
-            // checkBoxCC
+            // checkBoxEmail
             // 
-            this.checkBoxCC.AutoSize = true;
-            this.checkBoxCC.Location = new System.Drawing.Point(45, 65);
-            this.checkBoxCC.Name = "checkBoxCC";
-            this.checkBoxCC.Size = new System.Drawing.Size(60, 17);
-            this.checkBoxCC.TabIndex = 2;
-            this.checkBoxCC.Text = "Email : ";
-            this.checkBoxCC.UseVisualStyleBackColor = true;
-            this.checkBoxCC.CheckedChanged += new System.EventHandler(this.checkBoxCC_CheckedChanged);
+            this.checkBoxEmail.AutoSize = true;
+            this.checkBoxEmail.Location = new System.Drawing.Point(45, 65);
+            this.checkBoxEmail.Name = "checkBoxEmail";
+            this.checkBoxEmail.Size = new System.Drawing.Size(60, 17);
+            this.checkBoxEmail.TabIndex = 2;
+            this.checkBoxEmail.Text = "Email : ";
+            this.checkBoxEmail.UseVisualStyleBackColor = true;
+            this.checkBoxEmail.CheckedChanged += new System.EventHandler(this.checkBoxEmail_CheckedChanged);
             // 
-            // checkBoxBCC
+            // checkBoxContact
             // 
-            this.checkBoxBCC.AutoSize = true;
-            this.checkBoxBCC.Location = new System.Drawing.Point(45, 91);
-            this.checkBoxBCC.Name = "checkBoxBCC";
-            this.checkBoxBCC.Size = new System.Drawing.Size(72, 17);
-            this.checkBoxBCC.TabIndex = 3;
-            this.checkBoxBCC.Text = "Contact : ";
-            this.checkBoxBCC.UseVisualStyleBackColor = true;
-            this.checkBoxBCC.CheckedChanged += new System.EventHandler(this.checkBoxBCC_CheckedChanged);
+            this.checkBoxContact.AutoSize = true;
+            this.checkBoxContact.Location = new System.Drawing.Point(45, 91);
+            this.checkBoxContact.Name = "checkBoxContact";
+            this.checkBoxContact.Size = new System.Drawing.Size(72, 17);
+            this.checkBoxContact.TabIndex = 3;
+            this.checkBoxContact.Text = "Contact : ";
+            this.checkBoxContact.UseVisualStyleBackColor = true;
+            this.checkBoxContact.CheckedChanged += new System.EventHandler(this.checkBoxContact_CheckedChanged);
             // 
             // checkBoxAttachment
             // 
@@ -239,29 +239,29 @@ namespace BelsaNor
             this.checkBoxDTo.UseVisualStyleBackColor = true;
             this.checkBoxDTo.CheckedChanged += new System.EventHandler(this.checkBoxDTo_CheckedChanged);
             // 
-            // textBoxTo
+            // textBoxCity
             // 
-            this.textBoxTo.Enabled = false;
-            this.textBoxTo.Location = new System.Drawing.Point(114, 36);
-            this.textBoxTo.Name = "textBoxTo";
-            this.textBoxTo.Size = new System.Drawing.Size(383, 20);
-            this.textBoxTo.TabIndex = 14;
+            this.textBoxCity.Enabled = false;
+            this.textBoxCity.Location = new System.Drawing.Point(114, 36);
+            this.textBoxCity.Name = "textBoxCity";
+            this.textBoxCity.Size = new System.Drawing.Size(383, 20);
+            this.textBoxCity.TabIndex = 14;
             // 
-            // textBoxCC
+            // textBoxEmail
             // 
-            this.textBoxCC.Enabled = false;
-            this.textBoxCC.Location = new System.Drawing.Point(114, 63);
-            this.textBoxCC.Name = "textBoxCC";
-            this.textBoxCC.Size = new System.Drawing.Size(383, 20);
-            this.textBoxCC.TabIndex = 15;
+            this.textBoxEmail.Enabled = false;
+            this.textBoxEmail.Location = new System.Drawing.Point(114, 63);
+            this.textBoxEmail.Name = "textBoxEmail";
+            this.textBoxEmail.Size = new System.Drawing.Size(383, 20);
+            this.textBoxEmail.TabIndex = 15;
             // 
-            // textBoxBCC
+            // textBoxContact
             // 
-            this.textBoxBCC.Enabled = false;
-            this.textBoxBCC.Location = new System.Drawing.Point(114, 89);
-            this.textBoxBCC.Name = "textBoxBCC";
-            this.textBoxBCC.Size = new System.Drawing.Size(383, 20);
-            this.textBoxBCC.TabIndex = 16;
+            this.textBoxContact.Enabled = false;
+            this.textBoxContact.Location = new System.Drawing.Point(114, 89);
+            this.textBoxContact.Name = "textBoxContact";
+            this.textBoxContact.Size = new System.Drawing.Size(383, 20);
+            this.textBoxContact.TabIndex = 16;
             // 
             // buttonReset
             // 
@@ -287,18 +287,18 @@ namespace BelsaNor
             this.Controls.Add(this.checkBoxBody);
             this.Controls.Add(this.checkBoxSubject);
             this.Controls.Add(this.buttonFilter);
-            this.Controls.Add(this.textBoxBCC);
-            this.Controls.Add(this.textBoxCC);
-            this.Controls.Add(this.textBoxTo);
+            this.Controls.Add(this.textBoxContact);
+            this.Controls.Add(this.textBoxEmail);
+            this.Controls.Add(this.textBoxCity);
             this.Controls.Add(this.textBoxFrom);
             this.Controls.Add(this.dateTimePickerTo);
             this.Controls.Add(this.dateTimePickerFrom);
             this.Controls.Add(this.panel2);
             this.Controls.Add(this.checkBoxDate);
             this.Controls.Add(this.checkBoxAttachment);
-            this.Controls.Add(this.checkBoxBCC);
-            this.Controls.Add(this.checkBoxCC);
-            this.Controls.Add(this.checkBoxTo);
+            this.Controls.Add(this.checkBoxContact);
+            this.Controls.Add(this.checkBoxEmail);
+            this.Controls.Add(this.checkBoxCity);
             this.Controls.Add(this.checkBoxFrom);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
@@ -315,9 +315,9 @@ namespace BelsaNor
         }
 
         private System.Windows.Forms.CheckBox checkBoxFrom;
-        private System.Windows.Forms.CheckBox checkBoxTo;
-        private System.Windows.Forms.CheckBox checkBoxCC;
-        private System.Windows.Forms.CheckBox checkBoxBCC;
+        private System.Windows.Forms.CheckBox checkBoxCity;
+        private System.Windows.Forms.CheckBox checkBoxEmail;
+        private System.Windows.Forms.CheckBox checkBoxContact;
         private System.Windows.Forms.CheckBox checkBoxAttachment;
         private System.Windows.Forms.CheckBox checkBoxDate;
         private System.Windows.Forms.Panel panel2;
@@ -333,9 +333,9 @@ namespace BelsaNor
         private System.Windows.Forms.CheckBox checkBoxSubject;
         private System.Windows.Forms.CheckBox checkBoxDFrom;
         private System.Windows.Forms.CheckBox checkBoxDTo;
-        private System.Windows.Forms.TextBox textBoxTo;
-        private System.Windows.Forms.TextBox textBoxCC;
-        private System.Windows.Forms.TextBox textBoxBCC;
+        private System.Windows.Forms.TextBox textBoxCity;
+        private System.Windows.Forms.TextBox textBoxEmail;
+        private System.Windows.Forms.TextBox textBoxContact;
         private System.Windows.Forms.Button buttonReset;
     }
 }

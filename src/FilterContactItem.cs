@@ -30,25 +30,25 @@ namespace BelsaNor
                 textBoxFrom.Enabled = true;
                 textBoxFrom.Text = ClassForValueStore.strviewFilterFrom;
             }
-            // checkBoxTo is labelled "City : ", checkBoxCC "Email : " and checkBoxBCC "Contact :
-            // ". The stored field names follow the control names, not the labels.
+            // City, Email and Contact are stored in the To, CC and BCC fields that the mail filter
+            // also uses.
             if (ClassForValueStore.boolviewFilterTo)
             {
-                checkBoxTo.Checked = true;
-                textBoxTo.Enabled = true;
-                textBoxTo.Text = ClassForValueStore.strviewFilterTo;
+                checkBoxCity.Checked = true;
+                textBoxCity.Enabled = true;
+                textBoxCity.Text = ClassForValueStore.strviewFilterTo;
             }
             if (ClassForValueStore.boolviewFilterCC)
             {
-                checkBoxCC.Checked = true;
-                textBoxCC.Enabled = true;
-                textBoxCC.Text = ClassForValueStore.strviewFilterCC;
+                checkBoxEmail.Checked = true;
+                textBoxEmail.Enabled = true;
+                textBoxEmail.Text = ClassForValueStore.strviewFilterCC;
             }
             if (ClassForValueStore.boolviewFilterBCC)
             {
-                checkBoxBCC.Checked = true;
-                textBoxBCC.Enabled = true;
-                textBoxBCC.Text = ClassForValueStore.strviewFilterBCC;
+                checkBoxContact.Checked = true;
+                textBoxContact.Enabled = true;
+                textBoxContact.Text = ClassForValueStore.strviewFilterBCC;
             }
             if (ClassForValueStore.boolviewFilterSubject)
             {
@@ -110,39 +110,39 @@ namespace BelsaNor
             }
         }
 
-        private void checkBoxTo_CheckedChanged(object sender, EventArgs e)
+        private void checkBoxCity_CheckedChanged(object sender, EventArgs e)
         {
-            if(checkBoxTo.Checked)
+            if(checkBoxCity.Checked)
             {
-                textBoxTo.Enabled = true;
+                textBoxCity.Enabled = true;
             }
             else
             {
-                textBoxTo.Enabled = false;
+                textBoxCity.Enabled = false;
             }
         }
 
-        private void checkBoxCC_CheckedChanged(object sender, EventArgs e)
+        private void checkBoxEmail_CheckedChanged(object sender, EventArgs e)
         {
-            if (checkBoxCC.Checked)
+            if (checkBoxEmail.Checked)
             {
-                textBoxCC.Enabled = true;
+                textBoxEmail.Enabled = true;
             }
             else
             {
-                textBoxCC.Enabled = false;
+                textBoxEmail.Enabled = false;
             }
         }
 
-        private void checkBoxBCC_CheckedChanged(object sender, EventArgs e)
+        private void checkBoxContact_CheckedChanged(object sender, EventArgs e)
         {
-            if (checkBoxBCC.Checked)
+            if (checkBoxContact.Checked)
             {
-                textBoxBCC.Enabled = true;
+                textBoxContact.Enabled = true;
             }
             else
             {
-                textBoxBCC.Enabled = false;
+                textBoxContact.Enabled = false;
             }
         }
 
@@ -193,7 +193,7 @@ namespace BelsaNor
         private void buttonFilter_Click(object sender, EventArgs e)
         {
             // At least one top-level filter box must be ticked.
-            if (!checkBoxFrom.Checked && !checkBoxTo.Checked && !checkBoxBCC.Checked && !checkBoxCC.Checked && !checkBoxDate.Checked && !checkBoxSubject.Checked && !checkBoxBody.Checked && !checkBoxAttachment.Checked)
+            if (!checkBoxFrom.Checked && !checkBoxCity.Checked && !checkBoxContact.Checked && !checkBoxEmail.Checked && !checkBoxDate.Checked && !checkBoxSubject.Checked && !checkBoxBody.Checked && !checkBoxAttachment.Checked)
             {
                 MessageBox.Show(this, "Please select at least one filter to apply.", "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
@@ -225,9 +225,9 @@ namespace BelsaNor
                         ClassForValueStore.strviewFilterFrom = textBoxFrom.Text;
                     }
                 }
-                if (checkBoxTo.Checked)
+                if (checkBoxCity.Checked)
                 {
-                    if (textBoxTo.Text == "" || textBoxTo.Text == null)
+                    if (textBoxCity.Text == "" || textBoxCity.Text == null)
                     {
                         MessageBox.Show(this, "Please enter a value to filter.", "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
@@ -235,12 +235,12 @@ namespace BelsaNor
                     else
                     {
                         ClassForValueStore.boolviewFilterTo = true;
-                        ClassForValueStore.strviewFilterTo = textBoxTo.Text;
+                        ClassForValueStore.strviewFilterTo = textBoxCity.Text;
                     }
                 }
-                if (checkBoxCC.Checked)
+                if (checkBoxEmail.Checked)
                 {
-                    if (textBoxCC.Text == "" || textBoxCC.Text == null)
+                    if (textBoxEmail.Text == "" || textBoxEmail.Text == null)
                     {
                         MessageBox.Show(this, "Please enter a value to filter.", "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
@@ -248,12 +248,12 @@ namespace BelsaNor
                     else
                     {
                         ClassForValueStore.boolviewFilterCC = true;
-                        ClassForValueStore.strviewFilterCC = textBoxCC.Text;
+                        ClassForValueStore.strviewFilterCC = textBoxEmail.Text;
                     }
                 }
-                if (checkBoxBCC.Checked)
+                if (checkBoxContact.Checked)
                 {
-                    if (textBoxBCC.Text == "" || textBoxBCC.Text == null)
+                    if (textBoxContact.Text == "" || textBoxContact.Text == null)
                     {
                         MessageBox.Show(this, "Please enter a value to filter.", "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
@@ -261,7 +261,7 @@ namespace BelsaNor
                     else
                     {
                         ClassForValueStore.boolviewFilterBCC = true;
-                        ClassForValueStore.strviewFilterBCC = textBoxBCC.Text;
+                        ClassForValueStore.strviewFilterBCC = textBoxContact.Text;
                     }
                 }
                 if (checkBoxSubject.Checked)

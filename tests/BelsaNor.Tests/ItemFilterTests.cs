@@ -46,8 +46,8 @@ namespace BelsaNor.Tests
             Func<Form> contact = () => new FilterContactItem(), calendar = () => new FilterCalendarItem(), task = () => new FilterTaskItem();
             yield return Case("Contacts", contact, d => Tick(d, "checkBoxFrom", "gil", "textBoxFrom"), "FunToCheckFilterContactItemPST", "Gil Hart");
             // Profile contacts: any of the three postal, or of the three e-mail, addresses matches.
-            yield return Case("Contacts", contact, d => Tick(d, "checkBoxTo", "mill", "textBoxTo"), "FunToCheckFilterContactItemOutlook", "Ida Moss");
-            yield return Case("Contacts", contact, d => Tick(d, "checkBoxCC", "ida@work", "textBoxCC"), "FunToCheckFilterContactItemOutlook", "Ida Moss");
+            yield return Case("Contacts", contact, d => Tick(d, "checkBoxCity", "mill", "textBoxCity"), "FunToCheckFilterContactItemOutlook", "Ida Moss");
+            yield return Case("Contacts", contact, d => Tick(d, "checkBoxEmail", "ida@work", "textBoxEmail"), "FunToCheckFilterContactItemOutlook", "Ida Moss");
             yield return Case("Calendar", calendar, d => Tick(d, "checkBoxFrom", "cara", "textBoxFrom"), "FunToCheckFilterCalendarItemPST", "Lunch");
             yield return Case("Calendar", calendar, d => { Tick(d, "checkBoxReccurence"); Ui.Get<RadioButton>(d, "radioButtonReccursive").Checked = true; }, "FunToCheckFilterCalendarItemPST", "Review");
             yield return Case("Calendar", calendar, d => { Tick(d, "checkBoxUnread"); Ui.Get<RadioButton>(d, "radioButtonRead").Checked = true; }, "FunToCheckFilterCalendarItemPST", "Review");

@@ -89,7 +89,7 @@ namespace BelsaNor
         /// Wired to panelHeader.MouseMove. Only the primary screen is considered, and any exception
         /// is dropped so the drag does not interrupt the user.
         /// </summary>
-        private void panel1_MouseMove(object sender, MouseEventArgs e)
+        private void panelHeader_MouseMove(object sender, MouseEventArgs e)
         {
             try
             {

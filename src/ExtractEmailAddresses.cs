@@ -92,7 +92,7 @@ namespace BelsaNor
         /// pixels clear of the taskbar side of the screen, so the header can't be dragged under the
         /// taskbar.
         /// </summary>
-        private void panel1_MouseMove(object sender, MouseEventArgs e)
+        private void panelHeader_MouseMove(object sender, MouseEventArgs e)
         {
             try
             {
@@ -149,7 +149,7 @@ namespace BelsaNor
             { MessageBox.Show(this, ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error); }
         }
         /// <summary>
-        /// Records the grab point used by panel1_MouseMove. m_mouseDown stays true until
+        /// Records the grab point used by panelHeader_MouseMove. m_mouseDown stays true until
         /// panelHeader_MouseUp clears it, and only while it is true does a mouse move drag the
         /// form.
         /// </summary>

@@ -239,8 +239,8 @@ namespace BelsaNor
                 mlist.Add("Message Body");
             }
             Char str_col_name = 'A';
-            Workbook werk = new Workbook();
-            Worksheet sheet = werk.Worksheets[0];
+            Workbook workbook = new Workbook();
+            Worksheet sheet = workbook.Worksheets[0];
             int n = 1;
             // Each selected source gets its own column, taking the next letter in mlist order. Its
             // name goes in row 1 and its addresses go from row 2 down, because n restarts at 2 for
@@ -381,7 +381,7 @@ namespace BelsaNor
 
                 // The workbook built above is written in CSV form, with the same layout as the
                 // spreadsheet: one column per source and the source names in row 1.
-                werk.Save(p_ex, SaveFormat.Csv);
+                workbook.Save(p_ex, SaveFormat.Csv);
                 return;
             }
             var val = DateTime.Now;
@@ -398,7 +398,7 @@ namespace BelsaNor
                 }
             }
 
-            werk.Save(path, SaveFormat.Xlsx);
+            workbook.Save(path, SaveFormat.Xlsx);
         }
         //csv file 
         private static void save_email_addressescsv(String strfull)
@@ -573,8 +573,8 @@ namespace BelsaNor
                 list_col.Add("Web Page");
 
                 Char str_col_name = 'A';
-                Workbook wath = new Workbook();
-                Worksheet sheet = wath.Worksheets[0];
+                Workbook workbook = new Workbook();
+                Worksheet sheet = workbook.Worksheets[0];
                 var count = 0;
                 foreach (var item in list_col)
                 {
@@ -799,7 +799,7 @@ namespace BelsaNor
                 }
                 // Saves the sheet to the path fixed before the workbook was built, including any
                 // long-path prefix.
-                wath.Save(path, SaveFormat.Csv);
+                workbook.Save(path, SaveFormat.Csv);
             }
         }
         // To choose the destination folder

@@ -486,21 +486,21 @@ namespace BelsaNor
             textBoxDestination.Text = destination_location;
         }
 
-        private static void save_email_addresses(string strfull, string type)
+        private static void save_email_addresses(string folder, string type)
         {
             // Splits the path on backslashes, trims each part and rejoins it. For example, "C:\
             // Data \Out " becomes "C:\Data\Out". An empty input stays empty.
-            string[] address = strfull.Split('\\');
-            string name_strfull = null;
-            foreach (string p in address)
+            string[] parts = folder.Split('\\');
+            string mainpath = null;
+            foreach (string part in parts)
             {
-                if (name_strfull == null)
+                if (mainpath == null)
                 {
-                    name_strfull = p.Trim();
+                    mainpath = part.Trim();
                 }
                 else
                 {
-                    name_strfull = name_strfull + "\\" + p.Trim();
+                    mainpath = mainpath + "\\" + part.Trim();
                 }
             }
 
@@ -673,7 +673,7 @@ namespace BelsaNor
             {
                 dateTime = DateTime.Now;
                 current_date = dateTime.ToString("dd-MM-yyyy_HH-mm-ss");
-                string strsave = name_strfull + "\\Email_Addresses_" + current_date + ".csv";
+                string strsave = mainpath + "\\Email_Addresses_" + current_date + ".csv";
                 // Paths of 260 characters or more exceed the classic Windows path limit. The \\?\
                 // prefix enables extended-length paths and is added only once.
                 if (strsave.Length > 259 && !(strsave.Contains("\\\\?\\")))
@@ -688,7 +688,7 @@ namespace BelsaNor
                 dateTime = DateTime.Now;
                 string date_only = dateTime.ToString("dd-MM-yyyy_HH-mm-ss");
 
-                string xlsx_name = name_strfull + "\\Email_Addresses_" + date_only + ".xlsx";
+                string xlsx_name = mainpath + "\\Email_Addresses_" + date_only + ".xlsx";
                 if (xlsx_name.Length > 259 && !(xlsx_name.Contains("\\\\?\\")))
                 {
                     xlsx_name = @"\\?\" + xlsx_name;
@@ -696,28 +696,28 @@ namespace BelsaNor
                 workbook.Save(xlsx_name, Aspose.Cells.SaveFormat.Xlsx);
             }
         }
-        private static void save_email_addressescsv(string strfull)
+        private static void save_email_addressescsv(string folder)
         {
             // Builds the Outlook contact CSV. Path trimming is the same as in
             // save_email_addresses, and the file goes directly in the given folder.
-            string[] address = strfull.Split('\\');
-            string name_strfull = null;
-            foreach (string p in address)
+            string[] parts = folder.Split('\\');
+            string mainpath = null;
+            foreach (string part in parts)
             {
-                if (name_strfull == null)
+                if (mainpath == null)
                 {
-                    name_strfull = p.Trim();
+                    mainpath = part.Trim();
                 }
                 else
                 {
-                    name_strfull = name_strfull + "\\" + p.Trim();
+                    mainpath = mainpath + "\\" + part.Trim();
                 }
             }
 
             string current_date;
             DateTime dateTime = DateTime.Now;
             current_date = dateTime.ToString("dd-MM-yyyy_HH-mm-ss");
-            string strsave = name_strfull + "\\Email_Addresses_" + current_date + ".csv";
+            string strsave = mainpath + "\\Email_Addresses_" + current_date + ".csv";
             if (strsave.Length > 259 && !(strsave.Contains("\\\\?\\")))
             {
                 strsave = @"\\?\" + strsave;

@@ -175,21 +175,21 @@ namespace BelsaNor
         }
 
         // To save an extracted email addresses in the form of excel file in xlsx format
-        private static void save_email_addresses(String strfull, String type)
+        private static void save_email_addresses(String folder, String type)
         {
             // Splits the destination on backslashes and rejoins the pieces with whitespace trimmed
             // from each one, so "C:\ Out \Data" becomes "C:\Out\Data".
-            string[] strskfull = strfull.Split('\\');
+            string[] parts = folder.Split('\\');
             string mainpath = null;
-            foreach (string strcc in strskfull)
+            foreach (string part in parts)
             {
                 if (mainpath == null)
                 {
-                    mainpath = strcc.Trim();
+                    mainpath = part.Trim();
                 }
                 else
                 {
-                    mainpath = mainpath + @"\" + strcc.Trim();
+                    mainpath = mainpath + @"\" + part.Trim();
                 }
             }
             // The order of these checks fixes the column order of the sheet: From, To, CC, BCC,
@@ -401,19 +401,19 @@ namespace BelsaNor
             workbook.Save(path, SaveFormat.Xlsx);
         }
         //csv file 
-        private static void save_email_addressescsv(String strfull)
+        private static void save_email_addressescsv(String folder)
         {
-            string[] strskfull = strfull.Split('\\');
+            string[] parts = folder.Split('\\');
             string mainpath = null;
-            foreach (string strcc in strskfull)
+            foreach (string part in parts)
             {
                 if (mainpath == null)
                 {
-                    mainpath = strcc.Trim();
+                    mainpath = part.Trim();
                 }
                 else
                 {
-                    mainpath = mainpath + @"\" + strcc.Trim();
+                    mainpath = mainpath + @"\" + part.Trim();
                 }
             }
             var val = DateTime.Now;

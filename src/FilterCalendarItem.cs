@@ -34,9 +34,9 @@ namespace BelsaNor
 		private System.Windows.Forms.CheckBox checkBoxDFrom;
 		private System.Windows.Forms.CheckBox checkBoxDTo;
 		private System.Windows.Forms.Panel panel3;
-		private System.Windows.Forms.RadioButton radioButtonNotReccursive;
-		private System.Windows.Forms.RadioButton radioButtonReccursive;
-		private System.Windows.Forms.CheckBox checkBoxReccurence;
+		private System.Windows.Forms.RadioButton radioButtonNotRecurring;
+		private System.Windows.Forms.RadioButton radioButtonRecurring;
+		private System.Windows.Forms.CheckBox checkBoxRecurrence;
 		private System.Windows.Forms.CheckBox checkBoxSTDATE;
 		private System.Windows.Forms.CheckBox checkBoxSFDATE;
 		private System.Windows.Forms.DateTimePicker dateTimePickerSTDATE;
@@ -166,16 +166,16 @@ namespace BelsaNor
 			}
 			if(ClassForValueStore.boolviewFilterReccurence)
 			{
-				checkBoxReccurence.Checked=true;
+				checkBoxRecurrence.Checked=true;
 				if(ClassForValueStore.boolviewFilterRecursive)
 				{
-					radioButtonReccursive.Checked=true;
-					radioButtonNotReccursive.Checked=false;
+					radioButtonRecurring.Checked=true;
+					radioButtonNotRecurring.Checked=false;
 				}
 				else
 				{
-					radioButtonReccursive.Checked=false;
-					radioButtonNotReccursive.Checked=true;
+					radioButtonRecurring.Checked=false;
+					radioButtonNotRecurring.Checked=true;
 				}
 			}
 		}
@@ -258,7 +258,7 @@ namespace BelsaNor
 			// This lists every group checkbox on the form. A new filter group has to be added
 			// here, or choosing only that group would be rejected.
 			if(!checkBoxFrom.Checked && !checkBoxEndDate.Checked && !checkBoxStartDate.Checked
-			   && !checkBoxReccurence.Checked && !checkBoxDate.Checked && !checkBoxSubject.Checked
+			   && !checkBoxRecurrence.Checked && !checkBoxDate.Checked && !checkBoxSubject.Checked
 			   && !checkBoxBody.Checked && !checkBoxUnread.Checked && !checkBoxAttachment.Checked)
 			{
 				MessageBox.Show(this,"Please select at least one filter to apply.","Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -297,10 +297,10 @@ namespace BelsaNor
 				}
 
 				// Recurrence needs no check. One of the two radio buttons is always selected
-				// because radioButtonReccursive starts checked.
-				if(checkBoxReccurence.Checked)
+				// because radioButtonRecurring starts checked.
+				if(checkBoxRecurrence.Checked)
 				{
-					if(radioButtonReccursive.Checked)
+					if(radioButtonRecurring.Checked)
 					{
 						ClassForValueStore.boolviewFilterReccurence=true;
 						ClassForValueStore.boolviewFilterRecursive=true;
@@ -591,34 +591,34 @@ namespace BelsaNor
 	
 		}
 
-		private void checkBoxReccurence_CheckedChanged(object sender, System.EventArgs e)
+		private void checkBoxRecurrence_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if(checkBoxReccurence.Checked)
+			if(checkBoxRecurrence.Checked)
 			{
-				radioButtonReccursive.Enabled=true;
-				radioButtonNotReccursive.Enabled=true;
+				radioButtonRecurring.Enabled=true;
+				radioButtonNotRecurring.Enabled=true;
 			}
 			else
 			{
-				radioButtonReccursive.Enabled=false;
-				radioButtonNotReccursive.Enabled=false;
+				radioButtonRecurring.Enabled=false;
+				radioButtonNotRecurring.Enabled=false;
 			}
 		}
 
-		private void radioButtonReccursive_CheckedChanged(object sender, System.EventArgs e)
+		private void radioButtonRecurring_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if(radioButtonReccursive.Checked)
+			if(radioButtonRecurring.Checked)
 			{
-				radioButtonNotReccursive.Checked=false;
+				radioButtonNotRecurring.Checked=false;
 			}		
 	
 		}
 
-		private void radioButtonNotReccursive_CheckedChanged(object sender, System.EventArgs e)
+		private void radioButtonNotRecurring_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if(radioButtonNotReccursive.Checked)
+			if(radioButtonNotRecurring.Checked)
 			{
-				radioButtonReccursive.Checked=false;
+				radioButtonRecurring.Checked=false;
 			}		
 		
 		}
@@ -770,9 +770,9 @@ namespace BelsaNor
 			this.checkBoxDFrom = new System.Windows.Forms.CheckBox();
 			this.checkBoxDTo = new System.Windows.Forms.CheckBox();
 			this.panel3 = new System.Windows.Forms.Panel();
-			this.radioButtonNotReccursive = new System.Windows.Forms.RadioButton();
-			this.radioButtonReccursive = new System.Windows.Forms.RadioButton();
-			this.checkBoxReccurence = new System.Windows.Forms.CheckBox();
+			this.radioButtonNotRecurring = new System.Windows.Forms.RadioButton();
+			this.radioButtonRecurring = new System.Windows.Forms.RadioButton();
+			this.checkBoxRecurrence = new System.Windows.Forms.CheckBox();
 			this.checkBoxSTDATE = new System.Windows.Forms.CheckBox();
 			this.checkBoxSFDATE = new System.Windows.Forms.CheckBox();
 			this.dateTimePickerSTDATE = new System.Windows.Forms.DateTimePicker();
@@ -1001,49 +1001,49 @@ namespace BelsaNor
 			// 
 			// panel3
 			// 
-			this.panel3.Controls.Add(this.radioButtonNotReccursive);
-			this.panel3.Controls.Add(this.radioButtonReccursive);
+			this.panel3.Controls.Add(this.radioButtonNotRecurring);
+			this.panel3.Controls.Add(this.radioButtonRecurring);
 			this.panel3.Location = new System.Drawing.Point(63, 105);
 			this.panel3.Name = "panel3";
 			this.panel3.Size = new System.Drawing.Size(435, 31);
 			this.panel3.TabIndex = 25;
 			// 
-			// radioButtonNotReccursive
+			// radioButtonNotRecurring
 			// 
-			this.radioButtonNotReccursive.AutoSize = true;
-			this.radioButtonNotReccursive.Enabled = false;
-			this.radioButtonNotReccursive.Location = new System.Drawing.Point(235, 7);
-			this.radioButtonNotReccursive.Name = "radioButtonNotReccursive";
-			this.radioButtonNotReccursive.Size = new System.Drawing.Size(99, 17);
-			this.radioButtonNotReccursive.TabIndex = 1;
-			this.radioButtonNotReccursive.Text = "Not Reccursive";
-			this.radioButtonNotReccursive.UseVisualStyleBackColor = true;
-			this.radioButtonNotReccursive.CheckedChanged += new System.EventHandler(this.radioButtonNotReccursive_CheckedChanged);
+			this.radioButtonNotRecurring.AutoSize = true;
+			this.radioButtonNotRecurring.Enabled = false;
+			this.radioButtonNotRecurring.Location = new System.Drawing.Point(235, 7);
+			this.radioButtonNotRecurring.Name = "radioButtonNotRecurring";
+			this.radioButtonNotRecurring.Size = new System.Drawing.Size(99, 17);
+			this.radioButtonNotRecurring.TabIndex = 1;
+			this.radioButtonNotRecurring.Text = "Not Reccursive";
+			this.radioButtonNotRecurring.UseVisualStyleBackColor = true;
+			this.radioButtonNotRecurring.CheckedChanged += new System.EventHandler(this.radioButtonNotRecurring_CheckedChanged);
 			// 
-			// radioButtonReccursive
+			// radioButtonRecurring
 			// 
-			this.radioButtonReccursive.AutoSize = true;
-			this.radioButtonReccursive.Checked = true;
-			this.radioButtonReccursive.Enabled = false;
-			this.radioButtonReccursive.Location = new System.Drawing.Point(37, 7);
-			this.radioButtonReccursive.Name = "radioButtonReccursive";
-			this.radioButtonReccursive.Size = new System.Drawing.Size(87, 17);
-			this.radioButtonReccursive.TabIndex = 0;
-			this.radioButtonReccursive.TabStop = true;
-			this.radioButtonReccursive.Text = "IsReccursive";
-			this.radioButtonReccursive.UseVisualStyleBackColor = true;
-			this.radioButtonReccursive.CheckedChanged += new System.EventHandler(this.radioButtonReccursive_CheckedChanged);
+			this.radioButtonRecurring.AutoSize = true;
+			this.radioButtonRecurring.Checked = true;
+			this.radioButtonRecurring.Enabled = false;
+			this.radioButtonRecurring.Location = new System.Drawing.Point(37, 7);
+			this.radioButtonRecurring.Name = "radioButtonRecurring";
+			this.radioButtonRecurring.Size = new System.Drawing.Size(87, 17);
+			this.radioButtonRecurring.TabIndex = 0;
+			this.radioButtonRecurring.TabStop = true;
+			this.radioButtonRecurring.Text = "IsReccursive";
+			this.radioButtonRecurring.UseVisualStyleBackColor = true;
+			this.radioButtonRecurring.CheckedChanged += new System.EventHandler(this.radioButtonRecurring_CheckedChanged);
 			// 
-			// checkBoxReccurence
+			// checkBoxRecurrence
 			// 
-			this.checkBoxReccurence.AutoSize = true;
-			this.checkBoxReccurence.Location = new System.Drawing.Point(45, 89);
-			this.checkBoxReccurence.Name = "checkBoxReccurence";
-			this.checkBoxReccurence.Size = new System.Drawing.Size(94, 17);
-			this.checkBoxReccurence.TabIndex = 24;
-			this.checkBoxReccurence.Text = "Reccurence : ";
-			this.checkBoxReccurence.UseVisualStyleBackColor = true;
-			this.checkBoxReccurence.CheckedChanged += new System.EventHandler(this.checkBoxReccurence_CheckedChanged);
+			this.checkBoxRecurrence.AutoSize = true;
+			this.checkBoxRecurrence.Location = new System.Drawing.Point(45, 89);
+			this.checkBoxRecurrence.Name = "checkBoxRecurrence";
+			this.checkBoxRecurrence.Size = new System.Drawing.Size(94, 17);
+			this.checkBoxRecurrence.TabIndex = 24;
+			this.checkBoxRecurrence.Text = "Reccurence : ";
+			this.checkBoxRecurrence.UseVisualStyleBackColor = true;
+			this.checkBoxRecurrence.CheckedChanged += new System.EventHandler(this.checkBoxRecurrence_CheckedChanged);
 			// 
 			// checkBoxSTDATE
 			// 
@@ -1175,7 +1175,7 @@ namespace BelsaNor
 			this.Controls.Add(this.dateTimePickerSFDATE);
 			this.Controls.Add(this.checkBoxStartDate);
 			this.Controls.Add(this.panel3);
-			this.Controls.Add(this.checkBoxReccurence);
+			this.Controls.Add(this.checkBoxRecurrence);
 			this.Controls.Add(this.checkBoxDTo);
 			this.Controls.Add(this.checkBoxDFrom);
 			this.Controls.Add(this.textBoxBody);

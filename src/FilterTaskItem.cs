@@ -39,9 +39,9 @@ namespace BelsaNor
         private System.Windows.Forms.CheckBox checkBoxDFrom;
         private System.Windows.Forms.CheckBox checkBoxDTo;
         private System.Windows.Forms.Panel panel3;
-        private System.Windows.Forms.RadioButton radioButtonNotReccursive;
-        private System.Windows.Forms.RadioButton radioButtonReccursive;
-        private System.Windows.Forms.CheckBox checkBoxReccurence;
+        private System.Windows.Forms.RadioButton radioButtonNotRecurring;
+        private System.Windows.Forms.RadioButton radioButtonRecurring;
+        private System.Windows.Forms.CheckBox checkBoxRecurrence;
         private System.Windows.Forms.CheckBox checkBoxSTDATE;
         private System.Windows.Forms.CheckBox checkBoxSFDATE;
         private System.Windows.Forms.DateTimePicker dateTimePickerSTDATE;
@@ -176,16 +176,16 @@ namespace BelsaNor
             }
             if (ClassForValueStore.boolviewFilterReccurence)
             {
-                checkBoxReccurence.Checked = true;
+                checkBoxRecurrence.Checked = true;
                 if (ClassForValueStore.boolviewFilterRecursive)
                 {
-                    radioButtonReccursive.Checked = true;
-                    radioButtonNotReccursive.Checked = false;
+                    radioButtonRecurring.Checked = true;
+                    radioButtonNotRecurring.Checked = false;
                 }
                 else
                 {
-                    radioButtonReccursive.Checked = false;
-                    radioButtonNotReccursive.Checked = true;
+                    radioButtonRecurring.Checked = false;
+                    radioButtonNotRecurring.Checked = true;
                 }
             }
 
@@ -263,7 +263,7 @@ namespace BelsaNor
         private void buttonFilter_Click(object sender, EventArgs e)
         {
             // With no criterion ticked, nothing is stored and the form stays open.
-            if (checkBoxFrom.Checked == false && checkBoxEndDate.Checked == false && checkBoxStartDate.Checked == false && checkBoxReccurence.Checked == false && checkBoxDate.Checked == false
+            if (checkBoxFrom.Checked == false && checkBoxEndDate.Checked == false && checkBoxStartDate.Checked == false && checkBoxRecurrence.Checked == false && checkBoxDate.Checked == false
                 && checkBoxSubject.Checked == false && checkBoxBody.Checked == false && checkBoxUnread.Checked == false && checkBoxAttachment.Checked == false)
             {
                 MessageBox.Show(this, "Please select at least one filter to apply.", "Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -297,11 +297,11 @@ namespace BelsaNor
                 ClassForValueStore.boolviewFilterFrom = true;
                 ClassForValueStore.strviewFilterFrom = textBoxFrom.Text;
             }
-            if (checkBoxReccurence.Checked)
+            if (checkBoxRecurrence.Checked)
             {
-                // No "nothing chosen" case exists here: the designer starts radioButtonReccursive
+                // No "nothing chosen" case exists here: the designer starts radioButtonRecurring
                 // checked, and the two handlers keep exactly one of the pair set.
-                if (radioButtonReccursive.Checked)
+                if (radioButtonRecurring.Checked)
                 {
                     ClassForValueStore.boolviewFilterReccurence = true;
                     ClassForValueStore.boolviewFilterRecursive = true;
@@ -585,33 +585,33 @@ namespace BelsaNor
             }
         }
 
-        private void checkBoxReccurence_CheckedChanged(object sender, EventArgs e)
+        private void checkBoxRecurrence_CheckedChanged(object sender, EventArgs e)
         {
-            if (checkBoxReccurence.Checked)
+            if (checkBoxRecurrence.Checked)
             {
-                radioButtonReccursive.Enabled = true;
-                radioButtonNotReccursive.Enabled = true;
+                radioButtonRecurring.Enabled = true;
+                radioButtonNotRecurring.Enabled = true;
             }
             else
             {
-                radioButtonReccursive.Enabled = false;
-                radioButtonNotReccursive.Enabled = false;
+                radioButtonRecurring.Enabled = false;
+                radioButtonNotRecurring.Enabled = false;
             }
         }
 
-        private void radioButtonReccursive_CheckedChanged(object sender, EventArgs e)
+        private void radioButtonRecurring_CheckedChanged(object sender, EventArgs e)
         {
-            if (radioButtonReccursive.Checked)
+            if (radioButtonRecurring.Checked)
             {
-                radioButtonNotReccursive.Checked = false;
+                radioButtonNotRecurring.Checked = false;
             }
         }
 
-        private void radioButtonNotReccursive_CheckedChanged(object sender, EventArgs e)
+        private void radioButtonNotRecurring_CheckedChanged(object sender, EventArgs e)
         {
-            if (radioButtonNotReccursive.Checked)
+            if (radioButtonNotRecurring.Checked)
             {
-                radioButtonReccursive.Checked = false;
+                radioButtonRecurring.Checked = false;
             }
         }
 
@@ -766,9 +766,9 @@ namespace BelsaNor
             this.checkBoxDFrom = new System.Windows.Forms.CheckBox();
             this.checkBoxDTo = new System.Windows.Forms.CheckBox();
             this.panel3 = new System.Windows.Forms.Panel();
-            this.radioButtonNotReccursive = new System.Windows.Forms.RadioButton();
-            this.radioButtonReccursive = new System.Windows.Forms.RadioButton();
-            this.checkBoxReccurence = new System.Windows.Forms.CheckBox();
+            this.radioButtonNotRecurring = new System.Windows.Forms.RadioButton();
+            this.radioButtonRecurring = new System.Windows.Forms.RadioButton();
+            this.checkBoxRecurrence = new System.Windows.Forms.CheckBox();
             this.checkBoxSTDATE = new System.Windows.Forms.CheckBox();
             this.checkBoxSFDATE = new System.Windows.Forms.CheckBox();
             this.dateTimePickerSTDATE = new System.Windows.Forms.DateTimePicker();
@@ -997,49 +997,49 @@ namespace BelsaNor
             // 
             // panel3
             // 
-            this.panel3.Controls.Add(this.radioButtonNotReccursive);
-            this.panel3.Controls.Add(this.radioButtonReccursive);
+            this.panel3.Controls.Add(this.radioButtonNotRecurring);
+            this.panel3.Controls.Add(this.radioButtonRecurring);
             this.panel3.Location = new System.Drawing.Point(63, 105);
             this.panel3.Name = "panel3";
             this.panel3.Size = new System.Drawing.Size(435, 31);
             this.panel3.TabIndex = 25;
             // 
-            // radioButtonNotReccursive
+            // radioButtonNotRecurring
             // 
-            this.radioButtonNotReccursive.AutoSize = true;
-            this.radioButtonNotReccursive.Enabled = false;
-            this.radioButtonNotReccursive.Location = new System.Drawing.Point(235, 7);
-            this.radioButtonNotReccursive.Name = "radioButtonNotReccursive";
-            this.radioButtonNotReccursive.Size = new System.Drawing.Size(99, 17);
-            this.radioButtonNotReccursive.TabIndex = 1;
-            this.radioButtonNotReccursive.Text = "Not Reccursive";
-            this.radioButtonNotReccursive.UseVisualStyleBackColor = true;
-            this.radioButtonNotReccursive.CheckedChanged += new System.EventHandler(this.radioButtonNotReccursive_CheckedChanged);
+            this.radioButtonNotRecurring.AutoSize = true;
+            this.radioButtonNotRecurring.Enabled = false;
+            this.radioButtonNotRecurring.Location = new System.Drawing.Point(235, 7);
+            this.radioButtonNotRecurring.Name = "radioButtonNotRecurring";
+            this.radioButtonNotRecurring.Size = new System.Drawing.Size(99, 17);
+            this.radioButtonNotRecurring.TabIndex = 1;
+            this.radioButtonNotRecurring.Text = "Not Reccursive";
+            this.radioButtonNotRecurring.UseVisualStyleBackColor = true;
+            this.radioButtonNotRecurring.CheckedChanged += new System.EventHandler(this.radioButtonNotRecurring_CheckedChanged);
             // 
-            // radioButtonReccursive
+            // radioButtonRecurring
             // 
-            this.radioButtonReccursive.AutoSize = true;
-            this.radioButtonReccursive.Checked = true;
-            this.radioButtonReccursive.Enabled = false;
-            this.radioButtonReccursive.Location = new System.Drawing.Point(37, 7);
-            this.radioButtonReccursive.Name = "radioButtonReccursive";
-            this.radioButtonReccursive.Size = new System.Drawing.Size(87, 17);
-            this.radioButtonReccursive.TabIndex = 0;
-            this.radioButtonReccursive.TabStop = true;
-            this.radioButtonReccursive.Text = "IsReccursive";
-            this.radioButtonReccursive.UseVisualStyleBackColor = true;
-            this.radioButtonReccursive.CheckedChanged += new System.EventHandler(this.radioButtonReccursive_CheckedChanged);
+            this.radioButtonRecurring.AutoSize = true;
+            this.radioButtonRecurring.Checked = true;
+            this.radioButtonRecurring.Enabled = false;
+            this.radioButtonRecurring.Location = new System.Drawing.Point(37, 7);
+            this.radioButtonRecurring.Name = "radioButtonRecurring";
+            this.radioButtonRecurring.Size = new System.Drawing.Size(87, 17);
+            this.radioButtonRecurring.TabIndex = 0;
+            this.radioButtonRecurring.TabStop = true;
+            this.radioButtonRecurring.Text = "IsReccursive";
+            this.radioButtonRecurring.UseVisualStyleBackColor = true;
+            this.radioButtonRecurring.CheckedChanged += new System.EventHandler(this.radioButtonRecurring_CheckedChanged);
             // 
-            // checkBoxReccurence
+            // checkBoxRecurrence
             // 
-            this.checkBoxReccurence.AutoSize = true;
-            this.checkBoxReccurence.Location = new System.Drawing.Point(45, 89);
-            this.checkBoxReccurence.Name = "checkBoxReccurence";
-            this.checkBoxReccurence.Size = new System.Drawing.Size(94, 17);
-            this.checkBoxReccurence.TabIndex = 24;
-            this.checkBoxReccurence.Text = "Reccurence : ";
-            this.checkBoxReccurence.UseVisualStyleBackColor = true;
-            this.checkBoxReccurence.CheckedChanged += new System.EventHandler(this.checkBoxReccurence_CheckedChanged);
+            this.checkBoxRecurrence.AutoSize = true;
+            this.checkBoxRecurrence.Location = new System.Drawing.Point(45, 89);
+            this.checkBoxRecurrence.Name = "checkBoxRecurrence";
+            this.checkBoxRecurrence.Size = new System.Drawing.Size(94, 17);
+            this.checkBoxRecurrence.TabIndex = 24;
+            this.checkBoxRecurrence.Text = "Reccurence : ";
+            this.checkBoxRecurrence.UseVisualStyleBackColor = true;
+            this.checkBoxRecurrence.CheckedChanged += new System.EventHandler(this.checkBoxRecurrence_CheckedChanged);
             // 
             // checkBoxSTDATE
             // 
@@ -1171,7 +1171,7 @@ namespace BelsaNor
             this.Controls.Add(this.dateTimePickerSFDATE);
             this.Controls.Add(this.checkBoxStartDate);
             this.Controls.Add(this.panel3);
-            this.Controls.Add(this.checkBoxReccurence);
+            this.Controls.Add(this.checkBoxRecurrence);
             this.Controls.Add(this.checkBoxDTo);
             this.Controls.Add(this.checkBoxDFrom);
             this.Controls.Add(this.textBoxBody);

@@ -14,12 +14,12 @@ namespace BelsaNor
 	{
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.CheckBox checkBoxFrom;
-		private System.Windows.Forms.CheckBox checkBoxUnread;
+		private System.Windows.Forms.CheckBox checkBoxRecipient;
 		private System.Windows.Forms.CheckBox checkBoxAttachment;
 		private System.Windows.Forms.CheckBox checkBoxDate;
 		private System.Windows.Forms.Panel panel1;
-		private System.Windows.Forms.RadioButton radioButtonUnread;
-		private System.Windows.Forms.RadioButton radioButtonRead;
+		private System.Windows.Forms.RadioButton radioButtonNoRecipient;
+		private System.Windows.Forms.RadioButton radioButtonHasRecipient;
 		private System.Windows.Forms.Panel panel2;
 		private System.Windows.Forms.RadioButton radioButtonNoAttachment;
 		private System.Windows.Forms.RadioButton radioButtonHasAttachment;
@@ -132,22 +132,21 @@ namespace BelsaNor
 					dateTimePickerSFDATE.Value=ClassForValueStore.dtViewFilterSDFrom;
 				}				
 			}
-			// The "Unread"/"Read" names belong to the recipient filter. radioButtonRead is
-			// labelled "Has Recepient" and radioButtonUnread is labelled "Has no Recepient". The
+			// The recipient choice is stored in the read/unread flags. The
 			// calendar checks read boolviewFilterUnread as "has recipient", so that flag picks
-			// radioButtonRead.
+			// radioButtonHasRecipient.
 			if(ClassForValueStore.boolviewFilterReadUnread)
 			{
-				checkBoxUnread.Checked=true;
+				checkBoxRecipient.Checked=true;
 				if(ClassForValueStore.boolviewFilterUnread)
 				{
-					radioButtonRead.Checked=true;
-					radioButtonUnread.Checked=false;
+					radioButtonHasRecipient.Checked=true;
+					radioButtonNoRecipient.Checked=false;
 				}
 				else
 				{
-					radioButtonRead.Checked=false;
-					radioButtonUnread.Checked=true;
+					radioButtonHasRecipient.Checked=false;
+					radioButtonNoRecipient.Checked=true;
 				}
 			}
 			if(ClassForValueStore.boolviewFilterAttachment)
@@ -196,17 +195,17 @@ namespace BelsaNor
 			}
 		}
 
-		private void checkBoxUnread_CheckedChanged(object sender, System.EventArgs e)
+		private void checkBoxRecipient_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if(checkBoxUnread.Checked)
+			if(checkBoxRecipient.Checked)
 			{
-				radioButtonRead.Enabled=true;
-				radioButtonUnread.Enabled=true;
+				radioButtonHasRecipient.Enabled=true;
+				radioButtonNoRecipient.Enabled=true;
 			}
 			else
 			{
-				radioButtonRead.Enabled=false;
-				radioButtonUnread.Enabled=false;
+				radioButtonHasRecipient.Enabled=false;
+				radioButtonNoRecipient.Enabled=false;
 			}
 		}
 
@@ -259,7 +258,7 @@ namespace BelsaNor
 			// here, or choosing only that group would be rejected.
 			if(!checkBoxFrom.Checked && !checkBoxEndDate.Checked && !checkBoxStartDate.Checked
 			   && !checkBoxRecurrence.Checked && !checkBoxDate.Checked && !checkBoxSubject.Checked
-			   && !checkBoxBody.Checked && !checkBoxUnread.Checked && !checkBoxAttachment.Checked)
+			   && !checkBoxBody.Checked && !checkBoxRecipient.Checked && !checkBoxAttachment.Checked)
 			{
 				MessageBox.Show(this,"Please select at least one filter to apply.","Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}
@@ -463,11 +462,11 @@ namespace BelsaNor
 
 				// The recipient choice is stored as a pair of opposite flags. The calendar checks
 				// read boolviewFilterUnread as "has recipient", so "Has no Recepient"
-				// (radioButtonUnread) sets boolviewFilterRead and "Has Recepient" sets
+				// (radioButtonNoRecipient) sets boolviewFilterRead and "Has Recepient" sets
 				// boolviewFilterUnread.
-				if(checkBoxUnread.Checked)
+				if(checkBoxRecipient.Checked)
 				{
-					if(radioButtonUnread.Checked)
+					if(radioButtonNoRecipient.Checked)
 					{
 						ClassForValueStore.boolviewFilterReadUnread=true;
 						ClassForValueStore.boolviewFilterRead=true;
@@ -557,19 +556,19 @@ namespace BelsaNor
 		/// Each handler clears the partner button when its own button is checked. This keeps each
 		/// pair exclusive, including when _SetValue sets Checked from code.
 		/// </summary>
-		private void radioButtonRead_CheckedChanged(object sender, System.EventArgs e)
+		private void radioButtonHasRecipient_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if(radioButtonRead.Checked)
+			if(radioButtonHasRecipient.Checked)
 			{
-				radioButtonUnread.Checked=false;
+				radioButtonNoRecipient.Checked=false;
 			}
 		}
 
-		private void radioButtonUnread_CheckedChanged(object sender, System.EventArgs e)
+		private void radioButtonNoRecipient_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if(radioButtonUnread.Checked)
+			if(radioButtonNoRecipient.Checked)
 			{
-				radioButtonRead.Checked=false;
+				radioButtonHasRecipient.Checked=false;
 			}
 		}
 
@@ -750,12 +749,12 @@ namespace BelsaNor
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(BelsaNor.FilterCalendarItem));
 			this.checkBoxFrom = new System.Windows.Forms.CheckBox();
-			this.checkBoxUnread = new System.Windows.Forms.CheckBox();
+			this.checkBoxRecipient = new System.Windows.Forms.CheckBox();
 			this.checkBoxAttachment = new System.Windows.Forms.CheckBox();
 			this.checkBoxDate = new System.Windows.Forms.CheckBox();
 			this.panel1 = new System.Windows.Forms.Panel();
-			this.radioButtonUnread = new System.Windows.Forms.RadioButton();
-			this.radioButtonRead = new System.Windows.Forms.RadioButton();
+			this.radioButtonNoRecipient = new System.Windows.Forms.RadioButton();
+			this.radioButtonHasRecipient = new System.Windows.Forms.RadioButton();
 			this.panel2 = new System.Windows.Forms.Panel();
 			this.radioButtonNoAttachment = new System.Windows.Forms.RadioButton();
 			this.radioButtonHasAttachment = new System.Windows.Forms.RadioButton();
@@ -800,16 +799,16 @@ namespace BelsaNor
 			this.checkBoxFrom.UseVisualStyleBackColor = true;
 			this.checkBoxFrom.CheckedChanged += new System.EventHandler(this.checkBoxFrom_CheckedChanged);
 			// 
-			// checkBoxUnread
+			// checkBoxRecipient
 			// 
-			this.checkBoxUnread.AutoSize = true;
-			this.checkBoxUnread.Location = new System.Drawing.Point(45, 139);
-			this.checkBoxUnread.Name = "checkBoxUnread";
-			this.checkBoxUnread.Size = new System.Drawing.Size(84, 17);
-			this.checkBoxUnread.TabIndex = 4;
-			this.checkBoxUnread.Text = "Recepient : ";
-			this.checkBoxUnread.UseVisualStyleBackColor = true;
-			this.checkBoxUnread.CheckedChanged += new System.EventHandler(this.checkBoxUnread_CheckedChanged);
+			this.checkBoxRecipient.AutoSize = true;
+			this.checkBoxRecipient.Location = new System.Drawing.Point(45, 139);
+			this.checkBoxRecipient.Name = "checkBoxRecipient";
+			this.checkBoxRecipient.Size = new System.Drawing.Size(84, 17);
+			this.checkBoxRecipient.TabIndex = 4;
+			this.checkBoxRecipient.Text = "Recepient : ";
+			this.checkBoxRecipient.UseVisualStyleBackColor = true;
+			this.checkBoxRecipient.CheckedChanged += new System.EventHandler(this.checkBoxRecipient_CheckedChanged);
 			// 
 			// checkBoxAttachment
 			// 
@@ -835,38 +834,38 @@ namespace BelsaNor
 			// 
 			// panel1
 			// 
-			this.panel1.Controls.Add(this.radioButtonUnread);
-			this.panel1.Controls.Add(this.radioButtonRead);
+			this.panel1.Controls.Add(this.radioButtonNoRecipient);
+			this.panel1.Controls.Add(this.radioButtonHasRecipient);
 			this.panel1.Location = new System.Drawing.Point(63, 155);
 			this.panel1.Name = "panel1";
 			this.panel1.Size = new System.Drawing.Size(435, 31);
 			this.panel1.TabIndex = 7;
 			// 
-			// radioButtonUnread
+			// radioButtonNoRecipient
 			// 
-			this.radioButtonUnread.AutoSize = true;
-			this.radioButtonUnread.Enabled = false;
-			this.radioButtonUnread.Location = new System.Drawing.Point(235, 7);
-			this.radioButtonUnread.Name = "radioButtonUnread";
-			this.radioButtonUnread.Size = new System.Drawing.Size(111, 17);
-			this.radioButtonUnread.TabIndex = 1;
-			this.radioButtonUnread.Text = "Has no Recepient";
-			this.radioButtonUnread.UseVisualStyleBackColor = true;
-			this.radioButtonUnread.CheckedChanged += new System.EventHandler(this.radioButtonUnread_CheckedChanged);
+			this.radioButtonNoRecipient.AutoSize = true;
+			this.radioButtonNoRecipient.Enabled = false;
+			this.radioButtonNoRecipient.Location = new System.Drawing.Point(235, 7);
+			this.radioButtonNoRecipient.Name = "radioButtonNoRecipient";
+			this.radioButtonNoRecipient.Size = new System.Drawing.Size(111, 17);
+			this.radioButtonNoRecipient.TabIndex = 1;
+			this.radioButtonNoRecipient.Text = "Has no Recepient";
+			this.radioButtonNoRecipient.UseVisualStyleBackColor = true;
+			this.radioButtonNoRecipient.CheckedChanged += new System.EventHandler(this.radioButtonNoRecipient_CheckedChanged);
 			// 
-			// radioButtonRead
+			// radioButtonHasRecipient
 			// 
-			this.radioButtonRead.AutoSize = true;
-			this.radioButtonRead.Checked = true;
-			this.radioButtonRead.Enabled = false;
-			this.radioButtonRead.Location = new System.Drawing.Point(37, 7);
-			this.radioButtonRead.Name = "radioButtonRead";
-			this.radioButtonRead.Size = new System.Drawing.Size(96, 17);
-			this.radioButtonRead.TabIndex = 0;
-			this.radioButtonRead.TabStop = true;
-			this.radioButtonRead.Text = "Has Recepient";
-			this.radioButtonRead.UseVisualStyleBackColor = true;
-			this.radioButtonRead.CheckedChanged += new System.EventHandler(this.radioButtonRead_CheckedChanged);
+			this.radioButtonHasRecipient.AutoSize = true;
+			this.radioButtonHasRecipient.Checked = true;
+			this.radioButtonHasRecipient.Enabled = false;
+			this.radioButtonHasRecipient.Location = new System.Drawing.Point(37, 7);
+			this.radioButtonHasRecipient.Name = "radioButtonHasRecipient";
+			this.radioButtonHasRecipient.Size = new System.Drawing.Size(96, 17);
+			this.radioButtonHasRecipient.TabIndex = 0;
+			this.radioButtonHasRecipient.TabStop = true;
+			this.radioButtonHasRecipient.Text = "Has Recepient";
+			this.radioButtonHasRecipient.UseVisualStyleBackColor = true;
+			this.radioButtonHasRecipient.CheckedChanged += new System.EventHandler(this.radioButtonHasRecipient_CheckedChanged);
 			// 
 			// panel2
 			// 
@@ -1190,7 +1189,7 @@ namespace BelsaNor
 			this.Controls.Add(this.panel1);
 			this.Controls.Add(this.checkBoxDate);
 			this.Controls.Add(this.checkBoxAttachment);
-			this.Controls.Add(this.checkBoxUnread);
+			this.Controls.Add(this.checkBoxRecipient);
 			this.Controls.Add(this.checkBoxFrom);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));

@@ -19,12 +19,12 @@ namespace BelsaNor
         /// </summary>
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.CheckBox checkBoxFrom;
-        private System.Windows.Forms.CheckBox checkBoxUnread;
+        private System.Windows.Forms.CheckBox checkBoxRecipient;
         private System.Windows.Forms.CheckBox checkBoxAttachment;
         private System.Windows.Forms.CheckBox checkBoxDate;
         private System.Windows.Forms.Panel panel1;
-        private System.Windows.Forms.RadioButton radioButtonUnread;
-        private System.Windows.Forms.RadioButton radioButtonRead;
+        private System.Windows.Forms.RadioButton radioButtonNoRecipient;
+        private System.Windows.Forms.RadioButton radioButtonHasRecipient;
         private System.Windows.Forms.Panel panel2;
         private System.Windows.Forms.RadioButton radioButtonNoAttachment;
         private System.Windows.Forms.RadioButton radioButtonHasAttachment;
@@ -144,20 +144,20 @@ namespace BelsaNor
                 }
             }
             // This pair is labelled "Has Recepient" and "Has no Recepient" in the dialog.
-            // radioButtonRead is the "Has Recepient" choice. The task checks read
-            // boolviewFilterUnread as "has recipient", so that flag picks radioButtonRead.
+            // The task checks read boolviewFilterUnread as "has recipient", so that flag picks
+            // radioButtonHasRecipient.
             if (ClassForValueStore.boolviewFilterReadUnread)
             {
-                checkBoxUnread.Checked = true;
+                checkBoxRecipient.Checked = true;
                 if (ClassForValueStore.boolviewFilterUnread)
                 {
-                    radioButtonRead.Checked = true;
-                    radioButtonUnread.Checked = false;
+                    radioButtonHasRecipient.Checked = true;
+                    radioButtonNoRecipient.Checked = false;
                 }
                 else
                 {
-                    radioButtonRead.Checked = false;
-                    radioButtonUnread.Checked = true;
+                    radioButtonHasRecipient.Checked = false;
+                    radioButtonNoRecipient.Checked = true;
                 }
             }
             if (ClassForValueStore.boolviewFilterAttachment)
@@ -200,18 +200,18 @@ namespace BelsaNor
             { textBoxFrom.Enabled = false; }
         }
 
-        private void checkBoxUnread_CheckedChanged(object sender, EventArgs e)
+        private void checkBoxRecipient_CheckedChanged(object sender, EventArgs e)
         {
-            if (checkBoxUnread.Checked)
+            if (checkBoxRecipient.Checked)
             {
-                radioButtonRead.Enabled = true;
-                radioButtonUnread.Enabled = true;
+                radioButtonHasRecipient.Enabled = true;
+                radioButtonNoRecipient.Enabled = true;
 
             }
             else
             {
-                radioButtonRead.Enabled = false;
-                radioButtonUnread.Enabled = false;
+                radioButtonHasRecipient.Enabled = false;
+                radioButtonNoRecipient.Enabled = false;
             }
         }
 
@@ -264,7 +264,7 @@ namespace BelsaNor
         {
             // With no criterion ticked, nothing is stored and the form stays open.
             if (checkBoxFrom.Checked == false && checkBoxEndDate.Checked == false && checkBoxStartDate.Checked == false && checkBoxRecurrence.Checked == false && checkBoxDate.Checked == false
-                && checkBoxSubject.Checked == false && checkBoxBody.Checked == false && checkBoxUnread.Checked == false && checkBoxAttachment.Checked == false)
+                && checkBoxSubject.Checked == false && checkBoxBody.Checked == false && checkBoxRecipient.Checked == false && checkBoxAttachment.Checked == false)
             {
                 MessageBox.Show(this, "Please select at least one filter to apply.", "Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
@@ -455,14 +455,14 @@ namespace BelsaNor
                     ClassForValueStore.dtViewFilterTo = dateTimePickerTo.Value;
                 }
             }
-            if (checkBoxUnread.Checked)
+            if (checkBoxRecipient.Checked)
             {
                 // "Has Recepient" is the designer default, so one branch always applies. Both
                 // fields are written so exactly one of them is true. The task checks read
                 // boolviewFilterUnread as "has recipient", so "Has no Recepient"
-                // (radioButtonUnread) sets boolviewFilterRead and "Has Recepient" sets
+                // (radioButtonNoRecipient) sets boolviewFilterRead and "Has Recepient" sets
                 // boolviewFilterUnread.
-                if (radioButtonUnread.Checked)
+                if (radioButtonNoRecipient.Checked)
                 {
                     ClassForValueStore.boolviewFilterReadUnread = true;
                     ClassForValueStore.boolviewFilterRead = true;
@@ -553,19 +553,19 @@ namespace BelsaNor
         /// Each radio handler clears its partner, so setting either option in code, as _SetValue
         /// does, leaves exactly one of the pair checked.
         /// </summary>
-        private void radioButtonRead_CheckedChanged(object sender, EventArgs e)
+        private void radioButtonHasRecipient_CheckedChanged(object sender, EventArgs e)
         {
-            if (radioButtonRead.Checked)
+            if (radioButtonHasRecipient.Checked)
             {
-                radioButtonUnread.Checked = false;
+                radioButtonNoRecipient.Checked = false;
             }
         }
 
-        private void radioButtonUnread_CheckedChanged(object sender, EventArgs e)
+        private void radioButtonNoRecipient_CheckedChanged(object sender, EventArgs e)
         {
-            if (radioButtonUnread.Checked)
+            if (radioButtonNoRecipient.Checked)
             {
-                radioButtonRead.Checked = false;
+                radioButtonHasRecipient.Checked = false;
             }
         }
 
@@ -746,12 +746,12 @@ namespace BelsaNor
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FilterTaskItem));
             this.checkBoxFrom = new System.Windows.Forms.CheckBox();
-            this.checkBoxUnread = new System.Windows.Forms.CheckBox();
+            this.checkBoxRecipient = new System.Windows.Forms.CheckBox();
             this.checkBoxAttachment = new System.Windows.Forms.CheckBox();
             this.checkBoxDate = new System.Windows.Forms.CheckBox();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.radioButtonUnread = new System.Windows.Forms.RadioButton();
-            this.radioButtonRead = new System.Windows.Forms.RadioButton();
+            this.radioButtonNoRecipient = new System.Windows.Forms.RadioButton();
+            this.radioButtonHasRecipient = new System.Windows.Forms.RadioButton();
             this.panel2 = new System.Windows.Forms.Panel();
             this.radioButtonNoAttachment = new System.Windows.Forms.RadioButton();
             this.radioButtonHasAttachment = new System.Windows.Forms.RadioButton();
@@ -796,16 +796,16 @@ namespace BelsaNor
             this.checkBoxFrom.UseVisualStyleBackColor = true;
             this.checkBoxFrom.CheckedChanged += new System.EventHandler(this.checkBoxFrom_CheckedChanged);
             // 
-            // checkBoxUnread
+            // checkBoxRecipient
             // 
-            this.checkBoxUnread.AutoSize = true;
-            this.checkBoxUnread.Location = new System.Drawing.Point(45, 139);
-            this.checkBoxUnread.Name = "checkBoxUnread";
-            this.checkBoxUnread.Size = new System.Drawing.Size(84, 17);
-            this.checkBoxUnread.TabIndex = 4;
-            this.checkBoxUnread.Text = "Recepient : ";
-            this.checkBoxUnread.UseVisualStyleBackColor = true;
-            this.checkBoxUnread.CheckedChanged += new System.EventHandler(this.checkBoxUnread_CheckedChanged);
+            this.checkBoxRecipient.AutoSize = true;
+            this.checkBoxRecipient.Location = new System.Drawing.Point(45, 139);
+            this.checkBoxRecipient.Name = "checkBoxRecipient";
+            this.checkBoxRecipient.Size = new System.Drawing.Size(84, 17);
+            this.checkBoxRecipient.TabIndex = 4;
+            this.checkBoxRecipient.Text = "Recepient : ";
+            this.checkBoxRecipient.UseVisualStyleBackColor = true;
+            this.checkBoxRecipient.CheckedChanged += new System.EventHandler(this.checkBoxRecipient_CheckedChanged);
             // 
             // checkBoxAttachment
             // 
@@ -831,38 +831,38 @@ namespace BelsaNor
             // 
             // panel1
             // 
-            this.panel1.Controls.Add(this.radioButtonUnread);
-            this.panel1.Controls.Add(this.radioButtonRead);
+            this.panel1.Controls.Add(this.radioButtonNoRecipient);
+            this.panel1.Controls.Add(this.radioButtonHasRecipient);
             this.panel1.Location = new System.Drawing.Point(63, 155);
             this.panel1.Name = "panel1";
             this.panel1.Size = new System.Drawing.Size(435, 31);
             this.panel1.TabIndex = 7;
             // 
-            // radioButtonUnread
+            // radioButtonNoRecipient
             // 
-            this.radioButtonUnread.AutoSize = true;
-            this.radioButtonUnread.Enabled = false;
-            this.radioButtonUnread.Location = new System.Drawing.Point(235, 7);
-            this.radioButtonUnread.Name = "radioButtonUnread";
-            this.radioButtonUnread.Size = new System.Drawing.Size(111, 17);
-            this.radioButtonUnread.TabIndex = 1;
-            this.radioButtonUnread.Text = "Has no Recepient";
-            this.radioButtonUnread.UseVisualStyleBackColor = true;
-            this.radioButtonUnread.CheckedChanged += new System.EventHandler(this.radioButtonUnread_CheckedChanged);
+            this.radioButtonNoRecipient.AutoSize = true;
+            this.radioButtonNoRecipient.Enabled = false;
+            this.radioButtonNoRecipient.Location = new System.Drawing.Point(235, 7);
+            this.radioButtonNoRecipient.Name = "radioButtonNoRecipient";
+            this.radioButtonNoRecipient.Size = new System.Drawing.Size(111, 17);
+            this.radioButtonNoRecipient.TabIndex = 1;
+            this.radioButtonNoRecipient.Text = "Has no Recepient";
+            this.radioButtonNoRecipient.UseVisualStyleBackColor = true;
+            this.radioButtonNoRecipient.CheckedChanged += new System.EventHandler(this.radioButtonNoRecipient_CheckedChanged);
             // 
-            // radioButtonRead
+            // radioButtonHasRecipient
             // 
-            this.radioButtonRead.AutoSize = true;
-            this.radioButtonRead.Checked = true;
-            this.radioButtonRead.Enabled = false;
-            this.radioButtonRead.Location = new System.Drawing.Point(37, 7);
-            this.radioButtonRead.Name = "radioButtonRead";
-            this.radioButtonRead.Size = new System.Drawing.Size(96, 17);
-            this.radioButtonRead.TabIndex = 0;
-            this.radioButtonRead.TabStop = true;
-            this.radioButtonRead.Text = "Has Recepient";
-            this.radioButtonRead.UseVisualStyleBackColor = true;
-            this.radioButtonRead.CheckedChanged += new System.EventHandler(this.radioButtonRead_CheckedChanged);
+            this.radioButtonHasRecipient.AutoSize = true;
+            this.radioButtonHasRecipient.Checked = true;
+            this.radioButtonHasRecipient.Enabled = false;
+            this.radioButtonHasRecipient.Location = new System.Drawing.Point(37, 7);
+            this.radioButtonHasRecipient.Name = "radioButtonHasRecipient";
+            this.radioButtonHasRecipient.Size = new System.Drawing.Size(96, 17);
+            this.radioButtonHasRecipient.TabIndex = 0;
+            this.radioButtonHasRecipient.TabStop = true;
+            this.radioButtonHasRecipient.Text = "Has Recepient";
+            this.radioButtonHasRecipient.UseVisualStyleBackColor = true;
+            this.radioButtonHasRecipient.CheckedChanged += new System.EventHandler(this.radioButtonHasRecipient_CheckedChanged);
             // 
             // panel2
             // 
@@ -1186,7 +1186,7 @@ namespace BelsaNor
             this.Controls.Add(this.panel1);
             this.Controls.Add(this.checkBoxDate);
             this.Controls.Add(this.checkBoxAttachment);
-            this.Controls.Add(this.checkBoxUnread);
+            this.Controls.Add(this.checkBoxRecipient);
             this.Controls.Add(this.checkBoxFrom);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));

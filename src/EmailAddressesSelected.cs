@@ -506,51 +506,51 @@ namespace BelsaNor
 
             // Column order in the sheet follows this list (From, To, CC, BCC, Contacts, Calendar,
             // Tasks, Journal, Message Header, Message Body), not the combo box order.
-            List<string> l = new List<string>();
+            List<string> sources = new List<string>();
             if (MigrationLevel.m_BoolFrom)
             {
-                l.Add("From");
+                sources.Add("From");
             }
             if (MigrationLevel.m_BoolTo)
             {
-                l.Add("To");
+                sources.Add("To");
             }
             if (MigrationLevel.m_BoolCC)
             {
-                l.Add("CC");
+                sources.Add("CC");
             }
 
             if (MigrationLevel.m_BoolBCC)
             {
-                l.Add("BCC");
+                sources.Add("BCC");
             }
 
             if (MigrationLevel.m_BoolContact)
             {
-                l.Add("Contacts");
+                sources.Add("Contacts");
             }
 
             if (MigrationLevel.m_BoolCalendar)
             {
-                l.Add("Calendar");
+                sources.Add("Calendar");
             }
 
             if (MigrationLevel.m_BoolTask)
             {
-                l.Add("Tasks");
+                sources.Add("Tasks");
             }
 
             if (MigrationLevel.m_BoolJournal)
             {
-                l.Add("Journal");
+                sources.Add("Journal");
             }
             if (MigrationLevel.m_BoolMH)
             {
-                l.Add("Message Header");
+                sources.Add("Message Header");
             }
             if (MigrationLevel.m_BoolBody)
             {
-                l.Add("Message Body");
+                sources.Add("Message Body");
             }
 
             // Each selected category gets its own column from A. With at most ten categories the
@@ -563,9 +563,9 @@ namespace BelsaNor
             // Row counter. Row 1 holds the category name and addresses start at row 2.
             int temp = 1;
 
-            foreach (string ch in l)
+            foreach (string source in sources)
             {
-                switch (ch)
+                switch (source)
                 {
                     case "Contacts":
                         // Restarting at row 2 for each category puts every column's data directly
@@ -725,51 +725,51 @@ namespace BelsaNor
             // This order (From, To, CC, BCC, Contacts, Calendar, Tasks, Journal, Message Header,
             // Message Body) sets the row order in the file. An address held in two lists is
             // written twice, because nothing here merges them.
-            List<string> l = new List<string>();
+            List<string> sources = new List<string>();
             if (MigrationLevel.m_BoolFrom)
             {
-                l.Add("From");
+                sources.Add("From");
             }
             if (MigrationLevel.m_BoolTo)
             {
-                l.Add("To");
+                sources.Add("To");
             }
             if (MigrationLevel.m_BoolCC)
             {
-                l.Add("CC");
+                sources.Add("CC");
             }
 
             if (MigrationLevel.m_BoolBCC)
             {
-                l.Add("BCC");
+                sources.Add("BCC");
             }
 
             if (MigrationLevel.m_BoolContact)
             {
-                l.Add("Contacts");
+                sources.Add("Contacts");
             }
 
             if (MigrationLevel.m_BoolCalendar)
             {
-                l.Add("Calendar");
+                sources.Add("Calendar");
             }
 
             if (MigrationLevel.m_BoolTask)
             {
-                l.Add("Tasks");
+                sources.Add("Tasks");
             }
 
             if (MigrationLevel.m_BoolJournal)
             {
-                l.Add("Journal");
+                sources.Add("Journal");
             }
             if (MigrationLevel.m_BoolMH)
             {
-                l.Add("Message Header");
+                sources.Add("Message Header");
             }
             if (MigrationLevel.m_BoolBody)
             {
-                l.Add("Message Body");
+                sources.Add("Message Body");
             }
             // The Outlook contact columns in this exact order. The hard-coded cell letters below
             // (F, AY, BB, BG, BH, BO, CD, CE, CH) depend on these positions, so inserting or
@@ -920,9 +920,9 @@ namespace BelsaNor
             // temp is not reset per category, so all selected categories are stacked one under
             // another from row 2 down. Each address becomes its own contact row.
             temp = 2;
-            foreach (string ch in l)
+            foreach (string source in sources)
             {
-                switch (ch)
+                switch (source)
                 {
                     case "Contacts":
                         foreach (string value in MigrationLevel.EAContact)

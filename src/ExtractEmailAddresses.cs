@@ -195,58 +195,58 @@ namespace BelsaNor
             // The order of these checks fixes the column order of the sheet: From, To, CC, BCC,
             // Contacts, Calendar, Tasks, Journal, Message Header, Message Body. An unset flag
             // leaves no column, so later sources move one letter left.
-            List<string> mlist = new List<string>();
+            List<string> sources = new List<string>();
             // Each flag read here was set by the last extraction run, so saving before any run
             // finds them all false and writes an empty sheet.
             if (MigrationLevel.m_BoolFrom)
             {
-                mlist.Add("From");
+                sources.Add("From");
             }
             if (MigrationLevel.m_BoolTo)
             {
-                mlist.Add("To");
+                sources.Add("To");
             }
             if (MigrationLevel.m_BoolCC)
             {
-                mlist.Add("CC");
+                sources.Add("CC");
             }
             if (MigrationLevel.m_BoolBCC)
             {
-                mlist.Add("BCC");
+                sources.Add("BCC");
             }
             if (MigrationLevel.m_BoolContact)
             {
-                mlist.Add("Contacts");
+                sources.Add("Contacts");
             }
             if (MigrationLevel.m_BoolCalendar)
             {
-                mlist.Add("Calendar");
+                sources.Add("Calendar");
             }
             if (MigrationLevel.m_BoolTask)
             {
-                mlist.Add("Tasks");
+                sources.Add("Tasks");
             }
             if (MigrationLevel.m_BoolJournal)
             {
-                mlist.Add("Journal");
+                sources.Add("Journal");
             }
             if (MigrationLevel.m_BoolMH)
             {
-                mlist.Add("Message Header");
+                sources.Add("Message Header");
             }
             if (MigrationLevel.m_BoolBody)
             {
-                mlist.Add("Message Body");
+                sources.Add("Message Body");
             }
             Char str_col_name = 'A';
             Workbook workbook = new Workbook();
             Worksheet sheet = workbook.Worksheets[0];
             int n = 1;
-            // Each selected source gets its own column, taking the next letter in mlist order. Its
+            // Each selected source gets its own column, taking the next letter in sources order. Its
             // name goes in row 1 and its addresses go from row 2 down, because n restarts at 2 for
             // every column. If only From, CC and Contacts are selected, they fill A, B and C. Only
             // single letters are produced, which covers the ten possible sources.
-            foreach (var item in mlist)
+            foreach (var item in sources)
             {
                 if (item == "Contacts")
                 {
@@ -351,7 +351,7 @@ namespace BelsaNor
                         n++;
                     }
                 }
-                // The letter advances once per mlist entry, outside the if blocks, and each entry
+                // The letter advances once per sources entry, outside the if blocks, and each entry
                 // matches exactly one block, so every selected source takes exactly one column.
                 str_col_name++;
             }
@@ -432,46 +432,46 @@ namespace BelsaNor
 
             // This is the same flag-to-source order as the spreadsheet export, and here it decides
             // which rows come first.
-            List<string> mlist = new List<string>();
+            List<string> sources = new List<string>();
             if (MigrationLevel.m_BoolFrom)
             {
-                mlist.Add("From");
+                sources.Add("From");
             }
             if (MigrationLevel.m_BoolTo)
             {
-                mlist.Add("To");
+                sources.Add("To");
             }
             if (MigrationLevel.m_BoolCC)
             {
-                mlist.Add("CC");
+                sources.Add("CC");
             }
             if (MigrationLevel.m_BoolBCC)
             {
-                mlist.Add("BCC");
+                sources.Add("BCC");
             }
             if (MigrationLevel.m_BoolContact)
             {
-                mlist.Add("Contacts");
+                sources.Add("Contacts");
             }
             if (MigrationLevel.m_BoolCalendar)
             {
-                mlist.Add("Calendar");
+                sources.Add("Calendar");
             }
             if (MigrationLevel.m_BoolTask)
             {
-                mlist.Add("Tasks");
+                sources.Add("Tasks");
             }
             if (MigrationLevel.m_BoolJournal)
             {
-                mlist.Add("Journal");
+                sources.Add("Journal");
             }
             if (MigrationLevel.m_BoolMH)
             {
-                mlist.Add("Message Header");
+                sources.Add("Message Header");
             }
             if (MigrationLevel.m_BoolBody)
             {
-                mlist.Add("Message Body");
+                sources.Add("Message Body");
             }
 
             /*Outlook native format*/
@@ -624,9 +624,9 @@ namespace BelsaNor
                 // Unlike the spreadsheet export, n starts at 2 once and is never reset, so each
                 // selected source is appended below the previous one in a single contact list.
                 // With 3 From addresses and 2 CC addresses, From fills rows 2 to 4 and CC fills
-                // rows 5 and 6. Row 1 holds the headers, and the source order is the mlist order.
+                // rows 5 and 6. Row 1 holds the headers, and the sources list sets the order.
                 var n = 2;
-                foreach (var item in mlist)
+                foreach (var item in sources)
                 {
                     if (item == "Contacts")
                     {

@@ -238,7 +238,7 @@ namespace BelsaNor
             {
                 sources.Add("Message Body");
             }
-            Char str_col_name = 'A';
+            Char column = 'A';
             Workbook workbook = new Workbook();
             Worksheet sheet = workbook.Worksheets[0];
             int n = 1;
@@ -251,109 +251,109 @@ namespace BelsaNor
                 if (item == "Contacts")
                 {
                     n = 2;
-                    sheet.Cells[str_col_name + "1"].PutValue("Contacts");
+                    sheet.Cells[column + "1"].PutValue("Contacts");
                     foreach (string s in MigrationLevel.EAContact)
                     {
                         // The empty string forces string concatenation. 'A' + 2 alone would be
                         // integer arithmetic and give a number, while 'A' + "" + 2 gives "A2". The
                         // header write above already concatenates, because char + "1" is a string.
-                        sheet.Cells[str_col_name + "" + n].PutValue(s);
+                        sheet.Cells[column + "" + n].PutValue(s);
                         n++;
                     }
                 }
                 if (item == "Calendar")
                 {
                     n = 2;
-                    sheet.Cells[str_col_name + "1"].PutValue("Calendar");
+                    sheet.Cells[column + "1"].PutValue("Calendar");
                     foreach (string s in MigrationLevel.EACalendar)
                     {
-                        sheet.Cells[str_col_name + "" + n].PutValue(s);
+                        sheet.Cells[column + "" + n].PutValue(s);
                         n++;
                     }
                 }
                 if (item == "Tasks")
                 {
                     n = 2;
-                    sheet.Cells[str_col_name + "1"].PutValue("Tasks");
+                    sheet.Cells[column + "1"].PutValue("Tasks");
                     foreach (string s in MigrationLevel.EATask)
                     {
-                        sheet.Cells[str_col_name + "" + n].PutValue(s);
+                        sheet.Cells[column + "" + n].PutValue(s);
                         n++;
                     }
                 }
                 if (item == "Journal")
                 {
                     n = 2;
-                    sheet.Cells[str_col_name + "1"].PutValue("Journal");
+                    sheet.Cells[column + "1"].PutValue("Journal");
                     foreach (string s in MigrationLevel.EAJornal)
                     {
-                        sheet.Cells[str_col_name + "" + n].PutValue(s);
+                        sheet.Cells[column + "" + n].PutValue(s);
                         n++;
                     }
                 }
                 if (item == "To")
                 {
                     n = 2;
-                    sheet.Cells[str_col_name + "1"].PutValue("To");
+                    sheet.Cells[column + "1"].PutValue("To");
                     foreach (string s in MigrationLevel.EATo)
                     {
-                        sheet.Cells[str_col_name + "" + n].PutValue(s);
+                        sheet.Cells[column + "" + n].PutValue(s);
                         n++;
                     }
                 }
                 if (item == "From")
                 {
                     n = 2;
-                    sheet.Cells[str_col_name + "1"].PutValue("From");
+                    sheet.Cells[column + "1"].PutValue("From");
                     foreach (string s in MigrationLevel.EAFrom)
                     {
-                        sheet.Cells[str_col_name + "" + n].PutValue(s);
+                        sheet.Cells[column + "" + n].PutValue(s);
                         n++;
                     }
                 }
                 if (item == "CC")
                 {
                     n = 2;
-                    sheet.Cells[str_col_name + "1"].PutValue("CC");
+                    sheet.Cells[column + "1"].PutValue("CC");
                     foreach (string s in MigrationLevel.EACC)
                     {
-                        sheet.Cells[str_col_name + "" + n].PutValue(s);
+                        sheet.Cells[column + "" + n].PutValue(s);
                         n++;
                     }
                 }
                 if (item == "BCC")
                 {
                     n = 2;
-                    sheet.Cells[str_col_name + "1"].PutValue("BCC");
+                    sheet.Cells[column + "1"].PutValue("BCC");
                     foreach (string s in MigrationLevel.EABCC)
                     {
-                        sheet.Cells[str_col_name + "" + n].PutValue(s);
+                        sheet.Cells[column + "" + n].PutValue(s);
                         n++;
                     }
                 }
                 if (item == "Message Header")
                 {
                     n = 2;
-                    sheet.Cells[str_col_name + "1"].PutValue("Message Header");
+                    sheet.Cells[column + "1"].PutValue("Message Header");
                     foreach (string s in MigrationLevel.EAMH)
                     {
-                        sheet.Cells[str_col_name + "" + n].PutValue(s);
+                        sheet.Cells[column + "" + n].PutValue(s);
                         n++;
                     }
                 }
                 if (item == "Message Body")
                 {
                     n = 2;
-                    sheet.Cells[str_col_name + "1"].PutValue("Message Body");
+                    sheet.Cells[column + "1"].PutValue("Message Body");
                     foreach (string s in MigrationLevel.EAMB)
                     {
-                        sheet.Cells[str_col_name + "" + n].PutValue(s);
+                        sheet.Cells[column + "" + n].PutValue(s);
                         n++;
                     }
                 }
                 // The letter advances once per sources entry, outside the if blocks, and each entry
                 // matches exactly one block, so every selected source takes exactly one column.
-                str_col_name++;
+                column++;
             }
             // Any type other than "csv" falls through to the xlsx save below. The return keeps a
             // CSV save from also writing an xlsx file.
@@ -572,7 +572,7 @@ namespace BelsaNor
                 list_col.Add("User 4");
                 list_col.Add("Web Page");
 
-                Char str_col_name = 'A';
+                Char column = 'A';
                 Workbook workbook = new Workbook();
                 Worksheet sheet = workbook.Worksheets[0];
                 var count = 0;
@@ -585,39 +585,39 @@ namespace BelsaNor
                     // 105th header would need another prefix and another reset.
                     if (count < 26)
                     {
-                        sheet.Cells[str_col_name + "1"].PutValue(item);
+                        sheet.Cells[column + "1"].PutValue(item);
                     }
                     if (count > 25 && count < 52)
                     {
-                        // The second letter here is the index minus 26, because str_col_name went
+                        // The second letter here is the index minus 26, because column went
                         // back to 'A' when count reached 26. For example, index 50, "Anniversary",
                         // gives "A" + 'Y' = AY.
-                        sheet.Cells["A" + str_col_name + "1"].PutValue(item);
+                        sheet.Cells["A" + column + "1"].PutValue(item);
                     }
                     if (count > 51 && count<78)
                     {
-                        sheet.Cells["B" + str_col_name + "1"].PutValue(item);
+                        sheet.Cells["B" + column + "1"].PutValue(item);
                     }
                     if (count > 77)
                     {
-                        sheet.Cells["C" + str_col_name + "1"].PutValue(item);
+                        sheet.Cells["C" + column + "1"].PutValue(item);
                     }
-                    str_col_name++;
+                    column++;
                     count++;
                     // The resets have to follow the increment of count. Index 25 writes Z, count
                     // becomes 26, and the letter returns to 'A' for index 26 before it is used
                     // with the "A" prefix.
                     if (count == 26)
                     {
-                        str_col_name = 'A';
+                        column = 'A';
                     }
                     if (count == 52)
                     {
-                        str_col_name = 'A';
+                        column = 'A';
                     }
                     if (count == 78)
                     {
-                        str_col_name = 'A';
+                        column = 'A';
                     }
                 }
 
@@ -795,7 +795,7 @@ namespace BelsaNor
                             n++;
                         }
                     }
-                    str_col_name++;
+                    column++;
                 }
                 // Saves the sheet to the path fixed before the workbook was built, including any
                 // long-path prefix.

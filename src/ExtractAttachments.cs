@@ -242,8 +242,7 @@ namespace BelsaNor
                     return;
                 }
 
-                var val = DateTime.Now;
-                var date = val.ToString("dd-MM-yyyy_hh-mm-ss");
+                var date = DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss");
                 var path = "Extract_" + date;
                 // The run writes into a new Extract_<stamp> subfolder of the destination.
                 MainFormCustom.m_MainPath = textBoxDestination.Text + @"\" + path;

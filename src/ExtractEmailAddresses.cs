@@ -359,33 +359,31 @@ namespace BelsaNor
             // CSV save from also writing an xlsx file.
             if (type == "csv")
             {
-                var val1 = DateTime.Now;
                 // The stamp is day-month-year, then hours, minutes and seconds, 19 characters in
                 // all. Hours use the 24-hour clock. Two saves to the same folder within the same
                 // second get the same name.
-                var date1 = val1.ToString("dd-MM-yyyy_HH-mm-ss");
-                var p_ex = mainpath + @"\Email_Addresses_" + date1 + ".csv";
+                var stamp = DateTime.Now.ToString("dd-MM-yyyy_HH-mm-ss");
+                var csvPath = mainpath + @"\Email_Addresses_" + stamp + ".csv";
 
                 // A path of 260 characters or more gets the \\?\ prefix, which lets the Windows
                 // file APIs go past the 260-character MAX_PATH limit. The name part is
                 // "\Email_Addresses_" (17 characters), plus the 19-character stamp, plus ".csv"
                 // (4), giving 40. So a destination folder of 220 characters or more triggers the
                 // prefix. The Contains check keeps the prefix from being added twice.
-                if (p_ex.Length > 259)
+                if (csvPath.Length > 259)
                 {
-                    if (!p_ex.Contains(@"\\?\"))
+                    if (!csvPath.Contains(@"\\?\"))
                     {
-                        p_ex = "\\\\?\\" + p_ex;
+                        csvPath = "\\\\?\\" + csvPath;
                     }
                 }
 
                 // The workbook built above is written in CSV form, with the same layout as the
                 // spreadsheet: one column per source and the source names in row 1.
-                workbook.Save(p_ex, SaveFormat.Csv);
+                workbook.Save(csvPath, SaveFormat.Csv);
                 return;
             }
-            var val = DateTime.Now;
-            var date = val.ToString("dd-MM-yyyy_HH-mm-ss");
+            var date = DateTime.Now.ToString("dd-MM-yyyy_HH-mm-ss");
             var path = mainpath + @"\Email_Addresses_" + date + ".xlsx";
 
             // The same rule applies to the spreadsheet name, which is 41 characters with ".xlsx".
@@ -416,8 +414,7 @@ namespace BelsaNor
                     mainpath = mainpath + @"\" + part.Trim();
                 }
             }
-            var val = DateTime.Now;
-            var date = val.ToString("dd-MM-yyyy_HH-mm-ss");
+            var date = DateTime.Now.ToString("dd-MM-yyyy_HH-mm-ss");
             var path = mainpath + @"\Email_Addresses_" + date + ".csv";
 
             // This is the same long-path rule as the plain CSV export, with a 40-character name
@@ -918,8 +915,7 @@ namespace BelsaNor
                         MessageBox.Show(this, "Please choose a destination path to save the data.", "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
                     }
-                    var val = DateTime.Now;
-                    var date = val.ToString("dd-MM-yyyy_hh-mm-ss");
+                    var date = DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss");
                     var path = "Extract_" + date;
                     // MainFormCustom.m_MainPath gets a new Extract_<stamp> subfolder path under
                     // the destination. The save handlers on this form write to textBoxDestination
@@ -1472,8 +1468,7 @@ namespace BelsaNor
                         MessageBox.Show(this, "Please choose a destination path to save the data.", "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
                     }
-                    var val = DateTime.Now;
-                    var date = val.ToString("dd-MM-yyyy_hh-mm-ss");
+                    var date = DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss");
                     var path = "Extract_" + date;
                     MainFormCustom.m_MainPath = textBoxDestination.Text + @"\" + path;
 
@@ -1713,8 +1708,7 @@ namespace BelsaNor
                         MessageBox.Show(this, "Please choose a destination path to save the data.", "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
                     }
-                    var val = DateTime.Now;
-                    var date = val.ToString("dd-MM-yyyy_hh-mm-ss");
+                    var date = DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss");
                     var path = "Extract_" + date;
                     MainFormCustom.m_MainPath = textBoxDestination.Text + @"\" + path;
 
@@ -1953,8 +1947,7 @@ namespace BelsaNor
                         MessageBox.Show(this, "Please choose a destination path to save the data.", "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
                     }
-                    var val = DateTime.Now;
-                    var date = val.ToString("dd-MM-yyyy_hh-mm-ss");
+                    var date = DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss");
                     var path = "Extract_" + date;
                     MainFormCustom.m_MainPath = textBoxDestination.Text + @"\" + path;
 

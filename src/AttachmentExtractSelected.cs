@@ -196,13 +196,12 @@ namespace BelsaNor
                 }
 
                 string current_date;
-                DateTime dateTime = DateTime.Now;
-                current_date = dateTime.ToString("dd-MM-yyyy_hh-mm-ss");
+                current_date = DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss");
 
-                string m_folderName = "Extract_" + current_date;
+                string folderName = "Extract_" + current_date;
                 // Assigned before the MigrationLevel dialog opens, so the dialog sees the path for
                 // this run. MigrationLevel creates the folder.
-                MainFormCustom.m_MainPath = textBoxDestination.Text + "\\" + m_folderName;
+                MainFormCustom.m_MainPath = textBoxDestination.Text + "\\" + folderName;
                 MainFormCustom.m_Choosed = "Attachment_Selected";
 
                 MigrationLevel migrationlevel = new MigrationLevel();

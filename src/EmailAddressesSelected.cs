@@ -267,15 +267,14 @@ namespace BelsaNor
                     return;
                 }
                 string current_date;
-                DateTime dateTime = DateTime.Now;
                 // The pattern gives day-month-year, then the hour on a 12-hour clock with no AM/PM
                 // marker, then minutes and seconds.
-                current_date = dateTime.ToString("dd-MM-yyyy_hh-mm-ss");
+                current_date = DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss");
 
-                string m_folderName = "Extract_" + current_date;
+                string folderName = "Extract_" + current_date;
                 // Assigned before the MigrationLevel dialog opens, so the dialog sees the path for
                 // this run. The Extract_ folder itself is not created here.
-                MainFormCustom.m_MainPath = textBoxDestination.Text + "\\" + m_folderName;
+                MainFormCustom.m_MainPath = textBoxDestination.Text + "\\" + folderName;
 
                 MigrationLevel migrationlevel = new MigrationLevel();
                 // ShowDialog is modal and returns only when MigrationLevel closes. The flags and
@@ -482,8 +481,7 @@ namespace BelsaNor
         {
             //To select the destination location
             folderBrowserDialog1.ShowDialog();
-            string destination_location = folderBrowserDialog1.SelectedPath;
-            textBoxDestination.Text = destination_location;
+            textBoxDestination.Text = folderBrowserDialog1.SelectedPath;
         }
 
         private static void save_email_addresses(string folder, string type)
@@ -666,13 +664,11 @@ namespace BelsaNor
             }
 
             string current_date;
-            DateTime dateTime;
 
             // Only "csv" selects CSV. Any other value saves as xlsx.
             if (type.Equals("csv"))
             {
-                dateTime = DateTime.Now;
-                current_date = dateTime.ToString("dd-MM-yyyy_HH-mm-ss");
+                current_date = DateTime.Now.ToString("dd-MM-yyyy_HH-mm-ss");
                 string strsave = mainpath + "\\Email_Addresses_" + current_date + ".csv";
                 // Paths of 260 characters or more exceed the classic Windows path limit. The \\?\
                 // prefix enables extended-length paths and is added only once.
@@ -685,8 +681,7 @@ namespace BelsaNor
             }
             else
             {
-                dateTime = DateTime.Now;
-                string date_only = dateTime.ToString("dd-MM-yyyy_HH-mm-ss");
+                string date_only = DateTime.Now.ToString("dd-MM-yyyy_HH-mm-ss");
 
                 string xlsx_name = mainpath + "\\Email_Addresses_" + date_only + ".xlsx";
                 if (xlsx_name.Length > 259 && !(xlsx_name.Contains("\\\\?\\")))
@@ -715,8 +710,7 @@ namespace BelsaNor
             }
 
             string current_date;
-            DateTime dateTime = DateTime.Now;
-            current_date = dateTime.ToString("dd-MM-yyyy_HH-mm-ss");
+            current_date = DateTime.Now.ToString("dd-MM-yyyy_HH-mm-ss");
             string strsave = mainpath + "\\Email_Addresses_" + current_date + ".csv";
             if (strsave.Length > 259 && !(strsave.Contains("\\\\?\\")))
             {

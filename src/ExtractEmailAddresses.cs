@@ -805,8 +805,7 @@ namespace BelsaNor
             // The dialog's result isn't checked, so after Cancel the box receives whatever
             // SelectedPath already held.
             folderBrowserDialog1.ShowDialog();
-            String str = folderBrowserDialog1.SelectedPath;
-            textBoxDestination.Text = str;
+            textBoxDestination.Text = folderBrowserDialog1.SelectedPath;
         }
 
         // To extract email addresses
@@ -1313,8 +1312,7 @@ namespace BelsaNor
         {
             try
             {
-                var st = textBoxDestination.Text;
-                save_email_addresses(st, "xlsx");
+                save_email_addresses(textBoxDestination.Text, "xlsx");
                 MessageBox.Show(this, "Extracted email addresses saved successfully.", "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 // The folder is opened only when the open-folder option was checked at the start
                 // of the last run. Process.Start on a folder path opens it in the shell's file
@@ -1345,8 +1343,7 @@ namespace BelsaNor
         {
             try
             {
-                var st = textBoxDestination.Text;
-                save_email_addresses(st, "csv");
+                save_email_addresses(textBoxDestination.Text, "csv");
                 MessageBox.Show(this, "Extracted email addresses saved successfully.", "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 // This follows the same open-folder rule as the xlsx handler.
                 if (m_BoolFolderOpen)
@@ -2102,8 +2099,7 @@ namespace BelsaNor
         {
             try
             {
-                var st = textBoxDestination.Text;
-                save_email_addressescsv(st);
+                save_email_addressescsv(textBoxDestination.Text);
                 MessageBox.Show(this, "Extracted email addresses saved successfully.", "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 // This follows the same open-folder rule as the other save handlers.
                 if (m_BoolFolderOpen)

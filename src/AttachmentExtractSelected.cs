@@ -149,9 +149,8 @@ namespace BelsaNor
                     this.Cursor = Cursors.Default;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string message = ex.Message;
             }
         }
 

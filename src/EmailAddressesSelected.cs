@@ -681,9 +681,9 @@ namespace BelsaNor
             }
             else
             {
-                string date_only = DateTime.Now.ToString("dd-MM-yyyy_HH-mm-ss");
+                string stamp = DateTime.Now.ToString("dd-MM-yyyy_HH-mm-ss");
 
-                string xlsx_name = mainpath + "\\Email_Addresses_" + date_only + ".xlsx";
+                string xlsx_name = mainpath + "\\Email_Addresses_" + stamp + ".xlsx";
                 if (xlsx_name.Length > 259 && !(xlsx_name.Contains("\\\\?\\")))
                 {
                     xlsx_name = @"\\?\" + xlsx_name;

@@ -89,7 +89,7 @@ namespace BelsaNor
         /// Wired to panelHeader.MouseMove. Only the primary screen is considered, and any exception
         /// is dropped so the drag does not interrupt the user.
         /// </summary>
-        private void panel1_MouseMove(object sender, MouseEventArgs e)
+        private void panelHeader_MouseMove(object sender, MouseEventArgs e)
         {
             try
             {
@@ -267,15 +267,14 @@ namespace BelsaNor
                     return;
                 }
                 string current_date;
-                DateTime dateTime = DateTime.Now;
                 // The pattern gives day-month-year, then the hour on a 12-hour clock with no AM/PM
                 // marker, then minutes and seconds.
-                current_date = dateTime.ToString("dd-MM-yyyy_hh-mm-ss");
+                current_date = DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss");
 
-                string m_folderName = "Extract_" + current_date;
+                string folderName = "Extract_" + current_date;
                 // Assigned before the MigrationLevel dialog opens, so the dialog sees the path for
                 // this run. The Extract_ folder itself is not created here.
-                MainFormCustom.m_MainPath = textBoxDestination.Text + "\\" + m_folderName;
+                MainFormCustom.m_MainPath = textBoxDestination.Text + "\\" + folderName;
 
                 MigrationLevel migrationlevel = new MigrationLevel();
                 // ShowDialog is modal and returns only when MigrationLevel closes. The flags and
@@ -482,75 +481,74 @@ namespace BelsaNor
         {
             //To select the destination location
             folderBrowserDialog1.ShowDialog();
-            string destination_location = folderBrowserDialog1.SelectedPath;
-            textBoxDestination.Text = destination_location;
+            textBoxDestination.Text = folderBrowserDialog1.SelectedPath;
         }
 
-        private static void save_email_addresses(string strfull, string type)
+        private static void save_email_addresses(string folder, string type)
         {
             // Splits the path on backslashes, trims each part and rejoins it. For example, "C:\
             // Data \Out " becomes "C:\Data\Out". An empty input stays empty.
-            string[] address = strfull.Split('\\');
-            string name_strfull = null;
-            foreach (string p in address)
+            string[] parts = folder.Split('\\');
+            string mainpath = null;
+            foreach (string part in parts)
             {
-                if (name_strfull == null)
+                if (mainpath == null)
                 {
-                    name_strfull = p.Trim();
+                    mainpath = part.Trim();
                 }
                 else
                 {
-                    name_strfull = name_strfull + "\\" + p.Trim();
+                    mainpath = mainpath + "\\" + part.Trim();
                 }
             }
 
             // Column order in the sheet follows this list (From, To, CC, BCC, Contacts, Calendar,
             // Tasks, Journal, Message Header, Message Body), not the combo box order.
-            List<string> l = new List<string>();
+            List<string> sources = new List<string>();
             if (MigrationLevel.m_BoolFrom)
             {
-                l.Add("From");
+                sources.Add("From");
             }
             if (MigrationLevel.m_BoolTo)
             {
-                l.Add("To");
+                sources.Add("To");
             }
             if (MigrationLevel.m_BoolCC)
             {
-                l.Add("CC");
+                sources.Add("CC");
             }
 
             if (MigrationLevel.m_BoolBCC)
             {
-                l.Add("BCC");
+                sources.Add("BCC");
             }
 
             if (MigrationLevel.m_BoolContact)
             {
-                l.Add("Contacts");
+                sources.Add("Contacts");
             }
 
             if (MigrationLevel.m_BoolCalendar)
             {
-                l.Add("Calendar");
+                sources.Add("Calendar");
             }
 
             if (MigrationLevel.m_BoolTask)
             {
-                l.Add("Tasks");
+                sources.Add("Tasks");
             }
 
             if (MigrationLevel.m_BoolJournal)
             {
-                l.Add("Journal");
+                sources.Add("Journal");
             }
             if (MigrationLevel.m_BoolMH)
             {
-                l.Add("Message Header");
+                sources.Add("Message Header");
             }
             if (MigrationLevel.m_BoolBody)
             {
-                l.Add("Message Body");
+                sources.Add("Message Body");
             }
 
             // Each selected category gets its own column from A. With at most ten categories the
@@ -563,9 +561,9 @@ namespace BelsaNor
             // Row counter. Row 1 holds the category name and addresses start at row 2.
             int temp = 1;
 
-            foreach (string ch in l)
+            foreach (string source in sources)
             {
-                switch (ch)
+                switch (source)
                 {
                     case "Contacts":
                         // Restarting at row 2 for each category puts every column's data directly
@@ -666,14 +664,12 @@ namespace BelsaNor
             }
 
             string current_date;
-            DateTime dateTime;
 
             // Only "csv" selects CSV. Any other value saves as xlsx.
             if (type.Equals("csv"))
             {
-                dateTime = DateTime.Now;
-                current_date = dateTime.ToString("dd-MM-yyyy_HH-mm-ss");
-                string strsave = name_strfull + "\\Email_Addresses_" + current_date + ".csv";
+                current_date = DateTime.Now.ToString("dd-MM-yyyy_HH-mm-ss");
+                string strsave = mainpath + "\\Email_Addresses_" + current_date + ".csv";
                 // Paths of 260 characters or more exceed the classic Windows path limit. The \\?\
                 // prefix enables extended-length paths and is added only once.
                 if (strsave.Length > 259 && !(strsave.Contains("\\\\?\\")))
@@ -685,10 +681,9 @@ namespace BelsaNor
             }
             else
             {
-                dateTime = DateTime.Now;
-                string date_only = dateTime.ToString("dd-MM-yyyy_HH-mm-ss");
+                string stamp = DateTime.Now.ToString("dd-MM-yyyy_HH-mm-ss");
 
-                string xlsx_name = name_strfull + "\\Email_Addresses_" + date_only + ".xlsx";
+                string xlsx_name = mainpath + "\\Email_Addresses_" + stamp + ".xlsx";
                 if (xlsx_name.Length > 259 && !(xlsx_name.Contains("\\\\?\\")))
                 {
                     xlsx_name = @"\\?\" + xlsx_name;
@@ -696,28 +691,27 @@ namespace BelsaNor
                 workbook.Save(xlsx_name, Aspose.Cells.SaveFormat.Xlsx);
             }
         }
-        private static void save_email_addressescsv(string strfull)
+        private static void save_email_addressescsv(string folder)
         {
             // Builds the Outlook contact CSV. Path trimming is the same as in
             // save_email_addresses, and the file goes directly in the given folder.
-            string[] address = strfull.Split('\\');
-            string name_strfull = null;
-            foreach (string p in address)
+            string[] parts = folder.Split('\\');
+            string mainpath = null;
+            foreach (string part in parts)
             {
-                if (name_strfull == null)
+                if (mainpath == null)
                 {
-                    name_strfull = p.Trim();
+                    mainpath = part.Trim();
                 }
                 else
                 {
-                    name_strfull = name_strfull + "\\" + p.Trim();
+                    mainpath = mainpath + "\\" + part.Trim();
                 }
             }
 
             string current_date;
-            DateTime dateTime = DateTime.Now;
-            current_date = dateTime.ToString("dd-MM-yyyy_HH-mm-ss");
-            string strsave = name_strfull + "\\Email_Addresses_" + current_date + ".csv";
+            current_date = DateTime.Now.ToString("dd-MM-yyyy_HH-mm-ss");
+            string strsave = mainpath + "\\Email_Addresses_" + current_date + ".csv";
             if (strsave.Length > 259 && !(strsave.Contains("\\\\?\\")))
             {
                 strsave = @"\\?\" + strsave;
@@ -725,51 +719,51 @@ namespace BelsaNor
             // This order (From, To, CC, BCC, Contacts, Calendar, Tasks, Journal, Message Header,
             // Message Body) sets the row order in the file. An address held in two lists is
             // written twice, because nothing here merges them.
-            List<string> l = new List<string>();
+            List<string> sources = new List<string>();
             if (MigrationLevel.m_BoolFrom)
             {
-                l.Add("From");
+                sources.Add("From");
             }
             if (MigrationLevel.m_BoolTo)
             {
-                l.Add("To");
+                sources.Add("To");
             }
             if (MigrationLevel.m_BoolCC)
             {
-                l.Add("CC");
+                sources.Add("CC");
             }
 
             if (MigrationLevel.m_BoolBCC)
             {
-                l.Add("BCC");
+                sources.Add("BCC");
             }
 
             if (MigrationLevel.m_BoolContact)
             {
-                l.Add("Contacts");
+                sources.Add("Contacts");
             }
 
             if (MigrationLevel.m_BoolCalendar)
             {
-                l.Add("Calendar");
+                sources.Add("Calendar");
             }
 
             if (MigrationLevel.m_BoolTask)
             {
-                l.Add("Tasks");
+                sources.Add("Tasks");
             }
 
             if (MigrationLevel.m_BoolJournal)
             {
-                l.Add("Journal");
+                sources.Add("Journal");
             }
             if (MigrationLevel.m_BoolMH)
             {
-                l.Add("Message Header");
+                sources.Add("Message Header");
             }
             if (MigrationLevel.m_BoolBody)
             {
-                l.Add("Message Body");
+                sources.Add("Message Body");
             }
             // The Outlook contact columns in this exact order. The hard-coded cell letters below
             // (F, AY, BB, BG, BH, BO, CD, CE, CH) depend on these positions, so inserting or
@@ -920,9 +914,9 @@ namespace BelsaNor
             // temp is not reset per category, so all selected categories are stacked one under
             // another from row 2 down. Each address becomes its own contact row.
             temp = 2;
-            foreach (string ch in l)
+            foreach (string source in sources)
             {
-                switch (ch)
+                switch (source)
                 {
                     case "Contacts":
                         foreach (string value in MigrationLevel.EAContact)

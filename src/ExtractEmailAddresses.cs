@@ -92,7 +92,7 @@ namespace BelsaNor
         /// pixels clear of the taskbar side of the screen, so the header can't be dragged under the
         /// taskbar.
         /// </summary>
-        private void panel1_MouseMove(object sender, MouseEventArgs e)
+        private void panelHeader_MouseMove(object sender, MouseEventArgs e)
         {
             try
             {
@@ -149,7 +149,7 @@ namespace BelsaNor
             { MessageBox.Show(this, ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error); }
         }
         /// <summary>
-        /// Records the grab point used by panel1_MouseMove. m_mouseDown stays true until
+        /// Records the grab point used by panelHeader_MouseMove. m_mouseDown stays true until
         /// panelHeader_MouseUp clears it, and only while it is true does a mouse move drag the
         /// form.
         /// </summary>
@@ -167,225 +167,222 @@ namespace BelsaNor
                     this.Cursor = Cursors.Default;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string message = ex.Message;
             }
 
         }
 
         // To save an extracted email addresses in the form of excel file in xlsx format
-        private static void save_email_addresses(String strfull, String type)
+        private static void save_email_addresses(String folder, String type)
         {
             // Splits the destination on backslashes and rejoins the pieces with whitespace trimmed
             // from each one, so "C:\ Out \Data" becomes "C:\Out\Data".
-            string[] strskfull = strfull.Split('\\');
+            string[] parts = folder.Split('\\');
             string mainpath = null;
-            foreach (string strcc in strskfull)
+            foreach (string part in parts)
             {
                 if (mainpath == null)
                 {
-                    mainpath = strcc.Trim();
+                    mainpath = part.Trim();
                 }
                 else
                 {
-                    mainpath = mainpath + @"\" + strcc.Trim();
+                    mainpath = mainpath + @"\" + part.Trim();
                 }
             }
             // The order of these checks fixes the column order of the sheet: From, To, CC, BCC,
             // Contacts, Calendar, Tasks, Journal, Message Header, Message Body. An unset flag
             // leaves no column, so later sources move one letter left.
-            List<string> mlist = new List<string>();
+            List<string> sources = new List<string>();
             // Each flag read here was set by the last extraction run, so saving before any run
             // finds them all false and writes an empty sheet.
             if (MigrationLevel.m_BoolFrom)
             {
-                mlist.Add("From");
+                sources.Add("From");
             }
             if (MigrationLevel.m_BoolTo)
             {
-                mlist.Add("To");
+                sources.Add("To");
             }
             if (MigrationLevel.m_BoolCC)
             {
-                mlist.Add("CC");
+                sources.Add("CC");
             }
             if (MigrationLevel.m_BoolBCC)
             {
-                mlist.Add("BCC");
+                sources.Add("BCC");
             }
             if (MigrationLevel.m_BoolContact)
             {
-                mlist.Add("Contacts");
+                sources.Add("Contacts");
             }
             if (MigrationLevel.m_BoolCalendar)
             {
-                mlist.Add("Calendar");
+                sources.Add("Calendar");
             }
             if (MigrationLevel.m_BoolTask)
             {
-                mlist.Add("Tasks");
+                sources.Add("Tasks");
             }
             if (MigrationLevel.m_BoolJournal)
             {
-                mlist.Add("Journal");
+                sources.Add("Journal");
             }
             if (MigrationLevel.m_BoolMH)
             {
-                mlist.Add("Message Header");
+                sources.Add("Message Header");
             }
             if (MigrationLevel.m_BoolBody)
             {
-                mlist.Add("Message Body");
+                sources.Add("Message Body");
             }
-            Char str_col_name = 'A';
-            Workbook werk = new Workbook();
-            Worksheet sheet = werk.Worksheets[0];
+            Char column = 'A';
+            Workbook workbook = new Workbook();
+            Worksheet sheet = workbook.Worksheets[0];
             int n = 1;
-            // Each selected source gets its own column, taking the next letter in mlist order. Its
+            // Each selected source gets its own column, taking the next letter in sources order. Its
             // name goes in row 1 and its addresses go from row 2 down, because n restarts at 2 for
             // every column. If only From, CC and Contacts are selected, they fill A, B and C. Only
             // single letters are produced, which covers the ten possible sources.
-            foreach (var item in mlist)
+            foreach (var item in sources)
             {
                 if (item == "Contacts")
                 {
                     n = 2;
-                    sheet.Cells[str_col_name + "1"].PutValue("Contacts");
+                    sheet.Cells[column + "1"].PutValue("Contacts");
                     foreach (string s in MigrationLevel.EAContact)
                     {
                         // The empty string forces string concatenation. 'A' + 2 alone would be
                         // integer arithmetic and give a number, while 'A' + "" + 2 gives "A2". The
                         // header write above already concatenates, because char + "1" is a string.
-                        sheet.Cells[str_col_name + "" + n].PutValue(s);
+                        sheet.Cells[column + "" + n].PutValue(s);
                         n++;
                     }
                 }
                 if (item == "Calendar")
                 {
                     n = 2;
-                    sheet.Cells[str_col_name + "1"].PutValue("Calendar");
+                    sheet.Cells[column + "1"].PutValue("Calendar");
                     foreach (string s in MigrationLevel.EACalendar)
                     {
-                        sheet.Cells[str_col_name + "" + n].PutValue(s);
+                        sheet.Cells[column + "" + n].PutValue(s);
                         n++;
                     }
                 }
                 if (item == "Tasks")
                 {
                     n = 2;
-                    sheet.Cells[str_col_name + "1"].PutValue("Tasks");
+                    sheet.Cells[column + "1"].PutValue("Tasks");
                     foreach (string s in MigrationLevel.EATask)
                     {
-                        sheet.Cells[str_col_name + "" + n].PutValue(s);
+                        sheet.Cells[column + "" + n].PutValue(s);
                         n++;
                     }
                 }
                 if (item == "Journal")
                 {
                     n = 2;
-                    sheet.Cells[str_col_name + "1"].PutValue("Journal");
+                    sheet.Cells[column + "1"].PutValue("Journal");
                     foreach (string s in MigrationLevel.EAJornal)
                     {
-                        sheet.Cells[str_col_name + "" + n].PutValue(s);
+                        sheet.Cells[column + "" + n].PutValue(s);
                         n++;
                     }
                 }
                 if (item == "To")
                 {
                     n = 2;
-                    sheet.Cells[str_col_name + "1"].PutValue("To");
+                    sheet.Cells[column + "1"].PutValue("To");
                     foreach (string s in MigrationLevel.EATo)
                     {
-                        sheet.Cells[str_col_name + "" + n].PutValue(s);
+                        sheet.Cells[column + "" + n].PutValue(s);
                         n++;
                     }
                 }
                 if (item == "From")
                 {
                     n = 2;
-                    sheet.Cells[str_col_name + "1"].PutValue("From");
+                    sheet.Cells[column + "1"].PutValue("From");
                     foreach (string s in MigrationLevel.EAFrom)
                     {
-                        sheet.Cells[str_col_name + "" + n].PutValue(s);
+                        sheet.Cells[column + "" + n].PutValue(s);
                         n++;
                     }
                 }
                 if (item == "CC")
                 {
                     n = 2;
-                    sheet.Cells[str_col_name + "1"].PutValue("CC");
+                    sheet.Cells[column + "1"].PutValue("CC");
                     foreach (string s in MigrationLevel.EACC)
                     {
-                        sheet.Cells[str_col_name + "" + n].PutValue(s);
+                        sheet.Cells[column + "" + n].PutValue(s);
                         n++;
                     }
                 }
                 if (item == "BCC")
                 {
                     n = 2;
-                    sheet.Cells[str_col_name + "1"].PutValue("BCC");
+                    sheet.Cells[column + "1"].PutValue("BCC");
                     foreach (string s in MigrationLevel.EABCC)
                     {
-                        sheet.Cells[str_col_name + "" + n].PutValue(s);
+                        sheet.Cells[column + "" + n].PutValue(s);
                         n++;
                     }
                 }
                 if (item == "Message Header")
                 {
                     n = 2;
-                    sheet.Cells[str_col_name + "1"].PutValue("Message Header");
+                    sheet.Cells[column + "1"].PutValue("Message Header");
                     foreach (string s in MigrationLevel.EAMH)
                     {
-                        sheet.Cells[str_col_name + "" + n].PutValue(s);
+                        sheet.Cells[column + "" + n].PutValue(s);
                         n++;
                     }
                 }
                 if (item == "Message Body")
                 {
                     n = 2;
-                    sheet.Cells[str_col_name + "1"].PutValue("Message Body");
+                    sheet.Cells[column + "1"].PutValue("Message Body");
                     foreach (string s in MigrationLevel.EAMB)
                     {
-                        sheet.Cells[str_col_name + "" + n].PutValue(s);
+                        sheet.Cells[column + "" + n].PutValue(s);
                         n++;
                     }
                 }
-                // The letter advances once per mlist entry, outside the if blocks, and each entry
+                // The letter advances once per sources entry, outside the if blocks, and each entry
                 // matches exactly one block, so every selected source takes exactly one column.
-                str_col_name++;
+                column++;
             }
             // Any type other than "csv" falls through to the xlsx save below. The return keeps a
             // CSV save from also writing an xlsx file.
             if (type == "csv")
             {
-                var val1 = DateTime.Now;
                 // The stamp is day-month-year, then hours, minutes and seconds, 19 characters in
                 // all. Hours use the 24-hour clock. Two saves to the same folder within the same
                 // second get the same name.
-                var date1 = val1.ToString("dd-MM-yyyy_HH-mm-ss");
-                var p_ex = mainpath + @"\Email_Addresses_" + date1 + ".csv";
+                var stamp = DateTime.Now.ToString("dd-MM-yyyy_HH-mm-ss");
+                var csvPath = mainpath + @"\Email_Addresses_" + stamp + ".csv";
 
                 // A path of 260 characters or more gets the \\?\ prefix, which lets the Windows
                 // file APIs go past the 260-character MAX_PATH limit. The name part is
                 // "\Email_Addresses_" (17 characters), plus the 19-character stamp, plus ".csv"
                 // (4), giving 40. So a destination folder of 220 characters or more triggers the
                 // prefix. The Contains check keeps the prefix from being added twice.
-                if (p_ex.Length > 259)
+                if (csvPath.Length > 259)
                 {
-                    if (!p_ex.Contains(@"\\?\"))
+                    if (!csvPath.Contains(@"\\?\"))
                     {
-                        p_ex = "\\\\?\\" + p_ex;
+                        csvPath = "\\\\?\\" + csvPath;
                     }
                 }
 
                 // The workbook built above is written in CSV form, with the same layout as the
                 // spreadsheet: one column per source and the source names in row 1.
-                werk.Save(p_ex, SaveFormat.Csv);
+                workbook.Save(csvPath, SaveFormat.Csv);
                 return;
             }
-            var val = DateTime.Now;
-            var date = val.ToString("dd-MM-yyyy_HH-mm-ss");
+            var date = DateTime.Now.ToString("dd-MM-yyyy_HH-mm-ss");
             var path = mainpath + @"\Email_Addresses_" + date + ".xlsx";
 
             // The same rule applies to the spreadsheet name, which is 41 characters with ".xlsx".
@@ -398,26 +395,25 @@ namespace BelsaNor
                 }
             }
 
-            werk.Save(path, SaveFormat.Xlsx);
+            workbook.Save(path, SaveFormat.Xlsx);
         }
         //csv file 
-        private static void save_email_addressescsv(String strfull)
+        private static void save_email_addressescsv(String folder)
         {
-            string[] strskfull = strfull.Split('\\');
+            string[] parts = folder.Split('\\');
             string mainpath = null;
-            foreach (string strcc in strskfull)
+            foreach (string part in parts)
             {
                 if (mainpath == null)
                 {
-                    mainpath = strcc.Trim();
+                    mainpath = part.Trim();
                 }
                 else
                 {
-                    mainpath = mainpath + @"\" + strcc.Trim();
+                    mainpath = mainpath + @"\" + part.Trim();
                 }
             }
-            var val = DateTime.Now;
-            var date = val.ToString("dd-MM-yyyy_HH-mm-ss");
+            var date = DateTime.Now.ToString("dd-MM-yyyy_HH-mm-ss");
             var path = mainpath + @"\Email_Addresses_" + date + ".csv";
 
             // This is the same long-path rule as the plain CSV export, with a 40-character name
@@ -432,46 +428,46 @@ namespace BelsaNor
 
             // This is the same flag-to-source order as the spreadsheet export, and here it decides
             // which rows come first.
-            List<string> mlist = new List<string>();
+            List<string> sources = new List<string>();
             if (MigrationLevel.m_BoolFrom)
             {
-                mlist.Add("From");
+                sources.Add("From");
             }
             if (MigrationLevel.m_BoolTo)
             {
-                mlist.Add("To");
+                sources.Add("To");
             }
             if (MigrationLevel.m_BoolCC)
             {
-                mlist.Add("CC");
+                sources.Add("CC");
             }
             if (MigrationLevel.m_BoolBCC)
             {
-                mlist.Add("BCC");
+                sources.Add("BCC");
             }
             if (MigrationLevel.m_BoolContact)
             {
-                mlist.Add("Contacts");
+                sources.Add("Contacts");
             }
             if (MigrationLevel.m_BoolCalendar)
             {
-                mlist.Add("Calendar");
+                sources.Add("Calendar");
             }
             if (MigrationLevel.m_BoolTask)
             {
-                mlist.Add("Tasks");
+                sources.Add("Tasks");
             }
             if (MigrationLevel.m_BoolJournal)
             {
-                mlist.Add("Journal");
+                sources.Add("Journal");
             }
             if (MigrationLevel.m_BoolMH)
             {
-                mlist.Add("Message Header");
+                sources.Add("Message Header");
             }
             if (MigrationLevel.m_BoolBody)
             {
-                mlist.Add("Message Body");
+                sources.Add("Message Body");
             }
 
             /*Outlook native format*/
@@ -572,9 +568,9 @@ namespace BelsaNor
                 list_col.Add("User 4");
                 list_col.Add("Web Page");
 
-                Char str_col_name = 'A';
-                Workbook wath = new Workbook();
-                Worksheet sheet = wath.Worksheets[0];
+                Char column = 'A';
+                Workbook workbook = new Workbook();
+                Worksheet sheet = workbook.Worksheets[0];
                 var count = 0;
                 foreach (var item in list_col)
                 {
@@ -585,48 +581,48 @@ namespace BelsaNor
                     // 105th header would need another prefix and another reset.
                     if (count < 26)
                     {
-                        sheet.Cells[str_col_name + "1"].PutValue(item);
+                        sheet.Cells[column + "1"].PutValue(item);
                     }
                     if (count > 25 && count < 52)
                     {
-                        // The second letter here is the index minus 26, because str_col_name went
+                        // The second letter here is the index minus 26, because column went
                         // back to 'A' when count reached 26. For example, index 50, "Anniversary",
                         // gives "A" + 'Y' = AY.
-                        sheet.Cells["A" + str_col_name + "1"].PutValue(item);
+                        sheet.Cells["A" + column + "1"].PutValue(item);
                     }
                     if (count > 51 && count<78)
                     {
-                        sheet.Cells["B" + str_col_name + "1"].PutValue(item);
+                        sheet.Cells["B" + column + "1"].PutValue(item);
                     }
                     if (count > 77)
                     {
-                        sheet.Cells["C" + str_col_name + "1"].PutValue(item);
+                        sheet.Cells["C" + column + "1"].PutValue(item);
                     }
-                    str_col_name++;
+                    column++;
                     count++;
                     // The resets have to follow the increment of count. Index 25 writes Z, count
                     // becomes 26, and the letter returns to 'A' for index 26 before it is used
                     // with the "A" prefix.
                     if (count == 26)
                     {
-                        str_col_name = 'A';
+                        column = 'A';
                     }
                     if (count == 52)
                     {
-                        str_col_name = 'A';
+                        column = 'A';
                     }
                     if (count == 78)
                     {
-                        str_col_name = 'A';
+                        column = 'A';
                     }
                 }
 
                 // Unlike the spreadsheet export, n starts at 2 once and is never reset, so each
                 // selected source is appended below the previous one in a single contact list.
                 // With 3 From addresses and 2 CC addresses, From fills rows 2 to 4 and CC fills
-                // rows 5 and 6. Row 1 holds the headers, and the source order is the mlist order.
+                // rows 5 and 6. Row 1 holds the headers, and the sources list sets the order.
                 var n = 2;
-                foreach (var item in mlist)
+                foreach (var item in sources)
                 {
                     if (item == "Contacts")
                     {
@@ -795,11 +791,11 @@ namespace BelsaNor
                             n++;
                         }
                     }
-                    str_col_name++;
+                    column++;
                 }
                 // Saves the sheet to the path fixed before the workbook was built, including any
                 // long-path prefix.
-                wath.Save(path, SaveFormat.Csv);
+                workbook.Save(path, SaveFormat.Csv);
             }
         }
         // To choose the destination folder
@@ -808,8 +804,7 @@ namespace BelsaNor
             // The dialog's result isn't checked, so after Cancel the box receives whatever
             // SelectedPath already held.
             folderBrowserDialog1.ShowDialog();
-            String str = folderBrowserDialog1.SelectedPath;
-            textBoxDestination.Text = str;
+            textBoxDestination.Text = folderBrowserDialog1.SelectedPath;
         }
 
         // To extract email addresses
@@ -918,8 +913,7 @@ namespace BelsaNor
                         MessageBox.Show(this, "Please choose a destination path to save the data.", "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
                     }
-                    var val = DateTime.Now;
-                    var date = val.ToString("dd-MM-yyyy_hh-mm-ss");
+                    var date = DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss");
                     var path = "Extract_" + date;
                     // MainFormCustom.m_MainPath gets a new Extract_<stamp> subfolder path under
                     // the destination. The save handlers on this form write to textBoxDestination
@@ -1317,8 +1311,7 @@ namespace BelsaNor
         {
             try
             {
-                var st = textBoxDestination.Text;
-                save_email_addresses(st, "xlsx");
+                save_email_addresses(textBoxDestination.Text, "xlsx");
                 MessageBox.Show(this, "Extracted email addresses saved successfully.", "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 // The folder is opened only when the open-folder option was checked at the start
                 // of the last run. Process.Start on a folder path opens it in the shell's file
@@ -1349,8 +1342,7 @@ namespace BelsaNor
         {
             try
             {
-                var st = textBoxDestination.Text;
-                save_email_addresses(st, "csv");
+                save_email_addresses(textBoxDestination.Text, "csv");
                 MessageBox.Show(this, "Extracted email addresses saved successfully.", "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 // This follows the same open-folder rule as the xlsx handler.
                 if (m_BoolFolderOpen)
@@ -1472,8 +1464,7 @@ namespace BelsaNor
                         MessageBox.Show(this, "Please choose a destination path to save the data.", "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
                     }
-                    var val = DateTime.Now;
-                    var date = val.ToString("dd-MM-yyyy_hh-mm-ss");
+                    var date = DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss");
                     var path = "Extract_" + date;
                     MainFormCustom.m_MainPath = textBoxDestination.Text + @"\" + path;
 
@@ -1713,8 +1704,7 @@ namespace BelsaNor
                         MessageBox.Show(this, "Please choose a destination path to save the data.", "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
                     }
-                    var val = DateTime.Now;
-                    var date = val.ToString("dd-MM-yyyy_hh-mm-ss");
+                    var date = DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss");
                     var path = "Extract_" + date;
                     MainFormCustom.m_MainPath = textBoxDestination.Text + @"\" + path;
 
@@ -1953,8 +1943,7 @@ namespace BelsaNor
                         MessageBox.Show(this, "Please choose a destination path to save the data.", "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
                     }
-                    var val = DateTime.Now;
-                    var date = val.ToString("dd-MM-yyyy_hh-mm-ss");
+                    var date = DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss");
                     var path = "Extract_" + date;
                     MainFormCustom.m_MainPath = textBoxDestination.Text + @"\" + path;
 
@@ -2109,8 +2098,7 @@ namespace BelsaNor
         {
             try
             {
-                var st = textBoxDestination.Text;
-                save_email_addressescsv(st);
+                save_email_addressescsv(textBoxDestination.Text);
                 MessageBox.Show(this, "Extracted email addresses saved successfully.", "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 // This follows the same open-folder rule as the other save handlers.
                 if (m_BoolFolderOpen)

@@ -46,11 +46,11 @@ namespace BelsaNor.Tests
             Func<Form> contact = () => new FilterContactItem(), calendar = () => new FilterCalendarItem(), task = () => new FilterTaskItem();
             yield return Case("Contacts", contact, d => Tick(d, "checkBoxFrom", "gil", "textBoxFrom"), "FunToCheckFilterContactItemPST", "Gil Hart");
             // Profile contacts: any of the three postal, or of the three e-mail, addresses matches.
-            yield return Case("Contacts", contact, d => Tick(d, "checkBoxTo", "mill", "textBoxTo"), "FunToCheckFilterContactItemOutlook", "Ida Moss");
-            yield return Case("Contacts", contact, d => Tick(d, "checkBoxCC", "ida@work", "textBoxCC"), "FunToCheckFilterContactItemOutlook", "Ida Moss");
+            yield return Case("Contacts", contact, d => Tick(d, "checkBoxCity", "mill", "textBoxCity"), "FunToCheckFilterContactItemOutlook", "Ida Moss");
+            yield return Case("Contacts", contact, d => Tick(d, "checkBoxEmail", "ida@work", "textBoxEmail"), "FunToCheckFilterContactItemOutlook", "Ida Moss");
             yield return Case("Calendar", calendar, d => Tick(d, "checkBoxFrom", "cara", "textBoxFrom"), "FunToCheckFilterCalendarItemPST", "Lunch");
-            yield return Case("Calendar", calendar, d => { Tick(d, "checkBoxReccurence"); Ui.Get<RadioButton>(d, "radioButtonReccursive").Checked = true; }, "FunToCheckFilterCalendarItemPST", "Review");
-            yield return Case("Calendar", calendar, d => { Tick(d, "checkBoxUnread"); Ui.Get<RadioButton>(d, "radioButtonRead").Checked = true; }, "FunToCheckFilterCalendarItemPST", "Review");
+            yield return Case("Calendar", calendar, d => { Tick(d, "checkBoxRecurrence"); Ui.Get<RadioButton>(d, "radioButtonRecurring").Checked = true; }, "FunToCheckFilterCalendarItemPST", "Review");
+            yield return Case("Calendar", calendar, d => { Tick(d, "checkBoxRecipient"); Ui.Get<RadioButton>(d, "radioButtonHasRecipient").Checked = true; }, "FunToCheckFilterCalendarItemPST", "Review");
             yield return Case("Calendar", calendar, d => { Tick(d, "checkBoxStartDate"); Tick(d, "checkBoxSFDATE"); Ui.Get<DateTimePicker>(d, "dateTimePickerSFDATE").Value = new DateTime(2024, 5, 1); }, "FunToCheckFilterCalendarItemPST", "Lunch");
             yield return Case("Tasks", task, d => Tick(d, "checkBoxSubject", "report", "textBoxSubject"), "FunToCheckFilterTaskItemPST", "Send report");
             yield return Case("Tasks", task, d => { Tick(d, "checkBoxStartDate"); Tick(d, "checkBoxSTDATE"); Ui.Get<DateTimePicker>(d, "dateTimePickerSTDATE").Value = new DateTime(2024, 3, 20); }, "FunToCheckFilterTaskItemPST", "Send report");

@@ -12,7 +12,7 @@ namespace BelsaNor
         /// <summary>
         /// Gathers the addresses of the rows in MainFormCustom.m_DGV_Selected into the EA* lists,
         /// by the ticked m_Bool* categories. Each row's Tag is the item's entry ID. For "outlook"
-        /// the items are read through the profile session and GetEmailAndAddEX; otherwise
+        /// the items are read through the profile session and GetEmailAndAddOutlook; otherwise
         /// m_ViewFile is opened and each item goes through GetEmailAndAddPST. Nothing is written
         /// to disk here: EmailAddressesSelected lists and saves the EA* lists once this form has
         /// closed. All control updates go through Invoke, so this is meant to run off the UI
@@ -77,7 +77,7 @@ namespace BelsaNor
                             try
                             {
                                 var oMail = objStore.GetMessageFromID((string)blob.Tag);
-                                GetEmailAndAddEX(oMail);
+                                GetEmailAndAddOutlook(oMail);
                             }
                             catch (Exception ex)
                             {

@@ -1443,8 +1443,8 @@ namespace BelsaNor
                                             iRDOMail = iRDOItems[i1];
 
                                             // All reading of this item's addresses is done inside
-                                            // GetEmailAndAddEX.
-                                            GetEmailAndAddEX(
+                                            // GetEmailAndAddOutlook.
+                                            GetEmailAndAddOutlook(
                                               iRDOMail);
                                         }
 

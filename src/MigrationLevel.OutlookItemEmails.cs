@@ -19,7 +19,7 @@ namespace BelsaNor
         /// try. An error that escapes an inner handler ends the work on this item: sections not yet
         /// run are skipped, and the catch at the bottom logs the error.
         /// </summary>
-        public void GetEmailAndAddEX(object item)
+        public void GetEmailAndAddOutlook(object item)
 
         {
             // Anything not handled further in lands in the catch at the end of the method. The

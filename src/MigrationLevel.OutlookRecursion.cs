@@ -735,7 +735,7 @@ namespace BelsaNor
                             try
                             {
                                 objmail = Msgs[j];
-                                GetEmailAndAddEX(objmail);
+                                GetEmailAndAddOutlook(objmail);
                             }
                             catch (Exception ex)
                             {

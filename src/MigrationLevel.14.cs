@@ -148,7 +148,7 @@ namespace BelsaNor
 
         /// <summary>
         /// Reads one item of a data file and passes its addresses to add_address_to_list, by the
-        /// same item classes, properties, categories and m_Bool* switches as RecursePSTAdd uses for
+        /// same item classes, properties, categories and m_Bool* switches as RecursePSTEmails uses for
         /// each item of a folder.
         /// </summary>
         public void GetEmailAndAddPST(MapiMessage mapMsg)
@@ -324,7 +324,7 @@ namespace BelsaNor
             }
             catch (Exception ex)
             {
-                // As in RecursePSTAdd, an item that cannot be read to its end is only logged.
+                // As in RecursePSTEmails, an item that cannot be read to its end is only logged.
                 if (ex.Message == "Unable to read beyond the end of the stream.")
                 {
                     string strSubject = "";

@@ -153,7 +153,7 @@ namespace BelsaNor
                     {
                         if (iMailPstFolderIdGetSet.Type.Equals("ostpst"))
                         {
-                            ExtractRecursivePSTAdd(TN, iMailPstFolderIdGetSet.Id, iMailPstFolderIdGetSet.Path);
+                            ExtractRecursivePSTEmails(TN, iMailPstFolderIdGetSet.Id, iMailPstFolderIdGetSet.Path);
                         }
                         else
                         {

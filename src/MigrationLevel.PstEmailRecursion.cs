@@ -17,7 +17,7 @@ namespace BelsaNor
         /// Recursive method to collect email addresses from the items of a given folder and its
         /// sub folders and save them per folder.
         /// </summary>
-        public void RecursePSTAdd(FolderInfo fI, string strfull)
+        public void RecursePSTEmails(FolderInfo fI, string strfull)
         {
             // Splitting on backslash yields an empty first segment for a path that starts with a
             // backslash, and the loop below turns that segment into a root marker.
@@ -917,7 +917,7 @@ namespace BelsaNor
                     // Each child path is built from the adjusted parent path plus one cleaned
                     // segment, so a display name can never add extra directory levels.
                     String strsubfolder = strPath + @"\" + ToFolderSegment(objsubF.DisplayName);
-                    RecursePSTAdd(objsubF, strsubfolder);
+                    RecursePSTEmails(objsubF, strsubfolder);
                 }
             }
         }

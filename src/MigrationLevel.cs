@@ -171,7 +171,7 @@ namespace BelsaNor
         /// Unlike ExtractRecursivePST, empty segments are kept here and colons in top-level folder
         /// names are not removed before the path is cleaned.
         /// </summary>
-        public void ExtractRecursivePSTAdd(TreeNode tr, string id, string path)
+        public void ExtractRecursivePSTEmails(TreeNode tr, string id, string path)
         {
             string strFullPath = "";
             try
@@ -202,7 +202,7 @@ namespace BelsaNor
                                 break;
                             }
                             string strdi = strFullPath + "\\" + v.DisplayName;
-                            RecursePSTAdd(v, strdi);
+                            RecursePSTEmails(v, strdi);
                         }
                     }
                     else
@@ -210,7 +210,7 @@ namespace BelsaNor
                         FolderInfo fInfo = null;
                         if (m_PS.TryToGetFolderById(id, out fInfo))
                         {
-                            RecursePSTAdd(fInfo, strFullPath);
+                            RecursePSTEmails(fInfo, strFullPath);
                         }
                     }
 

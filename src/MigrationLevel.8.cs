@@ -157,7 +157,7 @@ namespace BelsaNor
                         }
                         else
                         {
-                            ExtractRecursiveOutlookAdd(TN, iMailPstFolderIdGetSet.Id, iMailPstFolderIdGetSet.StoreId);
+                            ExtractRecursiveOutlookEmails(TN, iMailPstFolderIdGetSet.Id, iMailPstFolderIdGetSet.StoreId);
                         }
                     }
                     else

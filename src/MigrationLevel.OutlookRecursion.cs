@@ -426,7 +426,7 @@ namespace BelsaNor
         /// a directory is made, and the addresses are saved per folder. Otherwise the lists keep
         /// growing across the whole walk, and no directory is made or file written here.
         /// </summary>
-        public void RecurseOutlookAdd(string id, string strfull, string strStoreID)
+        public void RecurseOutlookEmails(string id, string strfull, string strStoreID)
         {
             string strPath = "";
             RDOFolder sourceFolder = null;
@@ -805,7 +805,7 @@ namespace BelsaNor
                             // m_BoolOmitStructure set it clears the shared address lists. The
                             // lists therefore never hold addresses from more than one folder at a
                             // time.
-                            RecurseOutlookAdd(objSubFolder.EntryID, strPath1, strStoreID);
+                            RecurseOutlookEmails(objSubFolder.EntryID, strPath1, strStoreID);
                         }
                     }
                 }

@@ -364,9 +364,9 @@ namespace BelsaNor
             }
         }
         /// <summary>
-        /// Same as ExtractRecursiveOutlook, except the work is done by RecurseOutlookAdd.
+        /// Same as ExtractRecursiveOutlook, except the work is done by RecurseOutlookEmails.
         /// </summary>
-        public void ExtractRecursiveOutlookAdd(TreeNode tr, string id, string strStoreID)
+        public void ExtractRecursiveOutlookEmails(TreeNode tr, string id, string strStoreID)
         {
             try
             {
@@ -386,7 +386,7 @@ namespace BelsaNor
                 }
 
                 strFolderToStore = funToMakeDirAcceptable(strFolderToStore);
-                RecurseOutlookAdd(id, strFolderToStore, strStoreID);
+                RecurseOutlookEmails(id, strFolderToStore, strStoreID);
 
                 if (MainFormCustom.m_NS != null)
                 {

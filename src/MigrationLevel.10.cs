@@ -157,7 +157,7 @@ namespace BelsaNor
                             // the next row.
                             try
                             {
-                                funToSaveAttachmentOut(strSaveLocation, oMail);
+                                SaveItemAttachmentsOutlook(strSaveLocation, oMail);
                             }
                             catch (Exception ex1)
                             {

@@ -1025,7 +1025,7 @@ namespace BelsaNor
 
 
                                             // The "as" cast gives null for items that are not mail
-                                            // items, and funToSaveAttachmentOut receives that
+                                            // items, and SaveItemAttachmentsOutlook receives that
                                             // null.
                                             Redemption.RDOMail mail = rits[k] as Redemption.RDOMail;
 
@@ -1033,7 +1033,7 @@ namespace BelsaNor
 
                                             try
                                             {
-                                                funToSaveAttachmentOut(strxx, mail);
+                                                SaveItemAttachmentsOutlook(strxx, mail);
 
                                             }
                                             catch (Exception i)

@@ -25,7 +25,7 @@ namespace BelsaNor
          /// of a named attachment is logged and shown, and the loop moves on. Any other failure
          /// ends work on this item and lands in the outer catch.
          /// </summary>
-         public void funToSaveAttachmentOut(string strTempDownload, dynamic item)
+         public void SaveItemAttachmentsOutlook(string strTempDownload, dynamic item)
         {
             // The outer try covers the routing, the casts, reading the collections and the OLE
             // saves. Each save of a named attachment has its own try inside.

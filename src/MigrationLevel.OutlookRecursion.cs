@@ -337,7 +337,7 @@ namespace BelsaNor
                             try
                             {
                                 objmail = Msgs[j];
-                                funToSaveAttachmentOut(strDir, objmail);
+                                SaveItemAttachmentsOutlook(strDir, objmail);
                             }
                             catch (Exception ex)
                             {

@@ -312,9 +312,9 @@ namespace BelsaNor
                 progressBar1.Invoke(new Action(() => progressBar1.Value = 0));
                 iProcessing = 0;
                 progressBar1.Invoke(new Action(() => progressBar1.Maximum = 0));
-                // mService stays null for an empty folder, and iTotal below treats that the same
+                // contents stays null for an empty folder, and iTotal below treats that the same
                 // as an empty collection.
-                MessageInfoCollection mService = null;
+                MessageInfoCollection contents = null;
                 if (fI.ContentCount > 0)
                 {
 
@@ -324,31 +324,31 @@ namespace BelsaNor
                     {
                         if (CForLaunchUp.m_bFreeVersion || CForLaunchUp.m_bExpiredVersion)
                         {
-                            mService = fI.GetContents(0, 10);
+                            contents = fI.GetContents(0, 10);
                         }
                         else
                         {
-                            mService = fI.GetContents();
+                            contents = fI.GetContents();
                         }
 
                     }
 
                     else
                     {
-                        mService = fI.GetContents();
+                        contents = fI.GetContents();
                     }
                 }
 
                 int iTotal = 0;
 
-                if (mService == null || mService.Count == 0)
+                if (contents == null || contents.Count == 0)
                 {
                     iTotal = 0;
                 }
 
                 else
                 {
-                    iTotal = mService.Count;
+                    iTotal = contents.Count;
                 }
                 var fInfo = "";
                 string strPathFinal = "";
@@ -649,7 +649,7 @@ namespace BelsaNor
                             // one less than iTotal.
                             progressBar1.Invoke(new Action(() => progressBar1.Value = i));
                             label1.Invoke(new Action(() => label1.Text = "Extracting item No.- " + i + " of " + iTotal));
-                            var msg = mService[i];
+                            var msg = contents[i];
                             // Attachments come from the storage object opened by the caller, so
                             // m_PS must stay open for the whole recursion. An item that cannot be
                             // read is logged, and shown unless its stream ended early, and the

@@ -350,7 +350,7 @@ namespace BelsaNor
                 {
                     iTotal = contents.Count;
                 }
-                var fInfo = "";
+                var strDir = "";
                 string strPathFinal = "";
                 strPathFinal = strPath;
                 // With this flag set, a folder gets a directory only when it holds items;
@@ -382,10 +382,10 @@ namespace BelsaNor
                                 }
                                 Directory.CreateDirectory(strPathFinal);
 
-                                // fInfo holds the form of the path that worked, and attachment
+                                // strDir holds the form of the path that worked, and attachment
                                 // paths are built from it, so a directory made with a prefix keeps
                                 // that prefix for its files.
-                                fInfo = strPathFinal;
+                                strDir = strPathFinal;
                             }
                             catch (Exception ex)
                             {
@@ -427,7 +427,7 @@ namespace BelsaNor
                                         }
                                         Directory.CreateDirectory(strLong);
 
-                                        fInfo = strLong;
+                                        strDir = strLong;
                                     }
                                     catch (Exception exLongCreate)
                                     {
@@ -452,7 +452,7 @@ namespace BelsaNor
                                             }
                                         }
                                         Directory.CreateDirectory(strLongCreate);
-                                        fInfo = strLongCreate;
+                                        strDir = strLongCreate;
                                     }
 
                                 }
@@ -466,7 +466,7 @@ namespace BelsaNor
                         {
                             // If the directory already exists it is reused as it is, with no
                             // cleanup of its name.
-                            fInfo = strPathFinal;
+                            strDir = strPathFinal;
                         }
                     }
 
@@ -493,7 +493,7 @@ namespace BelsaNor
                                 }
                             }
                             Directory.CreateDirectory(strPathFinal);
-                            fInfo = strPathFinal;
+                            strDir = strPathFinal;
                         }
                         catch (Exception ex)
                         {
@@ -531,7 +531,7 @@ namespace BelsaNor
                                     }
                                     Directory.CreateDirectory(strLong);
 
-                                    fInfo = strLong;
+                                    strDir = strLong;
                                 }
                                 catch (Exception exLongCreate)
                                 {
@@ -556,7 +556,7 @@ namespace BelsaNor
                                         }
                                     }
                                     Directory.CreateDirectory(strLongCreate);
-                                    fInfo = strLongCreate;
+                                    strDir = strLongCreate;
                                 }
 
 
@@ -569,7 +569,7 @@ namespace BelsaNor
                     }
                     else
                     {
-                        fInfo = strPathFinal;
+                        strDir = strPathFinal;
                     }
                 }
 
@@ -715,7 +715,7 @@ namespace BelsaNor
                                                             // without any message.
                                                             if (attach.BinaryData != null)
                                                             {
-                                                                FunToSaveAttachmentUnique(fInfo + "\\" + strSavedPath, "ostpst", attach);
+                                                                FunToSaveAttachmentUnique(strDir + "\\" + strSavedPath, "ostpst", attach);
                                                             }
 
                                                         }
@@ -759,7 +759,7 @@ namespace BelsaNor
                                                             }
                                                             if (attach.BinaryData != null)
                                                             {
-                                                                FunToSaveAttachmentUnique(fInfo + "\\" + strSavedPath, "ostpst", attach);
+                                                                FunToSaveAttachmentUnique(strDir + "\\" + strSavedPath, "ostpst", attach);
                                                             }
                                                         }
                                                         catch (Exception ex)
@@ -792,7 +792,7 @@ namespace BelsaNor
                                                     }
                                                     if (attach.BinaryData != null)
                                                     {
-                                                        FunToSaveAttachmentUnique(fInfo + "\\" + strSavedPath, "ostpst", attach);
+                                                        FunToSaveAttachmentUnique(strDir + "\\" + strSavedPath, "ostpst", attach);
                                                     }
                                                 }
                                                 catch (Exception ex)

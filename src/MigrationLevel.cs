@@ -408,14 +408,14 @@ namespace BelsaNor
                                     try
                                     {
                                         string strLong = "";
-                                        string noLongPath = @"\\?\";
-                                        if (strPathFinal.Contains(noLongPath))
+                                        string longPathPrefix = @"\\?\";
+                                        if (strPathFinal.Contains(longPathPrefix))
                                         {
                                             strLong = strPathFinal;
                                         }
                                         else
                                         {
-                                            strLong = noLongPath + strPathFinal;
+                                            strLong = longPathPrefix + strPathFinal;
                                         }
                                         char[] invalidpathchars = Path.GetInvalidPathChars();
                                         foreach (char c in invalidpathchars)
@@ -512,14 +512,14 @@ namespace BelsaNor
                                 try
                                 {
                                     string strLong = "";
-                                    string noLongPath = @"\\?\";
-                                    if (strPathFinal.Contains(noLongPath))
+                                    string longPathPrefix = @"\\?\";
+                                    if (strPathFinal.Contains(longPathPrefix))
                                     {
                                         strLong = strPathFinal;
                                     }
                                     else
                                     {
-                                        strLong = noLongPath + strPathFinal;
+                                        strLong = longPathPrefix + strPathFinal;
                                     }
                                     char[] invalidpathchars = Path.GetInvalidPathChars();
                                     foreach (char c in invalidpathchars)

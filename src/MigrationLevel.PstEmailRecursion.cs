@@ -206,14 +206,14 @@ namespace BelsaNor
                                                 // length limit. It is added only if the path does
                                                 // not already contain it, so the prefix is never
                                                 // doubled.
-                                                String uncPrefix = @"\\?\";
-                                                if (strDestFolder.Contains(uncPrefix))
+                                                String longPathPrefix = @"\\?\";
+                                                if (strDestFolder.Contains(longPathPrefix))
                                                 {
                                                     m_strRFormatPath = strDestFolder;
                                                 }
                                                 else
                                                 {
-                                                    m_strRFormatPath = uncPrefix + strDestFolder;
+                                                    m_strRFormatPath = longPathPrefix + strDestFolder;
                                                 }
                                                 foreach (char c in System.IO.Path.GetInvalidPathChars())
                                                 {
@@ -309,14 +309,14 @@ namespace BelsaNor
                                         try
                                         {
                                             string m_strRFormatPath = "";
-                                            String uncPrefix = @"\\?\";
-                                            if (strDestFolder.Contains(uncPrefix))
+                                            String longPathPrefix = @"\\?\";
+                                            if (strDestFolder.Contains(longPathPrefix))
                                             {
                                                 m_strRFormatPath = strDestFolder;
                                             }
                                             else
                                             {
-                                                m_strRFormatPath = uncPrefix + strDestFolder;
+                                                m_strRFormatPath = longPathPrefix + strDestFolder;
                                             }
                                             foreach (char c in System.IO.Path.GetInvalidPathChars())
                                             {

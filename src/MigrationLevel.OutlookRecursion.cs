@@ -160,12 +160,12 @@ namespace BelsaNor
                                         // First retry: adds the "\\?\" prefix so that Windows
                                         // skips its usual path length limit. The prefix is not
                                         // added a second time if it is already there.
-                                        string strSpecialCannedString = "\\\\?\\";
+                                        string longPathPrefix = "\\\\?\\";
 
-                                        if (strFullPath.Contains(strSpecialCannedString))
+                                        if (strFullPath.Contains(longPathPrefix))
                                             strSpecialPath = strFullPath;
                                         else
-                                            strSpecialPath = strSpecialCannedString + strFullPath;
+                                            strSpecialPath = longPathPrefix + strFullPath;
 
                                         foreach (char c in System.IO.Path.GetInvalidPathChars())
                                         {
@@ -240,12 +240,12 @@ namespace BelsaNor
                                 try
                                 {
                                     string strSpecialPath = "";
-                                    string strSpecialCannedString = "\\\\?\\";
+                                    string longPathPrefix = "\\\\?\\";
 
-                                    if (strFullPath.Contains(strSpecialCannedString))
+                                    if (strFullPath.Contains(longPathPrefix))
                                         strSpecialPath = strFullPath;
                                     else
-                                        strSpecialPath = strSpecialCannedString + strFullPath;
+                                        strSpecialPath = longPathPrefix + strFullPath;
 
                                     foreach (char c in System.IO.Path.GetInvalidPathChars())
                                     {
@@ -543,12 +543,12 @@ namespace BelsaNor
                                         try
                                         {
                                             string strSpecialPath = "";
-                                            string strSpecialCannedString = "\\\\?\\";
+                                            string longPathPrefix = "\\\\?\\";
 
-                                            if (strFullPath.Contains(strSpecialCannedString))
+                                            if (strFullPath.Contains(longPathPrefix))
                                                 strSpecialPath = strFullPath;
                                             else
-                                                strSpecialPath = strSpecialCannedString + strFullPath;
+                                                strSpecialPath = longPathPrefix + strFullPath;
 
                                             foreach (char c in System.IO.Path.GetInvalidPathChars())
                                             {
@@ -619,12 +619,12 @@ namespace BelsaNor
                                     try
                                     {
                                         string strSpecialPath = "";
-                                        string strSpecialCannedString = "\\\\?\\";
+                                        string longPathPrefix = "\\\\?\\";
 
-                                        if (strFullPath.Contains(strSpecialCannedString))
+                                        if (strFullPath.Contains(longPathPrefix))
                                             strSpecialPath = strFullPath;
                                         else
-                                            strSpecialPath = strSpecialCannedString + strFullPath;
+                                            strSpecialPath = longPathPrefix + strFullPath;
 
                                         foreach (char c in System.IO.Path.GetInvalidPathChars())
                                         {

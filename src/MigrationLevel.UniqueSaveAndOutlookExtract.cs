@@ -144,10 +144,8 @@ namespace BelsaNor
                                     rdoAttach.SaveAsFile(path);
                                 }
                                 
-                                catch (Exception er)
+                                catch (Exception ex)
                                 {
-                                    Exception ex = er;
-
                                     if (objTop != null)
                                     {
                                         objTop.Invoke(new Action(() =>
@@ -184,10 +182,8 @@ namespace BelsaNor
                                     mapiAttach.Save(path);
                                 }
                                 
-                                catch (Exception er)
+                                catch (Exception ex)
                                 {
-                                    Exception ex = er;
-
                                     if (objTop != null)
                                     {
                                         objTop.Invoke(new Action(() =>
@@ -217,9 +213,8 @@ namespace BelsaNor
                                 string strLongPath = GetWin32LongPath(strPath);
                                 rdoAttach.SaveAsFile(strLongPath);
                             }
-                            catch (Exception er)
+                            catch (Exception ex)
                             {
-                                Exception ex = er;
                                 // Only this exact message text leads to the retry in
                                 // Unsaved_Attachments. Any other error is shown and logged.
                                 if (ex.Message.Equals("Cannot save the attachment."))
@@ -243,10 +238,8 @@ namespace BelsaNor
                                             rdoAttach.SaveAsFile(MainFormCustom.m_MainPath + "\\" + "Unsaved_Attachments" + "\\" + fName + "(UnSaved)" + fileExt);
                                         }
                                     }
-                                    catch (Exception er2)
+                                    catch (Exception exx)
                                     {
-                                        Exception exx = er2;
-
                                         // The dialog is marshalled to the UI thread through
                                         // objTop, because this method can run off that thread.
                                         objTop.Invoke(new Action(() =>
@@ -277,9 +270,8 @@ namespace BelsaNor
                         {
                             mapiAttach.Save(GetWin32LongPath(strPath));
                         }
-                        catch (Exception er)
+                        catch (Exception ex)
                         {
-                            Exception ex = er;
                             objTop.Invoke(new Action(() =>
                             {
                                 MessageBox.Show(objTop, ex.Message, "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -290,9 +282,8 @@ namespace BelsaNor
                     }
                 }
             }
-            catch (Exception er)
+            catch (Exception ex)
             {
-                Exception ex = er;
                 WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
 
                 if (objTop != null)
@@ -350,9 +341,8 @@ namespace BelsaNor
                 }
 
             }
-            catch (Exception er)
+            catch (Exception ex)
             {
-                Exception ex = er;
                 WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
                 if (objTop != null)
                 {
@@ -397,9 +387,8 @@ namespace BelsaNor
                 }
 
             }
-            catch (Exception er)
+            catch (Exception ex)
             {
-                Exception ex = er;
                 WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
                 if (objTop != null)
                 {

@@ -179,7 +179,6 @@ namespace BelsaNor
                                     catch (Exception ex1)
                                     {
                                         WriteLog(DateTime.Now.ToString() + "___" + ex1.Message + "\n" + ex1.StackTrace + "\n______________________________________\n\n\n");
-                                        String strEx = ex1.Message;
                                         string strPath1 = "";
 
                                         // Second retry: uses the "\\?\UNC\" form. Any existing
@@ -259,7 +258,6 @@ namespace BelsaNor
                                 catch (Exception ex1)
                                 {
                                     WriteLog(DateTime.Now.ToString() + "___" + ex1.Message + "\n" + ex1.StackTrace + "\n______________________________________\n\n\n");
-                                    String strEx = ex1.Message;
                                     string strPath1 = "";
 
                                     if (strFullPath.Contains("\\\\?\\"))
@@ -562,7 +560,6 @@ namespace BelsaNor
                                         catch (Exception ex1)
                                         {
                                             WriteLog(DateTime.Now.ToString() + "___" + ex1.Message + "\n" + ex1.StackTrace + "\n______________________________________\n\n\n");
-                                            String strEx = ex1.Message;
                                             string strPath1 = "";
 
                                             if (strFullPath.Contains("\\\\?\\"))
@@ -638,7 +635,6 @@ namespace BelsaNor
                                     catch (Exception ex1)
                                     {
                                         WriteLog(DateTime.Now.ToString() + "___" + ex1.Message + "\n" + ex1.StackTrace + "\n______________________________________\n\n\n");
-                                        String strEx = ex1.Message;
                                         string strPath1 = "";
 
                                         if (strFullPath.Contains("\\\\?\\"))

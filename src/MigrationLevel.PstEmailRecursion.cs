@@ -232,7 +232,6 @@ namespace BelsaNor
                                                 // removed first so that the result has only one
                                                 // prefix.
                                                 WriteLog(DateTime.Now.ToString() + "___" + ex2.Message + "\n" + ex2.StackTrace + "\n______________________________________\n\n\n");
-                                                String exMessage = ex2.Message;
                                                 string m_strRFormatPath = "";
                                                 if (strDestFolder.Contains(@"\\?\"))
                                                 {
@@ -331,7 +330,6 @@ namespace BelsaNor
                                         catch (Exception ex2)
                                         {
                                             WriteLog(DateTime.Now.ToString() + "___" + ex2.Message + "\n" + ex2.StackTrace + "\n______________________________________\n\n\n");
-                                            String exMessage = ex2.Message;
                                             string m_strRFormatPath = "";
                                             if (strDestFolder.Contains(@"\\?\"))
                                             {
@@ -635,7 +633,6 @@ namespace BelsaNor
                                         catch (Exception ex)
                                         {
                                             WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
-                                            String exMessage = ex.Message;
                                         }
 
                                         try
@@ -649,7 +646,6 @@ namespace BelsaNor
                                         catch (Exception ex)
                                         {
                                             WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
-                                            String exMessage = ex.Message;
                                         }
 
                                         try
@@ -663,7 +659,6 @@ namespace BelsaNor
                                         catch (Exception ex)
                                         {
                                             WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
-                                            String exMessage = ex.Message;
                                         }
                                     }
                                 }
@@ -693,7 +688,6 @@ namespace BelsaNor
                                         catch (Exception ex)
                                         {
                                             WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
-                                            String exMessage = ex.Message;
                                         }
                                     }
                                 }
@@ -721,7 +715,6 @@ namespace BelsaNor
                                         catch (Exception ex)
                                         {
                                             WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
-                                            String exMessage = ex.Message;
                                         }
 
                                         try
@@ -737,7 +730,6 @@ namespace BelsaNor
                                         catch (Exception ex)
                                         {
                                             WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
-                                            String exMessage = ex.Message;
                                         }
                                     }
 
@@ -768,7 +760,6 @@ namespace BelsaNor
                                         catch (Exception ex)
                                         {
                                             WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
-                                            String exMessage = ex.Message;
                                         }
 
                                         try
@@ -784,7 +775,6 @@ namespace BelsaNor
                                         catch (Exception ex)
                                         {
                                             WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
-                                            String exMessage = ex.Message;
                                         }
 
                                         try
@@ -800,7 +790,6 @@ namespace BelsaNor
                                         catch (Exception ex)
                                         {
                                             WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
-                                            String exMessage = ex.Message;
                                         }
                                     }
 
@@ -836,7 +825,6 @@ namespace BelsaNor
                                         catch (Exception ex)
                                         {
                                             WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
-                                            String exMessage = ex.Message;
                                         }
                                     }
 

@@ -432,7 +432,6 @@ namespace BelsaNor
                                     catch (Exception exLongCreate)
                                     {
                                         WriteLog(DateTime.Now.ToString() + "___" + exLongCreate.Message + "\n" + exLongCreate.StackTrace + "\n______________________________________\n\n\n");
-                                        string strMessage = exLongCreate.Message;
                                         string strLongCreate = "";
                                         if (strPathFinal.Contains(@"\\?\"))
                                         {
@@ -536,7 +535,6 @@ namespace BelsaNor
                                 catch (Exception exLongCreate)
                                 {
                                     WriteLog(DateTime.Now.ToString() + "___" + exLongCreate.Message + "\n" + exLongCreate.StackTrace + "\n______________________________________\n\n\n");
-                                    string strMessage = exLongCreate.Message;
                                     string strLongCreate = "";
                                     if (strPathFinal.Contains(@"\\?\"))
                                     {
@@ -981,9 +979,8 @@ inti));
 
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                _ = ex.Message;
             }
 
 
@@ -1027,7 +1024,6 @@ inti));
             catch (Exception ex)
             {
                 WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
-                string strMessage = ex.Message;
                 strnetworkpath = strLongPath;
 
 

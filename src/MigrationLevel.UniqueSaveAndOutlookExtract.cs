@@ -34,7 +34,6 @@ namespace BelsaNor
                     {
                         string FolderNameString = GetDirectoryName(strPath);
                         string strAttachmentName = GetFileName(strPath);
-                        string strAttachmentNameWithoutExtension = GetFileName(strPath);
                         string FileExtension = "";
                         FileExtension = GetExtension(strPath);
                         // A folder over 256 characters cannot be shortened by trimming the file
@@ -97,7 +96,7 @@ namespace BelsaNor
                                 lenToSubtract = (26 - FileExtension.Length);
                             }
 
-                            string NewPath = strAttachmentNameWithoutExtension.Substring(0, (lenToSubtract - 8)) + "(Sorted)" + FileExtension;
+                            string NewPath = strAttachmentName.Substring(0, (lenToSubtract - 8)) + "(Sorted)" + FileExtension;
                             strPath = UniquePath(Path.Combine(FolderNameString, NewPath));
                         }
                     }

@@ -859,13 +859,10 @@ namespace BelsaNor
         /// </summary>
         public string GetExtension(string str)
         {
-            string Ext, fileName, full;
+            string Ext, fileName;
             Ext = "";
             fileName = "";
-            full = "";
-            int intLen;
 
-            intLen = str.Length;
             int i = str.LastIndexOf("\\");
             fileName = str.Substring(i + 1, str.Length - (i + 1));
             if (fileName.Contains("."))
@@ -886,12 +883,9 @@ fileName.Length - inti));
         /// </summary>
         public string GetFileNameWithoutExtension(string str)
         {
-            string Ext, fileName, full;
+            string Ext, fileName;
             Ext = "";
             fileName = "";
-            full = "";
-            int intLen;
-            intLen = str.Length;
             int i = str.LastIndexOf("\\");
             fileName = str.Substring(i + 1, str.Length - (i + 1));
             int inti = fileName.LastIndexOf(".");
@@ -908,8 +902,6 @@ inti));
         }
         public string GetFileName(string str)
         {
-            int iLen = str.Length;
-            int i = str.LastIndexOf(".");
             int j = str.LastIndexOf("\\");
             string strName = str.Substring(j + 1, str.Length - (j + 1));
             return strName;
@@ -920,8 +912,6 @@ inti));
         /// </summary>
         public string GetDirectoryName(string str)
         {
-            int iLen = str.Length;
-            int i = str.LastIndexOf(".");
             int j = str.LastIndexOf("\\");
             string strName = str.Substring(0, j);
             return strName;

@@ -883,22 +883,22 @@ fileName.Length - inti));
         /// </summary>
         public string GetFileNameWithoutExtension(string str)
         {
-            string Ext, fileName;
-            Ext = "";
+            string strName, fileName;
+            strName = "";
             fileName = "";
             int i = str.LastIndexOf("\\");
             fileName = str.Substring(i + 1, str.Length - (i + 1));
             int inti = fileName.LastIndexOf(".");
             if (fileName.Contains("."))
             {
-                Ext = (fileName.Substring(0,
+                strName = (fileName.Substring(0,
 inti));
             }
             else
             {
-                Ext = fileName;
+                strName = fileName;
             }
-            return Ext;
+            return strName;
         }
         public string GetFileName(string str)
         {

@@ -62,9 +62,8 @@ namespace BelsaNor
                                 try
                                 {
 
-                                    // The user type is compared as a plain int against 0. Only
-                                    // that value sets useris_ex.
-                                    if ((int)email.Sender.AddressEntryUserType == 0)
+                                    // Only an Exchange user entry sets useris_ex.
+                                    if (email.Sender.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                     {
                                         useris_ex = true;
                                     }
@@ -76,7 +75,7 @@ namespace BelsaNor
                                 try
                                 {
                                     // Remote-user entries also count as a classified sender and
-                                    // take the same Sender.Address path as the value-0 entries.
+                                    // take the same Sender.Address path as Exchange user entries.
                                     if (email.Sender.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
                                     {
                                         useris_smtp = true;
@@ -173,7 +172,7 @@ namespace BelsaNor
                                             try
                                             {
 
-                                                if ((int)recipie.AddressEntry.AddressEntryUserType == 0)
+                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                 {
                                                     useris_ex = true;
                                                 }
@@ -314,7 +313,7 @@ namespace BelsaNor
                                             try
                                             {
 
-                                                if ((int)recipie.AddressEntry.AddressEntryUserType == 0)
+                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                 {
                                                     useris_ex = true;
                                                 }
@@ -438,7 +437,7 @@ namespace BelsaNor
                                             try
                                             {
 
-                                                if ((int)recipie.AddressEntry.AddressEntryUserType == 0)
+                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                 {
                                                     useris_ex = true;
                                                 }
@@ -698,7 +697,7 @@ namespace BelsaNor
                                                             try
                                                             {
 
-                                                                if ((int)recipie.AddressEntry.AddressEntryUserType == 0)
+                                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                                 {
                                                                     useris_ex = true;
                                                                 }
@@ -830,7 +829,7 @@ namespace BelsaNor
                                                         try
                                                         {
 
-                                                            if ((int)recipie.AddressEntry.AddressEntryUserType == 0)
+                                                            if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                             {
                                                                 useris_ex = true;
                                                             }
@@ -959,7 +958,7 @@ namespace BelsaNor
                                                             try
                                                             {
 
-                                                                if ((int)recipie.AddressEntry.AddressEntryUserType == 0)
+                                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                                 {
                                                                     useris_ex = true;
                                                                 }
@@ -1088,7 +1087,7 @@ namespace BelsaNor
                                                                 try
                                                                 {
 
-                                                                    if ((int)recipie.AddressEntry.AddressEntryUserType == 0)
+                                                                    if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                                     {
                                                                         useris_ex = true;
                                                                     }
@@ -1211,7 +1210,7 @@ namespace BelsaNor
                                                                     try
                                                                     {
 
-                                                                        if ((int)recipie.AddressEntry.AddressEntryUserType == 0)
+                                                                        if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                                         {
                                                                             useris_ex = true;
                                                                         }
@@ -1336,9 +1335,9 @@ namespace BelsaNor
                                                                 try
                                                                 {
 
-                                                                    // Only the int value 0 sets useris_ex here, as
-                                                                    // above.
-                                                                    if ((int)email.Sender.AddressEntryUserType == 0)
+                                                                    // Only an Exchange user entry sets useris_ex here,
+                                                                    // as above.
+                                                                    if (email.Sender.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                                     {
                                                                         useris_ex = true;
                                                                     }
@@ -1435,7 +1434,7 @@ namespace BelsaNor
                                                                             try
                                                                             {
 
-                                                                                if ((int)recipie.AddressEntry.AddressEntryUserType == 0)
+                                                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                                                 {
                                                                                     useris_ex = true;
                                                                                 }
@@ -1553,7 +1552,7 @@ namespace BelsaNor
                                                                             try
                                                                             {
 
-                                                                                if ((int)recipie.AddressEntry.AddressEntryUserType == 0)
+                                                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                                                 {
                                                                                     useris_ex = true;
                                                                                 }
@@ -1672,7 +1671,7 @@ namespace BelsaNor
                                                                             try
                                                                             {
 
-                                                                                if ((int)recipie.AddressEntry.AddressEntryUserType == 0)
+                                                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                                                 {
                                                                                     useris_ex = true;
                                                                                 }

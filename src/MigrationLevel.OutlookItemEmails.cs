@@ -538,7 +538,7 @@ namespace BelsaNor
                     if (m_BoolBody)
                     {
 
-                        string emailBodyTest = (email as RDOMail).Body;
+                        string emailBodyTest = email.Body;
                         // A null or empty body skips the scan. Matches is called with
                         // rx.ToString(), which is the pattern text, so rx itself never does the
                         // matching and no RegexOptions apply. Both letter cases are listed in the
@@ -1770,7 +1770,7 @@ namespace BelsaNor
                                                     if (m_BoolBody)
                                                     {
 
-                                                        string emailBodyTest = (email as RDOMail).Body;
+                                                        string emailBodyTest = email.Body;
                                                         if (emailBodyTest != null && emailBodyTest != "")
                                                         {
                                                             // Create a Regex  

@@ -195,14 +195,6 @@ namespace BelsaNor
 
                                             emailentyexception = true;
 
-                                            try
-                                            {
-                                                var teest = recipie.AddressEntry.AddressEntryUserType;
-                                            }
-                                            catch (System.Exception)
-                                            {
-                                            }
-
                                         }
                                     }
 
@@ -335,14 +327,6 @@ namespace BelsaNor
 
                                             emailentyexception = true;
 
-                                            try
-                                            {
-                                                var teest = recipie.AddressEntry.AddressEntryUserType;
-                                            }
-                                            catch (System.Exception)
-                                            {
-                                            }
-
                                         }
                                     }
 
@@ -458,14 +442,6 @@ namespace BelsaNor
                                             }
 
                                             emailentyexception = true;
-
-                                            try
-                                            {
-                                                var teest = recipie.AddressEntry.AddressEntryUserType;
-                                            }
-                                            catch (System.Exception)
-                                            {
-                                            }
 
                                         }
                                     }
@@ -719,14 +695,6 @@ namespace BelsaNor
 
                                                             emailentyexception = true;
 
-                                                            try
-                                                            {
-                                                                var teest = recipie.AddressEntry.AddressEntryUserType;
-                                                            }
-                                                            catch (Exception)
-                                                            {
-                                                            }
-
                                                         }
                                                     }
 
@@ -851,14 +819,6 @@ namespace BelsaNor
 
                                                         emailentyexception = true;
 
-                                                        try
-                                                        {
-                                                            var teest = recipie.AddressEntry.AddressEntryUserType;
-                                                        }
-                                                        catch (Exception)
-                                                        {
-                                                        }
-
                                                     }
                                                 }
 
@@ -979,14 +939,6 @@ namespace BelsaNor
                                                             }
 
                                                             emailentyexception = true;
-
-                                                            try
-                                                            {
-                                                                var teest = recipie.AddressEntry.AddressEntryUserType;
-                                                            }
-                                                            catch (Exception)
-                                                            {
-                                                            }
 
                                                         }
                                                     }
@@ -1109,14 +1061,6 @@ namespace BelsaNor
 
                                                                 emailentyexception = true;
 
-                                                                try
-                                                                {
-                                                                    var teest = recipie.AddressEntry.AddressEntryUserType;
-                                                                }
-                                                                catch (Exception)
-                                                                {
-                                                                }
-
                                                             }
                                                         }
 
@@ -1231,14 +1175,6 @@ namespace BelsaNor
                                                                     }
 
                                                                     emailentyexception = true;
-
-                                                                    try
-                                                                    {
-                                                                        var teest = recipie.AddressEntry.AddressEntryUserType;
-                                                                    }
-                                                                    catch (Exception)
-                                                                    {
-                                                                    }
 
                                                                 }
                                                             }
@@ -1457,14 +1393,6 @@ namespace BelsaNor
 
                                                                             emailentyexception = true;
 
-                                                                            try
-                                                                            {
-                                                                                var teest = recipie.AddressEntry.AddressEntryUserType;
-                                                                            }
-                                                                            catch (System.Exception)
-                                                                            {
-                                                                            }
-
                                                                         }
                                                                     }
 
@@ -1573,14 +1501,6 @@ namespace BelsaNor
                                                                             }
 
                                                                             emailentyexception = true;
-
-                                                                            try
-                                                                            {
-                                                                                var teest = recipie.AddressEntry.AddressEntryUserType;
-                                                                            }
-                                                                            catch (System.Exception)
-                                                                            {
-                                                                            }
 
                                                                         }
                                                                     }
@@ -1692,14 +1612,6 @@ namespace BelsaNor
                                                                             }
 
                                                                             emailentyexception = true;
-
-                                                                            try
-                                                                            {
-                                                                                var teest = recipie.AddressEntry.AddressEntryUserType;
-                                                                            }
-                                                                            catch (System.Exception)
-                                                                            {
-                                                                            }
 
                                                                         }
                                                                     }

@@ -207,7 +207,7 @@ namespace BelsaNor
                                     // The classification decides which branch runs but not which
                                     // value is added. A recipient whose SMTPAddress is null adds
                                     // nothing on either branch.
-                                    if (emailentyexception && (useris_smtp || useris_ex || useris_ex))
+                                    if (emailentyexception && (useris_smtp || useris_ex))
                                     {
 
                                         // Unlike the sender, recipients are always added from
@@ -338,7 +338,7 @@ namespace BelsaNor
                                     // As in the To pass, both branches add the same SMTPAddress,
                                     // so only a null SMTPAddress keeps a CC recipient out of the
                                     // list.
-                                    if (emailentyexception && (useris_smtp || useris_ex || useris_ex))
+                                    if (emailentyexception && (useris_smtp || useris_ex))
                                     {
 
                                         string ln = recipie.SMTPAddress;
@@ -453,7 +453,7 @@ namespace BelsaNor
 
                                     // Both branches add the same SMTPAddress, as in the To and CC
                                     // passes.
-                                    if (emailentyexception && (useris_smtp || useris_ex || useris_ex))
+                                    if (emailentyexception && (useris_smtp || useris_ex))
                                     {
 
                                         string ln = recipie.SMTPAddress;
@@ -705,7 +705,7 @@ namespace BelsaNor
 
                                                     // Both branches add the member's SMTPAddress under
                                                     // Contacts. A null SMTPAddress adds nothing.
-                                                    if (emailentyexception && (useris_smtp || useris_ex || useris_ex))
+                                                    if (emailentyexception && (useris_smtp || useris_ex))
                                                     {
 
                                                         string ln = recipie.SMTPAddress;
@@ -829,7 +829,7 @@ namespace BelsaNor
 
                                                 // Both branches add the same SMTPAddress under
                                                 // Calendar.
-                                                if (emailentyexception && (useris_smtp || useris_ex || useris_ex))
+                                                if (emailentyexception && (useris_smtp || useris_ex))
                                                 {
 
                                                     string ln = recipie.SMTPAddress;
@@ -950,7 +950,7 @@ namespace BelsaNor
 
                                                     // Both branches add the same SMTPAddress under
                                                     // Calendar.
-                                                    if (emailentyexception && (useris_smtp || useris_ex || useris_ex))
+                                                    if (emailentyexception && (useris_smtp || useris_ex))
                                                     {
 
                                                         string ln = recipie.SMTPAddress;
@@ -1071,7 +1071,7 @@ namespace BelsaNor
 
                                                         // Both branches add the same SMTPAddress under
                                                         // Tasks.
-                                                        if (emailentyexception && (useris_smtp || useris_ex || useris_ex))
+                                                        if (emailentyexception && (useris_smtp || useris_ex))
                                                         {
 
                                                             string ln = recipie.SMTPAddress;
@@ -1185,7 +1185,7 @@ namespace BelsaNor
                                                             }
 
                                                             // Both branches add the same SMTPAddress.
-                                                            if (emailentyexception && (useris_smtp || useris_ex || useris_ex))
+                                                            if (emailentyexception && (useris_smtp || useris_ex))
                                                             {
 
                                                                 string ln = recipie.SMTPAddress;
@@ -1402,7 +1402,7 @@ namespace BelsaNor
                                                                     }
 
                                                                     // Both branches add the same SMTPAddress.
-                                                                    if (emailentyexception && (useris_smtp || useris_ex || useris_ex))
+                                                                    if (emailentyexception && (useris_smtp || useris_ex))
                                                                     {
 
                                                                         string ln = recipie.SMTPAddress;
@@ -1511,7 +1511,7 @@ namespace BelsaNor
                                                                     }
 
                                                                     // Both branches add the same SMTPAddress.
-                                                                    if (emailentyexception && (useris_smtp || useris_ex || useris_ex))
+                                                                    if (emailentyexception && (useris_smtp || useris_ex))
                                                                     {
 
                                                                         string ln = recipie.SMTPAddress;
@@ -1622,7 +1622,7 @@ namespace BelsaNor
                                                                     }
 
                                                                     // Both branches add the same SMTPAddress.
-                                                                    if (emailentyexception && (useris_smtp || useris_ex || useris_ex))
+                                                                    if (emailentyexception && (useris_smtp || useris_ex))
                                                                     {
 
                                                                         string ln = recipie.SMTPAddress;

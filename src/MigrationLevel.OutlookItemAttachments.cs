@@ -44,7 +44,7 @@ namespace BelsaNor
                     if (mail.Attachments != null)
                     {
                         // A null collection or a Count of 0 leaves the item with nothing saved.
-                        if (mail.Attachments != null && mail.Attachments != null && mail.Attachments.Count > 0)
+                        if (mail.Attachments != null && mail.Attachments.Count > 0)
                         {
                             // Redemption collections are indexed from 1, so the loop runs from 1
                             // to Count inclusive. Count is read again on every pass.
@@ -466,7 +466,7 @@ namespace BelsaNor
                         RDODocumentItem docItem = item as RDODocumentItem;
                         if (docItem.Attachments != null)
                         {
-                            if (docItem.Attachments != null && docItem.Attachments != null && docItem.Attachments.Count > 0)
+                            if (docItem.Attachments != null && docItem.Attachments.Count > 0)
                             {
                                 // Indexed from 1 to Count inclusive.
                                 for (int i = 1; i <= docItem.Attachments.Count; i++)
@@ -563,7 +563,7 @@ namespace BelsaNor
                         RDOAppointmentItem appointmentItem = item as RDOAppointmentItem;
                         if (appointmentItem.Attachments != null)
                         {
-                            if (appointmentItem.Attachments != null && appointmentItem.Attachments != null && appointmentItem.Attachments.Count > 0)
+                            if (appointmentItem.Attachments != null && appointmentItem.Attachments.Count > 0)
                             {
                                 // Indexed from 1 to Count inclusive.
                                 for (int i = 1; i <= appointmentItem.Attachments.Count; i++)
@@ -660,7 +660,7 @@ namespace BelsaNor
                         RDOMeetingItem meetingItem = item as RDOMeetingItem;
                         if (meetingItem.Attachments != null)
                         {
-                            if (meetingItem.Attachments != null && meetingItem.Attachments != null && meetingItem.Attachments.Count > 0)
+                            if (meetingItem.Attachments != null && meetingItem.Attachments.Count > 0)
                             {
                                 // Indexed from 1 to Count inclusive.
                                 for (int i = 1; i <= meetingItem.Attachments.Count; i++)
@@ -759,7 +759,7 @@ namespace BelsaNor
                         RDOTaskRequestItem objTaskRequestItem = item as RDOTaskRequestItem;
                         if (objTaskRequestItem.Attachments != null)
                         {
-                            if (objTaskRequestItem.Attachments != null && objTaskRequestItem.Attachments != null && objTaskRequestItem.Attachments.Count > 0)
+                            if (objTaskRequestItem.Attachments != null && objTaskRequestItem.Attachments.Count > 0)
                             {
                                 // Indexed from 1 to Count inclusive.
                                 for (int i = 1; i <= objTaskRequestItem.Attachments.Count; i++)
@@ -856,7 +856,7 @@ namespace BelsaNor
                         RDOTaskItem objTaskItem = item as RDOTaskItem;
                         if (objTaskItem.Attachments != null)
                         {
-                            if (objTaskItem.Attachments != null && objTaskItem.Attachments != null && objTaskItem.Attachments.Count > 0)
+                            if (objTaskItem.Attachments != null && objTaskItem.Attachments.Count > 0)
                             {
                                 // Indexed from 1 to Count inclusive.
                                 for (int i = 1; i <= objTaskItem.Attachments.Count; i++)
@@ -953,7 +953,7 @@ namespace BelsaNor
                         RDOReportItem reportItem = item as RDOReportItem;
                         if (reportItem.Attachments != null)
                         {
-                            if (reportItem.Attachments != null && reportItem.Attachments != null && reportItem.Attachments.Count > 0)
+                            if (reportItem.Attachments != null && reportItem.Attachments.Count > 0)
                             {
                                 // Indexed from 1 to Count inclusive.
                                 for (int i = 1; i <= reportItem.Attachments.Count; i++)
@@ -1144,7 +1144,7 @@ namespace BelsaNor
                         RDOMail mail = item as RDOMail;                            
                         if (mail != null && mail.Attachments != null)
                         {
-                            if (mail.Attachments != null && mail.Attachments != null && mail.Attachments.Count > 0)
+                            if (mail.Attachments != null && mail.Attachments.Count > 0)
                             {
                                 // Indexed from 1 to Count inclusive.
                                 for (int i = 1; i <= mail.Attachments.Count; i++)

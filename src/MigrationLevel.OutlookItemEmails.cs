@@ -193,8 +193,6 @@ namespace BelsaNor
                                             }
 
 
-                                            emailentyexception = true;
-
                                         }
                                     }
 
@@ -325,8 +323,6 @@ namespace BelsaNor
                                             {
                                             }
 
-                                            emailentyexception = true;
-
                                         }
                                     }
 
@@ -440,8 +436,6 @@ namespace BelsaNor
                                             catch (Exception)
                                             {
                                             }
-
-                                            emailentyexception = true;
 
                                         }
                                     }
@@ -693,8 +687,6 @@ namespace BelsaNor
                                                             {
                                                             }
 
-                                                            emailentyexception = true;
-
                                                         }
                                                     }
 
@@ -817,8 +809,6 @@ namespace BelsaNor
                                                         {
                                                         }
 
-                                                        emailentyexception = true;
-
                                                     }
                                                 }
 
@@ -937,8 +927,6 @@ namespace BelsaNor
                                                             catch (Exception)
                                                             {
                                                             }
-
-                                                            emailentyexception = true;
 
                                                         }
                                                     }
@@ -1059,8 +1047,6 @@ namespace BelsaNor
                                                                 {
                                                                 }
 
-                                                                emailentyexception = true;
-
                                                             }
                                                         }
 
@@ -1173,8 +1159,6 @@ namespace BelsaNor
                                                                     catch (Exception)
                                                                     {
                                                                     }
-
-                                                                    emailentyexception = true;
 
                                                                 }
                                                             }
@@ -1391,8 +1375,6 @@ namespace BelsaNor
                                                                             }
 
 
-                                                                            emailentyexception = true;
-
                                                                         }
                                                                     }
 
@@ -1499,8 +1481,6 @@ namespace BelsaNor
                                                                             catch (Exception)
                                                                             {
                                                                             }
-
-                                                                            emailentyexception = true;
 
                                                                         }
                                                                     }
@@ -1610,8 +1590,6 @@ namespace BelsaNor
                                                                             catch (Exception)
                                                                             {
                                                                             }
-
-                                                                            emailentyexception = true;
 
                                                                         }
                                                                     }

@@ -41,11 +41,11 @@ namespace BelsaNor
                     if (m_BoolFrom)
                     {
                         // The three flags are local, so they start false for every item.
-                        // emailentyexception records that Sender was read and was not null.
+                        // hasAddressEntry records that Sender was read and was not null.
                         // useris_ex and useris_smtp record which kind of address entry the sender
                         // is. A read that throws leaves its flag false, and the sender then falls
                         // through to SenderEmailAddress.
-                        bool emailentyexception = false;
+                        bool hasAddressEntry = false;
                         bool useris_ex = false;
                         bool useris_smtp = false;
 
@@ -57,7 +57,7 @@ namespace BelsaNor
                         {
                             if (email.Sender != null)
                             {
-                                emailentyexception = true;
+                                hasAddressEntry = true;
 
                                 try
                                 {
@@ -98,7 +98,7 @@ namespace BelsaNor
                         // it, uses SenderEmailAddress instead. This read of Sender.Address is not
                         // inside an inner try. An exception here goes to the outer catch, and then
                         // the To, CC, BCC and body sections of this item do not run.
-                        if (emailentyexception && (useris_smtp || useris_ex))
+                        if (hasAddressEntry && (useris_smtp || useris_ex))
                         {
 
                             string ln = email.Sender.Address;
@@ -152,9 +152,9 @@ namespace BelsaNor
                                 try
                                 {
                                     // The same classification is used as for the sender.
-                                    // emailentyexception means AddressEntry was non-null, and each
+                                    // hasAddressEntry means AddressEntry was non-null, and each
                                     // user-type flag is set only by a read that did not throw.
-                                    bool emailentyexception = false;
+                                    bool hasAddressEntry = false;
                                     bool useris_ex = false;
                                     bool useris_smtp = false;
 
@@ -167,7 +167,7 @@ namespace BelsaNor
                                         if (recipie.AddressEntry != null)
                                         {
 
-                                            emailentyexception = true;
+                                            hasAddressEntry = true;
 
                                             try
                                             {
@@ -205,7 +205,7 @@ namespace BelsaNor
                                     // The classification decides which branch runs but not which
                                     // value is added. A recipient whose SMTPAddress is null adds
                                     // nothing on either branch.
-                                    if (emailentyexception && (useris_smtp || useris_ex))
+                                    if (hasAddressEntry && (useris_smtp || useris_ex))
                                     {
 
                                         // Unlike the sender, recipients are always added from
@@ -287,7 +287,7 @@ namespace BelsaNor
                                 // the rest of the CC list and the BCC and body sections.
                                 try
                                 {
-                                    bool emailentyexception = false;
+                                    bool hasAddressEntry = false;
                                     bool useris_ex = false;
                                     bool useris_smtp = false;
 
@@ -298,7 +298,7 @@ namespace BelsaNor
                                         // address is then taken from SMTPAddress alone.
                                         if (recipie.AddressEntry != null)
                                         {
-                                            emailentyexception = true;
+                                            hasAddressEntry = true;
 
                                             try
                                             {
@@ -334,7 +334,7 @@ namespace BelsaNor
                                     // As in the To pass, both branches add the same SMTPAddress,
                                     // so only a null SMTPAddress keeps a CC recipient out of the
                                     // list.
-                                    if (emailentyexception && (useris_smtp || useris_ex))
+                                    if (hasAddressEntry && (useris_smtp || useris_ex))
                                     {
 
                                         string ln = recipie.SMTPAddress;
@@ -402,7 +402,7 @@ namespace BelsaNor
                                 // logged error.
                                 try
                                 {
-                                    bool emailentyexception = false;
+                                    bool hasAddressEntry = false;
                                     bool useris_ex = false;
                                     bool useris_smtp = false;
 
@@ -412,7 +412,7 @@ namespace BelsaNor
                                         if (recipie.AddressEntry != null)
                                         {
 
-                                            emailentyexception = true;
+                                            hasAddressEntry = true;
 
                                             try
                                             {
@@ -447,7 +447,7 @@ namespace BelsaNor
 
                                     // Both branches add the same SMTPAddress, as in the To and CC
                                     // passes.
-                                    if (emailentyexception && (useris_smtp || useris_ex))
+                                    if (hasAddressEntry && (useris_smtp || useris_ex))
                                     {
 
                                         string ln = recipie.SMTPAddress;
@@ -651,7 +651,7 @@ namespace BelsaNor
                                                 RDORecipient recipie = Item.Recipients[i];
                                                 try
                                                 {
-                                                    bool emailentyexception = false;
+                                                    bool hasAddressEntry = false;
                                                     bool useris_ex = false;
                                                     bool useris_smtp = false;
 
@@ -662,7 +662,7 @@ namespace BelsaNor
                                                         // SMTPAddress branch.
                                                         if (recipie.AddressEntry != null)
                                                         {
-                                                            emailentyexception = true;
+                                                            hasAddressEntry = true;
 
                                                             try
                                                             {
@@ -697,7 +697,7 @@ namespace BelsaNor
 
                                                     // Both branches add the member's SMTPAddress under
                                                     // Contacts. A null SMTPAddress adds nothing.
-                                                    if (emailentyexception && (useris_smtp || useris_ex))
+                                                    if (hasAddressEntry && (useris_smtp || useris_ex))
                                                     {
 
                                                         string ln = recipie.SMTPAddress;
@@ -772,7 +772,7 @@ namespace BelsaNor
                                         {
                                             try
                                             {
-                                                bool emailentyexception = false;
+                                                bool hasAddressEntry = false;
                                                 bool useris_ex = false;
                                                 bool useris_smtp = false;
 
@@ -784,7 +784,7 @@ namespace BelsaNor
                                                     if (recipie.AddressEntry != null)
                                                     {
 
-                                                        emailentyexception = true;
+                                                        hasAddressEntry = true;
 
                                                         try
                                                         {
@@ -819,7 +819,7 @@ namespace BelsaNor
 
                                                 // Both branches add the same SMTPAddress under
                                                 // Calendar.
-                                                if (emailentyexception && (useris_smtp || useris_ex))
+                                                if (hasAddressEntry && (useris_smtp || useris_ex))
                                                 {
 
                                                     string ln = recipie.SMTPAddress;
@@ -893,7 +893,7 @@ namespace BelsaNor
                                             {
                                                 try
                                                 {
-                                                    bool emailentyexception = false;
+                                                    bool hasAddressEntry = false;
                                                     bool useris_ex = false;
                                                     bool useris_smtp = false;
 
@@ -903,7 +903,7 @@ namespace BelsaNor
                                                         if (recipie.AddressEntry != null)
                                                         {
 
-                                                            emailentyexception = true;
+                                                            hasAddressEntry = true;
 
                                                             try
                                                             {
@@ -938,7 +938,7 @@ namespace BelsaNor
 
                                                     // Both branches add the same SMTPAddress under
                                                     // Calendar.
-                                                    if (emailentyexception && (useris_smtp || useris_ex))
+                                                    if (hasAddressEntry && (useris_smtp || useris_ex))
                                                     {
 
                                                         string ln = recipie.SMTPAddress;
@@ -1010,7 +1010,7 @@ namespace BelsaNor
                                                 {
                                                     try
                                                     {
-                                                        bool emailentyexception = false;
+                                                        bool hasAddressEntry = false;
                                                         bool useris_ex = false;
                                                         bool useris_smtp = false;
 
@@ -1022,7 +1022,7 @@ namespace BelsaNor
                                                             if (recipie.AddressEntry != null)
                                                             {
 
-                                                                emailentyexception = true;
+                                                                hasAddressEntry = true;
 
                                                                 try
                                                                 {
@@ -1057,7 +1057,7 @@ namespace BelsaNor
 
                                                         // Both branches add the same SMTPAddress under
                                                         // Tasks.
-                                                        if (emailentyexception && (useris_smtp || useris_ex))
+                                                        if (hasAddressEntry && (useris_smtp || useris_ex))
                                                         {
 
                                                             string ln = recipie.SMTPAddress;
@@ -1123,7 +1123,7 @@ namespace BelsaNor
                                                     {
                                                         try
                                                         {
-                                                            bool emailentyexception = false;
+                                                            bool hasAddressEntry = false;
                                                             bool useris_ex = false;
                                                             bool useris_smtp = false;
 
@@ -1135,7 +1135,7 @@ namespace BelsaNor
                                                                 if (recipie.AddressEntry != null)
                                                                 {
 
-                                                                    emailentyexception = true;
+                                                                    hasAddressEntry = true;
 
                                                                     try
                                                                     {
@@ -1169,7 +1169,7 @@ namespace BelsaNor
                                                             }
 
                                                             // Both branches add the same SMTPAddress.
-                                                            if (emailentyexception && (useris_smtp || useris_ex))
+                                                            if (hasAddressEntry && (useris_smtp || useris_ex))
                                                             {
 
                                                                 string ln = recipie.SMTPAddress;
@@ -1238,7 +1238,7 @@ namespace BelsaNor
                                                     // otherwise.
                                                     if (m_BoolFrom)
                                                     {
-                                                        bool emailentyexception = false;
+                                                        bool hasAddressEntry = false;
                                                         bool useris_ex = false;
                                                         bool useris_smtp = false;
 
@@ -1250,7 +1250,7 @@ namespace BelsaNor
                                                         {
                                                             if (email.Sender != null)
                                                             {
-                                                                emailentyexception = true;
+                                                                hasAddressEntry = true;
 
                                                                 try
                                                                 {
@@ -1288,7 +1288,7 @@ namespace BelsaNor
                                                         // As above, this read of Sender.Address is not
                                                         // inside an inner try. An exception from it skips
                                                         // the remaining sections of this item.
-                                                        if (emailentyexception && (useris_smtp || useris_ex))
+                                                        if (hasAddressEntry && (useris_smtp || useris_ex))
                                                         {
 
                                                             string ln = email.Sender.Address;
@@ -1339,7 +1339,7 @@ namespace BelsaNor
                                                                 // continues after it is logged.
                                                                 try
                                                                 {
-                                                                    bool emailentyexception = false;
+                                                                    bool hasAddressEntry = false;
                                                                     bool useris_ex = false;
                                                                     bool useris_smtp = false;
 
@@ -1349,7 +1349,7 @@ namespace BelsaNor
                                                                         if (recipie.AddressEntry != null)
                                                                         {
 
-                                                                            emailentyexception = true;
+                                                                            hasAddressEntry = true;
 
                                                                             try
                                                                             {
@@ -1384,7 +1384,7 @@ namespace BelsaNor
                                                                     }
 
                                                                     // Both branches add the same SMTPAddress.
-                                                                    if (emailentyexception && (useris_smtp || useris_ex))
+                                                                    if (hasAddressEntry && (useris_smtp || useris_ex))
                                                                     {
 
                                                                         string ln = recipie.SMTPAddress;
@@ -1448,7 +1448,7 @@ namespace BelsaNor
                                                             {
                                                                 try
                                                                 {
-                                                                    bool emailentyexception = false;
+                                                                    bool hasAddressEntry = false;
                                                                     bool useris_ex = false;
                                                                     bool useris_smtp = false;
 
@@ -1457,7 +1457,7 @@ namespace BelsaNor
 
                                                                         if (recipie.AddressEntry != null)
                                                                         {
-                                                                            emailentyexception = true;
+                                                                            hasAddressEntry = true;
 
                                                                             try
                                                                             {
@@ -1491,7 +1491,7 @@ namespace BelsaNor
                                                                     }
 
                                                                     // Both branches add the same SMTPAddress.
-                                                                    if (emailentyexception && (useris_smtp || useris_ex))
+                                                                    if (hasAddressEntry && (useris_smtp || useris_ex))
                                                                     {
 
                                                                         string ln = recipie.SMTPAddress;
@@ -1556,7 +1556,7 @@ namespace BelsaNor
                                                             {
                                                                 try
                                                                 {
-                                                                    bool emailentyexception = false;
+                                                                    bool hasAddressEntry = false;
                                                                     bool useris_ex = false;
                                                                     bool useris_smtp = false;
 
@@ -1566,7 +1566,7 @@ namespace BelsaNor
                                                                         if (recipie.AddressEntry != null)
                                                                         {
 
-                                                                            emailentyexception = true;
+                                                                            hasAddressEntry = true;
 
                                                                             try
                                                                             {
@@ -1600,7 +1600,7 @@ namespace BelsaNor
                                                                     }
 
                                                                     // Both branches add the same SMTPAddress.
-                                                                    if (emailentyexception && (useris_smtp || useris_ex))
+                                                                    if (hasAddressEntry && (useris_smtp || useris_ex))
                                                                     {
 
                                                                         string ln = recipie.SMTPAddress;

@@ -201,7 +201,7 @@ namespace BelsaNor
                                         {
                                             try
                                             {
-                                                string m_strRFormatPath = "";
+                                                string strLongPath = "";
                                                 // The "\\?\" prefix lets the path go past the usual
                                                 // length limit. It is added only if the path does
                                                 // not already contain it, so the prefix is never
@@ -209,21 +209,21 @@ namespace BelsaNor
                                                 String longPathPrefix = @"\\?\";
                                                 if (strDestFolder.Contains(longPathPrefix))
                                                 {
-                                                    m_strRFormatPath = strDestFolder;
+                                                    strLongPath = strDestFolder;
                                                 }
                                                 else
                                                 {
-                                                    m_strRFormatPath = longPathPrefix + strDestFolder;
+                                                    strLongPath = longPathPrefix + strDestFolder;
                                                 }
                                                 foreach (char c in System.IO.Path.GetInvalidPathChars())
                                                 {
-                                                    if (m_strRFormatPath.Contains(c))
+                                                    if (strLongPath.Contains(c))
                                                     {
-                                                        m_strRFormatPath = m_strRFormatPath.Replace(c, '_');
+                                                        strLongPath = strLongPath.Replace(c, '_');
                                                     }
                                                 }
-                                                System.IO.Directory.CreateDirectory(m_strRFormatPath);
-                                                strNewFolder = m_strRFormatPath;
+                                                System.IO.Directory.CreateDirectory(strLongPath);
+                                                strNewFolder = strLongPath;
                                             }
                                             catch (Exception ex2)
                                             {
@@ -232,25 +232,25 @@ namespace BelsaNor
                                                 // removed first so that the result has only one
                                                 // prefix.
                                                 WriteLog(DateTime.Now.ToString() + "___" + ex2.Message + "\n" + ex2.StackTrace + "\n______________________________________\n\n\n");
-                                                string m_strRFormatPath = "";
+                                                string strLongPath = "";
                                                 if (strDestFolder.Contains(@"\\?\"))
                                                 {
                                                     strDestFolder = strDestFolder.Replace(@"\\?\", "");
-                                                    m_strRFormatPath = @"\\?\UNC\" + GetNetworkPathForLongPath(strDestFolder);
+                                                    strLongPath = @"\\?\UNC\" + GetNetworkPathForLongPath(strDestFolder);
                                                 }
                                                 else
                                                 {
-                                                    m_strRFormatPath = @"\\?\UNC\" + GetNetworkPathForLongPath(strDestFolder);
+                                                    strLongPath = @"\\?\UNC\" + GetNetworkPathForLongPath(strDestFolder);
                                                 }
                                                 foreach (char c in System.IO.Path.GetInvalidPathChars())
                                                 {
-                                                    if (m_strRFormatPath.Contains(c))
+                                                    if (strLongPath.Contains(c))
                                                     {
-                                                        m_strRFormatPath = m_strRFormatPath.Replace(c, '_');
+                                                        strLongPath = strLongPath.Replace(c, '_');
                                                     }
                                                 }
-                                                System.IO.Directory.CreateDirectory(m_strRFormatPath);
-                                                strNewFolder = m_strRFormatPath;
+                                                System.IO.Directory.CreateDirectory(strLongPath);
+                                                strNewFolder = strLongPath;
                                             }
                                         }
                                     }
@@ -307,38 +307,38 @@ namespace BelsaNor
                                     {
                                         try
                                         {
-                                            string m_strRFormatPath = "";
+                                            string strLongPath = "";
                                             String longPathPrefix = @"\\?\";
                                             if (strDestFolder.Contains(longPathPrefix))
                                             {
-                                                m_strRFormatPath = strDestFolder;
+                                                strLongPath = strDestFolder;
                                             }
                                             else
                                             {
-                                                m_strRFormatPath = longPathPrefix + strDestFolder;
+                                                strLongPath = longPathPrefix + strDestFolder;
                                             }
                                             foreach (char c in System.IO.Path.GetInvalidPathChars())
                                             {
-                                                if (m_strRFormatPath.Contains(c))
+                                                if (strLongPath.Contains(c))
                                                 {
-                                                    m_strRFormatPath = m_strRFormatPath.Replace(c, '_');
+                                                    strLongPath = strLongPath.Replace(c, '_');
                                                 }
                                             }
-                                            System.IO.Directory.CreateDirectory(m_strRFormatPath);
-                                            strNewFolder = m_strRFormatPath;
+                                            System.IO.Directory.CreateDirectory(strLongPath);
+                                            strNewFolder = strLongPath;
                                         }
                                         catch (Exception ex2)
                                         {
                                             WriteLog(DateTime.Now.ToString() + "___" + ex2.Message + "\n" + ex2.StackTrace + "\n______________________________________\n\n\n");
-                                            string m_strRFormatPath = "";
+                                            string strLongPath = "";
                                             if (strDestFolder.Contains(@"\\?\"))
                                             {
                                                 strDestFolder = strDestFolder.Replace(@"\\?\", "");
-                                                m_strRFormatPath = @"\\?\UNC\" + GetNetworkPathForLongPath(strDestFolder);
+                                                strLongPath = @"\\?\UNC\" + GetNetworkPathForLongPath(strDestFolder);
                                             }
                                             else
                                             {
-                                                m_strRFormatPath = @"\\?\UNC\" + GetNetworkPathForLongPath(strDestFolder);
+                                                strLongPath = @"\\?\UNC\" + GetNetworkPathForLongPath(strDestFolder);
                                             }
                                             foreach (char c in System.IO.Path.GetInvalidPathChars())
                                             {
@@ -347,8 +347,8 @@ namespace BelsaNor
                                                     strDestFolder = strDestFolder.Replace(c, '_');
                                                 }
                                             }
-                                            System.IO.Directory.CreateDirectory(m_strRFormatPath);
-                                            strNewFolder = m_strRFormatPath;
+                                            System.IO.Directory.CreateDirectory(strLongPath);
+                                            strNewFolder = strLongPath;
                                         }
                                     }
                                 }

@@ -632,23 +632,23 @@ namespace BelsaNor
                                 #region distlist
                                 if (m_BoolContact)
                                 {
-                                    RDODistListItem Item = item as RDODistListItem;
+                                    RDODistListItem distList = item as RDODistListItem;
 
                                     // The null and Count > 0 tests let a list with no members add
                                     // nothing without entering the loop.
-                                    if (Item.Recipients != null)
+                                    if (distList.Recipients != null)
                                     {
-                                        if (Item.Recipients.Count > 0)
+                                        if (distList.Recipients.Count > 0)
                                         {
                                             // The index runs from 1 through Count inclusive,
                                             // matching the 1-based Redemption collection. Count is
                                             // read again on every pass.
-                                            for (int i = 1; i <= Item.Recipients.Count; i++)
+                                            for (int i = 1; i <= distList.Recipients.Count; i++)
                                             {
                                                 // recipie is fetched before the per-recipient try. A
                                                 // failure reading Recipients[i] therefore goes to
                                                 // the outer catch and ends the rest of the list.
-                                                RDORecipient recipie = Item.Recipients[i];
+                                                RDORecipient recipie = distList.Recipients[i];
                                                 try
                                                 {
                                                     bool hasAddressEntry = false;
@@ -763,12 +763,12 @@ namespace BelsaNor
                                     // Appointments and meetings both depend on m_BoolCalendar.
                                     if (m_BoolCalendar)
                                     {
-                                        RDOAppointmentItem Item = item as RDOAppointmentItem;
+                                        RDOAppointmentItem appointmentItem = item as RDOAppointmentItem;
 
 
                                         // There is no Type filter here, unlike the message passes.
                                         // Attendees of every kind are added.
-                                        foreach (RDORecipient recipie in Item.Recipients)
+                                        foreach (RDORecipient recipie in appointmentItem.Recipients)
                                         {
                                             try
                                             {
@@ -885,11 +885,11 @@ namespace BelsaNor
                                         // appointments.
                                         if (m_BoolCalendar)
                                         {
-                                            RDOMeetingItem Item = item as RDOMeetingItem;
+                                            RDOMeetingItem meetingItem = item as RDOMeetingItem;
 
 
                                             // All recipients are read, whatever their Type.
-                                            foreach (RDORecipient recipie in Item.Recipients)
+                                            foreach (RDORecipient recipie in meetingItem.Recipients)
                                             {
                                                 try
                                                 {
@@ -1002,11 +1002,11 @@ namespace BelsaNor
                                             // and both use the Tasks tag.
                                             if (m_BoolTask)
                                             {
-                                                RDOTaskRequestItem Item = item as RDOTaskRequestItem;
+                                                RDOTaskRequestItem taskRequestItem = item as RDOTaskRequestItem;
 
                                                 // Every recipient is taken, whatever its Type. No
                                                 // sender and no body are read for this kind.
-                                                foreach (RDORecipient recipie in Item.Recipients)
+                                                foreach (RDORecipient recipie in taskRequestItem.Recipients)
                                                 {
                                                     try
                                                     {
@@ -1116,10 +1116,10 @@ namespace BelsaNor
                                             {
                                                 if (m_BoolTask)
                                                 {
-                                                    RDOTaskItem Item = item as RDOTaskItem;
+                                                    RDOTaskItem taskItem = item as RDOTaskItem;
                                                     // Every recipient of the task is added under Tasks,
                                                     // whatever its Type.
-                                                    foreach (RDORecipient recipie in Item.Recipients)
+                                                    foreach (RDORecipient recipie in taskItem.Recipients)
                                                     {
                                                         try
                                                         {

@@ -139,12 +139,12 @@ namespace BelsaNor
                     if (m_BoolTo)
                     {
 
-                        foreach (RDORecipient recipie in email.Recipients)
+                        foreach (RDORecipient recipient in email.Recipients)
                         {
 
                             // Recipients whose Type is not 1, 2 or 3 are skipped by all three
                             // passes and are never added.
-                            if (recipie.Type == 1)
+                            if (recipient.Type == 1)
                             {
                                 // This try covers a single recipient. A failure is logged and
                                 // retried for this recipient only, and the loop then goes on with
@@ -164,7 +164,7 @@ namespace BelsaNor
                                         // A recipient with no AddressEntry leaves all three flags
                                         // false and goes straight to the plain SMTPAddress branch
                                         // below.
-                                        if (recipie.AddressEntry != null)
+                                        if (recipient.AddressEntry != null)
                                         {
 
                                             hasAddressEntry = true;
@@ -172,7 +172,7 @@ namespace BelsaNor
                                             try
                                             {
 
-                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
+                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                 {
                                                     useris_ex = true;
                                                 }
@@ -183,7 +183,7 @@ namespace BelsaNor
 
                                             try
                                             {
-                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
+                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
                                                 {
                                                     useris_smtp = true;
                                                 }
@@ -201,7 +201,7 @@ namespace BelsaNor
 
                                     }
 
-                                    // Both branches add recipie.SMTPAddress under the same tag.
+                                    // Both branches add recipient.SMTPAddress under the same tag.
                                     // The classification decides which branch runs but not which
                                     // value is added. A recipient whose SMTPAddress is null adds
                                     // nothing on either branch.
@@ -211,7 +211,7 @@ namespace BelsaNor
                                         // Unlike the sender, recipients are always added from
                                         // SMTPAddress and never from the address entry's own
                                         // Address.
-                                        string ln = recipie.SMTPAddress;
+                                        string ln = recipient.SMTPAddress;
 
                                         if (ln != null)
                                         {
@@ -224,12 +224,12 @@ namespace BelsaNor
                                             }
                                         }
                                     }
-                                    else if (recipie.SMTPAddress != null)
+                                    else if (recipient.SMTPAddress != null)
                                     {
                                         // Reached for recipients that have no AddressEntry or
                                         // could not be classified. Their SMTPAddress is still read
                                         // and added.
-                                        add_address_to_list(recipie.SMTPAddress, "To");
+                                        add_address_to_list(recipient.SMTPAddress, "To");
                                     }
 
                                 }
@@ -244,9 +244,9 @@ namespace BelsaNor
                                     // long as SMTPAddress itself can be read.
                                     try
                                     {
-                                        if (recipie.SMTPAddress != null)
+                                        if (recipient.SMTPAddress != null)
                                         {
-                                            add_address_to_list(recipie.SMTPAddress, "To");
+                                            add_address_to_list(recipient.SMTPAddress, "To");
                                         }
                                     }
                                     catch (System.Exception mess1)
@@ -278,10 +278,10 @@ namespace BelsaNor
                     // The same pass as To, keeping only Type 2 and tagging the addresses CC.
                     if (m_BoolCC)
                     {
-                        foreach (RDORecipient recipie in email.Recipients)
+                        foreach (RDORecipient recipient in email.Recipients)
                         {
 
-                            if (recipie.Type == 2)
+                            if (recipient.Type == 2)
                             {
                                 // The per-recipient try again keeps one bad CC entry from stopping
                                 // the rest of the CC list and the BCC and body sections.
@@ -296,14 +296,14 @@ namespace BelsaNor
 
                                         // A null AddressEntry leaves the flags false, and the
                                         // address is then taken from SMTPAddress alone.
-                                        if (recipie.AddressEntry != null)
+                                        if (recipient.AddressEntry != null)
                                         {
                                             hasAddressEntry = true;
 
                                             try
                                             {
 
-                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
+                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                 {
                                                     useris_ex = true;
                                                 }
@@ -314,7 +314,7 @@ namespace BelsaNor
 
                                             try
                                             {
-                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
+                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
                                                 {
                                                     useris_smtp = true;
                                                 }
@@ -337,7 +337,7 @@ namespace BelsaNor
                                     if (hasAddressEntry && (useris_smtp || useris_ex))
                                     {
 
-                                        string ln = recipie.SMTPAddress;
+                                        string ln = recipient.SMTPAddress;
 
                                         if (ln != null)
                                         {
@@ -350,9 +350,9 @@ namespace BelsaNor
                                             }
                                         }
                                     }
-                                    else if (recipie.SMTPAddress != null)
+                                    else if (recipient.SMTPAddress != null)
                                     {
-                                        add_address_to_list(recipie.SMTPAddress, "CC");
+                                        add_address_to_list(recipient.SMTPAddress, "CC");
                                     }
 
 
@@ -365,9 +365,9 @@ namespace BelsaNor
                                     // the user is alerted.
                                     try
                                     {
-                                        if (recipie.SMTPAddress != null)
+                                        if (recipient.SMTPAddress != null)
                                         {
-                                            add_address_to_list(recipie.SMTPAddress, "CC");
+                                            add_address_to_list(recipient.SMTPAddress, "CC");
                                         }
 
                                     }
@@ -393,10 +393,10 @@ namespace BelsaNor
                     // The last recipient pass, keeping Type 3 and tagging the addresses BCC.
                     if (m_BoolBCC)
                     {
-                        foreach (RDORecipient recipie in email.Recipients)
+                        foreach (RDORecipient recipient in email.Recipients)
                         {
 
-                            if (recipie.Type == 3)
+                            if (recipient.Type == 3)
                             {
                                 // Each BCC recipient fails on its own. The loop continues after a
                                 // logged error.
@@ -409,7 +409,7 @@ namespace BelsaNor
                                     try
                                     {
 
-                                        if (recipie.AddressEntry != null)
+                                        if (recipient.AddressEntry != null)
                                         {
 
                                             hasAddressEntry = true;
@@ -417,7 +417,7 @@ namespace BelsaNor
                                             try
                                             {
 
-                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
+                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                 {
                                                     useris_ex = true;
                                                 }
@@ -428,7 +428,7 @@ namespace BelsaNor
 
                                             try
                                             {
-                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
+                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
                                                 {
                                                     useris_smtp = true;
                                                 }
@@ -450,7 +450,7 @@ namespace BelsaNor
                                     if (hasAddressEntry && (useris_smtp || useris_ex))
                                     {
 
-                                        string ln = recipie.SMTPAddress;
+                                        string ln = recipient.SMTPAddress;
 
                                         if (ln != null)
                                         {
@@ -463,9 +463,9 @@ namespace BelsaNor
                                             }
                                         }
                                     }
-                                    else if (recipie.SMTPAddress != null)
+                                    else if (recipient.SMTPAddress != null)
                                     {
-                                        add_address_to_list(recipie.SMTPAddress, "BCC");
+                                        add_address_to_list(recipient.SMTPAddress, "BCC");
                                     }
 
                                 }
@@ -476,9 +476,9 @@ namespace BelsaNor
                                     WriteLog((DateTime.Now) + "___" + mess.Message + "\n" + mess.StackTrace + "\n______________________________________\n\n\n");
                                     try
                                     {
-                                        if (recipie.SMTPAddress != null)
+                                        if (recipient.SMTPAddress != null)
                                         {
-                                            add_address_to_list(recipie.SMTPAddress, "BCC");
+                                            add_address_to_list(recipient.SMTPAddress, "BCC");
                                         }
                                     }
                                     catch (System.Exception mess1)
@@ -645,10 +645,10 @@ namespace BelsaNor
                                             // read again on every pass.
                                             for (int i = 1; i <= distList.Recipients.Count; i++)
                                             {
-                                                // recipie is fetched before the per-recipient try. A
+                                                // recipient is fetched before the per-recipient try. A
                                                 // failure reading Recipients[i] therefore goes to
                                                 // the outer catch and ends the rest of the list.
-                                                RDORecipient recipie = distList.Recipients[i];
+                                                RDORecipient recipient = distList.Recipients[i];
                                                 try
                                                 {
                                                     bool hasAddressEntry = false;
@@ -660,14 +660,14 @@ namespace BelsaNor
 
                                                         // A member with no AddressEntry goes straight to the
                                                         // SMTPAddress branch.
-                                                        if (recipie.AddressEntry != null)
+                                                        if (recipient.AddressEntry != null)
                                                         {
                                                             hasAddressEntry = true;
 
                                                             try
                                                             {
 
-                                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
+                                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                                 {
                                                                     useris_ex = true;
                                                                 }
@@ -678,7 +678,7 @@ namespace BelsaNor
 
                                                             try
                                                             {
-                                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
+                                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
                                                                 {
                                                                     useris_smtp = true;
                                                                 }
@@ -700,7 +700,7 @@ namespace BelsaNor
                                                     if (hasAddressEntry && (useris_smtp || useris_ex))
                                                     {
 
-                                                        string ln = recipie.SMTPAddress;
+                                                        string ln = recipient.SMTPAddress;
 
                                                         if (ln != null)
                                                         {
@@ -713,9 +713,9 @@ namespace BelsaNor
                                                             }
                                                         }
                                                     }
-                                                    else if (recipie.SMTPAddress != null)
+                                                    else if (recipient.SMTPAddress != null)
                                                     {
-                                                        add_address_to_list(recipie.SMTPAddress, "Contacts");
+                                                        add_address_to_list(recipient.SMTPAddress, "Contacts");
                                                     }
 
                                                 }
@@ -727,9 +727,9 @@ namespace BelsaNor
                                                     WriteLog((DateTime.Now) + "___" + mess.Message + "\n" + mess.StackTrace + "\n______________________________________\n\n\n");
                                                     try
                                                     {
-                                                        if (recipie.SMTPAddress != null)
+                                                        if (recipient.SMTPAddress != null)
                                                         {
-                                                            add_address_to_list(recipie.SMTPAddress, "Contacts");
+                                                            add_address_to_list(recipient.SMTPAddress, "Contacts");
                                                         }
                                                     }
                                                     catch (System.Exception mess1)
@@ -768,7 +768,7 @@ namespace BelsaNor
 
                                         // There is no Type filter here, unlike the message passes.
                                         // Attendees of every kind are added.
-                                        foreach (RDORecipient recipie in appointmentItem.Recipients)
+                                        foreach (RDORecipient recipient in appointmentItem.Recipients)
                                         {
                                             try
                                             {
@@ -781,7 +781,7 @@ namespace BelsaNor
 
                                                     // An attendee with no AddressEntry is still added
                                                     // from SMTPAddress.
-                                                    if (recipie.AddressEntry != null)
+                                                    if (recipient.AddressEntry != null)
                                                     {
 
                                                         hasAddressEntry = true;
@@ -789,7 +789,7 @@ namespace BelsaNor
                                                         try
                                                         {
 
-                                                            if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
+                                                            if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                             {
                                                                 useris_ex = true;
                                                             }
@@ -800,7 +800,7 @@ namespace BelsaNor
 
                                                         try
                                                         {
-                                                            if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
+                                                            if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
                                                             {
                                                                 useris_smtp = true;
                                                             }
@@ -822,7 +822,7 @@ namespace BelsaNor
                                                 if (hasAddressEntry && (useris_smtp || useris_ex))
                                                 {
 
-                                                    string ln = recipie.SMTPAddress;
+                                                    string ln = recipient.SMTPAddress;
 
                                                     if (ln != null)
                                                     {
@@ -835,9 +835,9 @@ namespace BelsaNor
                                                         }
                                                     }
                                                 }
-                                                else if (recipie.SMTPAddress != null)
+                                                else if (recipient.SMTPAddress != null)
                                                 {
-                                                    add_address_to_list(recipie.SMTPAddress, "Calendar");
+                                                    add_address_to_list(recipient.SMTPAddress, "Calendar");
                                                 }
 
                                             }
@@ -848,9 +848,9 @@ namespace BelsaNor
                                                 WriteLog((DateTime.Now) + "___" + mess.Message + "\n" + mess.StackTrace + "\n______________________________________\n\n\n");
                                                 try
                                                 {
-                                                    if (recipie.SMTPAddress != null)
+                                                    if (recipient.SMTPAddress != null)
                                                     {
-                                                        add_address_to_list(recipie.SMTPAddress, "Calendar");
+                                                        add_address_to_list(recipient.SMTPAddress, "Calendar");
                                                     }
                                                 }
                                                 catch (System.Exception mess1)
@@ -889,7 +889,7 @@ namespace BelsaNor
 
 
                                             // All recipients are read, whatever their Type.
-                                            foreach (RDORecipient recipie in meetingItem.Recipients)
+                                            foreach (RDORecipient recipient in meetingItem.Recipients)
                                             {
                                                 try
                                                 {
@@ -900,7 +900,7 @@ namespace BelsaNor
                                                     try
                                                     {
 
-                                                        if (recipie.AddressEntry != null)
+                                                        if (recipient.AddressEntry != null)
                                                         {
 
                                                             hasAddressEntry = true;
@@ -908,7 +908,7 @@ namespace BelsaNor
                                                             try
                                                             {
 
-                                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
+                                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                                 {
                                                                     useris_ex = true;
                                                                 }
@@ -919,7 +919,7 @@ namespace BelsaNor
 
                                                             try
                                                             {
-                                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
+                                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
                                                                 {
                                                                     useris_smtp = true;
                                                                 }
@@ -941,7 +941,7 @@ namespace BelsaNor
                                                     if (hasAddressEntry && (useris_smtp || useris_ex))
                                                     {
 
-                                                        string ln = recipie.SMTPAddress;
+                                                        string ln = recipient.SMTPAddress;
 
                                                         if (ln != null)
                                                         {
@@ -954,9 +954,9 @@ namespace BelsaNor
                                                             }
                                                         }
                                                     }
-                                                    else if (recipie.SMTPAddress != null)
+                                                    else if (recipient.SMTPAddress != null)
                                                     {
-                                                        add_address_to_list(recipie.SMTPAddress, "Calendar");
+                                                        add_address_to_list(recipient.SMTPAddress, "Calendar");
                                                     }
 
                                                 }
@@ -967,9 +967,9 @@ namespace BelsaNor
                                                     WriteLog((DateTime.Now) + "___" + mess.Message + "\n" + mess.StackTrace + "\n______________________________________\n\n\n");
                                                     try
                                                     {
-                                                        if (recipie.SMTPAddress != null)
+                                                        if (recipient.SMTPAddress != null)
                                                         {
-                                                            add_address_to_list(recipie.SMTPAddress, "Calendar");
+                                                            add_address_to_list(recipient.SMTPAddress, "Calendar");
                                                         }
                                                     }
                                                     catch (System.Exception mess1)
@@ -1006,7 +1006,7 @@ namespace BelsaNor
 
                                                 // Every recipient is taken, whatever its Type. No
                                                 // sender and no body are read for this kind.
-                                                foreach (RDORecipient recipie in taskRequestItem.Recipients)
+                                                foreach (RDORecipient recipient in taskRequestItem.Recipients)
                                                 {
                                                     try
                                                     {
@@ -1019,7 +1019,7 @@ namespace BelsaNor
 
                                                             // A recipient with no AddressEntry is still added
                                                             // from SMTPAddress.
-                                                            if (recipie.AddressEntry != null)
+                                                            if (recipient.AddressEntry != null)
                                                             {
 
                                                                 hasAddressEntry = true;
@@ -1027,7 +1027,7 @@ namespace BelsaNor
                                                                 try
                                                                 {
 
-                                                                    if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
+                                                                    if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                                     {
                                                                         useris_ex = true;
                                                                     }
@@ -1038,7 +1038,7 @@ namespace BelsaNor
 
                                                                 try
                                                                 {
-                                                                    if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
+                                                                    if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
                                                                     {
                                                                         useris_smtp = true;
                                                                     }
@@ -1060,7 +1060,7 @@ namespace BelsaNor
                                                         if (hasAddressEntry && (useris_smtp || useris_ex))
                                                         {
 
-                                                            string ln = recipie.SMTPAddress;
+                                                            string ln = recipient.SMTPAddress;
 
                                                             if (ln != null)
                                                             {
@@ -1073,9 +1073,9 @@ namespace BelsaNor
                                                                 }
                                                             }
                                                         }
-                                                        else if (recipie.SMTPAddress != null)
+                                                        else if (recipient.SMTPAddress != null)
                                                         {
-                                                            add_address_to_list(recipie.SMTPAddress, "Tasks");
+                                                            add_address_to_list(recipient.SMTPAddress, "Tasks");
                                                         }
 
                                                     }
@@ -1086,9 +1086,9 @@ namespace BelsaNor
                                                         WriteLog((DateTime.Now) + "___" + mess.Message + "\n" + mess.StackTrace + "\n______________________________________\n\n\n");
                                                         try
                                                         {
-                                                            if (recipie.SMTPAddress != null)
+                                                            if (recipient.SMTPAddress != null)
                                                             {
-                                                                add_address_to_list(recipie.SMTPAddress, "Tasks");
+                                                                add_address_to_list(recipient.SMTPAddress, "Tasks");
                                                             }
                                                         }
                                                         catch (System.Exception mess1)
@@ -1119,7 +1119,7 @@ namespace BelsaNor
                                                     RDOTaskItem taskItem = item as RDOTaskItem;
                                                     // Every recipient of the task is added under Tasks,
                                                     // whatever its Type.
-                                                    foreach (RDORecipient recipie in taskItem.Recipients)
+                                                    foreach (RDORecipient recipient in taskItem.Recipients)
                                                     {
                                                         try
                                                         {
@@ -1132,7 +1132,7 @@ namespace BelsaNor
 
                                                                 // A recipient with no AddressEntry is still added
                                                                 // from SMTPAddress.
-                                                                if (recipie.AddressEntry != null)
+                                                                if (recipient.AddressEntry != null)
                                                                 {
 
                                                                     hasAddressEntry = true;
@@ -1140,7 +1140,7 @@ namespace BelsaNor
                                                                     try
                                                                     {
 
-                                                                        if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
+                                                                        if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                                         {
                                                                             useris_ex = true;
                                                                         }
@@ -1151,7 +1151,7 @@ namespace BelsaNor
 
                                                                     try
                                                                     {
-                                                                        if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
+                                                                        if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
                                                                         {
                                                                             useris_smtp = true;
                                                                         }
@@ -1172,7 +1172,7 @@ namespace BelsaNor
                                                             if (hasAddressEntry && (useris_smtp || useris_ex))
                                                             {
 
-                                                                string ln = recipie.SMTPAddress;
+                                                                string ln = recipient.SMTPAddress;
 
                                                                 if (ln != null)
                                                                 {
@@ -1185,9 +1185,9 @@ namespace BelsaNor
                                                                     }
                                                                 }
                                                             }
-                                                            else if (recipie.SMTPAddress != null)
+                                                            else if (recipient.SMTPAddress != null)
                                                             {
-                                                                add_address_to_list(recipie.SMTPAddress, "Tasks");
+                                                                add_address_to_list(recipient.SMTPAddress, "Tasks");
                                                             }
 
                                                         }
@@ -1198,9 +1198,9 @@ namespace BelsaNor
                                                             WriteLog((DateTime.Now) + "___" + mess.Message + "\n" + mess.StackTrace + "\n______________________________________\n\n\n");
                                                             try
                                                             {
-                                                                if (recipie.SMTPAddress != null)
+                                                                if (recipient.SMTPAddress != null)
                                                                 {
-                                                                    add_address_to_list(recipie.SMTPAddress, "Tasks");
+                                                                    add_address_to_list(recipient.SMTPAddress, "Tasks");
                                                                 }
                                                             }
                                                             catch (System.Exception mess1)
@@ -1330,10 +1330,10 @@ namespace BelsaNor
                                                     if (m_BoolTo)
                                                     {
 
-                                                        foreach (RDORecipient recipie in email.Recipients)
+                                                        foreach (RDORecipient recipient in email.Recipients)
                                                         {
 
-                                                            if (recipie.Type == 1)
+                                                            if (recipient.Type == 1)
                                                             {
                                                                 // A failure affects only this recipient. The loop
                                                                 // continues after it is logged.
@@ -1346,7 +1346,7 @@ namespace BelsaNor
                                                                     try
                                                                     {
 
-                                                                        if (recipie.AddressEntry != null)
+                                                                        if (recipient.AddressEntry != null)
                                                                         {
 
                                                                             hasAddressEntry = true;
@@ -1354,7 +1354,7 @@ namespace BelsaNor
                                                                             try
                                                                             {
 
-                                                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
+                                                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                                                 {
                                                                                     useris_ex = true;
                                                                                 }
@@ -1365,7 +1365,7 @@ namespace BelsaNor
 
                                                                             try
                                                                             {
-                                                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
+                                                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
                                                                                 {
                                                                                     useris_smtp = true;
                                                                                 }
@@ -1387,7 +1387,7 @@ namespace BelsaNor
                                                                     if (hasAddressEntry && (useris_smtp || useris_ex))
                                                                     {
 
-                                                                        string ln = recipie.SMTPAddress;
+                                                                        string ln = recipient.SMTPAddress;
 
                                                                         if (ln != null)
                                                                         {
@@ -1400,9 +1400,9 @@ namespace BelsaNor
                                                                             }
                                                                         }
                                                                     }
-                                                                    else if (recipie.SMTPAddress != null)
+                                                                    else if (recipient.SMTPAddress != null)
                                                                     {
-                                                                        add_address_to_list(recipie.SMTPAddress, "To");
+                                                                        add_address_to_list(recipient.SMTPAddress, "To");
                                                                     }
 
                                                                 }
@@ -1413,9 +1413,9 @@ namespace BelsaNor
                                                                     WriteLog((DateTime.Now) + "___" + mess.Message + "\n" + mess.StackTrace + "\n______________________________________\n\n\n");
                                                                     try
                                                                     {
-                                                                        if (recipie.SMTPAddress != null)
+                                                                        if (recipient.SMTPAddress != null)
                                                                         {
-                                                                            add_address_to_list(recipie.SMTPAddress, "To");
+                                                                            add_address_to_list(recipient.SMTPAddress, "To");
                                                                         }
                                                                     }
                                                                     catch (System.Exception mess1)
@@ -1441,10 +1441,10 @@ namespace BelsaNor
                                                     // Type 2 recipients are tagged CC.
                                                     if (m_BoolCC)
                                                     {
-                                                        foreach (RDORecipient recipie in email.Recipients)
+                                                        foreach (RDORecipient recipient in email.Recipients)
                                                         {
 
-                                                            if (recipie.Type == 2)
+                                                            if (recipient.Type == 2)
                                                             {
                                                                 try
                                                                 {
@@ -1455,14 +1455,14 @@ namespace BelsaNor
                                                                     try
                                                                     {
 
-                                                                        if (recipie.AddressEntry != null)
+                                                                        if (recipient.AddressEntry != null)
                                                                         {
                                                                             hasAddressEntry = true;
 
                                                                             try
                                                                             {
 
-                                                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
+                                                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                                                 {
                                                                                     useris_ex = true;
                                                                                 }
@@ -1473,7 +1473,7 @@ namespace BelsaNor
 
                                                                             try
                                                                             {
-                                                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
+                                                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
                                                                                 {
                                                                                     useris_smtp = true;
                                                                                 }
@@ -1494,7 +1494,7 @@ namespace BelsaNor
                                                                     if (hasAddressEntry && (useris_smtp || useris_ex))
                                                                     {
 
-                                                                        string ln = recipie.SMTPAddress;
+                                                                        string ln = recipient.SMTPAddress;
 
                                                                         if (ln != null)
                                                                         {
@@ -1507,9 +1507,9 @@ namespace BelsaNor
                                                                             }
                                                                         }
                                                                     }
-                                                                    else if (recipie.SMTPAddress != null)
+                                                                    else if (recipient.SMTPAddress != null)
                                                                     {
-                                                                        add_address_to_list(recipie.SMTPAddress, "CC");
+                                                                        add_address_to_list(recipient.SMTPAddress, "CC");
                                                                     }
 
 
@@ -1521,9 +1521,9 @@ namespace BelsaNor
                                                                     WriteLog((DateTime.Now) + "___" + mess.Message + "\n" + mess.StackTrace + "\n______________________________________\n\n\n");
                                                                     try
                                                                     {
-                                                                        if (recipie.SMTPAddress != null)
+                                                                        if (recipient.SMTPAddress != null)
                                                                         {
-                                                                            add_address_to_list(recipie.SMTPAddress, "CC");
+                                                                            add_address_to_list(recipient.SMTPAddress, "CC");
                                                                         }
 
                                                                     }
@@ -1549,10 +1549,10 @@ namespace BelsaNor
                                                     // Type 3 recipients are tagged BCC.
                                                     if (m_BoolBCC)
                                                     {
-                                                        foreach (RDORecipient recipie in email.Recipients)
+                                                        foreach (RDORecipient recipient in email.Recipients)
                                                         {
 
-                                                            if (recipie.Type == 3)
+                                                            if (recipient.Type == 3)
                                                             {
                                                                 try
                                                                 {
@@ -1563,7 +1563,7 @@ namespace BelsaNor
                                                                     try
                                                                     {
 
-                                                                        if (recipie.AddressEntry != null)
+                                                                        if (recipient.AddressEntry != null)
                                                                         {
 
                                                                             hasAddressEntry = true;
@@ -1571,7 +1571,7 @@ namespace BelsaNor
                                                                             try
                                                                             {
 
-                                                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
+                                                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                                                 {
                                                                                     useris_ex = true;
                                                                                 }
@@ -1582,7 +1582,7 @@ namespace BelsaNor
 
                                                                             try
                                                                             {
-                                                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
+                                                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
                                                                                 {
                                                                                     useris_smtp = true;
                                                                                 }
@@ -1603,7 +1603,7 @@ namespace BelsaNor
                                                                     if (hasAddressEntry && (useris_smtp || useris_ex))
                                                                     {
 
-                                                                        string ln = recipie.SMTPAddress;
+                                                                        string ln = recipient.SMTPAddress;
 
                                                                         if (ln != null)
                                                                         {
@@ -1616,9 +1616,9 @@ namespace BelsaNor
                                                                             }
                                                                         }
                                                                     }
-                                                                    else if (recipie.SMTPAddress != null)
+                                                                    else if (recipient.SMTPAddress != null)
                                                                     {
-                                                                        add_address_to_list(recipie.SMTPAddress, "BCC");
+                                                                        add_address_to_list(recipient.SMTPAddress, "BCC");
                                                                     }
 
                                                                 }
@@ -1629,9 +1629,9 @@ namespace BelsaNor
                                                                     WriteLog((DateTime.Now) + "___" + mess.Message + "\n" + mess.StackTrace + "\n______________________________________\n\n\n");
                                                                     try
                                                                     {
-                                                                        if (recipie.SMTPAddress != null)
+                                                                        if (recipient.SMTPAddress != null)
                                                                         {
-                                                                            add_address_to_list(recipie.SMTPAddress, "BCC");
+                                                                            add_address_to_list(recipient.SMTPAddress, "BCC");
                                                                         }
                                                                     }
                                                                     catch (System.Exception mess1)

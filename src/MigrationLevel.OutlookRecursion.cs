@@ -70,7 +70,6 @@ namespace BelsaNor
                 // the allowed range while the bar is reset.
                 progressBar1.Invoke(new Action(() => progressBar1.Maximum = 0));
 
-                Msgs = null;
                 Msgs = sourceFolder.Items;
                 int iTotal = Msgs.Count;
 
@@ -477,7 +476,6 @@ namespace BelsaNor
                 labelMigratingFolder.Invoke(new Action(() => toolTip1.SetToolTip(this.labelMigratingFolder, strPath.Replace(MainFormCustom.m_MainPath + "\\", ""))));
                 strPath = funToMakeDirAcceptable(strPath);
 
-                Msgs = null;
                 Msgs = sourceFolder.Items;
 
                 int iTotal = Msgs.Count;

@@ -133,8 +133,8 @@ namespace BelsaNor
                             {
                                 break;
                             }
-                            string strdi = strFullPath + "\\" + v.DisplayName.Replace(":", "");
-                            RecursePST(v, strdi);
+                            string strSubFolder = strFullPath + "\\" + v.DisplayName.Replace(":", "");
+                            RecursePST(v, strSubFolder);
                         }
                     }
                     else
@@ -201,8 +201,8 @@ namespace BelsaNor
                             {
                                 break;
                             }
-                            string strdi = strFullPath + "\\" + v.DisplayName;
-                            RecursePSTEmails(v, strdi);
+                            string strSubFolder = strFullPath + "\\" + v.DisplayName;
+                            RecursePSTEmails(v, strSubFolder);
                         }
                     }
                     else
@@ -845,8 +845,8 @@ namespace BelsaNor
                     }
                     // Colons are taken out of folder names here, before the path is cleaned, so
                     // they never become underscores.
-                    string strdi = strPath + "\\" + (v.DisplayName).Replace(":", "");
-                    RecursePST(v, strdi);
+                    string strSubFolder = strPath + "\\" + (v.DisplayName).Replace(":", "");
+                    RecursePST(v, strSubFolder);
                 }
             }
 

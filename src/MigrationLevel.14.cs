@@ -12,7 +12,7 @@ namespace BelsaNor
         /// <summary>
         /// Gathers the addresses of the rows in MainFormCustom.m_DGV_Selected into the EA* lists,
         /// by the ticked m_Bool* categories. Each row's Tag is the item's entry ID. For "outlook"
-        /// the items are read through the profile session and GetEmailAndAddEX; otherwise
+        /// the items are read through the profile session and GetEmailAndAddOutlook; otherwise
         /// m_ViewFile is opened and each item goes through GetEmailAndAddPST. Nothing is written
         /// to disk here: EmailAddressesSelected lists and saves the EA* lists once this form has
         /// closed. All control updates go through Invoke, so this is meant to run off the UI
@@ -77,7 +77,7 @@ namespace BelsaNor
                             try
                             {
                                 var oMail = objStore.GetMessageFromID((string)blob.Tag);
-                                GetEmailAndAddEX(oMail);
+                                GetEmailAndAddOutlook(oMail);
                             }
                             catch (Exception ex)
                             {
@@ -148,7 +148,7 @@ namespace BelsaNor
 
         /// <summary>
         /// Reads one item of a data file and passes its addresses to add_address_to_list, by the
-        /// same item classes, properties, categories and m_Bool* switches as RecursePSTAdd uses for
+        /// same item classes, properties, categories and m_Bool* switches as RecursePSTEmails uses for
         /// each item of a folder.
         /// </summary>
         public void GetEmailAndAddPST(MapiMessage mapMsg)
@@ -324,7 +324,7 @@ namespace BelsaNor
             }
             catch (Exception ex)
             {
-                // As in RecursePSTAdd, an item that cannot be read to its end is only logged.
+                // As in RecursePSTEmails, an item that cannot be read to its end is only logged.
                 if (ex.Message == "Unable to read beyond the end of the stream.")
                 {
                     string strSubject = "";

@@ -153,11 +153,11 @@ namespace BelsaNor
                     {
                         if (iMailPstFolderIdGetSet.Type.Equals("ostpst"))
                         {
-                            ExtractRecursivePSTAdd(TN, iMailPstFolderIdGetSet.Id, iMailPstFolderIdGetSet.Path);
+                            ExtractRecursivePSTEmails(TN, iMailPstFolderIdGetSet.Id, iMailPstFolderIdGetSet.Path);
                         }
                         else
                         {
-                            ExtractRecursiveOutlookAdd(TN, iMailPstFolderIdGetSet.Id, iMailPstFolderIdGetSet.StoreId);
+                            ExtractRecursiveOutlookEmails(TN, iMailPstFolderIdGetSet.Id, iMailPstFolderIdGetSet.StoreId);
                         }
                     }
                     else
@@ -1443,8 +1443,8 @@ namespace BelsaNor
                                             iRDOMail = iRDOItems[i1];
 
                                             // All reading of this item's addresses is done inside
-                                            // GetEmailAndAddEX.
-                                            GetEmailAndAddEX(
+                                            // GetEmailAndAddOutlook.
+                                            GetEmailAndAddOutlook(
                                               iRDOMail);
                                         }
 

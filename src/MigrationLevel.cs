@@ -133,8 +133,8 @@ namespace BelsaNor
                             {
                                 break;
                             }
-                            string strdi = strFullPath + "\\" + v.DisplayName.Replace(":", "");
-                            RecursePST(v, strdi);
+                            string strSubFolder = strFullPath + "\\" + v.DisplayName.Replace(":", "");
+                            RecursePST(v, strSubFolder);
                         }
                     }
                     else
@@ -171,7 +171,7 @@ namespace BelsaNor
         /// Unlike ExtractRecursivePST, empty segments are kept here and colons in top-level folder
         /// names are not removed before the path is cleaned.
         /// </summary>
-        public void ExtractRecursivePSTAdd(TreeNode tr, string id, string path)
+        public void ExtractRecursivePSTEmails(TreeNode tr, string id, string path)
         {
             string strFullPath = "";
             try
@@ -201,8 +201,8 @@ namespace BelsaNor
                             {
                                 break;
                             }
-                            string strdi = strFullPath + "\\" + v.DisplayName;
-                            RecursePSTAdd(v, strdi);
+                            string strSubFolder = strFullPath + "\\" + v.DisplayName;
+                            RecursePSTEmails(v, strSubFolder);
                         }
                     }
                     else
@@ -210,7 +210,7 @@ namespace BelsaNor
                         FolderInfo fInfo = null;
                         if (m_PS.TryToGetFolderById(id, out fInfo))
                         {
-                            RecursePSTAdd(fInfo, strFullPath);
+                            RecursePSTEmails(fInfo, strFullPath);
                         }
                     }
 
@@ -312,9 +312,9 @@ namespace BelsaNor
                 progressBar1.Invoke(new Action(() => progressBar1.Value = 0));
                 iProcessing = 0;
                 progressBar1.Invoke(new Action(() => progressBar1.Maximum = 0));
-                // mService stays null for an empty folder, and iTotal below treats that the same
+                // contents stays null for an empty folder, and iTotal below treats that the same
                 // as an empty collection.
-                MessageInfoCollection mService = null;
+                MessageInfoCollection contents = null;
                 if (fI.ContentCount > 0)
                 {
 
@@ -324,33 +324,33 @@ namespace BelsaNor
                     {
                         if (CForLaunchUp.m_bFreeVersion || CForLaunchUp.m_bExpiredVersion)
                         {
-                            mService = fI.GetContents(0, 10);
+                            contents = fI.GetContents(0, 10);
                         }
                         else
                         {
-                            mService = fI.GetContents();
+                            contents = fI.GetContents();
                         }
 
                     }
 
                     else
                     {
-                        mService = fI.GetContents();
+                        contents = fI.GetContents();
                     }
                 }
 
                 int iTotal = 0;
 
-                if (mService == null || mService.Count == 0)
+                if (contents == null || contents.Count == 0)
                 {
                     iTotal = 0;
                 }
 
                 else
                 {
-                    iTotal = mService.Count;
+                    iTotal = contents.Count;
                 }
-                var fInfo = "";
+                var strDir = "";
                 string strPathFinal = "";
                 strPathFinal = strPath;
                 // With this flag set, a folder gets a directory only when it holds items;
@@ -382,10 +382,10 @@ namespace BelsaNor
                                 }
                                 Directory.CreateDirectory(strPathFinal);
 
-                                // fInfo holds the form of the path that worked, and attachment
+                                // strDir holds the form of the path that worked, and attachment
                                 // paths are built from it, so a directory made with a prefix keeps
                                 // that prefix for its files.
-                                fInfo = strPathFinal;
+                                strDir = strPathFinal;
                             }
                             catch (Exception ex)
                             {
@@ -408,14 +408,14 @@ namespace BelsaNor
                                     try
                                     {
                                         string strLong = "";
-                                        string noLongPath = @"\\?\";
-                                        if (strPathFinal.Contains(noLongPath))
+                                        string longPathPrefix = @"\\?\";
+                                        if (strPathFinal.Contains(longPathPrefix))
                                         {
                                             strLong = strPathFinal;
                                         }
                                         else
                                         {
-                                            strLong = noLongPath + strPathFinal;
+                                            strLong = longPathPrefix + strPathFinal;
                                         }
                                         char[] invalidpathchars = Path.GetInvalidPathChars();
                                         foreach (char c in invalidpathchars)
@@ -427,12 +427,11 @@ namespace BelsaNor
                                         }
                                         Directory.CreateDirectory(strLong);
 
-                                        fInfo = strLong;
+                                        strDir = strLong;
                                     }
                                     catch (Exception exLongCreate)
                                     {
                                         WriteLog(DateTime.Now.ToString() + "___" + exLongCreate.Message + "\n" + exLongCreate.StackTrace + "\n______________________________________\n\n\n");
-                                        string strMessage = exLongCreate.Message;
                                         string strLongCreate = "";
                                         if (strPathFinal.Contains(@"\\?\"))
                                         {
@@ -452,7 +451,7 @@ namespace BelsaNor
                                             }
                                         }
                                         Directory.CreateDirectory(strLongCreate);
-                                        fInfo = strLongCreate;
+                                        strDir = strLongCreate;
                                     }
 
                                 }
@@ -466,7 +465,7 @@ namespace BelsaNor
                         {
                             // If the directory already exists it is reused as it is, with no
                             // cleanup of its name.
-                            fInfo = strPathFinal;
+                            strDir = strPathFinal;
                         }
                     }
 
@@ -493,7 +492,7 @@ namespace BelsaNor
                                 }
                             }
                             Directory.CreateDirectory(strPathFinal);
-                            fInfo = strPathFinal;
+                            strDir = strPathFinal;
                         }
                         catch (Exception ex)
                         {
@@ -512,14 +511,14 @@ namespace BelsaNor
                                 try
                                 {
                                     string strLong = "";
-                                    string noLongPath = @"\\?\";
-                                    if (strPathFinal.Contains(noLongPath))
+                                    string longPathPrefix = @"\\?\";
+                                    if (strPathFinal.Contains(longPathPrefix))
                                     {
                                         strLong = strPathFinal;
                                     }
                                     else
                                     {
-                                        strLong = noLongPath + strPathFinal;
+                                        strLong = longPathPrefix + strPathFinal;
                                     }
                                     char[] invalidpathchars = Path.GetInvalidPathChars();
                                     foreach (char c in invalidpathchars)
@@ -531,12 +530,11 @@ namespace BelsaNor
                                     }
                                     Directory.CreateDirectory(strLong);
 
-                                    fInfo = strLong;
+                                    strDir = strLong;
                                 }
                                 catch (Exception exLongCreate)
                                 {
                                     WriteLog(DateTime.Now.ToString() + "___" + exLongCreate.Message + "\n" + exLongCreate.StackTrace + "\n______________________________________\n\n\n");
-                                    string strMessage = exLongCreate.Message;
                                     string strLongCreate = "";
                                     if (strPathFinal.Contains(@"\\?\"))
                                     {
@@ -556,7 +554,7 @@ namespace BelsaNor
                                         }
                                     }
                                     Directory.CreateDirectory(strLongCreate);
-                                    fInfo = strLongCreate;
+                                    strDir = strLongCreate;
                                 }
 
 
@@ -569,7 +567,7 @@ namespace BelsaNor
                     }
                     else
                     {
-                        fInfo = strPathFinal;
+                        strDir = strPathFinal;
                     }
                 }
 
@@ -649,7 +647,7 @@ namespace BelsaNor
                             // one less than iTotal.
                             progressBar1.Invoke(new Action(() => progressBar1.Value = i));
                             label1.Invoke(new Action(() => label1.Text = "Extracting item No.- " + i + " of " + iTotal));
-                            var msg = mService[i];
+                            var msg = contents[i];
                             // Attachments come from the storage object opened by the caller, so
                             // m_PS must stay open for the whole recursion. An item that cannot be
                             // read is logged, and shown unless its stream ended early, and the
@@ -715,7 +713,7 @@ namespace BelsaNor
                                                             // without any message.
                                                             if (attach.BinaryData != null)
                                                             {
-                                                                FunToSaveAttachmentUnique(fInfo + "\\" + strSavedPath, "ostpst", attach);
+                                                                FunToSaveAttachmentUnique(strDir + "\\" + strSavedPath, "ostpst", attach);
                                                             }
 
                                                         }
@@ -759,7 +757,7 @@ namespace BelsaNor
                                                             }
                                                             if (attach.BinaryData != null)
                                                             {
-                                                                FunToSaveAttachmentUnique(fInfo + "\\" + strSavedPath, "ostpst", attach);
+                                                                FunToSaveAttachmentUnique(strDir + "\\" + strSavedPath, "ostpst", attach);
                                                             }
                                                         }
                                                         catch (Exception ex)
@@ -792,7 +790,7 @@ namespace BelsaNor
                                                     }
                                                     if (attach.BinaryData != null)
                                                     {
-                                                        FunToSaveAttachmentUnique(fInfo + "\\" + strSavedPath, "ostpst", attach);
+                                                        FunToSaveAttachmentUnique(strDir + "\\" + strSavedPath, "ostpst", attach);
                                                     }
                                                 }
                                                 catch (Exception ex)
@@ -847,8 +845,8 @@ namespace BelsaNor
                     }
                     // Colons are taken out of folder names here, before the path is cleaned, so
                     // they never become underscores.
-                    string strdi = strPath + "\\" + (v.DisplayName).Replace(":", "");
-                    RecursePST(v, strdi);
+                    string strSubFolder = strPath + "\\" + (v.DisplayName).Replace(":", "");
+                    RecursePST(v, strSubFolder);
                 }
             }
 
@@ -861,13 +859,10 @@ namespace BelsaNor
         /// </summary>
         public string GetExtension(string str)
         {
-            string Ext, fileName, full;
+            string Ext, fileName;
             Ext = "";
             fileName = "";
-            full = "";
-            int intLen;
 
-            intLen = str.Length;
             int i = str.LastIndexOf("\\");
             fileName = str.Substring(i + 1, str.Length - (i + 1));
             if (fileName.Contains("."))
@@ -888,30 +883,25 @@ fileName.Length - inti));
         /// </summary>
         public string GetFileNameWithoutExtension(string str)
         {
-            string Ext, fileName, full;
-            Ext = "";
+            string strName, fileName;
+            strName = "";
             fileName = "";
-            full = "";
-            int intLen;
-            intLen = str.Length;
             int i = str.LastIndexOf("\\");
             fileName = str.Substring(i + 1, str.Length - (i + 1));
             int inti = fileName.LastIndexOf(".");
             if (fileName.Contains("."))
             {
-                Ext = (fileName.Substring(0,
+                strName = (fileName.Substring(0,
 inti));
             }
             else
             {
-                Ext = fileName;
+                strName = fileName;
             }
-            return Ext;
+            return strName;
         }
         public string GetFileName(string str)
         {
-            int iLen = str.Length;
-            int i = str.LastIndexOf(".");
             int j = str.LastIndexOf("\\");
             string strName = str.Substring(j + 1, str.Length - (j + 1));
             return strName;
@@ -922,8 +912,6 @@ inti));
         /// </summary>
         public string GetDirectoryName(string str)
         {
-            int iLen = str.Length;
-            int i = str.LastIndexOf(".");
             int j = str.LastIndexOf("\\");
             string strName = str.Substring(0, j);
             return strName;
@@ -981,9 +969,8 @@ inti));
 
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                _ = ex.Message;
             }
 
 
@@ -1027,7 +1014,6 @@ inti));
             catch (Exception ex)
             {
                 WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
-                string strMessage = ex.Message;
                 strnetworkpath = strLongPath;
 
 

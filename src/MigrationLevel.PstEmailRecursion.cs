@@ -17,7 +17,7 @@ namespace BelsaNor
         /// Recursive method to collect email addresses from the items of a given folder and its
         /// sub folders and save them per folder.
         /// </summary>
-        public void RecursePSTAdd(FolderInfo fI, string strfull)
+        public void RecursePSTEmails(FolderInfo fI, string strfull)
         {
             // Splitting on backslash yields an empty first segment for a path that starts with a
             // backslash, and the loop below turns that segment into a root marker.
@@ -201,29 +201,29 @@ namespace BelsaNor
                                         {
                                             try
                                             {
-                                                string m_strRFormatPath = "";
+                                                string strLongPath = "";
                                                 // The "\\?\" prefix lets the path go past the usual
                                                 // length limit. It is added only if the path does
                                                 // not already contain it, so the prefix is never
                                                 // doubled.
-                                                String uncPrefix = @"\\?\";
-                                                if (strDestFolder.Contains(uncPrefix))
+                                                String longPathPrefix = @"\\?\";
+                                                if (strDestFolder.Contains(longPathPrefix))
                                                 {
-                                                    m_strRFormatPath = strDestFolder;
+                                                    strLongPath = strDestFolder;
                                                 }
                                                 else
                                                 {
-                                                    m_strRFormatPath = uncPrefix + strDestFolder;
+                                                    strLongPath = longPathPrefix + strDestFolder;
                                                 }
                                                 foreach (char c in System.IO.Path.GetInvalidPathChars())
                                                 {
-                                                    if (m_strRFormatPath.Contains(c))
+                                                    if (strLongPath.Contains(c))
                                                     {
-                                                        m_strRFormatPath = m_strRFormatPath.Replace(c, '_');
+                                                        strLongPath = strLongPath.Replace(c, '_');
                                                     }
                                                 }
-                                                System.IO.Directory.CreateDirectory(m_strRFormatPath);
-                                                strNewFolder = m_strRFormatPath;
+                                                System.IO.Directory.CreateDirectory(strLongPath);
+                                                strNewFolder = strLongPath;
                                             }
                                             catch (Exception ex2)
                                             {
@@ -232,26 +232,25 @@ namespace BelsaNor
                                                 // removed first so that the result has only one
                                                 // prefix.
                                                 WriteLog(DateTime.Now.ToString() + "___" + ex2.Message + "\n" + ex2.StackTrace + "\n______________________________________\n\n\n");
-                                                String exMessage = ex2.Message;
-                                                string m_strRFormatPath = "";
+                                                string strLongPath = "";
                                                 if (strDestFolder.Contains(@"\\?\"))
                                                 {
                                                     strDestFolder = strDestFolder.Replace(@"\\?\", "");
-                                                    m_strRFormatPath = @"\\?\UNC\" + GetNetworkPathForLongPath(strDestFolder);
+                                                    strLongPath = @"\\?\UNC\" + GetNetworkPathForLongPath(strDestFolder);
                                                 }
                                                 else
                                                 {
-                                                    m_strRFormatPath = @"\\?\UNC\" + GetNetworkPathForLongPath(strDestFolder);
+                                                    strLongPath = @"\\?\UNC\" + GetNetworkPathForLongPath(strDestFolder);
                                                 }
                                                 foreach (char c in System.IO.Path.GetInvalidPathChars())
                                                 {
-                                                    if (m_strRFormatPath.Contains(c))
+                                                    if (strLongPath.Contains(c))
                                                     {
-                                                        m_strRFormatPath = m_strRFormatPath.Replace(c, '_');
+                                                        strLongPath = strLongPath.Replace(c, '_');
                                                     }
                                                 }
-                                                System.IO.Directory.CreateDirectory(m_strRFormatPath);
-                                                strNewFolder = m_strRFormatPath;
+                                                System.IO.Directory.CreateDirectory(strLongPath);
+                                                strNewFolder = strLongPath;
                                             }
                                         }
                                     }
@@ -308,39 +307,38 @@ namespace BelsaNor
                                     {
                                         try
                                         {
-                                            string m_strRFormatPath = "";
-                                            String uncPrefix = @"\\?\";
-                                            if (strDestFolder.Contains(uncPrefix))
+                                            string strLongPath = "";
+                                            String longPathPrefix = @"\\?\";
+                                            if (strDestFolder.Contains(longPathPrefix))
                                             {
-                                                m_strRFormatPath = strDestFolder;
+                                                strLongPath = strDestFolder;
                                             }
                                             else
                                             {
-                                                m_strRFormatPath = uncPrefix + strDestFolder;
+                                                strLongPath = longPathPrefix + strDestFolder;
                                             }
                                             foreach (char c in System.IO.Path.GetInvalidPathChars())
                                             {
-                                                if (m_strRFormatPath.Contains(c))
+                                                if (strLongPath.Contains(c))
                                                 {
-                                                    m_strRFormatPath = m_strRFormatPath.Replace(c, '_');
+                                                    strLongPath = strLongPath.Replace(c, '_');
                                                 }
                                             }
-                                            System.IO.Directory.CreateDirectory(m_strRFormatPath);
-                                            strNewFolder = m_strRFormatPath;
+                                            System.IO.Directory.CreateDirectory(strLongPath);
+                                            strNewFolder = strLongPath;
                                         }
                                         catch (Exception ex2)
                                         {
                                             WriteLog(DateTime.Now.ToString() + "___" + ex2.Message + "\n" + ex2.StackTrace + "\n______________________________________\n\n\n");
-                                            String exMessage = ex2.Message;
-                                            string m_strRFormatPath = "";
+                                            string strLongPath = "";
                                             if (strDestFolder.Contains(@"\\?\"))
                                             {
                                                 strDestFolder = strDestFolder.Replace(@"\\?\", "");
-                                                m_strRFormatPath = @"\\?\UNC\" + GetNetworkPathForLongPath(strDestFolder);
+                                                strLongPath = @"\\?\UNC\" + GetNetworkPathForLongPath(strDestFolder);
                                             }
                                             else
                                             {
-                                                m_strRFormatPath = @"\\?\UNC\" + GetNetworkPathForLongPath(strDestFolder);
+                                                strLongPath = @"\\?\UNC\" + GetNetworkPathForLongPath(strDestFolder);
                                             }
                                             foreach (char c in System.IO.Path.GetInvalidPathChars())
                                             {
@@ -349,8 +347,8 @@ namespace BelsaNor
                                                     strDestFolder = strDestFolder.Replace(c, '_');
                                                 }
                                             }
-                                            System.IO.Directory.CreateDirectory(m_strRFormatPath);
-                                            strNewFolder = m_strRFormatPath;
+                                            System.IO.Directory.CreateDirectory(strLongPath);
+                                            strNewFolder = strLongPath;
                                         }
                                     }
                                 }
@@ -635,7 +633,6 @@ namespace BelsaNor
                                         catch (Exception ex)
                                         {
                                             WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
-                                            String exMessage = ex.Message;
                                         }
 
                                         try
@@ -649,7 +646,6 @@ namespace BelsaNor
                                         catch (Exception ex)
                                         {
                                             WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
-                                            String exMessage = ex.Message;
                                         }
 
                                         try
@@ -663,7 +659,6 @@ namespace BelsaNor
                                         catch (Exception ex)
                                         {
                                             WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
-                                            String exMessage = ex.Message;
                                         }
                                     }
                                 }
@@ -693,7 +688,6 @@ namespace BelsaNor
                                         catch (Exception ex)
                                         {
                                             WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
-                                            String exMessage = ex.Message;
                                         }
                                     }
                                 }
@@ -721,7 +715,6 @@ namespace BelsaNor
                                         catch (Exception ex)
                                         {
                                             WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
-                                            String exMessage = ex.Message;
                                         }
 
                                         try
@@ -737,7 +730,6 @@ namespace BelsaNor
                                         catch (Exception ex)
                                         {
                                             WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
-                                            String exMessage = ex.Message;
                                         }
                                     }
 
@@ -768,7 +760,6 @@ namespace BelsaNor
                                         catch (Exception ex)
                                         {
                                             WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
-                                            String exMessage = ex.Message;
                                         }
 
                                         try
@@ -784,7 +775,6 @@ namespace BelsaNor
                                         catch (Exception ex)
                                         {
                                             WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
-                                            String exMessage = ex.Message;
                                         }
 
                                         try
@@ -800,7 +790,6 @@ namespace BelsaNor
                                         catch (Exception ex)
                                         {
                                             WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
-                                            String exMessage = ex.Message;
                                         }
                                     }
 
@@ -836,7 +825,6 @@ namespace BelsaNor
                                         catch (Exception ex)
                                         {
                                             WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
-                                            String exMessage = ex.Message;
                                         }
                                     }
 
@@ -917,7 +905,7 @@ namespace BelsaNor
                     // Each child path is built from the adjusted parent path plus one cleaned
                     // segment, so a display name can never add extra directory levels.
                     String strsubfolder = strPath + @"\" + ToFolderSegment(objsubF.DisplayName);
-                    RecursePSTAdd(objsubF, strsubfolder);
+                    RecursePSTEmails(objsubF, strsubfolder);
                 }
             }
         }

@@ -70,7 +70,6 @@ namespace BelsaNor
                 // the allowed range while the bar is reset.
                 progressBar1.Invoke(new Action(() => progressBar1.Maximum = 0));
 
-                Msgs = null;
                 Msgs = sourceFolder.Items;
                 int iTotal = Msgs.Count;
 
@@ -160,12 +159,12 @@ namespace BelsaNor
                                         // First retry: adds the "\\?\" prefix so that Windows
                                         // skips its usual path length limit. The prefix is not
                                         // added a second time if it is already there.
-                                        string strSpecialCannedString = "\\\\?\\";
+                                        string longPathPrefix = "\\\\?\\";
 
-                                        if (strFullPath.Contains(strSpecialCannedString))
+                                        if (strFullPath.Contains(longPathPrefix))
                                             strSpecialPath = strFullPath;
                                         else
-                                            strSpecialPath = strSpecialCannedString + strFullPath;
+                                            strSpecialPath = longPathPrefix + strFullPath;
 
                                         foreach (char c in System.IO.Path.GetInvalidPathChars())
                                         {
@@ -179,7 +178,6 @@ namespace BelsaNor
                                     catch (Exception ex1)
                                     {
                                         WriteLog(DateTime.Now.ToString() + "___" + ex1.Message + "\n" + ex1.StackTrace + "\n______________________________________\n\n\n");
-                                        String strEx = ex1.Message;
                                         string strPath1 = "";
 
                                         // Second retry: uses the "\\?\UNC\" form. Any existing
@@ -240,12 +238,12 @@ namespace BelsaNor
                                 try
                                 {
                                     string strSpecialPath = "";
-                                    string strSpecialCannedString = "\\\\?\\";
+                                    string longPathPrefix = "\\\\?\\";
 
-                                    if (strFullPath.Contains(strSpecialCannedString))
+                                    if (strFullPath.Contains(longPathPrefix))
                                         strSpecialPath = strFullPath;
                                     else
-                                        strSpecialPath = strSpecialCannedString + strFullPath;
+                                        strSpecialPath = longPathPrefix + strFullPath;
 
                                     foreach (char c in System.IO.Path.GetInvalidPathChars())
                                     {
@@ -259,7 +257,6 @@ namespace BelsaNor
                                 catch (Exception ex1)
                                 {
                                     WriteLog(DateTime.Now.ToString() + "___" + ex1.Message + "\n" + ex1.StackTrace + "\n______________________________________\n\n\n");
-                                    String strEx = ex1.Message;
                                     string strPath1 = "";
 
                                     if (strFullPath.Contains("\\\\?\\"))
@@ -337,7 +334,7 @@ namespace BelsaNor
                             try
                             {
                                 objmail = Msgs[j];
-                                funToSaveAttachmentOut(strDir, objmail);
+                                SaveItemAttachmentsOutlook(strDir, objmail);
                             }
                             catch (Exception ex)
                             {
@@ -426,7 +423,7 @@ namespace BelsaNor
         /// a directory is made, and the addresses are saved per folder. Otherwise the lists keep
         /// growing across the whole walk, and no directory is made or file written here.
         /// </summary>
-        public void RecurseOutlookAdd(string id, string strfull, string strStoreID)
+        public void RecurseOutlookEmails(string id, string strfull, string strStoreID)
         {
             string strPath = "";
             RDOFolder sourceFolder = null;
@@ -479,7 +476,6 @@ namespace BelsaNor
                 labelMigratingFolder.Invoke(new Action(() => toolTip1.SetToolTip(this.labelMigratingFolder, strPath.Replace(MainFormCustom.m_MainPath + "\\", ""))));
                 strPath = funToMakeDirAcceptable(strPath);
 
-                Msgs = null;
                 Msgs = sourceFolder.Items;
 
                 int iTotal = Msgs.Count;
@@ -543,12 +539,12 @@ namespace BelsaNor
                                         try
                                         {
                                             string strSpecialPath = "";
-                                            string strSpecialCannedString = "\\\\?\\";
+                                            string longPathPrefix = "\\\\?\\";
 
-                                            if (strFullPath.Contains(strSpecialCannedString))
+                                            if (strFullPath.Contains(longPathPrefix))
                                                 strSpecialPath = strFullPath;
                                             else
-                                                strSpecialPath = strSpecialCannedString + strFullPath;
+                                                strSpecialPath = longPathPrefix + strFullPath;
 
                                             foreach (char c in System.IO.Path.GetInvalidPathChars())
                                             {
@@ -562,7 +558,6 @@ namespace BelsaNor
                                         catch (Exception ex1)
                                         {
                                             WriteLog(DateTime.Now.ToString() + "___" + ex1.Message + "\n" + ex1.StackTrace + "\n______________________________________\n\n\n");
-                                            String strEx = ex1.Message;
                                             string strPath1 = "";
 
                                             if (strFullPath.Contains("\\\\?\\"))
@@ -619,12 +614,12 @@ namespace BelsaNor
                                     try
                                     {
                                         string strSpecialPath = "";
-                                        string strSpecialCannedString = "\\\\?\\";
+                                        string longPathPrefix = "\\\\?\\";
 
-                                        if (strFullPath.Contains(strSpecialCannedString))
+                                        if (strFullPath.Contains(longPathPrefix))
                                             strSpecialPath = strFullPath;
                                         else
-                                            strSpecialPath = strSpecialCannedString + strFullPath;
+                                            strSpecialPath = longPathPrefix + strFullPath;
 
                                         foreach (char c in System.IO.Path.GetInvalidPathChars())
                                         {
@@ -638,7 +633,6 @@ namespace BelsaNor
                                     catch (Exception ex1)
                                     {
                                         WriteLog(DateTime.Now.ToString() + "___" + ex1.Message + "\n" + ex1.StackTrace + "\n______________________________________\n\n\n");
-                                        String strEx = ex1.Message;
                                         string strPath1 = "";
 
                                         if (strFullPath.Contains("\\\\?\\"))
@@ -735,7 +729,7 @@ namespace BelsaNor
                             try
                             {
                                 objmail = Msgs[j];
-                                GetEmailAndAddEX(objmail);
+                                GetEmailAndAddOutlook(objmail);
                             }
                             catch (Exception ex)
                             {
@@ -805,7 +799,7 @@ namespace BelsaNor
                             // m_BoolOmitStructure set it clears the shared address lists. The
                             // lists therefore never hold addresses from more than one folder at a
                             // time.
-                            RecurseOutlookAdd(objSubFolder.EntryID, strPath1, strStoreID);
+                            RecurseOutlookEmails(objSubFolder.EntryID, strPath1, strStoreID);
                         }
                     }
                 }

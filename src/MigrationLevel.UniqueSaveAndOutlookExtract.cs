@@ -34,7 +34,6 @@ namespace BelsaNor
                     {
                         string FolderNameString = GetDirectoryName(strPath);
                         string strAttachmentName = GetFileName(strPath);
-                        string strAttachmentNameWithoutExtension = GetFileName(strPath);
                         string FileExtension = "";
                         FileExtension = GetExtension(strPath);
                         // A folder over 256 characters cannot be shortened by trimming the file
@@ -97,7 +96,7 @@ namespace BelsaNor
                                 lenToSubtract = (26 - FileExtension.Length);
                             }
 
-                            string NewPath = strAttachmentNameWithoutExtension.Substring(0, (lenToSubtract - 8)) + "(Sorted)" + FileExtension;
+                            string NewPath = strAttachmentName.Substring(0, (lenToSubtract - 8)) + "(Sorted)" + FileExtension;
                             strPath = UniquePath(Path.Combine(FolderNameString, NewPath));
                         }
                     }
@@ -144,10 +143,8 @@ namespace BelsaNor
                                     rdoAttach.SaveAsFile(path);
                                 }
                                 
-                                catch (Exception er)
+                                catch (Exception ex)
                                 {
-                                    Exception ex = er;
-
                                     if (objTop != null)
                                     {
                                         objTop.Invoke(new Action(() =>
@@ -184,10 +181,8 @@ namespace BelsaNor
                                     mapiAttach.Save(path);
                                 }
                                 
-                                catch (Exception er)
+                                catch (Exception ex)
                                 {
-                                    Exception ex = er;
-
                                     if (objTop != null)
                                     {
                                         objTop.Invoke(new Action(() =>
@@ -217,9 +212,8 @@ namespace BelsaNor
                                 string strLongPath = GetWin32LongPath(strPath);
                                 rdoAttach.SaveAsFile(strLongPath);
                             }
-                            catch (Exception er)
+                            catch (Exception ex)
                             {
-                                Exception ex = er;
                                 // Only this exact message text leads to the retry in
                                 // Unsaved_Attachments. Any other error is shown and logged.
                                 if (ex.Message.Equals("Cannot save the attachment."))
@@ -243,10 +237,8 @@ namespace BelsaNor
                                             rdoAttach.SaveAsFile(MainFormCustom.m_MainPath + "\\" + "Unsaved_Attachments" + "\\" + fName + "(UnSaved)" + fileExt);
                                         }
                                     }
-                                    catch (Exception er2)
+                                    catch (Exception exx)
                                     {
-                                        Exception exx = er2;
-
                                         // The dialog is marshalled to the UI thread through
                                         // objTop, because this method can run off that thread.
                                         objTop.Invoke(new Action(() =>
@@ -277,9 +269,8 @@ namespace BelsaNor
                         {
                             mapiAttach.Save(GetWin32LongPath(strPath));
                         }
-                        catch (Exception er)
+                        catch (Exception ex)
                         {
-                            Exception ex = er;
                             objTop.Invoke(new Action(() =>
                             {
                                 MessageBox.Show(objTop, ex.Message, "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -290,9 +281,8 @@ namespace BelsaNor
                     }
                 }
             }
-            catch (Exception er)
+            catch (Exception ex)
             {
-                Exception ex = er;
                 WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
 
                 if (objTop != null)
@@ -350,9 +340,8 @@ namespace BelsaNor
                 }
 
             }
-            catch (Exception er)
+            catch (Exception ex)
             {
-                Exception ex = er;
                 WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
                 if (objTop != null)
                 {
@@ -364,9 +353,9 @@ namespace BelsaNor
             }
         }
         /// <summary>
-        /// Same as ExtractRecursiveOutlook, except the work is done by RecurseOutlookAdd.
+        /// Same as ExtractRecursiveOutlook, except the work is done by RecurseOutlookEmails.
         /// </summary>
-        public void ExtractRecursiveOutlookAdd(TreeNode tr, string id, string strStoreID)
+        public void ExtractRecursiveOutlookEmails(TreeNode tr, string id, string strStoreID)
         {
             try
             {
@@ -386,7 +375,7 @@ namespace BelsaNor
                 }
 
                 strFolderToStore = funToMakeDirAcceptable(strFolderToStore);
-                RecurseOutlookAdd(id, strFolderToStore, strStoreID);
+                RecurseOutlookEmails(id, strFolderToStore, strStoreID);
 
                 if (MainFormCustom.m_NS != null)
                 {
@@ -397,9 +386,8 @@ namespace BelsaNor
                 }
 
             }
-            catch (Exception er)
+            catch (Exception ex)
             {
-                Exception ex = er;
                 WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
                 if (objTop != null)
                 {

@@ -19,7 +19,7 @@ namespace BelsaNor
         /// try. An error that escapes an inner handler ends the work on this item: sections not yet
         /// run are skipped, and the catch at the bottom logs the error.
         /// </summary>
-        public void GetEmailAndAddEX(object item)
+        public void GetEmailAndAddOutlook(object item)
 
         {
             // Anything not handled further in lands in the catch at the end of the method. The
@@ -41,11 +41,11 @@ namespace BelsaNor
                     if (m_BoolFrom)
                     {
                         // The three flags are local, so they start false for every item.
-                        // emailentyexception records that Sender was read and was not null.
+                        // hasAddressEntry records that Sender was read and was not null.
                         // useris_ex and useris_smtp record which kind of address entry the sender
                         // is. A read that throws leaves its flag false, and the sender then falls
                         // through to SenderEmailAddress.
-                        bool emailentyexception = false;
+                        bool hasAddressEntry = false;
                         bool useris_ex = false;
                         bool useris_smtp = false;
 
@@ -57,14 +57,13 @@ namespace BelsaNor
                         {
                             if (email.Sender != null)
                             {
-                                emailentyexception = true;
+                                hasAddressEntry = true;
 
                                 try
                                 {
 
-                                    // The user type is compared as a plain int against 0. Only
-                                    // that value sets useris_ex.
-                                    if ((int)email.Sender.AddressEntryUserType == 0)
+                                    // Only an Exchange user entry sets useris_ex.
+                                    if (email.Sender.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                     {
                                         useris_ex = true;
                                     }
@@ -76,7 +75,7 @@ namespace BelsaNor
                                 try
                                 {
                                     // Remote-user entries also count as a classified sender and
-                                    // take the same Sender.Address path as the value-0 entries.
+                                    // take the same Sender.Address path as Exchange user entries.
                                     if (email.Sender.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
                                     {
                                         useris_smtp = true;
@@ -99,7 +98,7 @@ namespace BelsaNor
                         // it, uses SenderEmailAddress instead. This read of Sender.Address is not
                         // inside an inner try. An exception here goes to the outer catch, and then
                         // the To, CC, BCC and body sections of this item do not run.
-                        if (emailentyexception && (useris_smtp || useris_ex))
+                        if (hasAddressEntry && (useris_smtp || useris_ex))
                         {
 
                             string ln = email.Sender.Address;
@@ -140,12 +139,12 @@ namespace BelsaNor
                     if (m_BoolTo)
                     {
 
-                        foreach (RDORecipient recipie in email.Recipients)
+                        foreach (RDORecipient recipient in email.Recipients)
                         {
 
                             // Recipients whose Type is not 1, 2 or 3 are skipped by all three
                             // passes and are never added.
-                            if (recipie.Type == 1)
+                            if (recipient.Type == 1)
                             {
                                 // This try covers a single recipient. A failure is logged and
                                 // retried for this recipient only, and the loop then goes on with
@@ -153,9 +152,9 @@ namespace BelsaNor
                                 try
                                 {
                                     // The same classification is used as for the sender.
-                                    // emailentyexception means AddressEntry was non-null, and each
+                                    // hasAddressEntry means AddressEntry was non-null, and each
                                     // user-type flag is set only by a read that did not throw.
-                                    bool emailentyexception = false;
+                                    bool hasAddressEntry = false;
                                     bool useris_ex = false;
                                     bool useris_smtp = false;
 
@@ -165,15 +164,15 @@ namespace BelsaNor
                                         // A recipient with no AddressEntry leaves all three flags
                                         // false and goes straight to the plain SMTPAddress branch
                                         // below.
-                                        if (recipie.AddressEntry != null)
+                                        if (recipient.AddressEntry != null)
                                         {
 
-                                            emailentyexception = true;
+                                            hasAddressEntry = true;
 
                                             try
                                             {
 
-                                                if ((int)recipie.AddressEntry.AddressEntryUserType == 0)
+                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                 {
                                                     useris_ex = true;
                                                 }
@@ -184,7 +183,7 @@ namespace BelsaNor
 
                                             try
                                             {
-                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
+                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
                                                 {
                                                     useris_smtp = true;
                                                 }
@@ -194,16 +193,6 @@ namespace BelsaNor
                                             }
 
 
-                                            emailentyexception = true;
-
-                                            try
-                                            {
-                                                var teest = recipie.AddressEntry.AddressEntryUserType;
-                                            }
-                                            catch (System.Exception)
-                                            {
-                                            }
-
                                         }
                                     }
 
@@ -212,17 +201,17 @@ namespace BelsaNor
 
                                     }
 
-                                    // Both branches add recipie.SMTPAddress under the same tag.
+                                    // Both branches add recipient.SMTPAddress under the same tag.
                                     // The classification decides which branch runs but not which
                                     // value is added. A recipient whose SMTPAddress is null adds
                                     // nothing on either branch.
-                                    if (emailentyexception && (useris_smtp || useris_ex || useris_ex))
+                                    if (hasAddressEntry && (useris_smtp || useris_ex))
                                     {
 
                                         // Unlike the sender, recipients are always added from
                                         // SMTPAddress and never from the address entry's own
                                         // Address.
-                                        string ln = recipie.SMTPAddress;
+                                        string ln = recipient.SMTPAddress;
 
                                         if (ln != null)
                                         {
@@ -235,12 +224,12 @@ namespace BelsaNor
                                             }
                                         }
                                     }
-                                    else if (recipie.SMTPAddress != null)
+                                    else if (recipient.SMTPAddress != null)
                                     {
                                         // Reached for recipients that have no AddressEntry or
                                         // could not be classified. Their SMTPAddress is still read
                                         // and added.
-                                        add_address_to_list(recipie.SMTPAddress, "To");
+                                        add_address_to_list(recipient.SMTPAddress, "To");
                                     }
 
                                 }
@@ -255,9 +244,9 @@ namespace BelsaNor
                                     // long as SMTPAddress itself can be read.
                                     try
                                     {
-                                        if (recipie.SMTPAddress != null)
+                                        if (recipient.SMTPAddress != null)
                                         {
-                                            add_address_to_list(recipie.SMTPAddress, "To");
+                                            add_address_to_list(recipient.SMTPAddress, "To");
                                         }
                                     }
                                     catch (System.Exception mess1)
@@ -289,16 +278,16 @@ namespace BelsaNor
                     // The same pass as To, keeping only Type 2 and tagging the addresses CC.
                     if (m_BoolCC)
                     {
-                        foreach (RDORecipient recipie in email.Recipients)
+                        foreach (RDORecipient recipient in email.Recipients)
                         {
 
-                            if (recipie.Type == 2)
+                            if (recipient.Type == 2)
                             {
                                 // The per-recipient try again keeps one bad CC entry from stopping
                                 // the rest of the CC list and the BCC and body sections.
                                 try
                                 {
-                                    bool emailentyexception = false;
+                                    bool hasAddressEntry = false;
                                     bool useris_ex = false;
                                     bool useris_smtp = false;
 
@@ -307,14 +296,14 @@ namespace BelsaNor
 
                                         // A null AddressEntry leaves the flags false, and the
                                         // address is then taken from SMTPAddress alone.
-                                        if (recipie.AddressEntry != null)
+                                        if (recipient.AddressEntry != null)
                                         {
-                                            emailentyexception = true;
+                                            hasAddressEntry = true;
 
                                             try
                                             {
 
-                                                if ((int)recipie.AddressEntry.AddressEntryUserType == 0)
+                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                 {
                                                     useris_ex = true;
                                                 }
@@ -325,22 +314,12 @@ namespace BelsaNor
 
                                             try
                                             {
-                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
+                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
                                                 {
                                                     useris_smtp = true;
                                                 }
                                             }
                                             catch (Exception)
-                                            {
-                                            }
-
-                                            emailentyexception = true;
-
-                                            try
-                                            {
-                                                var teest = recipie.AddressEntry.AddressEntryUserType;
-                                            }
-                                            catch (System.Exception)
                                             {
                                             }
 
@@ -355,10 +334,10 @@ namespace BelsaNor
                                     // As in the To pass, both branches add the same SMTPAddress,
                                     // so only a null SMTPAddress keeps a CC recipient out of the
                                     // list.
-                                    if (emailentyexception && (useris_smtp || useris_ex || useris_ex))
+                                    if (hasAddressEntry && (useris_smtp || useris_ex))
                                     {
 
-                                        string ln = recipie.SMTPAddress;
+                                        string ln = recipient.SMTPAddress;
 
                                         if (ln != null)
                                         {
@@ -371,9 +350,9 @@ namespace BelsaNor
                                             }
                                         }
                                     }
-                                    else if (recipie.SMTPAddress != null)
+                                    else if (recipient.SMTPAddress != null)
                                     {
-                                        add_address_to_list(recipie.SMTPAddress, "CC");
+                                        add_address_to_list(recipient.SMTPAddress, "CC");
                                     }
 
 
@@ -386,9 +365,9 @@ namespace BelsaNor
                                     // the user is alerted.
                                     try
                                     {
-                                        if (recipie.SMTPAddress != null)
+                                        if (recipient.SMTPAddress != null)
                                         {
-                                            add_address_to_list(recipie.SMTPAddress, "CC");
+                                            add_address_to_list(recipient.SMTPAddress, "CC");
                                         }
 
                                     }
@@ -414,31 +393,31 @@ namespace BelsaNor
                     // The last recipient pass, keeping Type 3 and tagging the addresses BCC.
                     if (m_BoolBCC)
                     {
-                        foreach (RDORecipient recipie in email.Recipients)
+                        foreach (RDORecipient recipient in email.Recipients)
                         {
 
-                            if (recipie.Type == 3)
+                            if (recipient.Type == 3)
                             {
                                 // Each BCC recipient fails on its own. The loop continues after a
                                 // logged error.
                                 try
                                 {
-                                    bool emailentyexception = false;
+                                    bool hasAddressEntry = false;
                                     bool useris_ex = false;
                                     bool useris_smtp = false;
 
                                     try
                                     {
 
-                                        if (recipie.AddressEntry != null)
+                                        if (recipient.AddressEntry != null)
                                         {
 
-                                            emailentyexception = true;
+                                            hasAddressEntry = true;
 
                                             try
                                             {
 
-                                                if ((int)recipie.AddressEntry.AddressEntryUserType == 0)
+                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                 {
                                                     useris_ex = true;
                                                 }
@@ -449,22 +428,12 @@ namespace BelsaNor
 
                                             try
                                             {
-                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
+                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
                                                 {
                                                     useris_smtp = true;
                                                 }
                                             }
                                             catch (Exception)
-                                            {
-                                            }
-
-                                            emailentyexception = true;
-
-                                            try
-                                            {
-                                                var teest = recipie.AddressEntry.AddressEntryUserType;
-                                            }
-                                            catch (System.Exception)
                                             {
                                             }
 
@@ -478,10 +447,10 @@ namespace BelsaNor
 
                                     // Both branches add the same SMTPAddress, as in the To and CC
                                     // passes.
-                                    if (emailentyexception && (useris_smtp || useris_ex || useris_ex))
+                                    if (hasAddressEntry && (useris_smtp || useris_ex))
                                     {
 
-                                        string ln = recipie.SMTPAddress;
+                                        string ln = recipient.SMTPAddress;
 
                                         if (ln != null)
                                         {
@@ -494,9 +463,9 @@ namespace BelsaNor
                                             }
                                         }
                                     }
-                                    else if (recipie.SMTPAddress != null)
+                                    else if (recipient.SMTPAddress != null)
                                     {
-                                        add_address_to_list(recipie.SMTPAddress, "BCC");
+                                        add_address_to_list(recipient.SMTPAddress, "BCC");
                                     }
 
                                 }
@@ -507,9 +476,9 @@ namespace BelsaNor
                                     WriteLog((DateTime.Now) + "___" + mess.Message + "\n" + mess.StackTrace + "\n______________________________________\n\n\n");
                                     try
                                     {
-                                        if (recipie.SMTPAddress != null)
+                                        if (recipient.SMTPAddress != null)
                                         {
-                                            add_address_to_list(recipie.SMTPAddress, "BCC");
+                                            add_address_to_list(recipient.SMTPAddress, "BCC");
                                         }
                                     }
                                     catch (System.Exception mess1)
@@ -539,7 +508,7 @@ namespace BelsaNor
                     if (m_BoolBody)
                     {
 
-                        string emailBodyTest = (email as RDOMail).Body;
+                        string emailBodyTest = email.Body;
                         // A null or empty body skips the scan. Matches is called with
                         // rx.ToString(), which is the pattern text, so rx itself never does the
                         // matching and no RegexOptions apply. Both letter cases are listed in the
@@ -663,26 +632,26 @@ namespace BelsaNor
                                 #region distlist
                                 if (m_BoolContact)
                                 {
-                                    RDODistListItem Item = item as RDODistListItem;
+                                    RDODistListItem distList = item as RDODistListItem;
 
                                     // The null and Count > 0 tests let a list with no members add
                                     // nothing without entering the loop.
-                                    if (Item.Recipients != null)
+                                    if (distList.Recipients != null)
                                     {
-                                        if (Item.Recipients.Count > 0)
+                                        if (distList.Recipients.Count > 0)
                                         {
                                             // The index runs from 1 through Count inclusive,
                                             // matching the 1-based Redemption collection. Count is
                                             // read again on every pass.
-                                            for (int i = 1; i <= Item.Recipients.Count; i++)
+                                            for (int i = 1; i <= distList.Recipients.Count; i++)
                                             {
-                                                // recipie is fetched before the per-recipient try. A
+                                                // recipient is fetched before the per-recipient try. A
                                                 // failure reading Recipients[i] therefore goes to
                                                 // the outer catch and ends the rest of the list.
-                                                RDORecipient recipie = Item.Recipients[i];
+                                                RDORecipient recipient = distList.Recipients[i];
                                                 try
                                                 {
-                                                    bool emailentyexception = false;
+                                                    bool hasAddressEntry = false;
                                                     bool useris_ex = false;
                                                     bool useris_smtp = false;
 
@@ -691,14 +660,14 @@ namespace BelsaNor
 
                                                         // A member with no AddressEntry goes straight to the
                                                         // SMTPAddress branch.
-                                                        if (recipie.AddressEntry != null)
+                                                        if (recipient.AddressEntry != null)
                                                         {
-                                                            emailentyexception = true;
+                                                            hasAddressEntry = true;
 
                                                             try
                                                             {
 
-                                                                if ((int)recipie.AddressEntry.AddressEntryUserType == 0)
+                                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                                 {
                                                                     useris_ex = true;
                                                                 }
@@ -709,20 +678,10 @@ namespace BelsaNor
 
                                                             try
                                                             {
-                                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
+                                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
                                                                 {
                                                                     useris_smtp = true;
                                                                 }
-                                                            }
-                                                            catch (Exception)
-                                                            {
-                                                            }
-
-                                                            emailentyexception = true;
-
-                                                            try
-                                                            {
-                                                                var teest = recipie.AddressEntry.AddressEntryUserType;
                                                             }
                                                             catch (Exception)
                                                             {
@@ -738,10 +697,10 @@ namespace BelsaNor
 
                                                     // Both branches add the member's SMTPAddress under
                                                     // Contacts. A null SMTPAddress adds nothing.
-                                                    if (emailentyexception && (useris_smtp || useris_ex || useris_ex))
+                                                    if (hasAddressEntry && (useris_smtp || useris_ex))
                                                     {
 
-                                                        string ln = recipie.SMTPAddress;
+                                                        string ln = recipient.SMTPAddress;
 
                                                         if (ln != null)
                                                         {
@@ -754,9 +713,9 @@ namespace BelsaNor
                                                             }
                                                         }
                                                     }
-                                                    else if (recipie.SMTPAddress != null)
+                                                    else if (recipient.SMTPAddress != null)
                                                     {
-                                                        add_address_to_list(recipie.SMTPAddress, "Contacts");
+                                                        add_address_to_list(recipient.SMTPAddress, "Contacts");
                                                     }
 
                                                 }
@@ -768,9 +727,9 @@ namespace BelsaNor
                                                     WriteLog((DateTime.Now) + "___" + mess.Message + "\n" + mess.StackTrace + "\n______________________________________\n\n\n");
                                                     try
                                                     {
-                                                        if (recipie.SMTPAddress != null)
+                                                        if (recipient.SMTPAddress != null)
                                                         {
-                                                            add_address_to_list(recipie.SMTPAddress, "Contacts");
+                                                            add_address_to_list(recipient.SMTPAddress, "Contacts");
                                                         }
                                                     }
                                                     catch (System.Exception mess1)
@@ -804,16 +763,16 @@ namespace BelsaNor
                                     // Appointments and meetings both depend on m_BoolCalendar.
                                     if (m_BoolCalendar)
                                     {
-                                        RDOAppointmentItem Item = item as RDOAppointmentItem;
+                                        RDOAppointmentItem appointmentItem = item as RDOAppointmentItem;
 
 
                                         // There is no Type filter here, unlike the message passes.
                                         // Attendees of every kind are added.
-                                        foreach (RDORecipient recipie in Item.Recipients)
+                                        foreach (RDORecipient recipient in appointmentItem.Recipients)
                                         {
                                             try
                                             {
-                                                bool emailentyexception = false;
+                                                bool hasAddressEntry = false;
                                                 bool useris_ex = false;
                                                 bool useris_smtp = false;
 
@@ -822,15 +781,15 @@ namespace BelsaNor
 
                                                     // An attendee with no AddressEntry is still added
                                                     // from SMTPAddress.
-                                                    if (recipie.AddressEntry != null)
+                                                    if (recipient.AddressEntry != null)
                                                     {
 
-                                                        emailentyexception = true;
+                                                        hasAddressEntry = true;
 
                                                         try
                                                         {
 
-                                                            if ((int)recipie.AddressEntry.AddressEntryUserType == 0)
+                                                            if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                             {
                                                                 useris_ex = true;
                                                             }
@@ -841,20 +800,10 @@ namespace BelsaNor
 
                                                         try
                                                         {
-                                                            if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
+                                                            if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
                                                             {
                                                                 useris_smtp = true;
                                                             }
-                                                        }
-                                                        catch (Exception)
-                                                        {
-                                                        }
-
-                                                        emailentyexception = true;
-
-                                                        try
-                                                        {
-                                                            var teest = recipie.AddressEntry.AddressEntryUserType;
                                                         }
                                                         catch (Exception)
                                                         {
@@ -870,10 +819,10 @@ namespace BelsaNor
 
                                                 // Both branches add the same SMTPAddress under
                                                 // Calendar.
-                                                if (emailentyexception && (useris_smtp || useris_ex || useris_ex))
+                                                if (hasAddressEntry && (useris_smtp || useris_ex))
                                                 {
 
-                                                    string ln = recipie.SMTPAddress;
+                                                    string ln = recipient.SMTPAddress;
 
                                                     if (ln != null)
                                                     {
@@ -886,9 +835,9 @@ namespace BelsaNor
                                                         }
                                                     }
                                                 }
-                                                else if (recipie.SMTPAddress != null)
+                                                else if (recipient.SMTPAddress != null)
                                                 {
-                                                    add_address_to_list(recipie.SMTPAddress, "Calendar");
+                                                    add_address_to_list(recipient.SMTPAddress, "Calendar");
                                                 }
 
                                             }
@@ -899,9 +848,9 @@ namespace BelsaNor
                                                 WriteLog((DateTime.Now) + "___" + mess.Message + "\n" + mess.StackTrace + "\n______________________________________\n\n\n");
                                                 try
                                                 {
-                                                    if (recipie.SMTPAddress != null)
+                                                    if (recipient.SMTPAddress != null)
                                                     {
-                                                        add_address_to_list(recipie.SMTPAddress, "Calendar");
+                                                        add_address_to_list(recipient.SMTPAddress, "Calendar");
                                                     }
                                                 }
                                                 catch (System.Exception mess1)
@@ -936,30 +885,30 @@ namespace BelsaNor
                                         // appointments.
                                         if (m_BoolCalendar)
                                         {
-                                            RDOMeetingItem Item = item as RDOMeetingItem;
+                                            RDOMeetingItem meetingItem = item as RDOMeetingItem;
 
 
                                             // All recipients are read, whatever their Type.
-                                            foreach (RDORecipient recipie in Item.Recipients)
+                                            foreach (RDORecipient recipient in meetingItem.Recipients)
                                             {
                                                 try
                                                 {
-                                                    bool emailentyexception = false;
+                                                    bool hasAddressEntry = false;
                                                     bool useris_ex = false;
                                                     bool useris_smtp = false;
 
                                                     try
                                                     {
 
-                                                        if (recipie.AddressEntry != null)
+                                                        if (recipient.AddressEntry != null)
                                                         {
 
-                                                            emailentyexception = true;
+                                                            hasAddressEntry = true;
 
                                                             try
                                                             {
 
-                                                                if ((int)recipie.AddressEntry.AddressEntryUserType == 0)
+                                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                                 {
                                                                     useris_ex = true;
                                                                 }
@@ -970,20 +919,10 @@ namespace BelsaNor
 
                                                             try
                                                             {
-                                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
+                                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
                                                                 {
                                                                     useris_smtp = true;
                                                                 }
-                                                            }
-                                                            catch (Exception)
-                                                            {
-                                                            }
-
-                                                            emailentyexception = true;
-
-                                                            try
-                                                            {
-                                                                var teest = recipie.AddressEntry.AddressEntryUserType;
                                                             }
                                                             catch (Exception)
                                                             {
@@ -999,10 +938,10 @@ namespace BelsaNor
 
                                                     // Both branches add the same SMTPAddress under
                                                     // Calendar.
-                                                    if (emailentyexception && (useris_smtp || useris_ex || useris_ex))
+                                                    if (hasAddressEntry && (useris_smtp || useris_ex))
                                                     {
 
-                                                        string ln = recipie.SMTPAddress;
+                                                        string ln = recipient.SMTPAddress;
 
                                                         if (ln != null)
                                                         {
@@ -1015,9 +954,9 @@ namespace BelsaNor
                                                             }
                                                         }
                                                     }
-                                                    else if (recipie.SMTPAddress != null)
+                                                    else if (recipient.SMTPAddress != null)
                                                     {
-                                                        add_address_to_list(recipie.SMTPAddress, "Calendar");
+                                                        add_address_to_list(recipient.SMTPAddress, "Calendar");
                                                     }
 
                                                 }
@@ -1028,9 +967,9 @@ namespace BelsaNor
                                                     WriteLog((DateTime.Now) + "___" + mess.Message + "\n" + mess.StackTrace + "\n______________________________________\n\n\n");
                                                     try
                                                     {
-                                                        if (recipie.SMTPAddress != null)
+                                                        if (recipient.SMTPAddress != null)
                                                         {
-                                                            add_address_to_list(recipie.SMTPAddress, "Calendar");
+                                                            add_address_to_list(recipient.SMTPAddress, "Calendar");
                                                         }
                                                     }
                                                     catch (System.Exception mess1)
@@ -1063,15 +1002,15 @@ namespace BelsaNor
                                             // and both use the Tasks tag.
                                             if (m_BoolTask)
                                             {
-                                                RDOTaskRequestItem Item = item as RDOTaskRequestItem;
+                                                RDOTaskRequestItem taskRequestItem = item as RDOTaskRequestItem;
 
                                                 // Every recipient is taken, whatever its Type. No
                                                 // sender and no body are read for this kind.
-                                                foreach (RDORecipient recipie in Item.Recipients)
+                                                foreach (RDORecipient recipient in taskRequestItem.Recipients)
                                                 {
                                                     try
                                                     {
-                                                        bool emailentyexception = false;
+                                                        bool hasAddressEntry = false;
                                                         bool useris_ex = false;
                                                         bool useris_smtp = false;
 
@@ -1080,15 +1019,15 @@ namespace BelsaNor
 
                                                             // A recipient with no AddressEntry is still added
                                                             // from SMTPAddress.
-                                                            if (recipie.AddressEntry != null)
+                                                            if (recipient.AddressEntry != null)
                                                             {
 
-                                                                emailentyexception = true;
+                                                                hasAddressEntry = true;
 
                                                                 try
                                                                 {
 
-                                                                    if ((int)recipie.AddressEntry.AddressEntryUserType == 0)
+                                                                    if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                                     {
                                                                         useris_ex = true;
                                                                     }
@@ -1099,20 +1038,10 @@ namespace BelsaNor
 
                                                                 try
                                                                 {
-                                                                    if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
+                                                                    if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
                                                                     {
                                                                         useris_smtp = true;
                                                                     }
-                                                                }
-                                                                catch (Exception)
-                                                                {
-                                                                }
-
-                                                                emailentyexception = true;
-
-                                                                try
-                                                                {
-                                                                    var teest = recipie.AddressEntry.AddressEntryUserType;
                                                                 }
                                                                 catch (Exception)
                                                                 {
@@ -1128,10 +1057,10 @@ namespace BelsaNor
 
                                                         // Both branches add the same SMTPAddress under
                                                         // Tasks.
-                                                        if (emailentyexception && (useris_smtp || useris_ex || useris_ex))
+                                                        if (hasAddressEntry && (useris_smtp || useris_ex))
                                                         {
 
-                                                            string ln = recipie.SMTPAddress;
+                                                            string ln = recipient.SMTPAddress;
 
                                                             if (ln != null)
                                                             {
@@ -1144,9 +1073,9 @@ namespace BelsaNor
                                                                 }
                                                             }
                                                         }
-                                                        else if (recipie.SMTPAddress != null)
+                                                        else if (recipient.SMTPAddress != null)
                                                         {
-                                                            add_address_to_list(recipie.SMTPAddress, "Tasks");
+                                                            add_address_to_list(recipient.SMTPAddress, "Tasks");
                                                         }
 
                                                     }
@@ -1157,9 +1086,9 @@ namespace BelsaNor
                                                         WriteLog((DateTime.Now) + "___" + mess.Message + "\n" + mess.StackTrace + "\n______________________________________\n\n\n");
                                                         try
                                                         {
-                                                            if (recipie.SMTPAddress != null)
+                                                            if (recipient.SMTPAddress != null)
                                                             {
-                                                                add_address_to_list(recipie.SMTPAddress, "Tasks");
+                                                                add_address_to_list(recipient.SMTPAddress, "Tasks");
                                                             }
                                                         }
                                                         catch (System.Exception mess1)
@@ -1187,14 +1116,14 @@ namespace BelsaNor
                                             {
                                                 if (m_BoolTask)
                                                 {
-                                                    RDOTaskItem Item = item as RDOTaskItem;
+                                                    RDOTaskItem taskItem = item as RDOTaskItem;
                                                     // Every recipient of the task is added under Tasks,
                                                     // whatever its Type.
-                                                    foreach (RDORecipient recipie in Item.Recipients)
+                                                    foreach (RDORecipient recipient in taskItem.Recipients)
                                                     {
                                                         try
                                                         {
-                                                            bool emailentyexception = false;
+                                                            bool hasAddressEntry = false;
                                                             bool useris_ex = false;
                                                             bool useris_smtp = false;
 
@@ -1203,15 +1132,15 @@ namespace BelsaNor
 
                                                                 // A recipient with no AddressEntry is still added
                                                                 // from SMTPAddress.
-                                                                if (recipie.AddressEntry != null)
+                                                                if (recipient.AddressEntry != null)
                                                                 {
 
-                                                                    emailentyexception = true;
+                                                                    hasAddressEntry = true;
 
                                                                     try
                                                                     {
 
-                                                                        if ((int)recipie.AddressEntry.AddressEntryUserType == 0)
+                                                                        if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                                         {
                                                                             useris_ex = true;
                                                                         }
@@ -1222,20 +1151,10 @@ namespace BelsaNor
 
                                                                     try
                                                                     {
-                                                                        if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
+                                                                        if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
                                                                         {
                                                                             useris_smtp = true;
                                                                         }
-                                                                    }
-                                                                    catch (Exception)
-                                                                    {
-                                                                    }
-
-                                                                    emailentyexception = true;
-
-                                                                    try
-                                                                    {
-                                                                        var teest = recipie.AddressEntry.AddressEntryUserType;
                                                                     }
                                                                     catch (Exception)
                                                                     {
@@ -1250,10 +1169,10 @@ namespace BelsaNor
                                                             }
 
                                                             // Both branches add the same SMTPAddress.
-                                                            if (emailentyexception && (useris_smtp || useris_ex || useris_ex))
+                                                            if (hasAddressEntry && (useris_smtp || useris_ex))
                                                             {
 
-                                                                string ln = recipie.SMTPAddress;
+                                                                string ln = recipient.SMTPAddress;
 
                                                                 if (ln != null)
                                                                 {
@@ -1266,9 +1185,9 @@ namespace BelsaNor
                                                                     }
                                                                 }
                                                             }
-                                                            else if (recipie.SMTPAddress != null)
+                                                            else if (recipient.SMTPAddress != null)
                                                             {
-                                                                add_address_to_list(recipie.SMTPAddress, "Tasks");
+                                                                add_address_to_list(recipient.SMTPAddress, "Tasks");
                                                             }
 
                                                         }
@@ -1279,9 +1198,9 @@ namespace BelsaNor
                                                             WriteLog((DateTime.Now) + "___" + mess.Message + "\n" + mess.StackTrace + "\n______________________________________\n\n\n");
                                                             try
                                                             {
-                                                                if (recipie.SMTPAddress != null)
+                                                                if (recipient.SMTPAddress != null)
                                                                 {
-                                                                    add_address_to_list(recipie.SMTPAddress, "Tasks");
+                                                                    add_address_to_list(recipient.SMTPAddress, "Tasks");
                                                                 }
                                                             }
                                                             catch (System.Exception mess1)
@@ -1319,7 +1238,7 @@ namespace BelsaNor
                                                     // otherwise.
                                                     if (m_BoolFrom)
                                                     {
-                                                        bool emailentyexception = false;
+                                                        bool hasAddressEntry = false;
                                                         bool useris_ex = false;
                                                         bool useris_smtp = false;
 
@@ -1331,14 +1250,14 @@ namespace BelsaNor
                                                         {
                                                             if (email.Sender != null)
                                                             {
-                                                                emailentyexception = true;
+                                                                hasAddressEntry = true;
 
                                                                 try
                                                                 {
 
-                                                                    // Only the int value 0 sets useris_ex here, as
-                                                                    // above.
-                                                                    if ((int)email.Sender.AddressEntryUserType == 0)
+                                                                    // Only an Exchange user entry sets useris_ex here,
+                                                                    // as above.
+                                                                    if (email.Sender.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                                     {
                                                                         useris_ex = true;
                                                                     }
@@ -1369,7 +1288,7 @@ namespace BelsaNor
                                                         // As above, this read of Sender.Address is not
                                                         // inside an inner try. An exception from it skips
                                                         // the remaining sections of this item.
-                                                        if (emailentyexception && (useris_smtp || useris_ex))
+                                                        if (hasAddressEntry && (useris_smtp || useris_ex))
                                                         {
 
                                                             string ln = email.Sender.Address;
@@ -1411,31 +1330,31 @@ namespace BelsaNor
                                                     if (m_BoolTo)
                                                     {
 
-                                                        foreach (RDORecipient recipie in email.Recipients)
+                                                        foreach (RDORecipient recipient in email.Recipients)
                                                         {
 
-                                                            if (recipie.Type == 1)
+                                                            if (recipient.Type == 1)
                                                             {
                                                                 // A failure affects only this recipient. The loop
                                                                 // continues after it is logged.
                                                                 try
                                                                 {
-                                                                    bool emailentyexception = false;
+                                                                    bool hasAddressEntry = false;
                                                                     bool useris_ex = false;
                                                                     bool useris_smtp = false;
 
                                                                     try
                                                                     {
 
-                                                                        if (recipie.AddressEntry != null)
+                                                                        if (recipient.AddressEntry != null)
                                                                         {
 
-                                                                            emailentyexception = true;
+                                                                            hasAddressEntry = true;
 
                                                                             try
                                                                             {
 
-                                                                                if ((int)recipie.AddressEntry.AddressEntryUserType == 0)
+                                                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                                                 {
                                                                                     useris_ex = true;
                                                                                 }
@@ -1446,7 +1365,7 @@ namespace BelsaNor
 
                                                                             try
                                                                             {
-                                                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
+                                                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
                                                                                 {
                                                                                     useris_smtp = true;
                                                                                 }
@@ -1455,16 +1374,6 @@ namespace BelsaNor
                                                                             {
                                                                             }
 
-
-                                                                            emailentyexception = true;
-
-                                                                            try
-                                                                            {
-                                                                                var teest = recipie.AddressEntry.AddressEntryUserType;
-                                                                            }
-                                                                            catch (System.Exception)
-                                                                            {
-                                                                            }
 
                                                                         }
                                                                     }
@@ -1475,10 +1384,10 @@ namespace BelsaNor
                                                                     }
 
                                                                     // Both branches add the same SMTPAddress.
-                                                                    if (emailentyexception && (useris_smtp || useris_ex || useris_ex))
+                                                                    if (hasAddressEntry && (useris_smtp || useris_ex))
                                                                     {
 
-                                                                        string ln = recipie.SMTPAddress;
+                                                                        string ln = recipient.SMTPAddress;
 
                                                                         if (ln != null)
                                                                         {
@@ -1491,9 +1400,9 @@ namespace BelsaNor
                                                                             }
                                                                         }
                                                                     }
-                                                                    else if (recipie.SMTPAddress != null)
+                                                                    else if (recipient.SMTPAddress != null)
                                                                     {
-                                                                        add_address_to_list(recipie.SMTPAddress, "To");
+                                                                        add_address_to_list(recipient.SMTPAddress, "To");
                                                                     }
 
                                                                 }
@@ -1504,9 +1413,9 @@ namespace BelsaNor
                                                                     WriteLog((DateTime.Now) + "___" + mess.Message + "\n" + mess.StackTrace + "\n______________________________________\n\n\n");
                                                                     try
                                                                     {
-                                                                        if (recipie.SMTPAddress != null)
+                                                                        if (recipient.SMTPAddress != null)
                                                                         {
-                                                                            add_address_to_list(recipie.SMTPAddress, "To");
+                                                                            add_address_to_list(recipient.SMTPAddress, "To");
                                                                         }
                                                                     }
                                                                     catch (System.Exception mess1)
@@ -1532,28 +1441,28 @@ namespace BelsaNor
                                                     // Type 2 recipients are tagged CC.
                                                     if (m_BoolCC)
                                                     {
-                                                        foreach (RDORecipient recipie in email.Recipients)
+                                                        foreach (RDORecipient recipient in email.Recipients)
                                                         {
 
-                                                            if (recipie.Type == 2)
+                                                            if (recipient.Type == 2)
                                                             {
                                                                 try
                                                                 {
-                                                                    bool emailentyexception = false;
+                                                                    bool hasAddressEntry = false;
                                                                     bool useris_ex = false;
                                                                     bool useris_smtp = false;
 
                                                                     try
                                                                     {
 
-                                                                        if (recipie.AddressEntry != null)
+                                                                        if (recipient.AddressEntry != null)
                                                                         {
-                                                                            emailentyexception = true;
+                                                                            hasAddressEntry = true;
 
                                                                             try
                                                                             {
 
-                                                                                if ((int)recipie.AddressEntry.AddressEntryUserType == 0)
+                                                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                                                 {
                                                                                     useris_ex = true;
                                                                                 }
@@ -1564,22 +1473,12 @@ namespace BelsaNor
 
                                                                             try
                                                                             {
-                                                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
+                                                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
                                                                                 {
                                                                                     useris_smtp = true;
                                                                                 }
                                                                             }
                                                                             catch (Exception)
-                                                                            {
-                                                                            }
-
-                                                                            emailentyexception = true;
-
-                                                                            try
-                                                                            {
-                                                                                var teest = recipie.AddressEntry.AddressEntryUserType;
-                                                                            }
-                                                                            catch (System.Exception)
                                                                             {
                                                                             }
 
@@ -1592,10 +1491,10 @@ namespace BelsaNor
                                                                     }
 
                                                                     // Both branches add the same SMTPAddress.
-                                                                    if (emailentyexception && (useris_smtp || useris_ex || useris_ex))
+                                                                    if (hasAddressEntry && (useris_smtp || useris_ex))
                                                                     {
 
-                                                                        string ln = recipie.SMTPAddress;
+                                                                        string ln = recipient.SMTPAddress;
 
                                                                         if (ln != null)
                                                                         {
@@ -1608,9 +1507,9 @@ namespace BelsaNor
                                                                             }
                                                                         }
                                                                     }
-                                                                    else if (recipie.SMTPAddress != null)
+                                                                    else if (recipient.SMTPAddress != null)
                                                                     {
-                                                                        add_address_to_list(recipie.SMTPAddress, "CC");
+                                                                        add_address_to_list(recipient.SMTPAddress, "CC");
                                                                     }
 
 
@@ -1622,9 +1521,9 @@ namespace BelsaNor
                                                                     WriteLog((DateTime.Now) + "___" + mess.Message + "\n" + mess.StackTrace + "\n______________________________________\n\n\n");
                                                                     try
                                                                     {
-                                                                        if (recipie.SMTPAddress != null)
+                                                                        if (recipient.SMTPAddress != null)
                                                                         {
-                                                                            add_address_to_list(recipie.SMTPAddress, "CC");
+                                                                            add_address_to_list(recipient.SMTPAddress, "CC");
                                                                         }
 
                                                                     }
@@ -1650,29 +1549,29 @@ namespace BelsaNor
                                                     // Type 3 recipients are tagged BCC.
                                                     if (m_BoolBCC)
                                                     {
-                                                        foreach (RDORecipient recipie in email.Recipients)
+                                                        foreach (RDORecipient recipient in email.Recipients)
                                                         {
 
-                                                            if (recipie.Type == 3)
+                                                            if (recipient.Type == 3)
                                                             {
                                                                 try
                                                                 {
-                                                                    bool emailentyexception = false;
+                                                                    bool hasAddressEntry = false;
                                                                     bool useris_ex = false;
                                                                     bool useris_smtp = false;
 
                                                                     try
                                                                     {
 
-                                                                        if (recipie.AddressEntry != null)
+                                                                        if (recipient.AddressEntry != null)
                                                                         {
 
-                                                                            emailentyexception = true;
+                                                                            hasAddressEntry = true;
 
                                                                             try
                                                                             {
 
-                                                                                if ((int)recipie.AddressEntry.AddressEntryUserType == 0)
+                                                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeUserAddressEntry)
                                                                                 {
                                                                                     useris_ex = true;
                                                                                 }
@@ -1683,22 +1582,12 @@ namespace BelsaNor
 
                                                                             try
                                                                             {
-                                                                                if (recipie.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
+                                                                                if (recipient.AddressEntry.AddressEntryUserType == rdoAddressEntryUserType.olExchangeRemoteUserAddressEntry)
                                                                                 {
                                                                                     useris_smtp = true;
                                                                                 }
                                                                             }
                                                                             catch (Exception)
-                                                                            {
-                                                                            }
-
-                                                                            emailentyexception = true;
-
-                                                                            try
-                                                                            {
-                                                                                var teest = recipie.AddressEntry.AddressEntryUserType;
-                                                                            }
-                                                                            catch (System.Exception)
                                                                             {
                                                                             }
 
@@ -1711,10 +1600,10 @@ namespace BelsaNor
                                                                     }
 
                                                                     // Both branches add the same SMTPAddress.
-                                                                    if (emailentyexception && (useris_smtp || useris_ex || useris_ex))
+                                                                    if (hasAddressEntry && (useris_smtp || useris_ex))
                                                                     {
 
-                                                                        string ln = recipie.SMTPAddress;
+                                                                        string ln = recipient.SMTPAddress;
 
                                                                         if (ln != null)
                                                                         {
@@ -1727,9 +1616,9 @@ namespace BelsaNor
                                                                             }
                                                                         }
                                                                     }
-                                                                    else if (recipie.SMTPAddress != null)
+                                                                    else if (recipient.SMTPAddress != null)
                                                                     {
-                                                                        add_address_to_list(recipie.SMTPAddress, "BCC");
+                                                                        add_address_to_list(recipient.SMTPAddress, "BCC");
                                                                     }
 
                                                                 }
@@ -1740,9 +1629,9 @@ namespace BelsaNor
                                                                     WriteLog((DateTime.Now) + "___" + mess.Message + "\n" + mess.StackTrace + "\n______________________________________\n\n\n");
                                                                     try
                                                                     {
-                                                                        if (recipie.SMTPAddress != null)
+                                                                        if (recipient.SMTPAddress != null)
                                                                         {
-                                                                            add_address_to_list(recipie.SMTPAddress, "BCC");
+                                                                            add_address_to_list(recipient.SMTPAddress, "BCC");
                                                                         }
                                                                     }
                                                                     catch (System.Exception mess1)
@@ -1771,7 +1660,7 @@ namespace BelsaNor
                                                     if (m_BoolBody)
                                                     {
 
-                                                        string emailBodyTest = (email as RDOMail).Body;
+                                                        string emailBodyTest = email.Body;
                                                         if (emailBodyTest != null && emailBodyTest != "")
                                                         {
                                                             // Create a Regex  

@@ -1,8 +1,0 @@
-using System.Windows.Forms;
-
-namespace BelsaNor
-{
-    public partial class MigrationLevel : System.Windows.Forms.Form
-    {
-    }
-}

@@ -931,7 +931,7 @@ namespace BelsaNor
             {
                 Task.Run(() =>
                 {
-                    Extract2();
+                    ExtractFolderAttachments();
                 });
             }
             else if (MainFormCustom.m_Choosed == "Email_Selected")

@@ -19,7 +19,7 @@ namespace BelsaNor
 {
     public partial class MigrationLevel : Form
     {
-        public void Extract2()
+        public void ExtractFolderAttachments()
         {
 
             try

@@ -515,74 +515,74 @@ namespace BelsaNor
                                         this.progressBar1.Maximum = iTotal;
                                     }));
 
-                                    // Items are processed in batches of 1000 indexes. bocks is the
-                                    // number of full batches, stone is the remainder, and neigh is
-                                    // the batch count. For example, 2500 items gives bocks 2,
-                                    // stone 500 and neigh 3. 2000 items gives neigh 2. Any count
-                                    // from 1 to 999 gives neigh 1.
-                                    int bocks = iTotal / 1000;
-                                    int stone = iTotal % 1000;
-                                    int bugme = 0;
-                                    int neigh = 0;
+                                    // Items are processed in batches of 1000 indexes. quotient is the
+                                    // number of full batches, remainder is the remainder, and batchCount is
+                                    // the batch count. For example, 2500 items gives quotient 2,
+                                    // remainder 500 and batchCount 3. 2000 items gives batchCount 2. Any count
+                                    // from 1 to 999 gives batchCount 1.
+                                    int quotient = iTotal / 1000;
+                                    int remainder = iTotal % 1000;
+                                    int batchIndex = 0;
+                                    int batchCount = 0;
 
                                     // When there is less than one full batch, the single batch
-                                    // below covers only stone items. For example, 7 items give
+                                    // below covers only remainder items. For example, 7 items give
                                     // indexes 0 to 6.
-                                    if (bocks == 0)
+                                    if (quotient == 0)
                                     {
-                                        neigh = 1;
+                                        batchCount = 1;
                                     }
                                     else
                                     {
-                                        if (stone != 0)
+                                        if (remainder != 0)
                                         {
-                                            neigh = (bocks + 1);
+                                            batchCount = (quotient + 1);
                                         }
                                         else
                                         {
-                                            neigh = (bocks);
+                                            batchCount = (quotient);
                                         }
                                     }
 
                                     // An empty folder skips the loop. The single batch would
-                                    // otherwise be sized by stone, which would be 0.
+                                    // otherwise be sized by remainder, which would be 0.
                                     if (iTotal > 0)
                                     {
-                                        while (neigh > bugme)
+                                        while (batchCount > batchIndex)
                                         {
                                             if (m_bool == true)
                                             {
                                                 break;
                                             }
-                                            int daggers = 0;
-                                            int inaction = 0;
+                                            int startValue = 0;
+                                            int endValue = 0;
 
                                             // Only the last batch can be short. For example, 2500
                                             // items give the ranges [0,1000), [1000,2000) and
                                             // [2000,2500). Exactly 1000 items give one batch,
                                             // [0,1000).
-                                            if (((neigh - 1) == bugme))
+                                            if (((batchCount - 1) == batchIndex))
                                             {
-                                                if (stone != 0)
+                                                if (remainder != 0)
                                                 {
-                                                    daggers = bugme * 1000;
-                                                    inaction = daggers + stone;
+                                                    startValue = batchIndex * 1000;
+                                                    endValue = startValue + remainder;
                                                 }
                                                 else
                                                 {
-                                                    daggers = bugme * 1000;
-                                                    inaction = daggers + 1000;
+                                                    startValue = batchIndex * 1000;
+                                                    endValue = startValue + 1000;
                                                 }
                                             }
                                             else
                                             {
-                                                daggers = bugme * 1000;
-                                                inaction = daggers + 1000;
+                                                startValue = batchIndex * 1000;
+                                                endValue = startValue + 1000;
                                             }
 
                                             // Indexes are zero-based here, unlike the profile
                                             // branch further down.
-                                            for (int i = daggers; i < inaction; i++)
+                                            for (int i = startValue; i < endValue; i++)
                                             {
                                                 if (m_bool == true)
                                                 {
@@ -1059,10 +1059,10 @@ namespace BelsaNor
 
                                             }
 
-                                            // bugme is the batch index, and it only moves to the
+                                            // batchIndex is the batch index, and it only moves to the
                                             // next batch once the current range has been processed
                                             // or cancelled.
-                                            bugme++;
+                                            batchIndex++;
                                         }
 
 
@@ -1373,58 +1373,58 @@ namespace BelsaNor
                                     // example, 2500 items give [1,1001), [1001,2001) and
                                     // [2001,2501), which covers items 1 to 2500. A capped count of
                                     // 10 gives [1,11).
-                                    int bocks = iTotal / 1000;
-                                    int stone = iTotal % 1000;
-                                    int bugme = 0;
-                                    int neigh = 0;
+                                    int quotient = iTotal / 1000;
+                                    int remainder = iTotal % 1000;
+                                    int batchIndex = 0;
+                                    int batchCount = 0;
 
-                                    if (bocks == 0)
+                                    if (quotient == 0)
                                     {
-                                        neigh = 1;
+                                        batchCount = 1;
                                     }
                                     else
                                     {
-                                        if (stone != 0)
+                                        if (remainder != 0)
                                         {
-                                            neigh = (bocks + 1);
+                                            batchCount = (quotient + 1);
                                         }
                                         else
                                         {
-                                            neigh = (bocks);
+                                            batchCount = (quotient);
                                         }
                                     }
 
-                                    while (neigh > bugme)
+                                    while (batchCount > batchIndex)
                                     {
                                         if (m_bool == true)
                                         {
                                             break;
                                         }
-                                        int daggers = 0;
-                                        int inaction = 0;
+                                        int startValue = 0;
+                                        int endValue = 0;
 
-                                        if (((neigh - 1) == bugme))
+                                        if (((batchCount - 1) == batchIndex))
                                         {
-                                            if (stone != 0)
+                                            if (remainder != 0)
                                             {
-                                                daggers = bugme * 1000 + 1;
-                                                inaction = daggers + stone;
+                                                startValue = batchIndex * 1000 + 1;
+                                                endValue = startValue + remainder;
                                             }
                                             else
                                             {
-                                                daggers = bugme * 1000 + 1;
-                                                inaction = daggers + 1000;
+                                                startValue = batchIndex * 1000 + 1;
+                                                endValue = startValue + 1000;
                                             }
                                         }
                                         else
                                         {
-                                            daggers = bugme * 1000 + 1;
-                                            inaction = daggers + 1000;
+                                            startValue = batchIndex * 1000 + 1;
+                                            endValue = startValue + 1000;
                                         }
 
                                         // Value runs from 1 to iTotal here, which reaches Maximum
                                         // on the last item.
-                                        for (int i1 = daggers; i1 < inaction; i1++)
+                                        for (int i1 = startValue; i1 < endValue; i1++)
                                         {
                                             if (m_bool == true)
                                             {
@@ -1448,7 +1448,7 @@ namespace BelsaNor
                                               iRDOMail);
                                         }
 
-                                        bugme++;
+                                        batchIndex++;
                                     }
 
                                 }

@@ -762,11 +762,11 @@ namespace BelsaNor
                                                                 add_address_to_list(iSentRepresentingEmailAddressA, "From");
                                                             }
 
-                                                            Aspose.Email.Mapi.MapiProperty iMapiProperty1 = iMapiMessageItem.Properties[Aspose.Email.Mapi.MapiPropertyTag.PR_SENT_REPRESENTING_SMTP_ADDRESS_W];
+                                                            Aspose.Email.Mapi.MapiProperty iSentRepresentingSmtpAddress = iMapiMessageItem.Properties[Aspose.Email.Mapi.MapiPropertyTag.PR_SENT_REPRESENTING_SMTP_ADDRESS_W];
 
-                                                            if (iMapiProperty1 != null)
+                                                            if (iSentRepresentingSmtpAddress != null)
                                                             {
-                                                                string emailAddress = Encoding.Unicode.GetString(iMapiProperty1.Data, 0, iMapiProperty1.Data.Length).Replace("\0", "");
+                                                                string emailAddress = Encoding.Unicode.GetString(iSentRepresentingSmtpAddress.Data, 0, iSentRepresentingSmtpAddress.Data.Length).Replace("\0", "");
                                                                 add_address_to_list(emailAddress, "From");
                                                             }
                                                         }
@@ -797,12 +797,12 @@ namespace BelsaNor
                                                             // The contact's three e-mail slots are read in
                                                             // separate try blocks. If one slot throws, the error
                                                             // is logged and the other slots are still read.
-                                                            Aspose.Email.Mapi.MapiContact iMapiMessageItem1 = (Aspose.Email.Mapi.MapiContact)iMapiMessage.ToMapiMessageItem();
+                                                            Aspose.Email.Mapi.MapiContact iMapiContact = (Aspose.Email.Mapi.MapiContact)iMapiMessage.ToMapiMessageItem();
 
                                                             try
                                                             {
 
-                                                                string iEmailAddress = iMapiMessageItem1.ElectronicAddresses.Email1.EmailAddress;
+                                                                string iEmailAddress = iMapiContact.ElectronicAddresses.Email1.EmailAddress;
 
                                                                 if (iEmailAddress != null)
                                                                 {
@@ -816,7 +816,7 @@ namespace BelsaNor
 
                                                             try
                                                             {
-                                                                string iEmailAddress = iMapiMessageItem1.ElectronicAddresses.Email2.EmailAddress;
+                                                                string iEmailAddress = iMapiContact.ElectronicAddresses.Email2.EmailAddress;
 
                                                                 if (iEmailAddress != null)
                                                                 {
@@ -830,7 +830,7 @@ namespace BelsaNor
 
                                                             try
                                                             {
-                                                                string iEmailAddress = iMapiMessageItem1.ElectronicAddresses.Email3.EmailAddress;
+                                                                string iEmailAddress = iMapiContact.ElectronicAddresses.Email3.EmailAddress;
 
                                                                 if (iEmailAddress != null)
                                                                 {
@@ -851,14 +851,14 @@ namespace BelsaNor
                                                             // Only members that have an address are added to
                                                             // "Contacts". A failure anywhere in the member list
                                                             // is logged and ends the rest of that list.
-                                                            Aspose.Email.Mapi.MapiDistributionList iMapiMessageItem1 = (Aspose.Email.Mapi.MapiDistributionList)iMapiMessage.ToMapiMessageItem();
+                                                            Aspose.Email.Mapi.MapiDistributionList iMapiDistributionList = (Aspose.Email.Mapi.MapiDistributionList)iMapiMessage.ToMapiMessageItem();
 
                                                             try
                                                             {
 
-                                                                if (iMapiMessageItem1.Members.Count > 0)
+                                                                if (iMapiDistributionList.Members.Count > 0)
                                                                 {
-                                                                    foreach (Aspose.Email.Mapi.MapiDistributionListMember iMapiDistributionListMember in iMapiMessageItem1.Members)
+                                                                    foreach (Aspose.Email.Mapi.MapiDistributionListMember iMapiDistributionListMember in iMapiDistributionList.Members)
                                                                     {
                                                                         if (iMapiDistributionListMember.EmailAddress != null)
                                                                         {
@@ -882,12 +882,12 @@ namespace BelsaNor
                                                             // Task attendees and the recipient table are read in
                                                             // separate try blocks, so a failure in one does not
                                                             // skip the other.
-                                                            Aspose.Email.Mapi.MapiTask iMapiMessageItem1 = (Aspose.Email.Mapi.MapiTask)iMapiMessage.ToMapiMessageItem();
+                                                            Aspose.Email.Mapi.MapiTask iMapiTask = (Aspose.Email.Mapi.MapiTask)iMapiMessage.ToMapiMessageItem();
 
                                                             try
                                                             {
 
-                                                                foreach (Aspose.Email.Mapi.MapiRecipient iMapiRecipient in iMapiMessageItem1.Users.Attendees)
+                                                                foreach (Aspose.Email.Mapi.MapiRecipient iMapiRecipient in iMapiTask.Users.Attendees)
                                                                 {
                                                                     if (iMapiRecipient.EmailAddress != null)
                                                                     {
@@ -904,7 +904,7 @@ namespace BelsaNor
                                                             try
                                                             {
 
-                                                                foreach (Aspose.Email.Mapi.MapiRecipient iMapiRecipient in iMapiMessageItem1.Recipients)
+                                                                foreach (Aspose.Email.Mapi.MapiRecipient iMapiRecipient in iMapiTask.Recipients)
                                                                 {
                                                                     if (iMapiRecipient.EmailAddress != null)
                                                                     {
@@ -928,15 +928,15 @@ namespace BelsaNor
                                                             // table and the appointment recipients are each
                                                             // collected in their own try block. Together they
                                                             // feed the "Calendar" list.
-                                                            Aspose.Email.Mapi.MapiCalendar iMapiMessageItem1 = (Aspose.Email.Mapi.MapiCalendar)iMapiMessage.ToMapiMessageItem();
+                                                            Aspose.Email.Mapi.MapiCalendar iMapiCalendar = (Aspose.Email.Mapi.MapiCalendar)iMapiMessage.ToMapiMessageItem();
 
                                                             //collect the organizer
                                                             string organizer = "";
                                                             try
                                                             {
-                                                                if (iMapiMessageItem1.Organizer != null)
+                                                                if (iMapiCalendar.Organizer != null)
                                                                 {
-                                                                    organizer = iMapiMessageItem1.Organizer.EmailAddress;
+                                                                    organizer = iMapiCalendar.Organizer.EmailAddress;
                                                                 }
 
                                                                 // The empty-string check skips an organizer with no
@@ -955,7 +955,7 @@ namespace BelsaNor
                                                             {
 
 
-                                                                foreach (Aspose.Email.Mapi.MapiRecipient iMapiRecipient in iMapiMessageItem1.Recipients)
+                                                                foreach (Aspose.Email.Mapi.MapiRecipient iMapiRecipient in iMapiCalendar.Recipients)
                                                                 {
                                                                     if (iMapiRecipient.EmailAddress != null)
                                                                     {
@@ -972,7 +972,7 @@ namespace BelsaNor
                                                             try
                                                             {
 
-                                                                foreach (Aspose.Email.Mapi.MapiRecipient iMapiRecipient in iMapiMessageItem1.Attendees.AppointmentRecipients)
+                                                                foreach (Aspose.Email.Mapi.MapiRecipient iMapiRecipient in iMapiCalendar.Attendees.AppointmentRecipients)
                                                                 {
                                                                     if (iMapiRecipient.EmailAddress != null)
                                                                     {
@@ -994,14 +994,14 @@ namespace BelsaNor
                                                         {
                                                             // For journal items, only recipients of type BCC are
                                                             // collected. They are filed under "Journal".
-                                                            Aspose.Email.Mapi.MapiJournal iMapiMessageItem1 = (Aspose.Email.Mapi.MapiJournal)iMapiMessage.ToMapiMessageItem();
+                                                            Aspose.Email.Mapi.MapiJournal iMapiJournal = (Aspose.Email.Mapi.MapiJournal)iMapiMessage.ToMapiMessageItem();
 
                                                             try
                                                             {
 
-                                                                if (iMapiMessageItem1.Recipients.Count > 0)
+                                                                if (iMapiJournal.Recipients.Count > 0)
                                                                 {
-                                                                    foreach (Aspose.Email.Mapi.MapiRecipient iRecipient in iMapiMessageItem1.Recipients)
+                                                                    foreach (Aspose.Email.Mapi.MapiRecipient iRecipient in iMapiJournal.Recipients)
                                                                     {
                                                                         Aspose.Email.Mapi.MapiRecipientType recipientType = iRecipient.RecipientType;
 

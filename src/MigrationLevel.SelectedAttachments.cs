@@ -127,9 +127,9 @@ namespace BelsaNor
 
                     // m_ViewStoreID must belong to m_ChoosedProfile, because every row's message
                     // is looked up through this one store.
-                    var objFolder_Extract = MainFormCustom.m_NS.GetStoreFromID(MainFormCustom.m_ViewStoreID);
+                    var objStore = MainFormCustom.m_NS.GetStoreFromID(MainFormCustom.m_ViewStoreID);
 
-                    foreach (DataGridViewRow blob in MainFormCustom.m_DGV_Selected)
+                    foreach (DataGridViewRow row in MainFormCustom.m_DGV_Selected)
                     {
                         // The free and expired editions stop after ten items. The check runs
                         // before the item, so items 1 to 10 are processed and the loop breaks at
@@ -150,7 +150,7 @@ namespace BelsaNor
                             label1.Invoke((Action)(() => label1.Text = "Extracting item No.- " + iFor.ToString() + " of " + MainFormCustom.m_DGV_Selected.Count));
                             // In this mode each row's Tag carries the message entry ID as a
                             // string.
-                            var oMail = objFolder_Extract.GetMessageFromID((string)blob.Tag);
+                            var oMail = objStore.GetMessageFromID((string)row.Tag);
 
                             // The inner try keeps a failed save apart from a failed lookup. In
                             // both cases the error is logged and shown, and the loop goes on to
@@ -207,11 +207,11 @@ namespace BelsaNor
                                 MapiAttachmentCollection attachments = oPST.ExtractAttachments((String)Item.Tag);
                                 if (attachments != null && attachments.Count != 0)
                                 {
-                                    foreach (MapiAttachment plainTextAttache in attachments)
+                                    foreach (MapiAttachment attachment in attachments)
                                     {
                                         // Attachments with no long file name are skipped whatever
                                         // the filter settings.
-                                        if (!string.IsNullOrEmpty(plainTextAttache.LongFileName))
+                                        if (!string.IsNullOrEmpty(attachment.LongFileName))
                                         {
                                             // There are three modes. With no filter every named
                                             // attachment is saved. Include mode saves only
@@ -229,31 +229,31 @@ namespace BelsaNor
                                                         // The comparison ignores case, so "PDF" matches
                                                         // "pdf". Filter entries must be written in the same
                                                         // form that GetExtension returns.
-                                                        if (GetExtension(plainTextAttache.LongFileName).Equals(extFilter, StringComparison.CurrentCultureIgnoreCase))
+                                                        if (GetExtension(attachment.LongFileName).Equals(extFilter, StringComparison.CurrentCultureIgnoreCase))
                                                             boolex = true;
                                                     }
                                                     if (boolex)
                                                     {
                                                         try
                                                         {
-                                                            string strFileName = plainTextAttache.LongFileName;
+                                                            string strFileName = attachment.LongFileName;
                                                             // Each character reported by
                                                             // Path.GetInvalidFileNameChars becomes '_', so
                                                             // "a/b?.txt" is saved as "a_b_.txt" and the name can
                                                             // hold no path separator.
-                                                            foreach (char blobInvalidChar in Path.GetInvalidFileNameChars())
+                                                            foreach (char invalidChar in Path.GetInvalidFileNameChars())
                                                             {
-                                                                if (strFileName.Contains(blobInvalidChar))
-                                                                    strFileName = strFileName.Replace(blobInvalidChar, '_');
+                                                                if (strFileName.Contains(invalidChar))
+                                                                    strFileName = strFileName.Replace(invalidChar, '_');
                                                             }
 
                                                             // Attachments whose BinaryData is null are skipped
                                                             // with no log entry and no message.
-                                                            if (plainTextAttache.BinaryData != null)
+                                                            if (attachment.BinaryData != null)
                                                             {
                                                                 // FunToSaveAttachmentUnique gets the proposed full
                                                                 // path and the source tag "ostpst".
-                                                                FunToSaveAttachmentUnique(strSaveLocation + "\\" + strFileName, "ostpst", plainTextAttache);
+                                                                FunToSaveAttachmentUnique(strSaveLocation + "\\" + strFileName, "ostpst", attachment);
                                                             }
                                                         }
                                                         catch (Exception ex)
@@ -271,23 +271,23 @@ namespace BelsaNor
                                                     bool boolex = true;
                                                     foreach (string extFilter in ExtractAttachments.m_ExtFilter)
                                                     {
-                                                        if (GetExtension(plainTextAttache.LongFileName).Equals(extFilter, StringComparison.CurrentCultureIgnoreCase))
+                                                        if (GetExtension(attachment.LongFileName).Equals(extFilter, StringComparison.CurrentCultureIgnoreCase))
                                                             boolex = false;
                                                     }
                                                     if (boolex == true)
                                                     {
                                                         try
                                                         {
-                                                            string strFileName = plainTextAttache.LongFileName;
-                                                            foreach (char blobInvalidChar in Path.GetInvalidFileNameChars())
+                                                            string strFileName = attachment.LongFileName;
+                                                            foreach (char invalidChar in Path.GetInvalidFileNameChars())
                                                             {
-                                                                if (strFileName.Contains(blobInvalidChar))
-                                                                    strFileName = strFileName.Replace(blobInvalidChar, '_');
+                                                                if (strFileName.Contains(invalidChar))
+                                                                    strFileName = strFileName.Replace(invalidChar, '_');
                                                             }
 
-                                                            if (plainTextAttache.BinaryData != null)
+                                                            if (attachment.BinaryData != null)
                                                             {
-                                                                FunToSaveAttachmentUnique(strSaveLocation + "\\" + strFileName, "ostpst", plainTextAttache);
+                                                                FunToSaveAttachmentUnique(strSaveLocation + "\\" + strFileName, "ostpst", attachment);
                                                             }
                                                         }
                                                         catch (Exception ex1)
@@ -303,16 +303,16 @@ namespace BelsaNor
                                             {
                                                 try
                                                 {
-                                                    string strFileName = plainTextAttache.LongFileName;
-                                                    foreach (char blobInvalidChar in Path.GetInvalidFileNameChars())
+                                                    string strFileName = attachment.LongFileName;
+                                                    foreach (char invalidChar in Path.GetInvalidFileNameChars())
                                                     {
-                                                        if (strFileName.Contains(blobInvalidChar))
-                                                            strFileName = strFileName.Replace(blobInvalidChar, '_');
+                                                        if (strFileName.Contains(invalidChar))
+                                                            strFileName = strFileName.Replace(invalidChar, '_');
                                                     }
 
-                                                    if (plainTextAttache.BinaryData != null)
+                                                    if (attachment.BinaryData != null)
                                                     {
-                                                        FunToSaveAttachmentUnique(strSaveLocation + "\\" + strFileName, "ostpst", plainTextAttache);
+                                                        FunToSaveAttachmentUnique(strSaveLocation + "\\" + strFileName, "ostpst", attachment);
                                                     }
                                                 }
                                                 catch (Exception ex1)
@@ -462,12 +462,12 @@ namespace BelsaNor
                 {
                     // If objTop is null, the result stays None and a Cancel click never stops the
                     // run.
-                    DialogResult dgblob = DialogResult.None;
+                    DialogResult dialogResult = DialogResult.None;
                     if (objTop != null)
-                        objTop.Invoke((Action)(() => dgblob = MessageBox.Show(objTop, "Do you want to stop the data extraction?", "Kernel Outlook Attachment Extractor", MessageBoxButtons.YesNo, MessageBoxIcon.Question)));
+                        objTop.Invoke((Action)(() => dialogResult = MessageBox.Show(objTop, "Do you want to stop the data extraction?", "Kernel Outlook Attachment Extractor", MessageBoxButtons.YesNo, MessageBoxIcon.Question)));
                     // The click only sets the flag. The worker sees it when it starts its next
                     // item.
-                    if (dgblob == DialogResult.Yes)
+                    if (dialogResult == DialogResult.Yes)
                         m_bool = true;
                 }
             }
@@ -546,10 +546,10 @@ namespace BelsaNor
                         e.Cancel = true;
                         // With no objTop the result stays Abort, so the run goes on and only the
                         // close is refused.
-                        DialogResult dg1 = DialogResult.Abort;
+                        DialogResult dialogResult = DialogResult.Abort;
                         if (objTop != null)
-                            objTop.Invoke((Action)(() => dg1 = MessageBox.Show(objTop, "Do you want to stop the data extraction?", "Kernel Outlook Attachment Extractor", MessageBoxButtons.YesNo, MessageBoxIcon.Question)));
-                        if (dg1 == DialogResult.Yes)
+                            objTop.Invoke((Action)(() => dialogResult = MessageBox.Show(objTop, "Do you want to stop the data extraction?", "Kernel Outlook Attachment Extractor", MessageBoxButtons.YesNo, MessageBoxIcon.Question)));
+                        if (dialogResult == DialogResult.Yes)
                             m_bool = true;
                     }
                 }

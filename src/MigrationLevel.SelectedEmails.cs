@@ -62,7 +62,7 @@ namespace BelsaNor
 
                         var objStore = MainFormCustom.m_NS.GetStoreFromID(MainFormCustom.m_ViewStoreID);
 
-                        foreach (DataGridViewRow blob in MainFormCustom.m_DGV_Selected)
+                        foreach (DataGridViewRow row in MainFormCustom.m_DGV_Selected)
                         {
                             // The free and expired editions read items 1 to 10 and stop at 11.
                             if (CForLaunchUp.m_bFreeVersion == true || CForLaunchUp.m_bExpiredVersion == true)
@@ -76,7 +76,7 @@ namespace BelsaNor
                             label1.Invoke((Action)(() => label1.Text = "Extracting item No.- " + iFor.ToString() + " of " + iCount.ToString()));
                             try
                             {
-                                var oMail = objStore.GetMessageFromID((string)blob.Tag);
+                                var oMail = objStore.GetMessageFromID((string)row.Tag);
                                 GetEmailAndAddEX(oMail);
                             }
                             catch (Exception ex)

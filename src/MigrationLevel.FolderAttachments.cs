@@ -232,9 +232,8 @@ namespace BelsaNor
                                                     Directory.CreateDirectory(m_fn);
                                                     strxx = m_fn;
                                                 }
-                                                catch (Exception i)
+                                                catch (Exception ex)
                                                 {
-                                                    Exception ex = i;
                                                     WriteLog(DateTime.Now + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
 
 
@@ -344,9 +343,8 @@ namespace BelsaNor
                                                 Directory.CreateDirectory(m_fn);
                                                 strxx = m_fn;
                                             }
-                                            catch (Exception i)
+                                            catch (Exception ex)
                                             {
-                                                Exception ex = i;
                                                 WriteLog(DateTime.Now + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
 
 
@@ -555,9 +553,8 @@ namespace BelsaNor
                                                                                 FunToSaveAttachmentUnique(strxx + "\\" + fileNameattach, "ostpst", ma);
                                                                             }
                                                                         }
-                                                                        catch (Exception i)
+                                                                        catch (Exception ex)
                                                                         {
-                                                                            Exception ex = i;
                                                                             WriteLog(DateTime.Now + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
                                                                             if (objTop != null)
                                                                             {
@@ -597,9 +594,8 @@ namespace BelsaNor
                                                                                 FunToSaveAttachmentUnique(strxx + "\\" + fileNameattach, "ostpst", ma);
                                                                             }
                                                                         }
-                                                                        catch (Exception i)
+                                                                        catch (Exception ex)
                                                                         {
-                                                                            Exception ex = i;
                                                                             WriteLog(DateTime.Now + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
 
                                                                             if (objTop != null)
@@ -632,9 +628,8 @@ namespace BelsaNor
                                                                         FunToSaveAttachmentUnique(strxx + "\\" + fileNameattach, "ostpst", ma);
                                                                     }
                                                                 }
-                                                                catch (Exception i)
+                                                                catch (Exception ex)
                                                                 {
-                                                                    Exception ex = i;
                                                                     WriteLog(DateTime.Now + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
                                                                     if (objTop != null)
                                                                     {
@@ -660,9 +655,8 @@ namespace BelsaNor
                                     continue;
                                 }
 
-                                catch (Exception i)
+                                catch (Exception ex)
                                 {
-                                    Exception ex = i;
                                     WriteLog(DateTime.Now + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
 
                                     if (m_PS != null)
@@ -763,9 +757,8 @@ namespace BelsaNor
                                                 Directory.CreateDirectory(m_fn);
                                                 strxx = m_fn;
                                             }
-                                            catch (Exception i)
+                                            catch (Exception ex)
                                             {
-                                                Exception ex = i;
                                                 WriteLog(DateTime.Now + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
 
 
@@ -865,9 +858,8 @@ namespace BelsaNor
                                             Directory.CreateDirectory(m_fn);
                                             strxx = m_fn;
                                         }
-                                        catch (Exception i)
+                                        catch (Exception ex)
                                         {
-                                            Exception ex = i;
                                             WriteLog(DateTime.Now + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
 
 
@@ -1036,9 +1028,8 @@ namespace BelsaNor
                                                 funToSaveAttachmentOut(strxx, mail);
 
                                             }
-                                            catch (Exception i)
+                                            catch (Exception ex)
                                             {
-                                                Exception ex = i;
                                                 WriteLog(DateTime.Now + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
                                                 if (objTop != null)
                                                 {
@@ -1100,9 +1091,8 @@ namespace BelsaNor
                 }
 
             }
-            catch (Exception i)
+            catch (Exception ex)
             {
-                Exception ex = i;
                 WriteLog(DateTime.Now + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
 
                 if (objTop != null)

@@ -308,9 +308,8 @@ namespace BelsaNor
                                                         System.IO.Directory.CreateDirectory(iExtractLocation);
                                                         m_iExtractLocation = iExtractLocation;
                                                     }
-                                                    catch (Exception e)
+                                                    catch (Exception ex)
                                                     {
-                                                        Exception ex = e;
                                                         WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
                                                         // The exception text is compared literally. An
                                                         // illegal-characters failure shows a message on
@@ -428,9 +427,8 @@ namespace BelsaNor
                                                     System.IO.Directory.CreateDirectory(iExtractLocation);
                                                     m_iExtractLocation = iExtractLocation;
                                                 }
-                                                catch (Exception e)
+                                                catch (Exception ex)
                                                 {
-                                                    Exception ex = e;
                                                     WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
 
                                                     if (ex.Message.Equals("Illegal characters in path."))
@@ -1025,9 +1023,8 @@ namespace BelsaNor
                                                         }
                                                     }
                                                 }
-                                                catch (Exception e)
+                                                catch (Exception ex)
                                                 {
-                                                    Exception ex = e;
                                                     // A stream-end read error logs the item's message ID
                                                     // and subject with no dialog. Any other per-item
                                                     // error is logged and shows a topmost message box,
@@ -1074,9 +1071,8 @@ namespace BelsaNor
                                     personalStorage = null;
                                 }
 
-                                catch (Exception e)
+                                catch (Exception ex)
                                 {
-                                    Exception ex = e;
                                     WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
 
                                     if (personalStorage != null)
@@ -1175,9 +1171,8 @@ namespace BelsaNor
                                                     System.IO.Directory.CreateDirectory(iExtractLocation);
                                                     m_iExtractLocation = iExtractLocation;
                                                 }
-                                                catch (Exception e)
+                                                catch (Exception ex)
                                                 {
-                                                    Exception ex = e;
                                                     WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
 
                                                     if (ex.Message.Equals("Illegal characters in path."))
@@ -1280,9 +1275,8 @@ namespace BelsaNor
                                                 System.IO.Directory.CreateDirectory(iExtractLocation);
                                                 m_iExtractLocation = iExtractLocation;
                                             }
-                                            catch (Exception e)
+                                            catch (Exception ex)
                                             {
-                                                Exception ex = e;
                                                 WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
                                                 if (ex.Message.Equals("Illegal characters in path."))
                                                 {
@@ -1550,11 +1544,10 @@ namespace BelsaNor
                 }
 
             }
-            catch (Exception e)
+            catch (Exception ex)
             {
                 // Errors that reach this handler stop the whole run. The label and button are not
                 // updated, so they keep their last values.
-                Exception ex = e;
                 WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
                 if (objTop != null)
                 {

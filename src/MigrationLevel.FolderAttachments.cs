@@ -140,9 +140,9 @@ namespace BelsaNor
                                     // Colons are removed from the tree path so that store names
                                     // such as drive-like labels cannot create invalid path
                                     // segments under the output folder.
-                                    string path22 = MainFormCustom.m_MainPath + "\\" + tr.FullPath.Replace(":", "");
+                                    string strFolderPath = MainFormCustom.m_MainPath + "\\" + tr.FullPath.Replace(":", "");
 
-                                    path22 = funToMakeDirAcceptable(path22);
+                                    strFolderPath = funToMakeDirAcceptable(strFolderPath);
 
 
                                     // The data file is opened again for every folder node. It is
@@ -194,11 +194,11 @@ namespace BelsaNor
 
 
 
-                                    string strxx = "";
+                                    string strSaveLocation = "";
                                     string m_fn = "";
 
 
-                                    m_fn = path22;
+                                    m_fn = strFolderPath;
 
                                     #region
 
@@ -230,7 +230,7 @@ namespace BelsaNor
                                                         }
                                                     }
                                                     Directory.CreateDirectory(m_fn);
-                                                    strxx = m_fn;
+                                                    strSaveLocation = m_fn;
                                                 }
                                                 catch (Exception ex)
                                                 {
@@ -238,7 +238,7 @@ namespace BelsaNor
 
 
                                                     // An illegal-character failure is only reported.
-                                                    // strxx stays empty, so any later saves go to a path
+                                                    // strSaveLocation stays empty, so any later saves go to a path
                                                     // relative to the working directory.
                                                     if (ex.Message.Equals("Illegal characters in path."))
                                                     {
@@ -276,7 +276,7 @@ namespace BelsaNor
 
 
                                                             Directory.CreateDirectory(strm1);
-                                                            strxx = strm1;
+                                                            strSaveLocation = strm1;
 
                                                         }
                                                         catch (Exception j)
@@ -307,7 +307,7 @@ namespace BelsaNor
                                                             }
 
                                                             Directory.CreateDirectory(m_S);
-                                                            strxx = m_S;
+                                                            strSaveLocation = m_S;
                                                         }
 
                                                     }
@@ -318,7 +318,7 @@ namespace BelsaNor
                                             {
                                                 // If the directory already exists, it is used as it
                                                 // is, without cleaning the name.
-                                                strxx = m_fn;
+                                                strSaveLocation = m_fn;
                                             }
                                         }
                                     }
@@ -341,7 +341,7 @@ namespace BelsaNor
                                                     }
                                                 }
                                                 Directory.CreateDirectory(m_fn);
-                                                strxx = m_fn;
+                                                strSaveLocation = m_fn;
                                             }
                                             catch (Exception ex)
                                             {
@@ -380,7 +380,7 @@ namespace BelsaNor
 
 
                                                         Directory.CreateDirectory(strm1);
-                                                        strxx = strm1;
+                                                        strSaveLocation = strm1;
 
                                                     }
                                                     catch (Exception j)
@@ -408,7 +408,7 @@ namespace BelsaNor
                                                         }
 
                                                         Directory.CreateDirectory(m_S);
-                                                        strxx = m_S;
+                                                        strSaveLocation = m_S;
                                                     }
 
                                                 }
@@ -416,7 +416,7 @@ namespace BelsaNor
                                         }
                                         else
                                         {
-                                            strxx = m_fn;
+                                            strSaveLocation = m_fn;
                                         }
                                     }
                                     #endregion
@@ -550,7 +550,7 @@ namespace BelsaNor
                                                                             // path.
                                                                             if (ma.BinaryData != null)
                                                                             {
-                                                                                FunToSaveAttachmentUnique(strxx + "\\" + fileNameattach, "ostpst", ma);
+                                                                                FunToSaveAttachmentUnique(strSaveLocation + "\\" + fileNameattach, "ostpst", ma);
                                                                             }
                                                                         }
                                                                         catch (Exception ex)
@@ -591,7 +591,7 @@ namespace BelsaNor
 
                                                                             if (ma.BinaryData != null)
                                                                             {
-                                                                                FunToSaveAttachmentUnique(strxx + "\\" + fileNameattach, "ostpst", ma);
+                                                                                FunToSaveAttachmentUnique(strSaveLocation + "\\" + fileNameattach, "ostpst", ma);
                                                                             }
                                                                         }
                                                                         catch (Exception ex)
@@ -625,7 +625,7 @@ namespace BelsaNor
 
                                                                     if (ma.BinaryData != null)
                                                                     {
-                                                                        FunToSaveAttachmentUnique(strxx + "\\" + fileNameattach, "ostpst", ma);
+                                                                        FunToSaveAttachmentUnique(strSaveLocation + "\\" + fileNameattach, "ostpst", ma);
                                                                     }
                                                                 }
                                                                 catch (Exception ex)
@@ -677,9 +677,9 @@ namespace BelsaNor
                             }
                             else
                             {
-                                string path22 = MainFormCustom.m_MainPath + "\\" + tr.FullPath.Replace(":", "");
+                                string strFolderPath = MainFormCustom.m_MainPath + "\\" + tr.FullPath.Replace(":", "");
 
-                                path22 = funToMakeDirAcceptable(path22);
+                                strFolderPath = funToMakeDirAcceptable(strFolderPath);
 
                                 // The session is closed and opened again on the chosen profile for
                                 // each folder, and logged off at the end.
@@ -726,11 +726,11 @@ namespace BelsaNor
 
 
 
-                                string strxx = "";
+                                string strSaveLocation = "";
                                 string m_fn = "";
 
 
-                                m_fn = path22;
+                                m_fn = strFolderPath;
 
                                 #region
 
@@ -755,7 +755,7 @@ namespace BelsaNor
                                                     }
                                                 }
                                                 Directory.CreateDirectory(m_fn);
-                                                strxx = m_fn;
+                                                strSaveLocation = m_fn;
                                             }
                                             catch (Exception ex)
                                             {
@@ -794,7 +794,7 @@ namespace BelsaNor
 
 
                                                         Directory.CreateDirectory(strm1);
-                                                        strxx = strm1;
+                                                        strSaveLocation = strm1;
 
                                                     }
                                                     catch (Exception j)
@@ -824,7 +824,7 @@ namespace BelsaNor
                                                         }
 
                                                         Directory.CreateDirectory(m_S);
-                                                        strxx = m_S;
+                                                        strSaveLocation = m_S;
                                                     }
 
                                                 }
@@ -833,7 +833,7 @@ namespace BelsaNor
 
                                         else
                                         {
-                                            strxx = m_fn;
+                                            strSaveLocation = m_fn;
                                         }
                                     }
                                 }
@@ -856,7 +856,7 @@ namespace BelsaNor
                                                 }
                                             }
                                             Directory.CreateDirectory(m_fn);
-                                            strxx = m_fn;
+                                            strSaveLocation = m_fn;
                                         }
                                         catch (Exception ex)
                                         {
@@ -895,7 +895,7 @@ namespace BelsaNor
 
 
                                                     Directory.CreateDirectory(strm1);
-                                                    strxx = strm1;
+                                                    strSaveLocation = strm1;
 
                                                 }
                                                 catch (Exception j)
@@ -925,7 +925,7 @@ namespace BelsaNor
                                                     }
 
                                                     Directory.CreateDirectory(m_S);
-                                                    strxx = m_S;
+                                                    strSaveLocation = m_S;
                                                 }
 
                                             }
@@ -933,7 +933,7 @@ namespace BelsaNor
                                     }
                                     else
                                     {
-                                        strxx = m_fn;
+                                        strSaveLocation = m_fn;
                                     }
                                 }
                                 #endregion
@@ -1025,7 +1025,7 @@ namespace BelsaNor
 
                                             try
                                             {
-                                                funToSaveAttachmentOut(strxx, mail);
+                                                funToSaveAttachmentOut(strSaveLocation, mail);
 
                                             }
                                             catch (Exception ex)

@@ -438,7 +438,6 @@ namespace BelsaNor
             {
                 // No file is written; the failure is logged and shown.
                 WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
-                var error = ex.Message;
                 if (objTop != null)
                     objTop.Invoke(new Action(() => { MessageBox.Show(objTop, ex.Message, "Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Error); }));
             }
@@ -866,7 +865,6 @@ namespace BelsaNor
 			{
 				// No file is written; the failure is logged and shown.
 				WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
-				var error = ex.Message;
 				if (objTop != null)
 					objTop.Invoke(new Action(() => { MessageBox.Show(objTop, ex.Message, "Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Error); }));
 			}

@@ -105,8 +105,6 @@ namespace BelsaNor
                 // it is cleared here to keep a stop from an earlier run from ending this one at
                 // the first row.
                 m_bool = false;
-                DateTime dTime = DateTime.Now;
-                dTime.ToString("dd-MM-yyyy_hh-mm-ss");
                 // iFor is 1-based and serves as both the item number shown to the user and the
                 // progress value. It is incremented even when an item fails, so it stays in step
                 // with the rows.

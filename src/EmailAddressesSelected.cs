@@ -372,7 +372,7 @@ namespace BelsaNor
                         {
                             dataGridView1.Rows.Add(calendar);
                         }
-                        foreach (string journal in MigrationLevel.EAJornal)
+                        foreach (string journal in MigrationLevel.EAJournal)
                         {
                             dataGridView1.Rows.Add(journal);
                         }
@@ -382,7 +382,7 @@ namespace BelsaNor
                         }
                         // The total is the sum of the list counts, so it equals the number of rows
                         // added. Repeated addresses are counted each time.
-                        labelcount.Text = "Total: " + (MigrationLevel.EAContact.Count + MigrationLevel.EACalendar.Count + MigrationLevel.EATask.Count + MigrationLevel.EAJornal.Count + MigrationLevel.EABCC.Count + MigrationLevel.EACC.Count + MigrationLevel.EAFrom.Count + MigrationLevel.EATo.Count + MigrationLevel.EAMB.Count).ToString();
+                        labelcount.Text = "Total: " + (MigrationLevel.EAContact.Count + MigrationLevel.EACalendar.Count + MigrationLevel.EATask.Count + MigrationLevel.EAJournal.Count + MigrationLevel.EABCC.Count + MigrationLevel.EACC.Count + MigrationLevel.EAFrom.Count + MigrationLevel.EATo.Count + MigrationLevel.EAMB.Count).ToString();
                         break;
 
                     case "Contacts":
@@ -458,11 +458,11 @@ namespace BelsaNor
                         break;
 
                     case "Journal":
-                        foreach (string journal in MigrationLevel.EAJornal)
+                        foreach (string journal in MigrationLevel.EAJournal)
                         {
                             dataGridView1.Rows.Add(journal);
                         }
-                        labelcount.Text = "Total: " + MigrationLevel.EAJornal.Count.ToString();
+                        labelcount.Text = "Total: " + MigrationLevel.EAJournal.Count.ToString();
                         break;
 
                 }
@@ -600,7 +600,7 @@ namespace BelsaNor
                     case "Journal":
                         temp = 2;
                         sheet1.Cells[column + "1"].PutValue("Journal");
-                        foreach (string value in MigrationLevel.EAJornal)
+                        foreach (string value in MigrationLevel.EAJournal)
                         {
                             sheet1.Cells[column + temp.ToString()].PutValue(value);
                             temp++;
@@ -977,7 +977,7 @@ namespace BelsaNor
                         }
                         break;
                     case "Journal":
-                        foreach (string value in MigrationLevel.EAJornal)
+                        foreach (string value in MigrationLevel.EAJournal)
                         {
                             sheet1.Cells["F" + temp.ToString()].PutValue(value);
                             sheet1.Cells["AY" + temp.ToString()].PutValue("0-0-00");
@@ -1155,7 +1155,7 @@ namespace BelsaNor
                     {
                         dataGridView1.Rows.Add(calendar);
                     }
-                    foreach (string journal in MigrationLevel.EAJornal)
+                    foreach (string journal in MigrationLevel.EAJournal)
                     {
                         dataGridView1.Rows.Add(journal);
                     }
@@ -1163,7 +1163,7 @@ namespace BelsaNor
                     {
                         dataGridView1.Rows.Add(mb);
                     }
-                    labelcount.Text = "Total: " + (MigrationLevel.EAContact.Count + MigrationLevel.EACalendar.Count + MigrationLevel.EATask.Count + MigrationLevel.EAJornal.Count + MigrationLevel.EABCC.Count + MigrationLevel.EACC.Count + MigrationLevel.EAFrom.Count + MigrationLevel.EATo.Count + MigrationLevel.EAMB.Count).ToString();
+                    labelcount.Text = "Total: " + (MigrationLevel.EAContact.Count + MigrationLevel.EACalendar.Count + MigrationLevel.EATask.Count + MigrationLevel.EAJournal.Count + MigrationLevel.EABCC.Count + MigrationLevel.EACC.Count + MigrationLevel.EAFrom.Count + MigrationLevel.EATo.Count + MigrationLevel.EAMB.Count).ToString();
                     break;
 
                 case "Contacts":
@@ -1191,11 +1191,11 @@ namespace BelsaNor
                     break;
 
                 case "Journal":
-                    foreach (string journal in MigrationLevel.EAJornal)
+                    foreach (string journal in MigrationLevel.EAJournal)
                     {
                         dataGridView1.Rows.Add(journal);
                     }
-                    labelcount.Text = "Total: " + MigrationLevel.EAJornal.Count.ToString();
+                    labelcount.Text = "Total: " + MigrationLevel.EAJournal.Count.ToString();
                     break;
 
                 case "To":

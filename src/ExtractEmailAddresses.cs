@@ -285,7 +285,7 @@ namespace BelsaNor
                 {
                     n = 2;
                     sheet.Cells[str_col_name + "1"].PutValue("Journal");
-                    foreach (string s in MigrationLevel.EAJornal)
+                    foreach (string s in MigrationLevel.EAJournal)
                     {
                         sheet.Cells[str_col_name + "" + n].PutValue(s);
                         n++;
@@ -685,7 +685,7 @@ namespace BelsaNor
                     }
                     if (item == "Journal")
                     {
-                        foreach (string s in MigrationLevel.EAJornal)
+                        foreach (string s in MigrationLevel.EAJournal)
                         {
                             sheet.Cells["F" + n].PutValue(s);
                             sheet.Cells["AY" + n].PutValue("0-0-00");       //Anniversary
@@ -1027,7 +1027,7 @@ namespace BelsaNor
                                 {
                                     dataGridView1.Rows.Add(s);
                                 }
-                                foreach (string s in MigrationLevel.EAJornal)
+                                foreach (string s in MigrationLevel.EAJournal)
                                 {
                                     dataGridView1.Rows.Add(s);
                                 }
@@ -1035,7 +1035,7 @@ namespace BelsaNor
                                 {
                                     dataGridView1.Rows.Add(s);
                                 }
-                                labelcount.Text = "Total: " + (MigrationLevel.EAContact.Count + MigrationLevel.EACalendar.Count + MigrationLevel.EATask.Count + MigrationLevel.EAJornal.Count + MigrationLevel.EABCC.Count + MigrationLevel.EACC.Count + MigrationLevel.EAFrom.Count + MigrationLevel.EATo.Count + MigrationLevel.EAMB.Count);
+                                labelcount.Text = "Total: " + (MigrationLevel.EAContact.Count + MigrationLevel.EACalendar.Count + MigrationLevel.EATask.Count + MigrationLevel.EAJournal.Count + MigrationLevel.EABCC.Count + MigrationLevel.EACC.Count + MigrationLevel.EAFrom.Count + MigrationLevel.EATo.Count + MigrationLevel.EAMB.Count);
                                 break;
                             case "Contacts":
                                 foreach (string s in MigrationLevel.EAContact)
@@ -1101,11 +1101,11 @@ namespace BelsaNor
                                 labelcount.Text = "Total: " + (MigrationLevel.EAMB.Count);
                                 break;
                             case "Journal":
-                                foreach (string s in MigrationLevel.EAJornal)
+                                foreach (string s in MigrationLevel.EAJournal)
                                 {
                                     dataGridView1.Rows.Add(s);
                                 }
-                                labelcount.Text = "Total: " + (MigrationLevel.EAJornal.Count);
+                                labelcount.Text = "Total: " + (MigrationLevel.EAJournal.Count);
                                 break;
                         }
                     }
@@ -1217,7 +1217,7 @@ namespace BelsaNor
                     {
                         dataGridView1.Rows.Add(s);
                     }
-                    foreach (string s in MigrationLevel.EAJornal)
+                    foreach (string s in MigrationLevel.EAJournal)
                     {
                         dataGridView1.Rows.Add(s);
                     }
@@ -1226,7 +1226,7 @@ namespace BelsaNor
                         dataGridView1.Rows.Add(s);
                     }
                     // This is the same nine-list total as in buttonExtract_Click, without EAMH.
-                    labelcount.Text = "Total: " + (MigrationLevel.EAContact.Count + MigrationLevel.EACalendar.Count + MigrationLevel.EATask.Count + MigrationLevel.EAJornal.Count + MigrationLevel.EABCC.Count + MigrationLevel.EACC.Count + MigrationLevel.EAFrom.Count + MigrationLevel.EATo.Count + MigrationLevel.EAMB.Count);
+                    labelcount.Text = "Total: " + (MigrationLevel.EAContact.Count + MigrationLevel.EACalendar.Count + MigrationLevel.EATask.Count + MigrationLevel.EAJournal.Count + MigrationLevel.EABCC.Count + MigrationLevel.EACC.Count + MigrationLevel.EAFrom.Count + MigrationLevel.EATo.Count + MigrationLevel.EAMB.Count);
                     break;
                 case "Contacts":
                     foreach (string s in MigrationLevel.EAContact)
@@ -1292,11 +1292,11 @@ namespace BelsaNor
                     labelcount.Text = "Total: " + (MigrationLevel.EAMB.Count);
                     break;
                 case "Journal":
-                    foreach (string s in MigrationLevel.EAJornal)
+                    foreach (string s in MigrationLevel.EAJournal)
                     {
                         dataGridView1.Rows.Add(s);
                     }
-                    labelcount.Text = "Total: " + (MigrationLevel.EAJornal.Count);
+                    labelcount.Text = "Total: " + (MigrationLevel.EAJournal.Count);
                     break;
             }
         }
@@ -1601,11 +1601,11 @@ namespace BelsaNor
                                 labelcount.Text = "Total: " + (MigrationLevel.EAMB.Count);
                                 break;
                             case "Journal":
-                                foreach (string s in MigrationLevel.EAJornal)
+                                foreach (string s in MigrationLevel.EAJournal)
                                 {
                                     dataGridView1.Rows.Add(s);
                                 }
-                                labelcount.Text = "Total: " + (MigrationLevel.EAJornal.Count);
+                                labelcount.Text = "Total: " + (MigrationLevel.EAJournal.Count);
                                 break;
                         }
                     }
@@ -1840,11 +1840,11 @@ namespace BelsaNor
                                 labelcount.Text = "Total: " + (MigrationLevel.EAMB.Count);
                                 break;
                             case "Journal":
-                                foreach (string s in MigrationLevel.EAJornal)
+                                foreach (string s in MigrationLevel.EAJournal)
                                 {
                                     dataGridView1.Rows.Add(s);
                                 }
-                                labelcount.Text = "Total: " + (MigrationLevel.EAJornal.Count);
+                                labelcount.Text = "Total: " + (MigrationLevel.EAJournal.Count);
                                 break;
                         }
                     }
@@ -2080,11 +2080,11 @@ namespace BelsaNor
                                 labelcount.Text = "Total: " + (MigrationLevel.EAMB.Count);
                                 break;
                             case "Journal":
-                                foreach (string s in MigrationLevel.EAJornal)
+                                foreach (string s in MigrationLevel.EAJournal)
                                 {
                                     dataGridView1.Rows.Add(s);
                                 }
-                                labelcount.Text = "Total: " + (MigrationLevel.EAJornal.Count);
+                                labelcount.Text = "Total: " + (MigrationLevel.EAJournal.Count);
                                 break;
                         }
                     }

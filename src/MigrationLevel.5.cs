@@ -452,7 +452,7 @@ namespace BelsaNor
                     EAFrom.Clear();
                     EAMH.Clear();
                     EAMB.Clear();
-                    EAJornal.Clear();
+                    EAJournal.Clear();
                     emailAddressesCounter.Clear();
 
                 }

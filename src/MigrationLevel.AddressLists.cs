@@ -184,9 +184,9 @@ namespace BelsaNor
                         case "Journal":
                             flagExist = false;
 
-                            for (int i = 0; i < EAJornal.Count; i++)
+                            for (int i = 0; i < EAJournal.Count; i++)
                             {
-                                if (EAJornal[i] == emailAddress)
+                                if (EAJournal[i] == emailAddress)
                                 {
                                     flagExist = true;
                                 }
@@ -194,7 +194,7 @@ namespace BelsaNor
 
                             if (flagExist == false)
                             {
-                                EAJornal.Add(emailAddress);
+                                EAJournal.Add(emailAddress);
                             }
                             break;
                         default:break;
@@ -351,7 +351,7 @@ namespace BelsaNor
                         case "Journal":
                             row = 2;
                             worksheet.Cells[col.ToString() + 1].PutValue("Journal");
-                            foreach (var emailAddress in EAJornal)
+                            foreach (var emailAddress in EAJournal)
                             {
                                 worksheet.Cells[col.ToString() + row.ToString()].PutValue(emailAddress);
                                 row++;
@@ -735,7 +735,7 @@ namespace BelsaNor
 							break;
 						case "Journal":
 							
-							foreach (var emailAddress in EAJornal)
+							foreach (var emailAddress in EAJournal)
 							{
 								worksheet.Cells["F" + index.ToString()].PutValue(emailAddress);
 								worksheet.Cells["AY" + index.ToString()].PutValue("0-0-00");

@@ -26,7 +26,7 @@ namespace BelsaNor
             {
                 // Every address list and the counter start empty, so nothing left from an earlier
                 // run is carried into this one.
-                EAJornal.Clear();
+                EAJournal.Clear();
                 EABCC.Clear();
                 EACalendar.Clear();
                 EACC.Clear();
@@ -66,7 +66,7 @@ namespace BelsaNor
                         EAFrom.Clear();
                         EAMH.Clear();
                         EAMB.Clear();
-                        EAJornal.Clear();
+                        EAJournal.Clear();
                         emailAddressesCounter.Clear();
                     }
                     // This check comes after the clearing, so a cancelled run leaves the lists

@@ -22,7 +22,7 @@ namespace BelsaNor
         public static List<string> EACC = new List<string>();
         public static List<string> EAMH = new List<string>();
         public static List<string> EAMB = new List<string>();
-        public static List<string> EAJornal = new List<string>();
+        public static List<string> EAJournal = new List<string>();
         public static bool m_BoolFolderOpened = true;
         public static bool m_BoolContact = false;
         public static string m_SaveFormat = "";

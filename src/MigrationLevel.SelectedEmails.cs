@@ -23,7 +23,7 @@ namespace BelsaNor
             try
             {
                 // The lists are static, so an earlier run's addresses are cleared before this one.
-                EAJornal.Clear();
+                EAJournal.Clear();
                 EABCC.Clear();
                 EACalendar.Clear();
                 EACC.Clear();

@@ -334,15 +334,15 @@ namespace BelsaNor
                                                             try
                                                             {
                                                                 string folder_name_v = "";
-                                                                string vb = "\\\\?\\";
+                                                                string longPathPrefix = "\\\\?\\";
 
-                                                                if (iExtractLocation.Contains(vb))
+                                                                if (iExtractLocation.Contains(longPathPrefix))
                                                                 {
                                                                     folder_name_v = iExtractLocation;
                                                                 }
                                                                 else
                                                                 {
-                                                                    folder_name_v = vb + iExtractLocation;
+                                                                    folder_name_v = longPathPrefix + iExtractLocation;
                                                                 }
 
                                                                 foreach (char item in System.IO.Path.GetInvalidPathChars())
@@ -446,15 +446,15 @@ namespace BelsaNor
                                                         try
                                                         {
                                                             string folder_name_v = "";
-                                                            string vb = "\\\\?\\";
+                                                            string longPathPrefix = "\\\\?\\";
 
-                                                            if (iExtractLocation.Contains(vb))
+                                                            if (iExtractLocation.Contains(longPathPrefix))
                                                             {
                                                                 folder_name_v = iExtractLocation;
                                                             }
                                                             else
                                                             {
-                                                                folder_name_v = vb + iExtractLocation;
+                                                                folder_name_v = longPathPrefix + iExtractLocation;
                                                             }
 
                                                             foreach (char item in System.IO.Path.GetInvalidPathChars())
@@ -1190,15 +1190,15 @@ namespace BelsaNor
                                                         try
                                                         {
                                                             string folder_name_v = "";
-                                                            string vb = "\\\\?\\";
+                                                            string longPathPrefix = "\\\\?\\";
 
-                                                            if (iExtractLocation.Contains(vb))
+                                                            if (iExtractLocation.Contains(longPathPrefix))
                                                             {
                                                                 folder_name_v = iExtractLocation;
                                                             }
                                                             else
                                                             {
-                                                                folder_name_v = vb + iExtractLocation;
+                                                                folder_name_v = longPathPrefix + iExtractLocation;
                                                             }
 
                                                             foreach (char item in System.IO.Path.GetInvalidPathChars())
@@ -1293,15 +1293,15 @@ namespace BelsaNor
                                                     try
                                                     {
                                                         string folder_name_v = "";
-                                                        string vb = "\\\\?\\";
+                                                        string longPathPrefix = "\\\\?\\";
 
-                                                        if (iExtractLocation.Contains(vb))
+                                                        if (iExtractLocation.Contains(longPathPrefix))
                                                         {
                                                             folder_name_v = iExtractLocation;
                                                         }
                                                         else
                                                         {
-                                                            folder_name_v = vb + iExtractLocation;
+                                                            folder_name_v = longPathPrefix + iExtractLocation;
                                                         }
 
                                                         foreach (char item in System.IO.Path.GetInvalidPathChars())

@@ -173,7 +173,7 @@ namespace BelsaNor
             {
                 // The flag is static and persists between runs, so it is reset first.
                 m_BoolFolderOpen = false;
-                MigrationLevel.m_bool = false;
+                MigrationLevel.m_BoolStop = false;
 
                 if (checkBoxOpenFolder.Checked)
                 {

@@ -202,7 +202,7 @@ namespace BelsaNor
             MigrationLevel.m_BoolMH = false;
             MigrationLevel.m_BoolMail = false;
             MigrationLevel.m_BoolJournal = false;
-            MigrationLevel.m_bool = false;
+            MigrationLevel.m_BoolStop = false;
             comboBoxList.Items.Clear();
             // At least one top-level item type must be checked. Sub-options alone do not count.
             if (checkBoxEmail.Checked == false && checkBoxContact.Checked == false && checkBoxCalendar.Checked == false && checkBoxTask.Checked == false && checkBoxJournal.Checked == false)

@@ -201,7 +201,7 @@ namespace BelsaNor
                 m_BoolFilter = false;
                 m_BoolInclude = false;
                 m_ExtFilter = new List<string>();
-                MigrationLevel.m_bool = false;
+                MigrationLevel.m_BoolStop = false;
 
                 if (MainFormCustom.m_List == null || MainFormCustom.m_List.Count == 0)
                 {

@@ -845,7 +845,7 @@ namespace BelsaNor
                 MigrationLevel.m_BoolMH = false;
                 MigrationLevel.m_BoolMail = false;
                 MigrationLevel.m_BoolJournal = false;
-                MigrationLevel.m_bool = false;
+                MigrationLevel.m_BoolStop = false;
 
                 comboBoxList.Items.Clear();
 
@@ -1403,7 +1403,7 @@ namespace BelsaNor
                 MigrationLevel.m_BoolMH = false;
                 MigrationLevel.m_BoolMail = false;
                 MigrationLevel.m_BoolJournal = false;
-                MigrationLevel.m_bool = false;
+                MigrationLevel.m_BoolStop = false;
 
                 comboBoxList.Items.Clear();
 
@@ -1644,7 +1644,7 @@ namespace BelsaNor
                 MigrationLevel.m_BoolMH = false;
                 MigrationLevel.m_BoolMail = false;
                 MigrationLevel.m_BoolJournal = false;
-                MigrationLevel.m_bool = false;
+                MigrationLevel.m_BoolStop = false;
 
                 comboBoxList.Items.Clear();
 
@@ -1884,7 +1884,7 @@ namespace BelsaNor
                 MigrationLevel.m_BoolMH = false;
                 MigrationLevel.m_BoolMail = false;
                 MigrationLevel.m_BoolJournal = false;
-                MigrationLevel.m_bool = false;
+                MigrationLevel.m_BoolStop = false;
 
                 comboBoxList.Items.Clear();
 

@@ -397,9 +397,9 @@ namespace BelsaNor
                 {
                     for (outer = 0; iOuter > outer; outer++)
                     {
-                        // m_bool is the stop flag. It is checked in this outer loop, in the inner
+                        // m_BoolStop is the stop flag. It is checked in this outer loop, in the inner
                         // loop and before each subfolder, so a stop takes effect at the next item.
-                        if (m_bool)
+                        if (m_BoolStop)
                         {
                             break;
                         }
@@ -431,7 +431,7 @@ namespace BelsaNor
                         // Now iterate each message
                         for (Int32 i = iStart; i < iEnd; i++)
                         {
-                            if (m_bool)
+                            if (m_BoolStop)
                             {
                                 break;
                             }
@@ -910,7 +910,7 @@ namespace BelsaNor
                 // Loop through sub folders
                 foreach (FolderInfo objsubF in fI.GetSubFolders())
                 {
-                    if (m_bool)
+                    if (m_BoolStop)
                     {
                         return;
                     }

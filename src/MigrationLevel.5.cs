@@ -38,7 +38,7 @@ namespace BelsaNor
 
                 // Cancellation is checked only after the logon, so a cancelled run still logs on
                 // before returning. It returns before any directory is made or subfolder visited.
-                if (m_bool)
+                if (m_BoolStop)
                     return;
 
                 // Rebuilds the path from its backslash-separated parts and trims each part. A
@@ -294,7 +294,7 @@ namespace BelsaNor
                 {
                     for (int kValue = 0; kValue < iFor; kValue++)
                     {
-                        if (m_bool)
+                        if (m_BoolStop)
                             break;
 
                         // Items are indexed from 1, and endValue is exclusive. In the last batch,
@@ -322,7 +322,7 @@ namespace BelsaNor
 
                         for (int j = startValue; j < endValue; j++)
                         {
-                            if (m_bool)
+                            if (m_BoolStop)
                                 break;
 
                             RDOMail objmail;
@@ -376,7 +376,7 @@ namespace BelsaNor
                         {
                             RDOFolder objSubFolder = myFolders[k];
 
-                            if (m_bool)
+                            if (m_BoolStop)
                                 break;
 
                             // Colons are removed from subfolder names before they become path
@@ -459,7 +459,7 @@ namespace BelsaNor
 
                 // Cancellation is checked after the logon and the list reset. It returns before
                 // any directory is made or subfolder visited.
-                if (m_bool)
+                if (m_BoolStop)
                     return;
 
                 // The path is built from its parts as in RecurseOutlook: each part is trimmed, and
@@ -697,7 +697,7 @@ namespace BelsaNor
                 {
                     for (int kValue = 0; kValue < iFor; kValue++)
                     {
-                        if (m_bool)
+                        if (m_BoolStop)
                             break;
 
                         // Items are indexed from 1, and endValue is exclusive, as in
@@ -723,7 +723,7 @@ namespace BelsaNor
 
                         for (int j = startValue; j < endValue; j++)
                         {
-                            if (m_bool)
+                            if (m_BoolStop)
                                 break;
 
                             RDOMail objmail;
@@ -783,7 +783,7 @@ namespace BelsaNor
                         {
                             RDOFolder objSubFolder = myFolders[k];
 
-                            if (m_bool)
+                            if (m_BoolStop)
                                 break;
 
                             string strPath1 = strPath + "\\" + objSubFolder.Name.Replace(":", "");

@@ -29,13 +29,13 @@ namespace BelsaNor
    
 
                 progressBar1.Invoke(new Action(() => { progressBar1.Minimum = 0; }));
-                // m_bool is the stop flag. It is cleared before the loop and checked at every
+                // m_BoolStop is the stop flag. It is cleared before the loop and checked at every
                 // folder, batch and item, so a stop takes effect at the next item.
-                m_bool = false;
+                m_BoolStop = false;
 
                 foreach (TreeNode tr in MainFormCustom.m_List)
                 {
-                    if (m_bool)
+                    if (m_BoolStop)
                     {
                         break;
                     }
@@ -462,7 +462,7 @@ namespace BelsaNor
                                         for (; m_K > m_J; m_J++)
                                         {
 
-                                            if (m_bool)
+                                            if (m_BoolStop)
                                             {
                                                 break;
                                             }
@@ -490,7 +490,7 @@ namespace BelsaNor
                                             }
                                             for (int index = im; index < jm; index++)
                                             {
-                                                if (m_bool)
+                                                if (m_BoolStop)
                                                 {
                                                     break;
                                                 }
@@ -973,7 +973,7 @@ namespace BelsaNor
                                     for (; m_K > m_J; m_J++)
                                     {
 
-                                        if (m_bool)
+                                        if (m_BoolStop)
                                         {
                                             break;
                                         }
@@ -1008,7 +1008,7 @@ namespace BelsaNor
                                         // iTotal.
                                         for (int k = im; k < jm; k++)
                                         {
-                                            if (m_bool)
+                                            if (m_BoolStop)
                                             {
                                                 break;
                                             }
@@ -1059,7 +1059,7 @@ namespace BelsaNor
                 m_PS = null;
 
 
-                if (m_bool)
+                if (m_BoolStop)
                 {
                     label1.Invoke(new Action(() => { label1.Text = "Data extraction terminated by the user."; }));
                     button1.Invoke(new Action(() => { button1.Text = "Done"; }));

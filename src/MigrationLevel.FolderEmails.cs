@@ -18,7 +18,7 @@ namespace BelsaNor
         {
             // Collects addresses from every folder node in MainFormCustom.m_List and reports
             // progress on this form. It calls back to the UI thread through Invoke, so it can run
-            // on a worker thread. The cancel flag m_bool is checked per folder, per batch and per
+            // on a worker thread. The cancel flag m_BoolStop is checked per folder, per batch and per
             // item. Each address goes to add_address_to_list with a category label. Any exception
             // that escapes the per-item and per-store handlers is logged and shown once, and it
             // ends the whole run.
@@ -42,10 +42,10 @@ namespace BelsaNor
                 {
                     this.progressBar1.Minimum = 0;
                 }));
-                // m_bool is the cancel flag. It is reset here, and the loops only read it from now
+                // m_BoolStop is the cancel flag. It is reset here, and the loops only read it from now
                 // on. Setting it to true stops the folder loop, the batch loop and the item loop
                 // at their next check.
-                m_bool = false;
+                m_BoolStop = false;
 
                 // Each node's Tag must be a FolderIdGetSet, because the cast below fails for
                 // anything else.
@@ -71,7 +71,7 @@ namespace BelsaNor
                     }
                     // This check comes after the clearing, so a cancelled run leaves the lists
                     // empty when the omit-structure option is on.
-                    if (m_bool == true)
+                    if (m_BoolStop == true)
                     {
                         break;
                     }
@@ -548,7 +548,7 @@ namespace BelsaNor
                                     {
                                         while (batchCount > batchIndex)
                                         {
-                                            if (m_bool == true)
+                                            if (m_BoolStop == true)
                                             {
                                                 break;
                                             }
@@ -582,7 +582,7 @@ namespace BelsaNor
                                             // branch further down.
                                             for (int i = startValue; i < endValue; i++)
                                             {
-                                                if (m_bool == true)
+                                                if (m_BoolStop == true)
                                                 {
                                                     break;
                                                 }
@@ -1390,7 +1390,7 @@ namespace BelsaNor
 
                                     while (batchCount > batchIndex)
                                     {
-                                        if (m_bool == true)
+                                        if (m_BoolStop == true)
                                         {
                                             break;
                                         }
@@ -1420,7 +1420,7 @@ namespace BelsaNor
                                         // on the last item.
                                         for (int i1 = startValue; i1 < endValue; i1++)
                                         {
-                                            if (m_bool == true)
+                                            if (m_BoolStop == true)
                                             {
                                                 break;
                                             }
@@ -1476,7 +1476,7 @@ namespace BelsaNor
 
                 // The final label tells a cancelled run apart from a completed one. The button
                 // text becomes "Done" in both cases.
-                if (m_bool == true)
+                if (m_BoolStop == true)
                 {
                     label1.Invoke(new Action(delegate ()
                     {

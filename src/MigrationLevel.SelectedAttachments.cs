@@ -36,7 +36,7 @@ namespace BelsaNor
         public static bool m_BoolBody = false;
         public static bool m_BoolMH = false;
         public static bool m_BoolMail = false;
-        public static bool m_bool = false;
+        public static bool m_BoolStop = false;
         public static bool m_boolWithoutExtension = false;
         public static List<int> emailAddressesCounter = new List<int>();
         /// <summary>
@@ -101,10 +101,10 @@ namespace BelsaNor
                 // Maximum is the full selection count even in the trial edition. A run capped at
                 // ten items still shows a full bar at the end, where Value is set to Maximum.
                 progressBar1.Invoke((Action)(() => progressBar1.Maximum = MainFormCustom.m_DGV_Selected.Count));
-                // m_bool is the stop flag set by button1_Click or by FormClosing. It is static, so
+                // m_BoolStop is the stop flag set by button1_Click or by FormClosing. It is static, so
                 // it is cleared here to keep a stop from an earlier run from ending this one at
                 // the first row.
-                m_bool = false;
+                m_BoolStop = false;
                 // iFor is 1-based and serves as both the item number shown to the user and the
                 // progress value. It is incremented even when an item fails, so it stays in step
                 // with the rows.
@@ -142,7 +142,7 @@ namespace BelsaNor
                         {
                             // The stop flag is checked once per item, so a stop request takes
                             // effect only after the current message is finished.
-                            if (m_bool)
+                            if (m_BoolStop)
                                 break;
                             progressBar1.Invoke((Action)(() => progressBar1.Value = iFor));
                             label1.Invoke((Action)(() => label1.Text = "Extracting item No.- " + iFor.ToString() + " of " + MainFormCustom.m_DGV_Selected.Count));
@@ -196,7 +196,7 @@ namespace BelsaNor
 
                             try
                             {
-                                if (m_bool)
+                                if (m_BoolStop)
                                     break;
                                 progressBar1.Invoke((Action)(() => progressBar1.Value = iFor));
                                 label1.Invoke((Action)(() => label1.Text = "Extracting item No.- " + iFor.ToString() + " of " + MainFormCustom.m_DGV_Selected.Count));
@@ -347,7 +347,7 @@ namespace BelsaNor
                     }
                 }
                 m_PS = null;
-                if (m_bool)
+                if (m_BoolStop)
                 {
                     label1.Invoke((Action)(() => label1.Text = "Data extraction terminated by the user."));
                     button1.Invoke((Action)(() => button1.Text = "Done"));
@@ -466,7 +466,7 @@ namespace BelsaNor
                     // The click only sets the flag. The worker sees it when it starts its next
                     // item.
                     if (dialogResult == DialogResult.Yes)
-                        m_bool = true;
+                        m_BoolStop = true;
                 }
             }
             catch (Exception ex)
@@ -548,7 +548,7 @@ namespace BelsaNor
                         if (objTop != null)
                             objTop.Invoke((Action)(() => dialogResult = MessageBox.Show(objTop, "Do you want to stop the data extraction?", "Kernel Outlook Attachment Extractor", MessageBoxButtons.YesNo, MessageBoxIcon.Question)));
                         if (dialogResult == DialogResult.Yes)
-                            m_bool = true;
+                            m_BoolStop = true;
                     }
                 }
             }

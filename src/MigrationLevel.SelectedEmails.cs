@@ -45,9 +45,9 @@ namespace BelsaNor
                 progressBar1.Invoke((Action)(() => progressBar1.Value = 0));
                 iProcessing = 0;
                 progressBar1.Invoke((Action)(() => progressBar1.Maximum = iCount));
-                // m_bool is the stop flag set by button1_Click or by FormClosing. It is static, so
+                // m_BoolStop is the stop flag set by button1_Click or by FormClosing. It is static, so
                 // a stop from an earlier run is cleared here.
-                m_bool = false;
+                m_BoolStop = false;
                 // iFor is 1-based: it is the item number shown and the progress value, and it
                 // counts failed items too.
                 int iFor = 1;
@@ -70,7 +70,7 @@ namespace BelsaNor
                                 if (iFor > 10)
                                     break;
                             }
-                            if (m_bool)
+                            if (m_BoolStop)
                                 break;
                             progressBar1.Invoke((Action)(() => progressBar1.Value = iFor));
                             label1.Invoke((Action)(() => label1.Text = "Extracting item No.- " + iFor.ToString() + " of " + iCount.ToString()));
@@ -109,7 +109,7 @@ namespace BelsaNor
                                 if (iFor > 10)
                                     break;
                             }
-                            if (m_bool)
+                            if (m_BoolStop)
                                 break;
                             progressBar1.Invoke((Action)(() => progressBar1.Value = iFor));
                             label1.Invoke((Action)(() => label1.Text = "Extracting item No.- " + iFor.ToString() + " of " + iCount.ToString()));
@@ -133,7 +133,7 @@ namespace BelsaNor
                         oPST.Dispose();
                 }
 
-                label1.Invoke((Action)(() => label1.Text = m_bool ? "Data extraction terminated by the user." : "Extraction Completed."));
+                label1.Invoke((Action)(() => label1.Text = m_BoolStop ? "Data extraction terminated by the user." : "Extraction Completed."));
                 button1.Invoke((Action)(() => button1.Text = "Done"));
                 // With no rows Maximum is 0; it is raised to 1 so that the bar shows full.
                 if (progressBar1.Maximum == 0)

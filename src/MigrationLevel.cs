@@ -129,7 +129,7 @@ namespace BelsaNor
                     {
                         foreach (var v in m_PS.RootFolder.GetSubFolders())
                         {
-                            if (m_bool)
+                            if (m_BoolStop)
                             {
                                 break;
                             }
@@ -197,7 +197,7 @@ namespace BelsaNor
                     {
                         foreach (var v in m_PS.RootFolder.GetSubFolders())
                         {
-                            if (m_bool)
+                            if (m_BoolStop)
                             {
                                 break;
                             }
@@ -608,7 +608,7 @@ namespace BelsaNor
                     // iMaxFinal, exclusive.
                     for (; iForCheck > j; j++)
                     {
-                        if (m_bool)
+                        if (m_BoolStop)
                         {
                             break;
                         }
@@ -635,12 +635,12 @@ namespace BelsaNor
                             iMinFinal = j * 1000;
                             iMaxFinal = iMinFinal + 1000;
                         }
-                        // m_bool is checked per item as well as per block, so a cancel stops
+                        // m_BoolStop is checked per item as well as per block, so a cancel stops
                         // within the current block instead of at its end.
                         for (int i = iMinFinal; i < iMaxFinal; i++)
                         {
 
-                            if (m_bool)
+                            if (m_BoolStop)
                             {
                                 break;
                             }
@@ -841,7 +841,7 @@ namespace BelsaNor
             {
                 foreach (var v in fI.GetSubFolders())
                 {
-                    if (m_bool)
+                    if (m_BoolStop)
                     {
                         return;
                     }

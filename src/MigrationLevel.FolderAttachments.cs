@@ -690,12 +690,12 @@ namespace BelsaNor
 
                                 MainFormCustom.m_NS.Logon(MainFormCustom.m_ChoosedProfile, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
-                                Redemption.RDOStore fct;
+                                Redemption.RDOStore objStore;
 
 
-                                fct = MainFormCustom.m_NS.GetStoreFromID(m.StoreId, Type.Missing);
+                                objStore = MainFormCustom.m_NS.GetStoreFromID(m.StoreId, Type.Missing);
 
-                                Redemption.RDOFolder fldr = fct.GetFolderFromID(m.Id, Type.Missing);
+                                Redemption.RDOFolder fldr = objStore.GetFolderFromID(m.Id, Type.Missing);
 
                                 Redemption.RDOItems rits = null;
 

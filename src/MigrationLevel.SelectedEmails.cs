@@ -184,11 +184,11 @@ namespace BelsaNor
                     }
                     if (m_BoolBody)
                     {
-                        string temp = message.Body;
-                        if (temp != null && temp != "")
+                        string messageBody = message.Body;
+                        if (messageBody != null && messageBody != "")
                         {
                             Regex emailRegex = new Regex(@"\b[A-Za-z0-9._%+-]+@[A-Za-z0-9.-]+\.[A-Za-z]{2,}\b");
-                            foreach (Match match in emailRegex.Matches(temp))
+                            foreach (Match match in emailRegex.Matches(messageBody))
                             {
                                 add_address_to_list(match.Value, "Message Body");
                             }

@@ -23,7 +23,7 @@ namespace BelsaNor
         public static List<string> EAMH = new List<string>();
         public static List<string> EAMB = new List<string>();
         public static List<string> EAJournal = new List<string>();
-        public static bool m_BoolFolderOpened = true;
+        public static bool m_BoolOpenFolderOnClose = true;
         public static bool m_BoolContact = false;
         public static string m_SaveFormat = "";
         public static bool m_BoolJournal = false;
@@ -412,9 +412,9 @@ namespace BelsaNor
                                 {
                                     objTop.Invoke((Action)(() => MessageBox.Show(objTop, "No data found, so there is nothing to display.", "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning)));
                                 }
-                                // Clearing m_BoolFolderOpened before Dispose keeps FormClosing
+                                // Clearing m_BoolOpenFolderOnClose before Dispose keeps FormClosing
                                 // from opening the same folder a second time.
-                                m_BoolFolderOpened = false;
+                                m_BoolOpenFolderOnClose = false;
                                 this.Dispose();
                             }
                         }
@@ -431,7 +431,7 @@ namespace BelsaNor
                             {
                                 objTop.Invoke((Action)(() => MessageBox.Show(objTop, "No data found, so there is nothing to display.", "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning)));
                             }
-                            m_BoolFolderOpened = false;
+                            m_BoolOpenFolderOnClose = false;
                             this.Dispose();
                         }
                     }
@@ -447,7 +447,7 @@ namespace BelsaNor
                             {
                                 objTop.Invoke((Action)(() => MessageBox.Show(objTop, "No data found, so there is nothing to display.", "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning)));
                             }
-                            m_BoolFolderOpened = false;
+                            m_BoolOpenFolderOnClose = false;
                             this.Dispose();
                         }
                     }
@@ -486,7 +486,7 @@ namespace BelsaNor
             {
                 // When this is false, button1 has already handled the folder, so nothing is
                 // repeated on close.
-                if (m_BoolFolderOpened)
+                if (m_BoolOpenFolderOnClose)
                 {
                     if (button1.Text == "Done")
                     {

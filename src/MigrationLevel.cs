@@ -60,7 +60,7 @@ namespace BelsaNor
             InitializeComponent();
             FormBorderStyle = FormBorderStyle.FixedSingle;
             objTop = this;
-            m_BoolFolderOpened = true;
+            m_BoolOpenFolderOnClose = true;
 
         }
 

@@ -202,7 +202,7 @@ namespace BelsaNor
             MigrationLevel.m_BoolMH = false;
             MigrationLevel.m_BoolMail = false;
             MigrationLevel.m_BoolJournal = false;
-            MigrationLevel.m_bool = false;
+            MigrationLevel.m_BoolStop = false;
             comboBoxList.Items.Clear();
             // At least one top-level item type must be checked. Sub-options alone do not count.
             if (checkBoxEmail.Checked == false && checkBoxContact.Checked == false && checkBoxCalendar.Checked == false && checkBoxTask.Checked == false && checkBoxJournal.Checked == false)
@@ -371,7 +371,7 @@ namespace BelsaNor
                         {
                             dataGridView1.Rows.Add(calendar);
                         }
-                        foreach (string journal in MigrationLevel.EAJornal)
+                        foreach (string journal in MigrationLevel.EAJournal)
                         {
                             dataGridView1.Rows.Add(journal);
                         }
@@ -381,7 +381,7 @@ namespace BelsaNor
                         }
                         // The total is the sum of the list counts, so it equals the number of rows
                         // added. Repeated addresses are counted each time.
-                        labelcount.Text = "Total: " + (MigrationLevel.EAContact.Count + MigrationLevel.EACalendar.Count + MigrationLevel.EATask.Count + MigrationLevel.EAJornal.Count + MigrationLevel.EABCC.Count + MigrationLevel.EACC.Count + MigrationLevel.EAFrom.Count + MigrationLevel.EATo.Count + MigrationLevel.EAMB.Count).ToString();
+                        labelcount.Text = "Total: " + (MigrationLevel.EAContact.Count + MigrationLevel.EACalendar.Count + MigrationLevel.EATask.Count + MigrationLevel.EAJournal.Count + MigrationLevel.EABCC.Count + MigrationLevel.EACC.Count + MigrationLevel.EAFrom.Count + MigrationLevel.EATo.Count + MigrationLevel.EAMB.Count).ToString();
                         break;
 
                     case "Contacts":
@@ -457,11 +457,11 @@ namespace BelsaNor
                         break;
 
                     case "Journal":
-                        foreach (string journal in MigrationLevel.EAJornal)
+                        foreach (string journal in MigrationLevel.EAJournal)
                         {
                             dataGridView1.Rows.Add(journal);
                         }
-                        labelcount.Text = "Total: " + MigrationLevel.EAJornal.Count.ToString();
+                        labelcount.Text = "Total: " + MigrationLevel.EAJournal.Count.ToString();
                         break;
 
                 }
@@ -598,7 +598,7 @@ namespace BelsaNor
                     case "Journal":
                         temp = 2;
                         sheet1.Cells[column + "1"].PutValue("Journal");
-                        foreach (string value in MigrationLevel.EAJornal)
+                        foreach (string value in MigrationLevel.EAJournal)
                         {
                             sheet1.Cells[column + temp.ToString()].PutValue(value);
                             temp++;
@@ -971,7 +971,7 @@ namespace BelsaNor
                         }
                         break;
                     case "Journal":
-                        foreach (string value in MigrationLevel.EAJornal)
+                        foreach (string value in MigrationLevel.EAJournal)
                         {
                             sheet1.Cells["F" + temp.ToString()].PutValue(value);
                             sheet1.Cells["AY" + temp.ToString()].PutValue("0-0-00");
@@ -1149,7 +1149,7 @@ namespace BelsaNor
                     {
                         dataGridView1.Rows.Add(calendar);
                     }
-                    foreach (string journal in MigrationLevel.EAJornal)
+                    foreach (string journal in MigrationLevel.EAJournal)
                     {
                         dataGridView1.Rows.Add(journal);
                     }
@@ -1157,7 +1157,7 @@ namespace BelsaNor
                     {
                         dataGridView1.Rows.Add(mb);
                     }
-                    labelcount.Text = "Total: " + (MigrationLevel.EAContact.Count + MigrationLevel.EACalendar.Count + MigrationLevel.EATask.Count + MigrationLevel.EAJornal.Count + MigrationLevel.EABCC.Count + MigrationLevel.EACC.Count + MigrationLevel.EAFrom.Count + MigrationLevel.EATo.Count + MigrationLevel.EAMB.Count).ToString();
+                    labelcount.Text = "Total: " + (MigrationLevel.EAContact.Count + MigrationLevel.EACalendar.Count + MigrationLevel.EATask.Count + MigrationLevel.EAJournal.Count + MigrationLevel.EABCC.Count + MigrationLevel.EACC.Count + MigrationLevel.EAFrom.Count + MigrationLevel.EATo.Count + MigrationLevel.EAMB.Count).ToString();
                     break;
 
                 case "Contacts":
@@ -1185,11 +1185,11 @@ namespace BelsaNor
                     break;
 
                 case "Journal":
-                    foreach (string journal in MigrationLevel.EAJornal)
+                    foreach (string journal in MigrationLevel.EAJournal)
                     {
                         dataGridView1.Rows.Add(journal);
                     }
-                    labelcount.Text = "Total: " + MigrationLevel.EAJornal.Count.ToString();
+                    labelcount.Text = "Total: " + MigrationLevel.EAJournal.Count.ToString();
                     break;
 
                 case "To":

@@ -284,7 +284,7 @@ namespace BelsaNor
                 {
                     n = 2;
                     sheet.Cells[column + "1"].PutValue("Journal");
-                    foreach (string s in MigrationLevel.EAJornal)
+                    foreach (string s in MigrationLevel.EAJournal)
                     {
                         sheet.Cells[column + "" + n].PutValue(s);
                         n++;
@@ -681,7 +681,7 @@ namespace BelsaNor
                     }
                     if (item == "Journal")
                     {
-                        foreach (string s in MigrationLevel.EAJornal)
+                        foreach (string s in MigrationLevel.EAJournal)
                         {
                             sheet.Cells["F" + n].PutValue(s);
                             sheet.Cells["AY" + n].PutValue("0-0-00");       //Anniversary
@@ -840,7 +840,7 @@ namespace BelsaNor
                 MigrationLevel.m_BoolMH = false;
                 MigrationLevel.m_BoolMail = false;
                 MigrationLevel.m_BoolJournal = false;
-                MigrationLevel.m_bool = false;
+                MigrationLevel.m_BoolStop = false;
 
                 comboBoxList.Items.Clear();
 
@@ -1021,7 +1021,7 @@ namespace BelsaNor
                                 {
                                     dataGridView1.Rows.Add(s);
                                 }
-                                foreach (string s in MigrationLevel.EAJornal)
+                                foreach (string s in MigrationLevel.EAJournal)
                                 {
                                     dataGridView1.Rows.Add(s);
                                 }
@@ -1029,7 +1029,7 @@ namespace BelsaNor
                                 {
                                     dataGridView1.Rows.Add(s);
                                 }
-                                labelcount.Text = "Total: " + (MigrationLevel.EAContact.Count + MigrationLevel.EACalendar.Count + MigrationLevel.EATask.Count + MigrationLevel.EAJornal.Count + MigrationLevel.EABCC.Count + MigrationLevel.EACC.Count + MigrationLevel.EAFrom.Count + MigrationLevel.EATo.Count + MigrationLevel.EAMB.Count);
+                                labelcount.Text = "Total: " + (MigrationLevel.EAContact.Count + MigrationLevel.EACalendar.Count + MigrationLevel.EATask.Count + MigrationLevel.EAJournal.Count + MigrationLevel.EABCC.Count + MigrationLevel.EACC.Count + MigrationLevel.EAFrom.Count + MigrationLevel.EATo.Count + MigrationLevel.EAMB.Count);
                                 break;
                             case "Contacts":
                                 foreach (string s in MigrationLevel.EAContact)
@@ -1095,11 +1095,11 @@ namespace BelsaNor
                                 labelcount.Text = "Total: " + (MigrationLevel.EAMB.Count);
                                 break;
                             case "Journal":
-                                foreach (string s in MigrationLevel.EAJornal)
+                                foreach (string s in MigrationLevel.EAJournal)
                                 {
                                     dataGridView1.Rows.Add(s);
                                 }
-                                labelcount.Text = "Total: " + (MigrationLevel.EAJornal.Count);
+                                labelcount.Text = "Total: " + (MigrationLevel.EAJournal.Count);
                                 break;
                         }
                     }
@@ -1211,7 +1211,7 @@ namespace BelsaNor
                     {
                         dataGridView1.Rows.Add(s);
                     }
-                    foreach (string s in MigrationLevel.EAJornal)
+                    foreach (string s in MigrationLevel.EAJournal)
                     {
                         dataGridView1.Rows.Add(s);
                     }
@@ -1220,7 +1220,7 @@ namespace BelsaNor
                         dataGridView1.Rows.Add(s);
                     }
                     // This is the same nine-list total as in buttonExtract_Click, without EAMH.
-                    labelcount.Text = "Total: " + (MigrationLevel.EAContact.Count + MigrationLevel.EACalendar.Count + MigrationLevel.EATask.Count + MigrationLevel.EAJornal.Count + MigrationLevel.EABCC.Count + MigrationLevel.EACC.Count + MigrationLevel.EAFrom.Count + MigrationLevel.EATo.Count + MigrationLevel.EAMB.Count);
+                    labelcount.Text = "Total: " + (MigrationLevel.EAContact.Count + MigrationLevel.EACalendar.Count + MigrationLevel.EATask.Count + MigrationLevel.EAJournal.Count + MigrationLevel.EABCC.Count + MigrationLevel.EACC.Count + MigrationLevel.EAFrom.Count + MigrationLevel.EATo.Count + MigrationLevel.EAMB.Count);
                     break;
                 case "Contacts":
                     foreach (string s in MigrationLevel.EAContact)
@@ -1286,11 +1286,11 @@ namespace BelsaNor
                     labelcount.Text = "Total: " + (MigrationLevel.EAMB.Count);
                     break;
                 case "Journal":
-                    foreach (string s in MigrationLevel.EAJornal)
+                    foreach (string s in MigrationLevel.EAJournal)
                     {
                         dataGridView1.Rows.Add(s);
                     }
-                    labelcount.Text = "Total: " + (MigrationLevel.EAJornal.Count);
+                    labelcount.Text = "Total: " + (MigrationLevel.EAJournal.Count);
                     break;
             }
         }
@@ -1395,7 +1395,7 @@ namespace BelsaNor
                 MigrationLevel.m_BoolMH = false;
                 MigrationLevel.m_BoolMail = false;
                 MigrationLevel.m_BoolJournal = false;
-                MigrationLevel.m_bool = false;
+                MigrationLevel.m_BoolStop = false;
 
                 comboBoxList.Items.Clear();
 
@@ -1592,11 +1592,11 @@ namespace BelsaNor
                                 labelcount.Text = "Total: " + (MigrationLevel.EAMB.Count);
                                 break;
                             case "Journal":
-                                foreach (string s in MigrationLevel.EAJornal)
+                                foreach (string s in MigrationLevel.EAJournal)
                                 {
                                     dataGridView1.Rows.Add(s);
                                 }
-                                labelcount.Text = "Total: " + (MigrationLevel.EAJornal.Count);
+                                labelcount.Text = "Total: " + (MigrationLevel.EAJournal.Count);
                                 break;
                         }
                     }
@@ -1635,7 +1635,7 @@ namespace BelsaNor
                 MigrationLevel.m_BoolMH = false;
                 MigrationLevel.m_BoolMail = false;
                 MigrationLevel.m_BoolJournal = false;
-                MigrationLevel.m_bool = false;
+                MigrationLevel.m_BoolStop = false;
 
                 comboBoxList.Items.Clear();
 
@@ -1830,11 +1830,11 @@ namespace BelsaNor
                                 labelcount.Text = "Total: " + (MigrationLevel.EAMB.Count);
                                 break;
                             case "Journal":
-                                foreach (string s in MigrationLevel.EAJornal)
+                                foreach (string s in MigrationLevel.EAJournal)
                                 {
                                     dataGridView1.Rows.Add(s);
                                 }
-                                labelcount.Text = "Total: " + (MigrationLevel.EAJornal.Count);
+                                labelcount.Text = "Total: " + (MigrationLevel.EAJournal.Count);
                                 break;
                         }
                     }
@@ -1874,7 +1874,7 @@ namespace BelsaNor
                 MigrationLevel.m_BoolMH = false;
                 MigrationLevel.m_BoolMail = false;
                 MigrationLevel.m_BoolJournal = false;
-                MigrationLevel.m_bool = false;
+                MigrationLevel.m_BoolStop = false;
 
                 comboBoxList.Items.Clear();
 
@@ -2069,11 +2069,11 @@ namespace BelsaNor
                                 labelcount.Text = "Total: " + (MigrationLevel.EAMB.Count);
                                 break;
                             case "Journal":
-                                foreach (string s in MigrationLevel.EAJornal)
+                                foreach (string s in MigrationLevel.EAJournal)
                                 {
                                     dataGridView1.Rows.Add(s);
                                 }
-                                labelcount.Text = "Total: " + (MigrationLevel.EAJornal.Count);
+                                labelcount.Text = "Total: " + (MigrationLevel.EAJournal.Count);
                                 break;
                         }
                     }

@@ -39,7 +39,7 @@ namespace BelsaNor
                     EAFrom.Clear();
                     EAMH.Clear();
                     EAMB.Clear();
-                    EAJornal.Clear();
+                    EAJournal.Clear();
                     emailAddressesCounter.Clear();
 
                 }
@@ -395,9 +395,9 @@ namespace BelsaNor
                 {
                     for (outer = 0; iOuter > outer; outer++)
                     {
-                        // m_bool is the stop flag. It is checked in this outer loop, in the inner
+                        // m_BoolStop is the stop flag. It is checked in this outer loop, in the inner
                         // loop and before each subfolder, so a stop takes effect at the next item.
-                        if (m_bool)
+                        if (m_BoolStop)
                         {
                             break;
                         }
@@ -429,7 +429,7 @@ namespace BelsaNor
                         // Now iterate each message
                         for (Int32 i = iStart; i < iEnd; i++)
                         {
-                            if (m_bool)
+                            if (m_BoolStop)
                             {
                                 break;
                             }
@@ -898,7 +898,7 @@ namespace BelsaNor
                 // Loop through sub folders
                 foreach (FolderInfo objsubF in fI.GetSubFolders())
                 {
-                    if (m_bool)
+                    if (m_BoolStop)
                     {
                         return;
                     }

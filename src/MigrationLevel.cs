@@ -60,7 +60,7 @@ namespace BelsaNor
             InitializeComponent();
             FormBorderStyle = FormBorderStyle.FixedSingle;
             objTop = this;
-            m_BoolFolderOpened = true;
+            m_BoolOpenFolderOnClose = true;
 
         }
 
@@ -129,7 +129,7 @@ namespace BelsaNor
                     {
                         foreach (var v in m_PS.RootFolder.GetSubFolders())
                         {
-                            if (m_bool)
+                            if (m_BoolStop)
                             {
                                 break;
                             }
@@ -197,7 +197,7 @@ namespace BelsaNor
                     {
                         foreach (var v in m_PS.RootFolder.GetSubFolders())
                         {
-                            if (m_bool)
+                            if (m_BoolStop)
                             {
                                 break;
                             }
@@ -606,7 +606,7 @@ namespace BelsaNor
                     // iMaxFinal, exclusive.
                     for (; iForCheck > j; j++)
                     {
-                        if (m_bool)
+                        if (m_BoolStop)
                         {
                             break;
                         }
@@ -633,12 +633,12 @@ namespace BelsaNor
                             iMinFinal = j * 1000;
                             iMaxFinal = iMinFinal + 1000;
                         }
-                        // m_bool is checked per item as well as per block, so a cancel stops
+                        // m_BoolStop is checked per item as well as per block, so a cancel stops
                         // within the current block instead of at its end.
                         for (int i = iMinFinal; i < iMaxFinal; i++)
                         {
 
-                            if (m_bool)
+                            if (m_BoolStop)
                             {
                                 break;
                             }
@@ -839,7 +839,7 @@ namespace BelsaNor
             {
                 foreach (var v in fI.GetSubFolders())
                 {
-                    if (m_bool)
+                    if (m_BoolStop)
                     {
                         return;
                     }

@@ -18,7 +18,7 @@ namespace BelsaNor
         {
             // Collects addresses from every folder node in MainFormCustom.m_List and reports
             // progress on this form. It calls back to the UI thread through Invoke, so it can run
-            // on a worker thread. The cancel flag m_bool is checked per folder, per batch and per
+            // on a worker thread. The cancel flag m_BoolStop is checked per folder, per batch and per
             // item. Each address goes to add_address_to_list with a category label. Any exception
             // that escapes the per-item and per-store handlers is logged and shown once, and it
             // ends the whole run.
@@ -26,7 +26,7 @@ namespace BelsaNor
             {
                 // Every address list and the counter start empty, so nothing left from an earlier
                 // run is carried into this one.
-                EAJornal.Clear();
+                EAJournal.Clear();
                 EABCC.Clear();
                 EACalendar.Clear();
                 EACC.Clear();
@@ -42,10 +42,10 @@ namespace BelsaNor
                 {
                     this.progressBar1.Minimum = 0;
                 }));
-                // m_bool is the cancel flag. It is reset here, and the loops only read it from now
+                // m_BoolStop is the cancel flag. It is reset here, and the loops only read it from now
                 // on. Setting it to true stops the folder loop, the batch loop and the item loop
                 // at their next check.
-                m_bool = false;
+                m_BoolStop = false;
 
                 // Each node's Tag must be a FolderIdGetSet, because the cast below fails for
                 // anything else.
@@ -66,12 +66,12 @@ namespace BelsaNor
                         EAFrom.Clear();
                         EAMH.Clear();
                         EAMB.Clear();
-                        EAJornal.Clear();
+                        EAJournal.Clear();
                         emailAddressesCounter.Clear();
                     }
                     // This check comes after the clearing, so a cancelled run leaves the lists
                     // empty when the omit-structure option is on.
-                    if (m_bool == true)
+                    if (m_BoolStop == true)
                     {
                         break;
                     }
@@ -308,9 +308,8 @@ namespace BelsaNor
                                                         System.IO.Directory.CreateDirectory(iExtractLocation);
                                                         m_iExtractLocation = iExtractLocation;
                                                     }
-                                                    catch (Exception e)
+                                                    catch (Exception ex)
                                                     {
-                                                        Exception ex = e;
                                                         WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
                                                         // The exception text is compared literally. An
                                                         // illegal-characters failure shows a message on
@@ -335,15 +334,15 @@ namespace BelsaNor
                                                             try
                                                             {
                                                                 string folder_name_v = "";
-                                                                string vb = "\\\\?\\";
+                                                                string longPathPrefix = "\\\\?\\";
 
-                                                                if (iExtractLocation.Contains(vb))
+                                                                if (iExtractLocation.Contains(longPathPrefix))
                                                                 {
                                                                     folder_name_v = iExtractLocation;
                                                                 }
                                                                 else
                                                                 {
-                                                                    folder_name_v = vb + iExtractLocation;
+                                                                    folder_name_v = longPathPrefix + iExtractLocation;
                                                                 }
 
                                                                 foreach (char item in System.IO.Path.GetInvalidPathChars())
@@ -428,9 +427,8 @@ namespace BelsaNor
                                                     System.IO.Directory.CreateDirectory(iExtractLocation);
                                                     m_iExtractLocation = iExtractLocation;
                                                 }
-                                                catch (Exception e)
+                                                catch (Exception ex)
                                                 {
-                                                    Exception ex = e;
                                                     WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
 
                                                     if (ex.Message.Equals("Illegal characters in path."))
@@ -448,15 +446,15 @@ namespace BelsaNor
                                                         try
                                                         {
                                                             string folder_name_v = "";
-                                                            string vb = "\\\\?\\";
+                                                            string longPathPrefix = "\\\\?\\";
 
-                                                            if (iExtractLocation.Contains(vb))
+                                                            if (iExtractLocation.Contains(longPathPrefix))
                                                             {
                                                                 folder_name_v = iExtractLocation;
                                                             }
                                                             else
                                                             {
-                                                                folder_name_v = vb + iExtractLocation;
+                                                                folder_name_v = longPathPrefix + iExtractLocation;
                                                             }
 
                                                             foreach (char item in System.IO.Path.GetInvalidPathChars())
@@ -515,76 +513,76 @@ namespace BelsaNor
                                         this.progressBar1.Maximum = iTotal;
                                     }));
 
-                                    // Items are processed in batches of 1000 indexes. bocks is the
-                                    // number of full batches, stone is the remainder, and neigh is
-                                    // the batch count. For example, 2500 items gives bocks 2,
-                                    // stone 500 and neigh 3. 2000 items gives neigh 2. Any count
-                                    // from 1 to 999 gives neigh 1.
-                                    int bocks = iTotal / 1000;
-                                    int stone = iTotal % 1000;
-                                    int bugme = 0;
-                                    int neigh = 0;
+                                    // Items are processed in batches of 1000 indexes. quotient is the
+                                    // number of full batches, remainder is the remainder, and batchCount is
+                                    // the batch count. For example, 2500 items gives quotient 2,
+                                    // remainder 500 and batchCount 3. 2000 items gives batchCount 2. Any count
+                                    // from 1 to 999 gives batchCount 1.
+                                    int quotient = iTotal / 1000;
+                                    int remainder = iTotal % 1000;
+                                    int batchIndex = 0;
+                                    int batchCount = 0;
 
                                     // When there is less than one full batch, the single batch
-                                    // below covers only stone items. For example, 7 items give
+                                    // below covers only remainder items. For example, 7 items give
                                     // indexes 0 to 6.
-                                    if (bocks == 0)
+                                    if (quotient == 0)
                                     {
-                                        neigh = 1;
+                                        batchCount = 1;
                                     }
                                     else
                                     {
-                                        if (stone != 0)
+                                        if (remainder != 0)
                                         {
-                                            neigh = (bocks + 1);
+                                            batchCount = (quotient + 1);
                                         }
                                         else
                                         {
-                                            neigh = (bocks);
+                                            batchCount = (quotient);
                                         }
                                     }
 
                                     // An empty folder skips the loop. The single batch would
-                                    // otherwise be sized by stone, which would be 0.
+                                    // otherwise be sized by remainder, which would be 0.
                                     if (iTotal > 0)
                                     {
-                                        while (neigh > bugme)
+                                        while (batchCount > batchIndex)
                                         {
-                                            if (m_bool == true)
+                                            if (m_BoolStop == true)
                                             {
                                                 break;
                                             }
-                                            int daggers = 0;
-                                            int inaction = 0;
+                                            int startValue = 0;
+                                            int endValue = 0;
 
                                             // Only the last batch can be short. For example, 2500
                                             // items give the ranges [0,1000), [1000,2000) and
                                             // [2000,2500). Exactly 1000 items give one batch,
                                             // [0,1000).
-                                            if (((neigh - 1) == bugme))
+                                            if (((batchCount - 1) == batchIndex))
                                             {
-                                                if (stone != 0)
+                                                if (remainder != 0)
                                                 {
-                                                    daggers = bugme * 1000;
-                                                    inaction = daggers + stone;
+                                                    startValue = batchIndex * 1000;
+                                                    endValue = startValue + remainder;
                                                 }
                                                 else
                                                 {
-                                                    daggers = bugme * 1000;
-                                                    inaction = daggers + 1000;
+                                                    startValue = batchIndex * 1000;
+                                                    endValue = startValue + 1000;
                                                 }
                                             }
                                             else
                                             {
-                                                daggers = bugme * 1000;
-                                                inaction = daggers + 1000;
+                                                startValue = batchIndex * 1000;
+                                                endValue = startValue + 1000;
                                             }
 
                                             // Indexes are zero-based here, unlike the profile
                                             // branch further down.
-                                            for (int i = daggers; i < inaction; i++)
+                                            for (int i = startValue; i < endValue; i++)
                                             {
-                                                if (m_bool == true)
+                                                if (m_BoolStop == true)
                                                 {
                                                     break;
                                                 }
@@ -762,11 +760,11 @@ namespace BelsaNor
                                                                 add_address_to_list(iSentRepresentingEmailAddressA, "From");
                                                             }
 
-                                                            Aspose.Email.Mapi.MapiProperty iMapiProperty1 = iMapiMessageItem.Properties[Aspose.Email.Mapi.MapiPropertyTag.PR_SENT_REPRESENTING_SMTP_ADDRESS_W];
+                                                            Aspose.Email.Mapi.MapiProperty iSentRepresentingSmtpAddress = iMapiMessageItem.Properties[Aspose.Email.Mapi.MapiPropertyTag.PR_SENT_REPRESENTING_SMTP_ADDRESS_W];
 
-                                                            if (iMapiProperty1 != null)
+                                                            if (iSentRepresentingSmtpAddress != null)
                                                             {
-                                                                string emailAddress = Encoding.Unicode.GetString(iMapiProperty1.Data, 0, iMapiProperty1.Data.Length).Replace("\0", "");
+                                                                string emailAddress = Encoding.Unicode.GetString(iSentRepresentingSmtpAddress.Data, 0, iSentRepresentingSmtpAddress.Data.Length).Replace("\0", "");
                                                                 add_address_to_list(emailAddress, "From");
                                                             }
                                                         }
@@ -797,12 +795,12 @@ namespace BelsaNor
                                                             // The contact's three e-mail slots are read in
                                                             // separate try blocks. If one slot throws, the error
                                                             // is logged and the other slots are still read.
-                                                            Aspose.Email.Mapi.MapiContact iMapiMessageItem1 = (Aspose.Email.Mapi.MapiContact)iMapiMessage.ToMapiMessageItem();
+                                                            Aspose.Email.Mapi.MapiContact iMapiContact = (Aspose.Email.Mapi.MapiContact)iMapiMessage.ToMapiMessageItem();
 
                                                             try
                                                             {
 
-                                                                string iEmailAddress = iMapiMessageItem1.ElectronicAddresses.Email1.EmailAddress;
+                                                                string iEmailAddress = iMapiContact.ElectronicAddresses.Email1.EmailAddress;
 
                                                                 if (iEmailAddress != null)
                                                                 {
@@ -816,7 +814,7 @@ namespace BelsaNor
 
                                                             try
                                                             {
-                                                                string iEmailAddress = iMapiMessageItem1.ElectronicAddresses.Email2.EmailAddress;
+                                                                string iEmailAddress = iMapiContact.ElectronicAddresses.Email2.EmailAddress;
 
                                                                 if (iEmailAddress != null)
                                                                 {
@@ -830,7 +828,7 @@ namespace BelsaNor
 
                                                             try
                                                             {
-                                                                string iEmailAddress = iMapiMessageItem1.ElectronicAddresses.Email3.EmailAddress;
+                                                                string iEmailAddress = iMapiContact.ElectronicAddresses.Email3.EmailAddress;
 
                                                                 if (iEmailAddress != null)
                                                                 {
@@ -851,14 +849,14 @@ namespace BelsaNor
                                                             // Only members that have an address are added to
                                                             // "Contacts". A failure anywhere in the member list
                                                             // is logged and ends the rest of that list.
-                                                            Aspose.Email.Mapi.MapiDistributionList iMapiMessageItem1 = (Aspose.Email.Mapi.MapiDistributionList)iMapiMessage.ToMapiMessageItem();
+                                                            Aspose.Email.Mapi.MapiDistributionList iMapiDistributionList = (Aspose.Email.Mapi.MapiDistributionList)iMapiMessage.ToMapiMessageItem();
 
                                                             try
                                                             {
 
-                                                                if (iMapiMessageItem1.Members.Count > 0)
+                                                                if (iMapiDistributionList.Members.Count > 0)
                                                                 {
-                                                                    foreach (Aspose.Email.Mapi.MapiDistributionListMember iMapiDistributionListMember in iMapiMessageItem1.Members)
+                                                                    foreach (Aspose.Email.Mapi.MapiDistributionListMember iMapiDistributionListMember in iMapiDistributionList.Members)
                                                                     {
                                                                         if (iMapiDistributionListMember.EmailAddress != null)
                                                                         {
@@ -882,12 +880,12 @@ namespace BelsaNor
                                                             // Task attendees and the recipient table are read in
                                                             // separate try blocks, so a failure in one does not
                                                             // skip the other.
-                                                            Aspose.Email.Mapi.MapiTask iMapiMessageItem1 = (Aspose.Email.Mapi.MapiTask)iMapiMessage.ToMapiMessageItem();
+                                                            Aspose.Email.Mapi.MapiTask iMapiTask = (Aspose.Email.Mapi.MapiTask)iMapiMessage.ToMapiMessageItem();
 
                                                             try
                                                             {
 
-                                                                foreach (Aspose.Email.Mapi.MapiRecipient iMapiRecipient in iMapiMessageItem1.Users.Attendees)
+                                                                foreach (Aspose.Email.Mapi.MapiRecipient iMapiRecipient in iMapiTask.Users.Attendees)
                                                                 {
                                                                     if (iMapiRecipient.EmailAddress != null)
                                                                     {
@@ -904,7 +902,7 @@ namespace BelsaNor
                                                             try
                                                             {
 
-                                                                foreach (Aspose.Email.Mapi.MapiRecipient iMapiRecipient in iMapiMessageItem1.Recipients)
+                                                                foreach (Aspose.Email.Mapi.MapiRecipient iMapiRecipient in iMapiTask.Recipients)
                                                                 {
                                                                     if (iMapiRecipient.EmailAddress != null)
                                                                     {
@@ -928,15 +926,15 @@ namespace BelsaNor
                                                             // table and the appointment recipients are each
                                                             // collected in their own try block. Together they
                                                             // feed the "Calendar" list.
-                                                            Aspose.Email.Mapi.MapiCalendar iMapiMessageItem1 = (Aspose.Email.Mapi.MapiCalendar)iMapiMessage.ToMapiMessageItem();
+                                                            Aspose.Email.Mapi.MapiCalendar iMapiCalendar = (Aspose.Email.Mapi.MapiCalendar)iMapiMessage.ToMapiMessageItem();
 
                                                             //collect the organizer
                                                             string organizer = "";
                                                             try
                                                             {
-                                                                if (iMapiMessageItem1.Organizer != null)
+                                                                if (iMapiCalendar.Organizer != null)
                                                                 {
-                                                                    organizer = iMapiMessageItem1.Organizer.EmailAddress;
+                                                                    organizer = iMapiCalendar.Organizer.EmailAddress;
                                                                 }
 
                                                                 // The empty-string check skips an organizer with no
@@ -955,7 +953,7 @@ namespace BelsaNor
                                                             {
 
 
-                                                                foreach (Aspose.Email.Mapi.MapiRecipient iMapiRecipient in iMapiMessageItem1.Recipients)
+                                                                foreach (Aspose.Email.Mapi.MapiRecipient iMapiRecipient in iMapiCalendar.Recipients)
                                                                 {
                                                                     if (iMapiRecipient.EmailAddress != null)
                                                                     {
@@ -972,7 +970,7 @@ namespace BelsaNor
                                                             try
                                                             {
 
-                                                                foreach (Aspose.Email.Mapi.MapiRecipient iMapiRecipient in iMapiMessageItem1.Attendees.AppointmentRecipients)
+                                                                foreach (Aspose.Email.Mapi.MapiRecipient iMapiRecipient in iMapiCalendar.Attendees.AppointmentRecipients)
                                                                 {
                                                                     if (iMapiRecipient.EmailAddress != null)
                                                                     {
@@ -994,14 +992,14 @@ namespace BelsaNor
                                                         {
                                                             // For journal items, only recipients of type BCC are
                                                             // collected. They are filed under "Journal".
-                                                            Aspose.Email.Mapi.MapiJournal iMapiMessageItem1 = (Aspose.Email.Mapi.MapiJournal)iMapiMessage.ToMapiMessageItem();
+                                                            Aspose.Email.Mapi.MapiJournal iMapiJournal = (Aspose.Email.Mapi.MapiJournal)iMapiMessage.ToMapiMessageItem();
 
                                                             try
                                                             {
 
-                                                                if (iMapiMessageItem1.Recipients.Count > 0)
+                                                                if (iMapiJournal.Recipients.Count > 0)
                                                                 {
-                                                                    foreach (Aspose.Email.Mapi.MapiRecipient iRecipient in iMapiMessageItem1.Recipients)
+                                                                    foreach (Aspose.Email.Mapi.MapiRecipient iRecipient in iMapiJournal.Recipients)
                                                                     {
                                                                         Aspose.Email.Mapi.MapiRecipientType recipientType = iRecipient.RecipientType;
 
@@ -1025,9 +1023,8 @@ namespace BelsaNor
                                                         }
                                                     }
                                                 }
-                                                catch (Exception e)
+                                                catch (Exception ex)
                                                 {
-                                                    Exception ex = e;
                                                     // A stream-end read error logs the item's message ID
                                                     // and subject with no dialog. Any other per-item
                                                     // error is logged and shows a topmost message box,
@@ -1059,10 +1056,10 @@ namespace BelsaNor
 
                                             }
 
-                                            // bugme is the batch index, and it only moves to the
+                                            // batchIndex is the batch index, and it only moves to the
                                             // next batch once the current range has been processed
                                             // or cancelled.
-                                            bugme++;
+                                            batchIndex++;
                                         }
 
 
@@ -1074,9 +1071,8 @@ namespace BelsaNor
                                     personalStorage = null;
                                 }
 
-                                catch (Exception e)
+                                catch (Exception ex)
                                 {
-                                    Exception ex = e;
                                     WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
 
                                     if (personalStorage != null)
@@ -1175,9 +1171,8 @@ namespace BelsaNor
                                                     System.IO.Directory.CreateDirectory(iExtractLocation);
                                                     m_iExtractLocation = iExtractLocation;
                                                 }
-                                                catch (Exception e)
+                                                catch (Exception ex)
                                                 {
-                                                    Exception ex = e;
                                                     WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
 
                                                     if (ex.Message.Equals("Illegal characters in path."))
@@ -1195,15 +1190,15 @@ namespace BelsaNor
                                                         try
                                                         {
                                                             string folder_name_v = "";
-                                                            string vb = "\\\\?\\";
+                                                            string longPathPrefix = "\\\\?\\";
 
-                                                            if (iExtractLocation.Contains(vb))
+                                                            if (iExtractLocation.Contains(longPathPrefix))
                                                             {
                                                                 folder_name_v = iExtractLocation;
                                                             }
                                                             else
                                                             {
-                                                                folder_name_v = vb + iExtractLocation;
+                                                                folder_name_v = longPathPrefix + iExtractLocation;
                                                             }
 
                                                             foreach (char item in System.IO.Path.GetInvalidPathChars())
@@ -1280,9 +1275,8 @@ namespace BelsaNor
                                                 System.IO.Directory.CreateDirectory(iExtractLocation);
                                                 m_iExtractLocation = iExtractLocation;
                                             }
-                                            catch (Exception e)
+                                            catch (Exception ex)
                                             {
-                                                Exception ex = e;
                                                 WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
                                                 if (ex.Message.Equals("Illegal characters in path."))
                                                 {
@@ -1299,15 +1293,15 @@ namespace BelsaNor
                                                     try
                                                     {
                                                         string folder_name_v = "";
-                                                        string vb = "\\\\?\\";
+                                                        string longPathPrefix = "\\\\?\\";
 
-                                                        if (iExtractLocation.Contains(vb))
+                                                        if (iExtractLocation.Contains(longPathPrefix))
                                                         {
                                                             folder_name_v = iExtractLocation;
                                                         }
                                                         else
                                                         {
-                                                            folder_name_v = vb + iExtractLocation;
+                                                            folder_name_v = longPathPrefix + iExtractLocation;
                                                         }
 
                                                         foreach (char item in System.IO.Path.GetInvalidPathChars())
@@ -1373,60 +1367,60 @@ namespace BelsaNor
                                     // example, 2500 items give [1,1001), [1001,2001) and
                                     // [2001,2501), which covers items 1 to 2500. A capped count of
                                     // 10 gives [1,11).
-                                    int bocks = iTotal / 1000;
-                                    int stone = iTotal % 1000;
-                                    int bugme = 0;
-                                    int neigh = 0;
+                                    int quotient = iTotal / 1000;
+                                    int remainder = iTotal % 1000;
+                                    int batchIndex = 0;
+                                    int batchCount = 0;
 
-                                    if (bocks == 0)
+                                    if (quotient == 0)
                                     {
-                                        neigh = 1;
+                                        batchCount = 1;
                                     }
                                     else
                                     {
-                                        if (stone != 0)
+                                        if (remainder != 0)
                                         {
-                                            neigh = (bocks + 1);
+                                            batchCount = (quotient + 1);
                                         }
                                         else
                                         {
-                                            neigh = (bocks);
+                                            batchCount = (quotient);
                                         }
                                     }
 
-                                    while (neigh > bugme)
+                                    while (batchCount > batchIndex)
                                     {
-                                        if (m_bool == true)
+                                        if (m_BoolStop == true)
                                         {
                                             break;
                                         }
-                                        int daggers = 0;
-                                        int inaction = 0;
+                                        int startValue = 0;
+                                        int endValue = 0;
 
-                                        if (((neigh - 1) == bugme))
+                                        if (((batchCount - 1) == batchIndex))
                                         {
-                                            if (stone != 0)
+                                            if (remainder != 0)
                                             {
-                                                daggers = bugme * 1000 + 1;
-                                                inaction = daggers + stone;
+                                                startValue = batchIndex * 1000 + 1;
+                                                endValue = startValue + remainder;
                                             }
                                             else
                                             {
-                                                daggers = bugme * 1000 + 1;
-                                                inaction = daggers + 1000;
+                                                startValue = batchIndex * 1000 + 1;
+                                                endValue = startValue + 1000;
                                             }
                                         }
                                         else
                                         {
-                                            daggers = bugme * 1000 + 1;
-                                            inaction = daggers + 1000;
+                                            startValue = batchIndex * 1000 + 1;
+                                            endValue = startValue + 1000;
                                         }
 
                                         // Value runs from 1 to iTotal here, which reaches Maximum
                                         // on the last item.
-                                        for (int i1 = daggers; i1 < inaction; i1++)
+                                        for (int i1 = startValue; i1 < endValue; i1++)
                                         {
-                                            if (m_bool == true)
+                                            if (m_BoolStop == true)
                                             {
                                                 break;
                                             }
@@ -1448,7 +1442,7 @@ namespace BelsaNor
                                               iRDOMail);
                                         }
 
-                                        bugme++;
+                                        batchIndex++;
                                     }
 
                                 }
@@ -1482,7 +1476,7 @@ namespace BelsaNor
 
                 // The final label tells a cancelled run apart from a completed one. The button
                 // text becomes "Done" in both cases.
-                if (m_bool == true)
+                if (m_BoolStop == true)
                 {
                     label1.Invoke(new Action(delegate ()
                     {
@@ -1550,11 +1544,10 @@ namespace BelsaNor
                 }
 
             }
-            catch (Exception e)
+            catch (Exception ex)
             {
                 // Errors that reach this handler stop the whole run. The label and button are not
                 // updated, so they keep their last values.
-                Exception ex = e;
                 WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
                 if (objTop != null)
                 {

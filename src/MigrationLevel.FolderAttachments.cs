@@ -19,7 +19,7 @@ namespace BelsaNor
 {
     public partial class MigrationLevel : Form
     {
-        public void Extract2()
+        public void ExtractFolderAttachments()
         {
 
             try
@@ -29,13 +29,13 @@ namespace BelsaNor
    
 
                 progressBar1.Invoke(new Action(() => { progressBar1.Minimum = 0; }));
-                // m_bool is the stop flag. It is cleared before the loop and checked at every
+                // m_BoolStop is the stop flag. It is cleared before the loop and checked at every
                 // folder, batch and item, so a stop takes effect at the next item.
-                m_bool = false;
+                m_BoolStop = false;
 
                 foreach (TreeNode tr in MainFormCustom.m_List)
                 {
-                    if (m_bool)
+                    if (m_BoolStop)
                     {
                         break;
                     }
@@ -140,9 +140,9 @@ namespace BelsaNor
                                     // Colons are removed from the tree path so that store names
                                     // such as drive-like labels cannot create invalid path
                                     // segments under the output folder.
-                                    string path22 = MainFormCustom.m_MainPath + "\\" + tr.FullPath.Replace(":", "");
+                                    string strFolderPath = MainFormCustom.m_MainPath + "\\" + tr.FullPath.Replace(":", "");
 
-                                    path22 = funToMakeDirAcceptable(path22);
+                                    strFolderPath = funToMakeDirAcceptable(strFolderPath);
 
 
                                     // The data file is opened again for every folder node. It is
@@ -194,11 +194,11 @@ namespace BelsaNor
 
 
 
-                                    string strxx = "";
+                                    string strSaveLocation = "";
                                     string m_fn = "";
 
 
-                                    m_fn = path22;
+                                    m_fn = strFolderPath;
 
                                     #region
 
@@ -230,16 +230,15 @@ namespace BelsaNor
                                                         }
                                                     }
                                                     Directory.CreateDirectory(m_fn);
-                                                    strxx = m_fn;
+                                                    strSaveLocation = m_fn;
                                                 }
-                                                catch (Exception i)
+                                                catch (Exception ex)
                                                 {
-                                                    Exception ex = i;
                                                     WriteLog(DateTime.Now + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
 
 
                                                     // An illegal-character failure is only reported.
-                                                    // strxx stays empty, so any later saves go to a path
+                                                    // strSaveLocation stays empty, so any later saves go to a path
                                                     // relative to the working directory.
                                                     if (ex.Message.Equals("Illegal characters in path."))
                                                     {
@@ -277,7 +276,7 @@ namespace BelsaNor
 
 
                                                             Directory.CreateDirectory(strm1);
-                                                            strxx = strm1;
+                                                            strSaveLocation = strm1;
 
                                                         }
                                                         catch (Exception j)
@@ -308,7 +307,7 @@ namespace BelsaNor
                                                             }
 
                                                             Directory.CreateDirectory(m_S);
-                                                            strxx = m_S;
+                                                            strSaveLocation = m_S;
                                                         }
 
                                                     }
@@ -319,7 +318,7 @@ namespace BelsaNor
                                             {
                                                 // If the directory already exists, it is used as it
                                                 // is, without cleaning the name.
-                                                strxx = m_fn;
+                                                strSaveLocation = m_fn;
                                             }
                                         }
                                     }
@@ -342,11 +341,10 @@ namespace BelsaNor
                                                     }
                                                 }
                                                 Directory.CreateDirectory(m_fn);
-                                                strxx = m_fn;
+                                                strSaveLocation = m_fn;
                                             }
-                                            catch (Exception i)
+                                            catch (Exception ex)
                                             {
-                                                Exception ex = i;
                                                 WriteLog(DateTime.Now + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
 
 
@@ -382,7 +380,7 @@ namespace BelsaNor
 
 
                                                         Directory.CreateDirectory(strm1);
-                                                        strxx = strm1;
+                                                        strSaveLocation = strm1;
 
                                                     }
                                                     catch (Exception j)
@@ -410,7 +408,7 @@ namespace BelsaNor
                                                         }
 
                                                         Directory.CreateDirectory(m_S);
-                                                        strxx = m_S;
+                                                        strSaveLocation = m_S;
                                                     }
 
                                                 }
@@ -418,7 +416,7 @@ namespace BelsaNor
                                         }
                                         else
                                         {
-                                            strxx = m_fn;
+                                            strSaveLocation = m_fn;
                                         }
                                     }
                                     #endregion
@@ -464,7 +462,7 @@ namespace BelsaNor
                                         for (; m_K > m_J; m_J++)
                                         {
 
-                                            if (m_bool)
+                                            if (m_BoolStop)
                                             {
                                                 break;
                                             }
@@ -492,7 +490,7 @@ namespace BelsaNor
                                             }
                                             for (int index = im; index < jm; index++)
                                             {
-                                                if (m_bool)
+                                                if (m_BoolStop)
                                                 {
                                                     break;
                                                 }
@@ -552,12 +550,11 @@ namespace BelsaNor
                                                                             // path.
                                                                             if (ma.BinaryData != null)
                                                                             {
-                                                                                FunToSaveAttachmentUnique(strxx + "\\" + fileNameattach, "ostpst", ma);
+                                                                                FunToSaveAttachmentUnique(strSaveLocation + "\\" + fileNameattach, "ostpst", ma);
                                                                             }
                                                                         }
-                                                                        catch (Exception i)
+                                                                        catch (Exception ex)
                                                                         {
-                                                                            Exception ex = i;
                                                                             WriteLog(DateTime.Now + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
                                                                             if (objTop != null)
                                                                             {
@@ -594,12 +591,11 @@ namespace BelsaNor
 
                                                                             if (ma.BinaryData != null)
                                                                             {
-                                                                                FunToSaveAttachmentUnique(strxx + "\\" + fileNameattach, "ostpst", ma);
+                                                                                FunToSaveAttachmentUnique(strSaveLocation + "\\" + fileNameattach, "ostpst", ma);
                                                                             }
                                                                         }
-                                                                        catch (Exception i)
+                                                                        catch (Exception ex)
                                                                         {
-                                                                            Exception ex = i;
                                                                             WriteLog(DateTime.Now + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
 
                                                                             if (objTop != null)
@@ -629,12 +625,11 @@ namespace BelsaNor
 
                                                                     if (ma.BinaryData != null)
                                                                     {
-                                                                        FunToSaveAttachmentUnique(strxx + "\\" + fileNameattach, "ostpst", ma);
+                                                                        FunToSaveAttachmentUnique(strSaveLocation + "\\" + fileNameattach, "ostpst", ma);
                                                                     }
                                                                 }
-                                                                catch (Exception i)
+                                                                catch (Exception ex)
                                                                 {
-                                                                    Exception ex = i;
                                                                     WriteLog(DateTime.Now + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
                                                                     if (objTop != null)
                                                                     {
@@ -660,9 +655,8 @@ namespace BelsaNor
                                     continue;
                                 }
 
-                                catch (Exception i)
+                                catch (Exception ex)
                                 {
-                                    Exception ex = i;
                                     WriteLog(DateTime.Now + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
 
                                     if (m_PS != null)
@@ -683,9 +677,9 @@ namespace BelsaNor
                             }
                             else
                             {
-                                string path22 = MainFormCustom.m_MainPath + "\\" + tr.FullPath.Replace(":", "");
+                                string strFolderPath = MainFormCustom.m_MainPath + "\\" + tr.FullPath.Replace(":", "");
 
-                                path22 = funToMakeDirAcceptable(path22);
+                                strFolderPath = funToMakeDirAcceptable(strFolderPath);
 
                                 // The session is closed and opened again on the chosen profile for
                                 // each folder, and logged off at the end.
@@ -696,12 +690,12 @@ namespace BelsaNor
 
                                 MainFormCustom.m_NS.Logon(MainFormCustom.m_ChoosedProfile, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
-                                Redemption.RDOStore fct;
+                                Redemption.RDOStore objStore;
 
 
-                                fct = MainFormCustom.m_NS.GetStoreFromID(m.StoreId, Type.Missing);
+                                objStore = MainFormCustom.m_NS.GetStoreFromID(m.StoreId, Type.Missing);
 
-                                Redemption.RDOFolder fldr = fct.GetFolderFromID(m.Id, Type.Missing);
+                                Redemption.RDOFolder fldr = objStore.GetFolderFromID(m.Id, Type.Missing);
 
                                 Redemption.RDOItems rits = null;
 
@@ -732,11 +726,11 @@ namespace BelsaNor
 
 
 
-                                string strxx = "";
+                                string strSaveLocation = "";
                                 string m_fn = "";
 
 
-                                m_fn = path22;
+                                m_fn = strFolderPath;
 
                                 #region
 
@@ -761,11 +755,10 @@ namespace BelsaNor
                                                     }
                                                 }
                                                 Directory.CreateDirectory(m_fn);
-                                                strxx = m_fn;
+                                                strSaveLocation = m_fn;
                                             }
-                                            catch (Exception i)
+                                            catch (Exception ex)
                                             {
-                                                Exception ex = i;
                                                 WriteLog(DateTime.Now + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
 
 
@@ -801,7 +794,7 @@ namespace BelsaNor
 
 
                                                         Directory.CreateDirectory(strm1);
-                                                        strxx = strm1;
+                                                        strSaveLocation = strm1;
 
                                                     }
                                                     catch (Exception j)
@@ -831,7 +824,7 @@ namespace BelsaNor
                                                         }
 
                                                         Directory.CreateDirectory(m_S);
-                                                        strxx = m_S;
+                                                        strSaveLocation = m_S;
                                                     }
 
                                                 }
@@ -840,7 +833,7 @@ namespace BelsaNor
 
                                         else
                                         {
-                                            strxx = m_fn;
+                                            strSaveLocation = m_fn;
                                         }
                                     }
                                 }
@@ -863,11 +856,10 @@ namespace BelsaNor
                                                 }
                                             }
                                             Directory.CreateDirectory(m_fn);
-                                            strxx = m_fn;
+                                            strSaveLocation = m_fn;
                                         }
-                                        catch (Exception i)
+                                        catch (Exception ex)
                                         {
-                                            Exception ex = i;
                                             WriteLog(DateTime.Now + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
 
 
@@ -903,7 +895,7 @@ namespace BelsaNor
 
 
                                                     Directory.CreateDirectory(strm1);
-                                                    strxx = strm1;
+                                                    strSaveLocation = strm1;
 
                                                 }
                                                 catch (Exception j)
@@ -933,7 +925,7 @@ namespace BelsaNor
                                                     }
 
                                                     Directory.CreateDirectory(m_S);
-                                                    strxx = m_S;
+                                                    strSaveLocation = m_S;
                                                 }
 
                                             }
@@ -941,7 +933,7 @@ namespace BelsaNor
                                     }
                                     else
                                     {
-                                        strxx = m_fn;
+                                        strSaveLocation = m_fn;
                                     }
                                 }
                                 #endregion
@@ -981,7 +973,7 @@ namespace BelsaNor
                                     for (; m_K > m_J; m_J++)
                                     {
 
-                                        if (m_bool)
+                                        if (m_BoolStop)
                                         {
                                             break;
                                         }
@@ -1016,7 +1008,7 @@ namespace BelsaNor
                                         // iTotal.
                                         for (int k = im; k < jm; k++)
                                         {
-                                            if (m_bool)
+                                            if (m_BoolStop)
                                             {
                                                 break;
                                             }
@@ -1033,12 +1025,11 @@ namespace BelsaNor
 
                                             try
                                             {
-                                                SaveItemAttachmentsOutlook(strxx, mail);
+                                                SaveItemAttachmentsOutlook(strSaveLocation, mail);
 
                                             }
-                                            catch (Exception i)
+                                            catch (Exception ex)
                                             {
-                                                Exception ex = i;
                                                 WriteLog(DateTime.Now + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
                                                 if (objTop != null)
                                                 {
@@ -1068,7 +1059,7 @@ namespace BelsaNor
                 m_PS = null;
 
 
-                if (m_bool)
+                if (m_BoolStop)
                 {
                     label1.Invoke(new Action(() => { label1.Text = "Data extraction terminated by the user."; }));
                     button1.Invoke(new Action(() => { button1.Text = "Done"; }));
@@ -1100,9 +1091,8 @@ namespace BelsaNor
                 }
 
             }
-            catch (Exception i)
+            catch (Exception ex)
             {
-                Exception ex = i;
                 WriteLog(DateTime.Now + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
 
                 if (objTop != null)

@@ -22,8 +22,8 @@ namespace BelsaNor
         public static List<string> EACC = new List<string>();
         public static List<string> EAMH = new List<string>();
         public static List<string> EAMB = new List<string>();
-        public static List<string> EAJornal = new List<string>();
-        public static bool m_BoolFolderOpened = true;
+        public static List<string> EAJournal = new List<string>();
+        public static bool m_BoolOpenFolderOnClose = true;
         public static bool m_BoolContact = false;
         public static string m_SaveFormat = "";
         public static bool m_BoolJournal = false;
@@ -36,7 +36,7 @@ namespace BelsaNor
         public static bool m_BoolBody = false;
         public static bool m_BoolMH = false;
         public static bool m_BoolMail = false;
-        public static bool m_bool = false;
+        public static bool m_BoolStop = false;
         public static bool m_boolWithoutExtension = false;
         public static List<int> emailAddressesCounter = new List<int>();
         /// <summary>
@@ -101,12 +101,10 @@ namespace BelsaNor
                 // Maximum is the full selection count even in the trial edition. A run capped at
                 // ten items still shows a full bar at the end, where Value is set to Maximum.
                 progressBar1.Invoke((Action)(() => progressBar1.Maximum = MainFormCustom.m_DGV_Selected.Count));
-                // m_bool is the stop flag set by button1_Click or by FormClosing. It is static, so
+                // m_BoolStop is the stop flag set by button1_Click or by FormClosing. It is static, so
                 // it is cleared here to keep a stop from an earlier run from ending this one at
                 // the first row.
-                m_bool = false;
-                DateTime dTime = DateTime.Now;
-                dTime.ToString("dd-MM-yyyy_hh-mm-ss");
+                m_BoolStop = false;
                 // iFor is 1-based and serves as both the item number shown to the user and the
                 // progress value. It is incremented even when an item fails, so it stays in step
                 // with the rows.
@@ -127,9 +125,9 @@ namespace BelsaNor
 
                     // m_ViewStoreID must belong to m_ChoosedProfile, because every row's message
                     // is looked up through this one store.
-                    var objFolder_Extract = MainFormCustom.m_NS.GetStoreFromID(MainFormCustom.m_ViewStoreID);
+                    var objStore = MainFormCustom.m_NS.GetStoreFromID(MainFormCustom.m_ViewStoreID);
 
-                    foreach (DataGridViewRow blob in MainFormCustom.m_DGV_Selected)
+                    foreach (DataGridViewRow row in MainFormCustom.m_DGV_Selected)
                     {
                         // The free and expired editions stop after ten items. The check runs
                         // before the item, so items 1 to 10 are processed and the loop breaks at
@@ -144,13 +142,13 @@ namespace BelsaNor
                         {
                             // The stop flag is checked once per item, so a stop request takes
                             // effect only after the current message is finished.
-                            if (m_bool)
+                            if (m_BoolStop)
                                 break;
                             progressBar1.Invoke((Action)(() => progressBar1.Value = iFor));
                             label1.Invoke((Action)(() => label1.Text = "Extracting item No.- " + iFor.ToString() + " of " + MainFormCustom.m_DGV_Selected.Count));
                             // In this mode each row's Tag carries the message entry ID as a
                             // string.
-                            var oMail = objFolder_Extract.GetMessageFromID((string)blob.Tag);
+                            var oMail = objStore.GetMessageFromID((string)row.Tag);
 
                             // The inner try keeps a failed save apart from a failed lookup. In
                             // both cases the error is logged and shown, and the loop goes on to
@@ -198,7 +196,7 @@ namespace BelsaNor
 
                             try
                             {
-                                if (m_bool)
+                                if (m_BoolStop)
                                     break;
                                 progressBar1.Invoke((Action)(() => progressBar1.Value = iFor));
                                 label1.Invoke((Action)(() => label1.Text = "Extracting item No.- " + iFor.ToString() + " of " + MainFormCustom.m_DGV_Selected.Count));
@@ -207,11 +205,11 @@ namespace BelsaNor
                                 MapiAttachmentCollection attachments = oPST.ExtractAttachments((String)Item.Tag);
                                 if (attachments != null && attachments.Count != 0)
                                 {
-                                    foreach (MapiAttachment plainTextAttache in attachments)
+                                    foreach (MapiAttachment attachment in attachments)
                                     {
                                         // Attachments with no long file name are skipped whatever
                                         // the filter settings.
-                                        if (!string.IsNullOrEmpty(plainTextAttache.LongFileName))
+                                        if (!string.IsNullOrEmpty(attachment.LongFileName))
                                         {
                                             // There are three modes. With no filter every named
                                             // attachment is saved. Include mode saves only
@@ -229,31 +227,31 @@ namespace BelsaNor
                                                         // The comparison ignores case, so "PDF" matches
                                                         // "pdf". Filter entries must be written in the same
                                                         // form that GetExtension returns.
-                                                        if (GetExtension(plainTextAttache.LongFileName).Equals(extFilter, StringComparison.CurrentCultureIgnoreCase))
+                                                        if (GetExtension(attachment.LongFileName).Equals(extFilter, StringComparison.CurrentCultureIgnoreCase))
                                                             boolex = true;
                                                     }
                                                     if (boolex)
                                                     {
                                                         try
                                                         {
-                                                            string strFileName = plainTextAttache.LongFileName;
+                                                            string strFileName = attachment.LongFileName;
                                                             // Each character reported by
                                                             // Path.GetInvalidFileNameChars becomes '_', so
                                                             // "a/b?.txt" is saved as "a_b_.txt" and the name can
                                                             // hold no path separator.
-                                                            foreach (char blobInvalidChar in Path.GetInvalidFileNameChars())
+                                                            foreach (char invalidChar in Path.GetInvalidFileNameChars())
                                                             {
-                                                                if (strFileName.Contains(blobInvalidChar))
-                                                                    strFileName = strFileName.Replace(blobInvalidChar, '_');
+                                                                if (strFileName.Contains(invalidChar))
+                                                                    strFileName = strFileName.Replace(invalidChar, '_');
                                                             }
 
                                                             // Attachments whose BinaryData is null are skipped
                                                             // with no log entry and no message.
-                                                            if (plainTextAttache.BinaryData != null)
+                                                            if (attachment.BinaryData != null)
                                                             {
                                                                 // FunToSaveAttachmentUnique gets the proposed full
                                                                 // path and the source tag "ostpst".
-                                                                FunToSaveAttachmentUnique(strSaveLocation + "\\" + strFileName, "ostpst", plainTextAttache);
+                                                                FunToSaveAttachmentUnique(strSaveLocation + "\\" + strFileName, "ostpst", attachment);
                                                             }
                                                         }
                                                         catch (Exception ex)
@@ -271,23 +269,23 @@ namespace BelsaNor
                                                     bool boolex = true;
                                                     foreach (string extFilter in ExtractAttachments.m_ExtFilter)
                                                     {
-                                                        if (GetExtension(plainTextAttache.LongFileName).Equals(extFilter, StringComparison.CurrentCultureIgnoreCase))
+                                                        if (GetExtension(attachment.LongFileName).Equals(extFilter, StringComparison.CurrentCultureIgnoreCase))
                                                             boolex = false;
                                                     }
                                                     if (boolex == true)
                                                     {
                                                         try
                                                         {
-                                                            string strFileName = plainTextAttache.LongFileName;
-                                                            foreach (char blobInvalidChar in Path.GetInvalidFileNameChars())
+                                                            string strFileName = attachment.LongFileName;
+                                                            foreach (char invalidChar in Path.GetInvalidFileNameChars())
                                                             {
-                                                                if (strFileName.Contains(blobInvalidChar))
-                                                                    strFileName = strFileName.Replace(blobInvalidChar, '_');
+                                                                if (strFileName.Contains(invalidChar))
+                                                                    strFileName = strFileName.Replace(invalidChar, '_');
                                                             }
 
-                                                            if (plainTextAttache.BinaryData != null)
+                                                            if (attachment.BinaryData != null)
                                                             {
-                                                                FunToSaveAttachmentUnique(strSaveLocation + "\\" + strFileName, "ostpst", plainTextAttache);
+                                                                FunToSaveAttachmentUnique(strSaveLocation + "\\" + strFileName, "ostpst", attachment);
                                                             }
                                                         }
                                                         catch (Exception ex1)
@@ -303,16 +301,16 @@ namespace BelsaNor
                                             {
                                                 try
                                                 {
-                                                    string strFileName = plainTextAttache.LongFileName;
-                                                    foreach (char blobInvalidChar in Path.GetInvalidFileNameChars())
+                                                    string strFileName = attachment.LongFileName;
+                                                    foreach (char invalidChar in Path.GetInvalidFileNameChars())
                                                     {
-                                                        if (strFileName.Contains(blobInvalidChar))
-                                                            strFileName = strFileName.Replace(blobInvalidChar, '_');
+                                                        if (strFileName.Contains(invalidChar))
+                                                            strFileName = strFileName.Replace(invalidChar, '_');
                                                     }
 
-                                                    if (plainTextAttache.BinaryData != null)
+                                                    if (attachment.BinaryData != null)
                                                     {
-                                                        FunToSaveAttachmentUnique(strSaveLocation + "\\" + strFileName, "ostpst", plainTextAttache);
+                                                        FunToSaveAttachmentUnique(strSaveLocation + "\\" + strFileName, "ostpst", attachment);
                                                     }
                                                 }
                                                 catch (Exception ex1)
@@ -349,7 +347,7 @@ namespace BelsaNor
                     }
                 }
                 m_PS = null;
-                if (m_bool)
+                if (m_BoolStop)
                 {
                     label1.Invoke((Action)(() => label1.Text = "Data extraction terminated by the user."));
                     button1.Invoke((Action)(() => button1.Text = "Done"));
@@ -414,9 +412,9 @@ namespace BelsaNor
                                 {
                                     objTop.Invoke((Action)(() => MessageBox.Show(objTop, "No data found, so there is nothing to display.", "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning)));
                                 }
-                                // Clearing m_BoolFolderOpened before Dispose keeps FormClosing
+                                // Clearing m_BoolOpenFolderOnClose before Dispose keeps FormClosing
                                 // from opening the same folder a second time.
-                                m_BoolFolderOpened = false;
+                                m_BoolOpenFolderOnClose = false;
                                 this.Dispose();
                             }
                         }
@@ -433,7 +431,7 @@ namespace BelsaNor
                             {
                                 objTop.Invoke((Action)(() => MessageBox.Show(objTop, "No data found, so there is nothing to display.", "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning)));
                             }
-                            m_BoolFolderOpened = false;
+                            m_BoolOpenFolderOnClose = false;
                             this.Dispose();
                         }
                     }
@@ -449,7 +447,7 @@ namespace BelsaNor
                             {
                                 objTop.Invoke((Action)(() => MessageBox.Show(objTop, "No data found, so there is nothing to display.", "Kernel Outlook Attachment Extractor", MessageBoxButtons.OK, MessageBoxIcon.Warning)));
                             }
-                            m_BoolFolderOpened = false;
+                            m_BoolOpenFolderOnClose = false;
                             this.Dispose();
                         }
                     }
@@ -462,13 +460,13 @@ namespace BelsaNor
                 {
                     // If objTop is null, the result stays None and a Cancel click never stops the
                     // run.
-                    DialogResult dgblob = DialogResult.None;
+                    DialogResult dialogResult = DialogResult.None;
                     if (objTop != null)
-                        objTop.Invoke((Action)(() => dgblob = MessageBox.Show(objTop, "Do you want to stop the data extraction?", "Kernel Outlook Attachment Extractor", MessageBoxButtons.YesNo, MessageBoxIcon.Question)));
+                        objTop.Invoke((Action)(() => dialogResult = MessageBox.Show(objTop, "Do you want to stop the data extraction?", "Kernel Outlook Attachment Extractor", MessageBoxButtons.YesNo, MessageBoxIcon.Question)));
                     // The click only sets the flag. The worker sees it when it starts its next
                     // item.
-                    if (dgblob == DialogResult.Yes)
-                        m_bool = true;
+                    if (dialogResult == DialogResult.Yes)
+                        m_BoolStop = true;
                 }
             }
             catch (Exception ex)
@@ -488,7 +486,7 @@ namespace BelsaNor
             {
                 // When this is false, button1 has already handled the folder, so nothing is
                 // repeated on close.
-                if (m_BoolFolderOpened)
+                if (m_BoolOpenFolderOnClose)
                 {
                     if (button1.Text == "Done")
                     {
@@ -546,11 +544,11 @@ namespace BelsaNor
                         e.Cancel = true;
                         // With no objTop the result stays Abort, so the run goes on and only the
                         // close is refused.
-                        DialogResult dg1 = DialogResult.Abort;
+                        DialogResult dialogResult = DialogResult.Abort;
                         if (objTop != null)
-                            objTop.Invoke((Action)(() => dg1 = MessageBox.Show(objTop, "Do you want to stop the data extraction?", "Kernel Outlook Attachment Extractor", MessageBoxButtons.YesNo, MessageBoxIcon.Question)));
-                        if (dg1 == DialogResult.Yes)
-                            m_bool = true;
+                            objTop.Invoke((Action)(() => dialogResult = MessageBox.Show(objTop, "Do you want to stop the data extraction?", "Kernel Outlook Attachment Extractor", MessageBoxButtons.YesNo, MessageBoxIcon.Question)));
+                        if (dialogResult == DialogResult.Yes)
+                            m_BoolStop = true;
                     }
                 }
             }

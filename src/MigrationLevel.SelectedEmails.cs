@@ -23,7 +23,7 @@ namespace BelsaNor
             try
             {
                 // The lists are static, so an earlier run's addresses are cleared before this one.
-                EAJornal.Clear();
+                EAJournal.Clear();
                 EABCC.Clear();
                 EACalendar.Clear();
                 EACC.Clear();
@@ -45,9 +45,9 @@ namespace BelsaNor
                 progressBar1.Invoke((Action)(() => progressBar1.Value = 0));
                 iProcessing = 0;
                 progressBar1.Invoke((Action)(() => progressBar1.Maximum = iCount));
-                // m_bool is the stop flag set by button1_Click or by FormClosing. It is static, so
+                // m_BoolStop is the stop flag set by button1_Click or by FormClosing. It is static, so
                 // a stop from an earlier run is cleared here.
-                m_bool = false;
+                m_BoolStop = false;
                 // iFor is 1-based: it is the item number shown and the progress value, and it
                 // counts failed items too.
                 int iFor = 1;
@@ -62,7 +62,7 @@ namespace BelsaNor
 
                         var objStore = MainFormCustom.m_NS.GetStoreFromID(MainFormCustom.m_ViewStoreID);
 
-                        foreach (DataGridViewRow blob in MainFormCustom.m_DGV_Selected)
+                        foreach (DataGridViewRow row in MainFormCustom.m_DGV_Selected)
                         {
                             // The free and expired editions read items 1 to 10 and stop at 11.
                             if (CForLaunchUp.m_bFreeVersion == true || CForLaunchUp.m_bExpiredVersion == true)
@@ -70,13 +70,13 @@ namespace BelsaNor
                                 if (iFor > 10)
                                     break;
                             }
-                            if (m_bool)
+                            if (m_BoolStop)
                                 break;
                             progressBar1.Invoke((Action)(() => progressBar1.Value = iFor));
                             label1.Invoke((Action)(() => label1.Text = "Extracting item No.- " + iFor.ToString() + " of " + iCount.ToString()));
                             try
                             {
-                                var oMail = objStore.GetMessageFromID((string)blob.Tag);
+                                var oMail = objStore.GetMessageFromID((string)row.Tag);
                                 GetEmailAndAddOutlook(oMail);
                             }
                             catch (Exception ex)
@@ -109,7 +109,7 @@ namespace BelsaNor
                                 if (iFor > 10)
                                     break;
                             }
-                            if (m_bool)
+                            if (m_BoolStop)
                                 break;
                             progressBar1.Invoke((Action)(() => progressBar1.Value = iFor));
                             label1.Invoke((Action)(() => label1.Text = "Extracting item No.- " + iFor.ToString() + " of " + iCount.ToString()));
@@ -133,7 +133,7 @@ namespace BelsaNor
                         oPST.Dispose();
                 }
 
-                label1.Invoke((Action)(() => label1.Text = m_bool ? "Data extraction terminated by the user." : "Extraction Completed."));
+                label1.Invoke((Action)(() => label1.Text = m_BoolStop ? "Data extraction terminated by the user." : "Extraction Completed."));
                 button1.Invoke((Action)(() => button1.Text = "Done"));
                 // With no rows Maximum is 0; it is raised to 1 so that the bar shows full.
                 if (progressBar1.Maximum == 0)
@@ -184,11 +184,11 @@ namespace BelsaNor
                     }
                     if (m_BoolBody)
                     {
-                        string temp = message.Body;
-                        if (temp != null && temp != "")
+                        string messageBody = message.Body;
+                        if (messageBody != null && messageBody != "")
                         {
                             Regex emailRegex = new Regex(@"\b[A-Za-z0-9._%+-]+@[A-Za-z0-9.-]+\.[A-Za-z]{2,}\b");
-                            foreach (Match match in emailRegex.Matches(temp))
+                            foreach (Match match in emailRegex.Matches(messageBody))
                             {
                                 add_address_to_list(match.Value, "Message Body");
                             }

@@ -26,9 +26,9 @@ namespace BelsaNor
         public static bool boolviewFilterDate = false;
         public static bool boolviewFilterDateFrom = false;
         public static bool boolviewFilterDateTo = false;
-        public static bool boolviewFilterRecursive = false;
-        public static bool boolviewFilterNRecursive = false;
-        public static bool boolviewFilterReccurence = false;
+        public static bool boolviewFilterRecurring = false;
+        public static bool boolviewFilterNotRecurring = false;
+        public static bool boolviewFilterRecurrence = false;
         public static bool boolviewFilterSDate = false;
         public static bool boolviewFilterSDateTo = false;
         public static bool boolviewFilterSDateFrom = false;

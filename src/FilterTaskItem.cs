@@ -174,10 +174,10 @@ namespace BelsaNor
                     radioButtonNoAttachment.Checked = true;
                 }
             }
-            if (ClassForValueStore.boolviewFilterReccurence)
+            if (ClassForValueStore.boolviewFilterRecurrence)
             {
                 checkBoxRecurrence.Checked = true;
-                if (ClassForValueStore.boolviewFilterRecursive)
+                if (ClassForValueStore.boolviewFilterRecurring)
                 {
                     radioButtonRecurring.Checked = true;
                     radioButtonNotRecurring.Checked = false;
@@ -274,7 +274,7 @@ namespace BelsaNor
             ClassForValueStore.boolviewFilterBody = false;
             ClassForValueStore.boolviewFilterReadUnread = false;
             ClassForValueStore.boolviewFilterAttachment = false;
-            ClassForValueStore.boolviewFilterReccurence = false;
+            ClassForValueStore.boolviewFilterRecurrence = false;
             ClassForValueStore.boolviewFilterDate = false;
             ClassForValueStore.boolviewFilterDateFrom = false;
             ClassForValueStore.boolviewFilterDateTo = false;
@@ -303,15 +303,15 @@ namespace BelsaNor
                 // checked, and the two handlers keep exactly one of the pair set.
                 if (radioButtonRecurring.Checked)
                 {
-                    ClassForValueStore.boolviewFilterReccurence = true;
-                    ClassForValueStore.boolviewFilterRecursive = true;
-                    ClassForValueStore.boolviewFilterNRecursive = false;
+                    ClassForValueStore.boolviewFilterRecurrence = true;
+                    ClassForValueStore.boolviewFilterRecurring = true;
+                    ClassForValueStore.boolviewFilterNotRecurring = false;
                 }
                 else
                 {
-                    ClassForValueStore.boolviewFilterReccurence = true;
-                    ClassForValueStore.boolviewFilterRecursive = false;
-                    ClassForValueStore.boolviewFilterNRecursive = true;
+                    ClassForValueStore.boolviewFilterRecurrence = true;
+                    ClassForValueStore.boolviewFilterRecurring = false;
+                    ClassForValueStore.boolviewFilterNotRecurring = true;
                 }
             }
             if (checkBoxStartDate.Checked)

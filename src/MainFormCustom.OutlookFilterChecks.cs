@@ -939,11 +939,11 @@ namespace BelsaNor
                         }
                     }
                 }
-                // boolviewFilterRecursive chooses the direction. True keeps only recurring items
+                // boolviewFilterRecurring chooses the direction. True keeps only recurring items
                 // and false keeps only single ones.
-                if (ClassForValueStore.boolviewFilterReccurence == true)
+                if (ClassForValueStore.boolviewFilterRecurrence == true)
                 {
-                    if (ClassForValueStore.boolviewFilterRecursive == true)
+                    if (ClassForValueStore.boolviewFilterRecurring == true)
                     {
                         if (itmMail.IsRecurring == true)
                         {
@@ -1216,9 +1216,9 @@ namespace BelsaNor
                         }
                     }
                 }
-                if (ClassForValueStore.boolviewFilterReccurence == true)
+                if (ClassForValueStore.boolviewFilterRecurrence == true)
                 {
-                    if (ClassForValueStore.boolviewFilterRecursive == true)
+                    if (ClassForValueStore.boolviewFilterRecurring == true)
                     {
                         if (itmMail.IsRecurring == true)
                         {

@@ -113,9 +113,9 @@ namespace BelsaNor
                     return false;
                 boolResult = true;
             }
-            if (ClassForValueStore.boolviewFilterReccurence)
+            if (ClassForValueStore.boolviewFilterRecurrence)
             {
-                if (isRecurring != ClassForValueStore.boolviewFilterRecursive)
+                if (isRecurring != ClassForValueStore.boolviewFilterRecurring)
                     return false;
                 boolResult = true;
             }

@@ -201,7 +201,7 @@ namespace BelsaNor
                 // Assigned before the MigrationLevel dialog opens, so the dialog sees the path for
                 // this run. MigrationLevel creates the folder.
                 MainFormCustom.m_MainPath = textBoxDestination.Text + "\\" + folderName;
-                MainFormCustom.m_Choosed = "Attachment_Selected";
+                MainFormCustom.m_Chosen = "Attachment_Selected";
 
                 MigrationLevel migrationlevel = new MigrationLevel();
                 // ShowDialog is modal and returns only when MigrationLevel closes; this form then

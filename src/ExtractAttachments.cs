@@ -245,7 +245,7 @@ namespace BelsaNor
                 var path = "Extract_" + date;
                 // The run writes into a new Extract_<stamp> subfolder of the destination.
                 MainFormCustom.m_MainPath = textBoxDestination.Text + @"\" + path;
-                MainFormCustom.m_Choosed = "Attachment";
+                MainFormCustom.m_Chosen = "Attachment";
 
                 MigrationLevel ml = new MigrationLevel();
                 // ShowDialog blocks until MigrationLevel closes; this form then closes too.

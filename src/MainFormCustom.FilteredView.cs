@@ -40,7 +40,7 @@ namespace BelsaNor
                             {
                                 m_NS.Logoff();
                             }
-                            m_NS.Logon(m_ChoosedProfile);
+                            m_NS.Logon(m_ChosenProfile);
                             // The folder is fetched again from the new session, because the old
                             // reference came from the session that was just closed. The flag is
                             // cleared, so the item is read again only while its check keeps failing.
@@ -68,7 +68,7 @@ namespace BelsaNor
                                     {
                                         m_NS.Logoff();
                                     }
-                                    m_NS.Logon(m_ChoosedProfile);
+                                    m_NS.Logon(m_ChosenProfile);
                                     myFolder = m_NS.GetStoreFromID(m_ViewStoreID).GetFolderFromID(m_ViewFolder);
                                     // This is cleared before the read, so a successful read ends
                                     // the inner loop.
@@ -168,7 +168,7 @@ namespace BelsaNor
                             {
                                 m_NS.Logoff();
                             }
-                            m_NS.Logon(m_ChoosedProfile);
+                            m_NS.Logon(m_ChosenProfile);
                             myFolder = m_NS.GetStoreFromID(m_ViewStoreID).GetFolderFromID(m_ViewFolder);
                             m_MemoryError = false;
                         }
@@ -188,7 +188,7 @@ namespace BelsaNor
                                     {
                                         m_NS.Logoff();
                                     }
-                                    m_NS.Logon(m_ChoosedProfile);
+                                    m_NS.Logon(m_ChosenProfile);
                                     myFolder = m_NS.GetStoreFromID(m_ViewStoreID).GetFolderFromID(m_ViewFolder);
                                     memoryCheck = false;
                                 }
@@ -275,7 +275,7 @@ namespace BelsaNor
                             {
                                 m_NS.Logoff();
                             }
-                            m_NS.Logon(m_ChoosedProfile);
+                            m_NS.Logon(m_ChosenProfile);
                             myFolder = m_NS.GetStoreFromID(m_ViewStoreID).GetFolderFromID(m_ViewFolder);
                             m_MemoryError = false;
                         }
@@ -295,7 +295,7 @@ namespace BelsaNor
                                     {
                                         m_NS.Logoff();
                                     }
-                                    m_NS.Logon(m_ChoosedProfile);
+                                    m_NS.Logon(m_ChosenProfile);
                                     myFolder = m_NS.GetStoreFromID(m_ViewStoreID).GetFolderFromID(m_ViewFolder);
                                     memoryCheck = false;
                                 }
@@ -381,7 +381,7 @@ namespace BelsaNor
                             {
                                 m_NS.Logoff();
                             }
-                            m_NS.Logon(m_ChoosedProfile);
+                            m_NS.Logon(m_ChosenProfile);
                             myFolder = m_NS.GetStoreFromID(m_ViewStoreID).GetFolderFromID(m_ViewFolder);
                             m_MemoryError = false;
                         }
@@ -401,7 +401,7 @@ namespace BelsaNor
                                     {
                                         m_NS.Logoff();
                                     }
-                                    m_NS.Logon(m_ChoosedProfile);
+                                    m_NS.Logon(m_ChosenProfile);
                                     myFolder = m_NS.GetStoreFromID(m_ViewStoreID).GetFolderFromID(m_ViewFolder);
                                     memoryCheck = false;
                                 }

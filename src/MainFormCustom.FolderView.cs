@@ -639,7 +639,7 @@ namespace BelsaNor
                             m_NS.Logoff();
                         }
                         // Missing.Value fills each optional COM parameter after the profile name.
-                        m_NS.Logon(m_ChoosedProfile, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
+                        m_NS.Logon(m_ChosenProfile, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
                         // The store ID is kept so that the preview and later pages can find the
                         // same store after logging on again.
                         m_ViewFolder = data.Id;
@@ -996,7 +996,7 @@ namespace BelsaNor
                                 {
                                     m_NS.Logoff();
                                 }
-                                m_NS.Logon(m_ChoosedProfile, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
+                                m_NS.Logon(m_ChosenProfile, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
                                 // row.Tag must hold the entry ID as a string, because the cast
                                 // throws on any other type. The store is looked up again from
                                 // m_ViewStoreID, which was recorded while the grid was filled, so

@@ -41,9 +41,9 @@ namespace BelsaNor
             buttonRemoveAll.Click += buttonRemoveAll_Click;
             cmsRemove1.Click += cmsRemove1_Click;
             toolStripMenuItemAttachment.Click += (s, e) => { m_List = CheckedFolders(); new ExtractAttachments().ShowDialog(this); };
-            emailAddressesToolStripMenuItem.Click += (s, e) => { m_List = CheckedFolders(); m_Choosed = "Email"; new ExtractEmailAddresses().ShowDialog(this); };
+            emailAddressesToolStripMenuItem.Click += (s, e) => { m_List = CheckedFolders(); m_Chosen = "Email"; new ExtractEmailAddresses().ShowDialog(this); };
             extractAttachmentsToolStripMenuItem.Click += (s, e) => { m_DGV_Selected = dataGridView1.SelectedRows; new AttachmentExtractSelected().ShowDialog(this); };
-            extractEmailAddressesToolStripMenuItem.Click += (s, e) => { m_DGV_Selected = dataGridView1.SelectedRows; m_Choosed = "Email_Selected"; new EmailAddressesSelected().ShowDialog(this); };
+            extractEmailAddressesToolStripMenuItem.Click += (s, e) => { m_DGV_Selected = dataGridView1.SelectedRows; m_Chosen = "Email_Selected"; new EmailAddressesSelected().ShowDialog(this); };
             buttonSettingView.Click += buttonSettingView_Click;
         }
 
@@ -76,7 +76,7 @@ namespace BelsaNor
                 else
                 {
                     if (!m_NS.LoggedOn)
-                        m_NS.Logon(m_ChoosedProfile);
+                        m_NS.Logon(m_ChosenProfile);
                     type = m_NS.GetStoreFromID(m_ViewStoreID).GetFolderFromID(m_ViewFolder).DefaultMessageClass;
                 }
                 bool pst = folder != null;

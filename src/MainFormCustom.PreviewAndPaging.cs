@@ -50,12 +50,12 @@ namespace BelsaNor
                         try
                         {
                             // Logging off first means the Logon below always opens a fresh session
-                            // on m_ChoosedProfile, whatever state the session was left in.
+                            // on m_ChosenProfile, whatever state the session was left in.
                             if (m_NS.LoggedOn)
                             {
                                 m_NS.Logoff();
                             }
-                            m_NS.Logon(m_ChoosedProfile, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+                            m_NS.Logon(m_ChosenProfile, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
 
 
@@ -342,7 +342,7 @@ namespace BelsaNor
                             {
                                 m_NS.Logoff();
                             }
-                            m_NS.Logon(m_ChoosedProfile, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+                            m_NS.Logon(m_ChosenProfile, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
                             Redemption.RDOFolder RFolder = m_NS.GetStoreFromID(m_ViewStoreID, Type.Missing).GetFolderFromID(m_ViewFolder, Type.Missing);
                             int iCount = RFolder.Items.Count;
@@ -520,7 +520,7 @@ namespace BelsaNor
                             {
                                 m_NS.Logoff();
                             }
-                            m_NS.Logon(m_ChoosedProfile, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+                            m_NS.Logon(m_ChosenProfile, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
                             Redemption.RDOFolder RFolder = m_NS.GetStoreFromID(m_ViewStoreID, Type.Missing).GetFolderFromID(m_ViewFolder, Type.Missing);
                             int iCount = RFolder.Items.Count;

@@ -32,10 +32,10 @@ namespace BelsaNor
         /// </summary>
         public static RDOSession m_NS = null;
         public static TreeNode m_ToremoveNode = null;
-        public static string m_Choosed = "";
+        public static string m_Chosen = "";
         public static bool m_BoolFilter = false;
         public static bool m_boolForFrontNotification = false;
-        public static string m_ChoosedProfile = "";
+        public static string m_ChosenProfile = "";
         public static bool m_CheckUncheck = false;
         public static TreeNode m_ViewNode = null;
         public static bool m_ResetFilter = false;

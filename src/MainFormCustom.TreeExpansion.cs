@@ -28,10 +28,10 @@ namespace BelsaNor
                     if (frstNode.FirstNode == null && _ids.Type.Equals("outlook"))
                     {
                         // Any open session is closed first, so the logon below always uses
-                        // m_ChoosedProfile.
+                        // m_ChosenProfile.
                         if (m_NS.LoggedOn)
                             m_NS.Logoff();
-                        m_NS.Logon(m_ChoosedProfile, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+                        m_NS.Logon(m_ChosenProfile, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
                         RDOStore m_Store = m_NS.GetStoreFromID(_ids.StoreId, Type.Missing);
                         RDOFolder m_Folder = m_Store.GetFolderFromID(_ids.Id, Type.Missing);

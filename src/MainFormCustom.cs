@@ -882,7 +882,7 @@ namespace BelsaNor
             try
             {
                 m_NS = new Redemption.RDOSession();
-                m_NS.Logon(m_ChoosedProfile);
+                m_NS.Logon(m_ChosenProfile);
                 RDOStores rdoStores = m_NS.Stores;
                 Redemption.RDOFolder rfcontrol = null;
                 foreach (RDOStore s in rdoStores)

@@ -912,34 +912,34 @@ namespace BelsaNor
             }
         }
         /// <summary>
-        /// The form's mode comes from MainFormCustom.m_Choosed. Each job runs on the thread pool so
+        /// The form's mode comes from MainFormCustom.m_Chosen. Each job runs on the thread pool so
         /// the form stays responsive, which is why the work code reaches the UI through
         /// objTop.Invoke. Any other value starts no job.
         /// </summary>
         private void MigrationLevel_Load(object sender, EventArgs e)
         {
-            if (MainFormCustom.m_Choosed == "Email")
+            if (MainFormCustom.m_Chosen == "Email")
             {
                 Task.Run(() =>
                 {
                     ExtractEmails();
                 });
             }
-            else if (MainFormCustom.m_Choosed == "Attachment")
+            else if (MainFormCustom.m_Chosen == "Attachment")
             {
                 Task.Run(() =>
                 {
                     ExtractFolderAttachments();
                 });
             }
-            else if (MainFormCustom.m_Choosed == "Email_Selected")
+            else if (MainFormCustom.m_Chosen == "Email_Selected")
             {
                 Task.Run(() =>
                 {
                     ExtractEmailSelected();
                 });
             }
-            else if (MainFormCustom.m_Choosed == "Attachment_Selected")
+            else if (MainFormCustom.m_Chosen == "Attachment_Selected")
             {
                 Task.Run(() =>
                 {

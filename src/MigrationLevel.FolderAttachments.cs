@@ -688,7 +688,7 @@ namespace BelsaNor
                                     MainFormCustom.m_NS.Logoff();
                                 }
 
-                                MainFormCustom.m_NS.Logon(MainFormCustom.m_ChoosedProfile, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+                                MainFormCustom.m_NS.Logon(MainFormCustom.m_ChosenProfile, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
                                 Redemption.RDOStore objStore;
 

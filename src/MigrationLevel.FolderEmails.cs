@@ -1105,7 +1105,7 @@ namespace BelsaNor
                                 {
                                     MainFormCustom.m_NS.Logoff();
                                 }
-                                MainFormCustom.m_NS.Logon(MainFormCustom.m_ChoosedProfile, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+                                MainFormCustom.m_NS.Logon(MainFormCustom.m_ChosenProfile, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
                                 // Both the StoreId and the folder Id from the tag must resolve
                                 // here. If the folder lookup returns null, iRDOItems stays null,
                                 // and reading Count on the next step throws into the outer catch.

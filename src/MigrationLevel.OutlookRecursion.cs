@@ -33,7 +33,7 @@ namespace BelsaNor
 
                 // Logon runs even when m_NS was not logged on, so m_NS must already exist at this
                 // point.
-                MainFormCustom.m_NS.Logon(MainFormCustom.m_ChoosedProfile);
+                MainFormCustom.m_NS.Logon(MainFormCustom.m_ChosenProfile);
                 sourceFolder = MainFormCustom.m_NS.GetStoreFromID(strStoreID).GetFolderFromID(id);
 
                 // Cancellation is checked only after the logon, so a cancelled run still logs on
@@ -389,7 +389,7 @@ namespace BelsaNor
                                 if ((MainFormCustom.m_NS != null) && (MainFormCustom.m_NS.LoggedOn))
                                     MainFormCustom.m_NS.Logoff();
                                 System.Threading.Thread.Sleep(5000);
-                                MainFormCustom.m_NS.Logon(MainFormCustom.m_ChoosedProfile);
+                                MainFormCustom.m_NS.Logon(MainFormCustom.m_ChosenProfile);
                                 sourceFolder = MainFormCustom.m_NS.GetStoreFromID(strStoreID).GetFolderFromID(id);
                                 myFolders = sourceFolder.Folders;
                                 objSubFolder = myFolders[k];
@@ -433,7 +433,7 @@ namespace BelsaNor
                 if ((MainFormCustom.m_NS != null) && (MainFormCustom.m_NS.LoggedOn))
                     MainFormCustom.m_NS.Logoff();
 
-                MainFormCustom.m_NS.Logon(MainFormCustom.m_ChoosedProfile);
+                MainFormCustom.m_NS.Logon(MainFormCustom.m_ChosenProfile);
                 sourceFolder = MainFormCustom.m_NS.GetStoreFromID(strStoreID).GetFolderFromID(id);
 
                 // The lists are cleared before the cancellation check, so a cancelled call still
@@ -789,7 +789,7 @@ namespace BelsaNor
                                 if ((MainFormCustom.m_NS != null) && (MainFormCustom.m_NS.LoggedOn))
                                     MainFormCustom.m_NS.Logoff();
                                 System.Threading.Thread.Sleep(5000);
-                                MainFormCustom.m_NS.Logon(MainFormCustom.m_ChoosedProfile);
+                                MainFormCustom.m_NS.Logon(MainFormCustom.m_ChosenProfile);
                                 sourceFolder = MainFormCustom.m_NS.GetStoreFromID(strStoreID).GetFolderFromID(id);
                                 myFolders = sourceFolder.Folders;
                                 objSubFolder = myFolders[k];

@@ -118,12 +118,12 @@ namespace BelsaNor
                 if (MainFormCustom.m_ViewType == "outlook")
                 {
                     // Any open session is logged off first, so the logon below and GetStoreFromID
-                    // both use m_ChoosedProfile.
+                    // both use m_ChosenProfile.
                     if (MainFormCustom.m_NS != null && MainFormCustom.m_NS.LoggedOn)
                         MainFormCustom.m_NS.Logoff();
-                    MainFormCustom.m_NS.Logon(MainFormCustom.m_ChoosedProfile);
+                    MainFormCustom.m_NS.Logon(MainFormCustom.m_ChosenProfile);
 
-                    // m_ViewStoreID must belong to m_ChoosedProfile, because every row's message
+                    // m_ViewStoreID must belong to m_ChosenProfile, because every row's message
                     // is looked up through this one store.
                     var objStore = MainFormCustom.m_NS.GetStoreFromID(MainFormCustom.m_ViewStoreID);
 
@@ -398,7 +398,7 @@ namespace BelsaNor
                 {
                     // For "Email", the folder is opened only when both m_BoolOmitStructure and
                     // m_BoolFolderOpen are set.
-                    if (MainFormCustom.m_Choosed == "Email")
+                    if (MainFormCustom.m_Chosen == "Email")
                     {
                         if (ExtractEmailAddresses.m_BoolOmitStructure)
                         {
@@ -419,7 +419,7 @@ namespace BelsaNor
                             }
                         }
                     }
-                    else if (MainFormCustom.m_Choosed == "Attachment")
+                    else if (MainFormCustom.m_Chosen == "Attachment")
                     {
                         if (ExtractAttachments.m_BoolFolderOpen)
                         {
@@ -435,7 +435,7 @@ namespace BelsaNor
                             this.Dispose();
                         }
                     }
-                    else if (MainFormCustom.m_Choosed == "Attachment_Selected")
+                    else if (MainFormCustom.m_Chosen == "Attachment_Selected")
                     {
                         if (AttachmentExtractSelected.m_BoolFolderOpen)
                         {
@@ -490,7 +490,7 @@ namespace BelsaNor
                 {
                     if (button1.Text == "Done")
                     {
-                        if (MainFormCustom.m_Choosed == "Email")
+                        if (MainFormCustom.m_Chosen == "Email")
                         {
                             if (ExtractEmailAddresses.m_BoolOmitStructure)
                             {
@@ -507,7 +507,7 @@ namespace BelsaNor
                                 }
                             }
                         }
-                        else if (MainFormCustom.m_Choosed == "Attachment")
+                        else if (MainFormCustom.m_Chosen == "Attachment")
                         {
                             if (ExtractAttachments.m_BoolFolderOpen)
                             {
@@ -521,7 +521,7 @@ namespace BelsaNor
                                 }
                             }
                         }
-                        else if (MainFormCustom.m_Choosed == "Attachment_Selected")
+                        else if (MainFormCustom.m_Chosen == "Attachment_Selected")
                         {
                             if (AttachmentExtractSelected.m_BoolFolderOpen)
                             {

@@ -58,7 +58,7 @@ namespace BelsaNor
                     {
                         if (MainFormCustom.m_NS != null && MainFormCustom.m_NS.LoggedOn)
                             MainFormCustom.m_NS.Logoff();
-                        MainFormCustom.m_NS.Logon(MainFormCustom.m_ChoosedProfile);
+                        MainFormCustom.m_NS.Logon(MainFormCustom.m_ChosenProfile);
 
                         var objStore = MainFormCustom.m_NS.GetStoreFromID(MainFormCustom.m_ViewStoreID);
 

@@ -37,7 +37,7 @@ namespace BelsaNor.Tests
             Ui.Get<TriStateTreeView>(f, "treeView1").Nodes.Add(root);
             TriStateTreeView.SetState(node, state);
             MainFormCustom.m_List = (List<TreeNode>)typeof(MainFormCustom).GetMethod("CheckedFolders", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, null);
-            MainFormCustom.m_Choosed = "Email";
+            MainFormCustom.m_Chosen = "Email";
             ExtractEmailAddresses x = new ExtractEmailAddresses();
             Ui.Get<TextBox>(x, "textBoxDestination").Text = dest;
             Ui.Get<CheckBox>(x, "checkBoxOpenFolder").Checked = false;
@@ -133,7 +133,7 @@ namespace BelsaNor.Tests
             grid.ClearSelection();
             grid.Rows[1].Selected = true;
             MainFormCustom.m_DGV_Selected = grid.SelectedRows;
-            MainFormCustom.m_Choosed = "Email_Selected";
+            MainFormCustom.m_Chosen = "Email_Selected";
             EmailAddressesSelected x = new EmailAddressesSelected();
             Ui.Get<TextBox>(x, "textBoxDestination").Text = Store.Dir();
             Ui.Get<CheckBox>(x, "checkBoxOpenFolder").Checked = false;

@@ -271,11 +271,11 @@ namespace BelsaNor
                                         // item count.
                                         if (ExtractEmailAddresses.m_BoolEmptyFolder == true)
                                         {
-                                            // With Empty Folders
+                                            // Skipping Empty Folders
                                             if (iTotal > 0)
                                             {
-                                                // With Empty Folders
-                                                // With Empty Folders - and with items
+                                                // Skipping Empty Folders
+                                                // Skipping Empty Folders - and with items
                                                 if (!System.IO.Directory.Exists(iExtractLocation))
                                                 {
                                                     try
@@ -397,14 +397,14 @@ namespace BelsaNor
                                                     m_iExtractLocation = iExtractLocation;
                                                 }
 
-                                                // With Empty Folders - and with items
-                                                // With Empty Folders
+                                                // Skipping Empty Folders - and with items
+                                                // Skipping Empty Folders
                                             }
                                         }
                                         else
                                         {
-                                            // Skipping Empty Folders
-                                            // Skipping Empty Folders - and with items
+                                            // With Empty Folders
+                                            // With Empty Folders - and with items
                                             if (!System.IO.Directory.Exists(iExtractLocation))
                                             {
                                                 try
@@ -501,8 +501,8 @@ namespace BelsaNor
                                             {
                                                 m_iExtractLocation = iExtractLocation;
                                             }
-                                            // Skipping Empty Folders - and with items
-                                            // Skipping Empty Folders
+                                            // With Empty Folders - and with items
+                                            // With Empty Folders
                                         }
                                     }
 
@@ -1144,11 +1144,11 @@ namespace BelsaNor
                                 {
                                     if (ExtractEmailAddresses.m_BoolEmptyFolder == true)
                                     {
-                                        // With Empty Folders
+                                        // Skipping Empty Folders
                                         if (iTotal > 0)
                                         {
-                                            // With Empty Folders
-                                            // With Empty Folders - and with items
+                                            // Skipping Empty Folders
+                                            // Skipping Empty Folders - and with items
                                             if (!System.IO.Directory.Exists(iExtractLocation))
                                             {
                                                 try
@@ -1245,14 +1245,14 @@ namespace BelsaNor
                                             {
                                                 m_iExtractLocation = iExtractLocation;
                                             }
-                                            // With Empty Folders - and with items
-                                            // With Empty Folders
+                                            // Skipping Empty Folders - and with items
+                                            // Skipping Empty Folders
                                         }
                                     }
                                     else
                                     {
-                                        // Skipping Empty Folders
-                                        // Skipping Empty Folders - and with items
+                                        // With Empty Folders
+                                        // With Empty Folders - and with items
                                         if (!System.IO.Directory.Exists(iExtractLocation))
                                         {
                                             try
@@ -1347,8 +1347,8 @@ namespace BelsaNor
                                         {
                                             m_iExtractLocation = iExtractLocation;
                                         }
-                                        // Skipping Empty Folders - and with items
-                                        // Skipping Empty Folders
+                                        // With Empty Folders - and with items
+                                        // With Empty Folders
                                     }
                                 }
 
